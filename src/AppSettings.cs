@@ -223,8 +223,23 @@ internal sealed class AppSettings
     {
     }
 
+    /// <summary>
+    /// The start-up sequence: folders, options, the licence check before anything else is built,
+    /// the display theme, then the order's chart sets with the first one selected.
+    /// </summary>
     public static void PrepareStartup()
     {
+        InstallDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        UserDirectory = InstallDirectory;
+        AppDataPath = InstallDirectory;
+        LoadOptionsFromDatabase();
+        BuildChartTokenSequence();
+        if (!IsKnownLicense())
+            return;
+        DisplayTheme = BuildColorTheme(DisplayColorScheme);
+        LoadThemeFromDatabase();
+        LoadOrderHoroscope();
+        SelectSetByIndex(1);
     }
 
     public static void PrepareShutdown()
@@ -976,10 +991,10 @@ internal sealed class AppSettings
                 separators = new string[] { "," };
             string[] fields = horoString.Split(separators, StringSplitOptions.None);
             CityDB.Country country = new CityDB.Country(15026574);
-            // An empty field 17 gets a fixed default before the row is built.
+            // An empty field 17 gets the standard time-correction code before the row is built.
             if (fields[17] == "")
             {
-                fields[17] = "82:30E";
+                fields[17] = "S";
             }
             // Commas inside values become spaces because the row is comma-joined and later split
             // on ','. The row is field-ordered for LoadSetByIndex: name, sex, date, time, city,
