@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 namespace SolvoTix
 {
-    public sealed partial class BrarevelPrint : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public sealed partial class LeoPrint : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
     {
         //宝石と星宿・アイテムの表
         private void BuildStoneGridLayout(double left, double right, double top, double bottom, double width, double height)

@@ -20,9 +20,7 @@ namespace SolvoTix
     {
         private string[] planetNames2;
         private string[] SignNames;
-        private string TimeSeparator;
         private byte LayoutMode;
-        private ResourceManager Resources;
         private FixedPage fixedPage;
         private LeoCalc.VarshPhal varshPhal;
         private double headingOffsetX;

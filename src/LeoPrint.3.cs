@@ -23,7 +23,6 @@ using System.Data;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using System.Windows.Ink;
-using CityDBApp;
 using System.Windows.Shapes;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
