@@ -186,7 +186,7 @@ namespace SolvoTix
                 // after the first.
                 availableHeight = height * this.MaxScale;
                 this.StartPage();
-                this.fwi(this.canvasWidth, this.footerOffset);
+                this.WriteStaticGraphCountInfo(this.canvasWidth, this.footerOffset);
                 pagePanel = new StackPanel();
                 pagePanel.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
                 this.BaseOffset = 0;

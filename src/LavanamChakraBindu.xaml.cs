@@ -100,7 +100,7 @@ namespace SolvoTix
 
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            // columnHeaders is assigned here but the header cell below reads FriendshipHeaders.
+            // The corner cell below reads its header from columnHeaders.
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
 
             text = new TextBlock();
@@ -113,7 +113,7 @@ namespace SolvoTix
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Text = FriendshipHeaders[0];
+            text.Text = columnHeaders[0];
             table.Children.Add(text);
 
             for (int planetColumn = 1; planetColumn <= 9; planetColumn++)
@@ -321,15 +321,15 @@ namespace SolvoTix
                     {
                         // Each name is followed by a space and the whole string is trimmed
                         // afterwards. If no planet has a given relation, its cell is empty.
-                        friends = friends + PlanetNames[planet] + " ";
+                        friends = friends + planetNames[planet] + " ";
                     }
                     else if (friendship[planet][planetRow] == 2)
                     {
-                        neutrals = neutrals + PlanetNames[planet] + " ";
+                        neutrals = neutrals + planetNames[planet] + " ";
                     }
                     else if (friendship[planet][planetRow] == 3)
                     {
-                        enemies = enemies + PlanetNames[planet] + " ";
+                        enemies = enemies + planetNames[planet] + " ";
                     }
                 }
 

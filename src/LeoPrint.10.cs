@@ -143,16 +143,16 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Family
-            myTextBlock.FontFamily = Fonts.Font_Family_Header;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily06;
             // Font Size
             myTextBlock.FontSize = TitleFontSize;
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style_Header);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style_Header);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Head_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             Grid.SetRow(myTextBlock, 0); Grid.SetRowSpan(myTextBlock, 2);
             Grid.SetColumn(myTextBlock, 0); Grid.SetColumnSpan(myTextBlock, 3);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -242,20 +242,20 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Family
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             // Font Size
             myTextBlock.FontSize = LabelFontSize;
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Labels and texts are indented by labelIndent from the left edge of their column.
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[0];
@@ -264,19 +264,19 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Family
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             // Font Size
             myTextBlock.FontSize = bodyFontSize;
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             // The question, house list and planet list span columns 1 and 2. These lines carry no
             // value, so their text may run into the value column.
@@ -291,16 +291,16 @@ namespace SolvoTix
             RowID = RowID + 1;
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[1];
@@ -327,19 +327,19 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Family
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             // Font Size
             myTextBlock.FontSize = bodyFontSize;
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1); Grid.SetColumnSpan(myTextBlock, 2);
             myTextBlock.Text = TimeSeparator + " " + HorHouse_Str;
@@ -350,16 +350,16 @@ namespace SolvoTix
             RowID = RowID + 1;
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[2];
@@ -384,19 +384,19 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Family
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             // Font Size
             myTextBlock.FontSize = bodyFontSize;
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1); Grid.SetColumnSpan(myTextBlock, 2);
             myTextBlock.Text = TimeSeparator + " " + HorPlanet_Str;
@@ -415,14 +415,14 @@ namespace SolvoTix
             for (int i = 0; i < 3; i++)
             {
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family06;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily08;
                 myTextBlock.FontSize = HeaderFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style06);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style06);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Head_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 // RowID is 6 at this point, so the headers occupy rows 5 and 6.
                 Grid.SetRow(myTextBlock, RowID - 1);
                 // Headers 0 and 1 sit in the label and text columns. Header 2 spans columns 1 and
@@ -456,32 +456,32 @@ namespace SolvoTix
             RowID = RowID + 1;
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[3];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             // MEMBERDATA1 slots are used as follows. Slot 0 indexes Karanas, slot 1 is printed as
@@ -493,16 +493,16 @@ namespace SolvoTix
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             // "F2" gives two decimals in the current culture; 3.14159 prints as "3.14", or "3,14"
@@ -548,48 +548,48 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[4];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[1]);
@@ -616,48 +616,48 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[5];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + Result_Str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[2]);
@@ -694,16 +694,16 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             // A label ending in DetailTexts[7] marks the visit list that follows a dispositor
@@ -712,32 +712,32 @@ namespace SolvoTix
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[3]);
@@ -753,48 +753,48 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[8];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[4]);
@@ -813,48 +813,48 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[8];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + Result_Str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[5]);
@@ -891,48 +891,48 @@ namespace SolvoTix
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family03;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
             myTextBlock.FontSize = LabelFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0);
             myTextBlock.Text = DetailTexts[8];
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family04;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
             myTextBlock.FontSize = bodyFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
             myTextBlock.Text = TimeSeparator + " " + str;
             DocumentPageView.Children.Add(myTextBlock);
 
             myTextBlock = new TextBlock();
-            myTextBlock.FontFamily = Fonts.Font_Family07;
+            myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
             myTextBlock.FontSize = ValueFontSize;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
             
             // Foreground Color
-            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+            myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 2);
             myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[6]);
@@ -951,16 +951,16 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 // House n is labelled OUTPUT_HOUSENAME[n - 1] followed by DetailTexts[9]; a chosen
@@ -969,32 +969,32 @@ namespace SolvoTix
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 // Index 7 begins the first house's four values, 7–10.
@@ -1032,48 +1032,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[4];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[8]);
@@ -1093,48 +1093,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + Result_Str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[9]);
@@ -1171,48 +1171,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10] + " " + DetailTexts[7];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[10]);
@@ -1230,48 +1230,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = OUTPUT_HOUSENAME[GlobalFunction.ActiveSet.HoraryHouse[1] - 1] + " " + DetailTexts[9];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[11]);
@@ -1308,48 +1308,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[4];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[12]);
@@ -1368,48 +1368,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + Result_Str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[13]);
@@ -1446,48 +1446,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10] + " " + DetailTexts[7];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[14]);
@@ -1505,48 +1505,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = OUTPUT_HOUSENAME[GlobalFunction.ActiveSet.HoraryHouse[2] - 1] + " " + DetailTexts[9];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[15]);
@@ -1583,48 +1583,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[4];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[16]);
@@ -1643,48 +1643,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + Result_Str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[17]);
@@ -1721,48 +1721,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = DetailTexts[10] + " " + DetailTexts[7];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[18]);
@@ -1781,16 +1781,16 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 // Planet labels use the planet number directly as the index into planetNames2,
@@ -1799,32 +1799,32 @@ namespace SolvoTix
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 // Index 19 begins the first planet's three values, 19–21.
@@ -1845,48 +1845,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = planetNames2[GlobalFunction.ActiveSet.HoraryPlanet[0]];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + Result_Str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[20]);
@@ -1923,48 +1923,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = planetNames2[GlobalFunction.ActiveSet.HoraryPlanet[0]] + " " + DetailTexts[7];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[21]);
@@ -1982,48 +1982,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = planetNames2[GlobalFunction.ActiveSet.HoraryPlanet[1]] + " " + DetailTexts[11];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[22]);
@@ -2042,48 +2042,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = planetNames2[GlobalFunction.ActiveSet.HoraryPlanet[1]];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + Result_Str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[23]);
@@ -2120,48 +2120,48 @@ namespace SolvoTix
                 DocumentPageView.RowDefinitions.Add(new RowDefinition());
                 RowID = RowID + 1;
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family03;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily03;
                 myTextBlock.FontSize = LabelFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style03);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style03);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 0);
                 myTextBlock.Text = planetNames2[GlobalFunction.ActiveSet.HoraryPlanet[1]] + " " + DetailTexts[7];
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family04;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily05;
                 myTextBlock.FontSize = bodyFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 1);
                 myTextBlock.Text = TimeSeparator + " " + str;
                 DocumentPageView.Children.Add(myTextBlock);
 
                 myTextBlock = new TextBlock();
-                myTextBlock.FontFamily = Fonts.Font_Family07;
+                myTextBlock.FontFamily = Fonts.ThemeFontFamily21;
                 myTextBlock.FontSize = ValueFontSize;
-                myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style04);
-                myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style04);
+                myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                 myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 myTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 myTextBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
 
                 // Foreground Color
-                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.Body_Color);
+                myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(myTextBlock, RowID);
                 Grid.SetColumn(myTextBlock, 2);
                 myTextBlock.Text = string.Format("{0:F2}", HoraryObjectDegree[24]);
@@ -2184,26 +2184,26 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style05);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle01);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle01);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0); Grid.SetColumnSpan(myTextBlock, 3);
 
             Run mySubRun = new Run();
-            mySubRun.FontFamily = Fonts.Font_Family05;
+            mySubRun.FontFamily = Fonts.ThemeFontFamily01;
             mySubRun.Text = DetailTexts[12] + " " + DetailTexts[13];
             mySubRun.FontSize = FooterFontSize;
 
             // Foreground Color
-            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             myTextBlock.Inlines.Add(mySubRun);
             mySubRun = new Run();
 
             // Font Family
-            mySubRun.FontFamily = Fonts.Font_Family07;
+            mySubRun.FontFamily = Fonts.ThemeFontFamily21;
 
             // MooPer is printed unscaled with two decimals and a "%" appended; 42.5 shows as ":
             // 42.50%". The value must therefore already be a percentage. string.Format uses the
@@ -2213,7 +2213,7 @@ namespace SolvoTix
             mySubRun.FontSize = BodyFontSize;
 
             // Foreground Color
-            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             myTextBlock.Inlines.Add(mySubRun);
             DocumentPageView.Children.Add(myTextBlock);
 
@@ -2222,25 +2222,25 @@ namespace SolvoTix
             myTextBlock = new TextBlock();
 
             // Font Weight (Bold, Normal)
-            myTextBlock.FontWeight = GetFontWeight(Fonts.Font_Style05);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle01);
             // Font Style (Italic, Normal)
-            myTextBlock.FontStyle = GetFontStyle(Fonts.Font_Style05);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle01);
             myTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 0); Grid.SetColumnSpan(myTextBlock, 3);
 
             mySubRun = new Run();
-            mySubRun.FontFamily = Fonts.Font_Family05;
+            mySubRun.FontFamily = Fonts.ThemeFontFamily01;
             mySubRun.Text = DetailTexts[12] + " " + DetailTexts[14];
             mySubRun.FontSize = FooterFontSize;
 
             // Foreground Color
-            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             myTextBlock.Inlines.Add(mySubRun);
             mySubRun = new Run();
 
             // Font Family
-            mySubRun.FontFamily = Fonts.Font_Family07;
+            mySubRun.FontFamily = Fonts.ThemeFontFamily21;
 
             // phange uses the same format as MooPer under caption DetailTexts[12] and [14], and
             // must likewise already be a percentage.
@@ -2249,7 +2249,7 @@ namespace SolvoTix
             mySubRun.FontSize = BodyFontSize;
 
             // Foreground Color
-            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.Header_Color);
+            mySubRun.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
             myTextBlock.Inlines.Add(mySubRun);
             DocumentPageView.Children.Add(myTextBlock);
 
@@ -2262,7 +2262,7 @@ namespace SolvoTix
                 // Border Thickness
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 // Border Color
-                border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Border_Color);
+                border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 // CornerRadius switch.
                 border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }

@@ -85,10 +85,10 @@ namespace SolvoTix {
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
-            string[] grades = SolvoTix.ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnMuGrade"), ref Resources);
-            string[] gradeDetails = SolvoTix.ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnMuGradeDetailStr"), ref Resources);
+            string[] grades = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuGrade"), ref Resources);
+            string[] gradeDetails = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuGradeDetailStr"), ref Resources);
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontSize = ValueFontSize;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -100,7 +100,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -110,7 +110,7 @@ namespace SolvoTix {
             cell.Text = gradeDetails[0];
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontSize = ValueFontSize;
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -122,7 +122,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -132,7 +132,7 @@ namespace SolvoTix {
             cell.Text = gradeDetails[1];
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontSize = ValueFontSize;
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -144,7 +144,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -154,7 +154,7 @@ namespace SolvoTix {
             cell.Text = gradeDetails[2];
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontSize = ValueFontSize;
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -166,7 +166,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -178,7 +178,7 @@ namespace SolvoTix {
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontSize = ValueFontSize;
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -190,7 +190,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -200,7 +200,7 @@ namespace SolvoTix {
             cell.Text = gradeDetails[4];
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontSize = ValueFontSize;
             cell.FontFamily = Fonts.ThemeFontFamily21;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
@@ -212,7 +212,7 @@ namespace SolvoTix {
             grid.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = bodyFontSize;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             cell.FontFamily = Fonts.ThemeFontFamily06;
             cell.FontWeight = GetFontWeight(Fonts.ThemeTextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.ThemeTextStyle06);
@@ -241,7 +241,7 @@ namespace SolvoTix {
             double marginTop = ToPageY(offsetY);
             // The note is stored in the shared gPredictionText, so other code reading that global
             // sees this text after the call.
-            LeoCalc.GlobalFunction.gPredictionText = SolvoTix.ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnMuNote"), ref Resources)[0];
+            LeoCalc.GlobalFunction.gPredictionText = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuNote"), ref Resources)[0];
             System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
             container.Margin = new System.Windows.Thickness(marginLeft, marginTop, offsetY, bottomMargin);
             container.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -304,7 +304,7 @@ namespace SolvoTix {
             noteBox.FontFamily = currentFont;
             noteBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             noteBox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-            noteBox.Foreground = new System.Windows.Media.SolidColorBrush(SolvoTix.ResourceHelper.ThemeColors.ThemeColor27);
+            noteBox.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor27);
             noteBox.Text = noteText;
             noteBox.TextAlignment = System.Windows.TextAlignment.Justify;
             noteBox.VerticalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Disabled;
@@ -321,31 +321,31 @@ namespace SolvoTix {
         /// the rendering step uses as the line height.
         /// </summary>
         private void BuildPatrika(double left, double right, double top, double bottom, double width, double height) {
-            System.Resources.ResourceManager hindiResources = SolvoTix.ResourceHelper.CreateResourceManager("Hindi");
+            System.Resources.ResourceManager hindiResources = AppSettings.CreateResourceManager("Hindi");
             string text = "";
-            string patrika = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaStr"), ref hindiResources)[0];
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroPlanetNm"), ref hindiResources);
-            string[] rasiNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroRasiNm"), ref hindiResources);
-            string[] nakshatraNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroNakshatraNm"), ref hindiResources);
-            string[] yogaNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroYogaNm"), ref hindiResources);
-            string[] karanNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroKaranNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroGanNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroNadiNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroVaranNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroVargaNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroYoniNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNmM"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNmF"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroYunjaNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroHansakNm"), ref hindiResources);
-            string[] monthNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroMahNm"), ref hindiResources);
-            string[] dayNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroDayNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroDayNm3"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroAyanNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroSeasonNm"), ref hindiResources);
-            string[] pakshaNames = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroPakshaNm"), ref hindiResources);
-            SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("AstroHouseNm"), ref hindiResources);
+            string patrika = AppSettings.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaStr"), ref hindiResources)[0];
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroPlanetNm"), ref hindiResources);
+            string[] rasiNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroRasiNm"), ref hindiResources);
+            string[] nakshatraNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroNakshatraNm"), ref hindiResources);
+            string[] yogaNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroYogaNm"), ref hindiResources);
+            string[] karanNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroKaranNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroGanNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroNadiNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroVaranNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroVargaNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroYoniNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNmM"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroAlphabetNmF"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroYunjaNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroHansakNm"), ref hindiResources);
+            string[] monthNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroMahNm"), ref hindiResources);
+            string[] dayNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroDayNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroDayNm3"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroAyanNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroSeasonNm"), ref hindiResources);
+            string[] pakshaNames = AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroPakshaNm"), ref hindiResources);
+            AppSettings.ExpandResourceTemplate(hindiResources.GetString("AstroHouseNm"), ref hindiResources);
             // ActiveSet is replaced by a new set copied from inputSet. The astronomy, panchang and
             // muhurta calls below read this global, so the copy must come before them.
             LeoCalc.GlobalFunction.ActiveSet = null;
@@ -368,7 +368,7 @@ namespace SolvoTix {
             sunRiseDate.NumToDateType(sunRise);
             // The weekday is DayNum shifted by dZone/360 and TCor/24, minus 1, taken modulo 7. The
             // result indexes dayNames, which must hold seven entries starting at index 0.
-            short weekDay = ((short)(SolvoTix.PrintLayout.Modulo(((LeoCalc.GlobalFunction.ActiveSet.DayNum 
+            short weekDay = ((short)(DegreeFormatter.Modulo(((LeoCalc.GlobalFunction.ActiveSet.DayNum 
                             + (((double)(LeoCalc.GlobalFunction.ActiveSet.dZone) / 360) 
                             - (LeoCalc.GlobalFunction.ActiveSet.TCor / 24))) 
                             - 1), 7)));
@@ -388,7 +388,7 @@ namespace SolvoTix {
                 text = dayNames[previousDay];
             }
             patrika = patrika.Replace("<DayNm(<MuDay>)>", text);
-            SolvoTix.PrintLayout degreeFormatter = new SolvoTix.PrintLayout();
+            DegreeFormatter degreeFormatter = new DegreeFormatter();
             int paksha = 0;
             int calendarValue;
             int vikramSamvat;
@@ -402,11 +402,11 @@ namespace SolvoTix {
             panchang.CallAfterCalanderChange(birthDate, out paksha, out calendarValue, out vikramSamvat, out sakaYear, out month, out calendarExtra);
             // The year number modulo 60 selects one of the SamvatsarNm names, so that list must
             // have at least 60 entries.
-            int samvatsarIndex = System.Convert.ToInt32(SolvoTix.PrintLayout.Modulo((sakaYear + (((sakaYear * 22) 
+            int samvatsarIndex = System.Convert.ToInt32(DegreeFormatter.Modulo((sakaYear + (((sakaYear * 22) 
                                     + 4291) 
                                     / 1875)), 60));
             patrika = patrika.Replace("<MuVikramiSamvat>", vikramSamvat.ToString()).Replace("<MuSaka>", sakaYear.ToString());
-            patrika = patrika.Replace("<MuSamvatsar>", SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("SamvatsarNm"), ref hindiResources)[samvatsarIndex]);
+            patrika = patrika.Replace("<MuSamvatsar>", AppSettings.ExpandResourceTemplate(hindiResources.GetString("SamvatsarNm"), ref hindiResources)[samvatsarIndex]);
             // month and paksha come back 1-based, hence the -1 when they index the name lists.
             patrika = patrika.Replace("<MahNm(<MuMah>)>", monthNames[(month - 1)]).Replace("<PakshaNm(<MuPaksh>)>", pakshaNames[(paksha - 1)]);
             patrika = patrika.Replace("<MuTithiAtSunrise>", panchangValues[4].ToString());
@@ -414,33 +414,33 @@ namespace SolvoTix {
             int minutes;
             int seconds;
             // Only the degree and minute parts are printed; seconds are left out.
-            degreeFormatter.ToDegreeParts(endingTimes[0], out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(endingTimes[0], out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuTithiEndingTime-Ghati(Deg)>", degrees.ToString()).Replace("<MuTithiEndingTime-Ghati(Min)>", minutes.ToString());
             // The panchang slots are cast to int to index the name lists, which drops any
             // fractional part.
             patrika = patrika.Replace("<NakshatraNm(<MuNakshatraAtSunRise>)>", nakshatraNames[(int)panchangValues[9]]);
-            degreeFormatter.ToDegreeParts(endingTimes[1], out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(endingTimes[1], out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuNakshatraEndingTime-Ghati(Deg)>", degrees.ToString()).Replace("<MuNakshatraEndingTime-Ghati(Min)>", minutes.ToString());
             double ghatiValue = astronomy.TimeToGhati(LeoCalc.GlobalFunction.ActiveSet.DOB, LeoCalc.GlobalFunction.ActiveSet.TOB);
-            degreeFormatter.ToDegreeParts(ghatiValue, out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(ghatiValue, out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuTOBTime-Ghati(Deg)>", degrees.ToString()).Replace("<MuTOBTime-Ghati(Min)>", minutes.ToString());
             byte[] avakhada;
             LeoCalc.Teva teva = new LeoCalc.Teva();
             teva.CallAvakhadaCalc(out avakhada);
             patrika = patrika.Replace("<YogaNm(<MuYogaAtSunRise>)>", yogaNames[(int)panchangValues[12]]);
-            degreeFormatter.ToDegreeParts(endingTimes[2], out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(endingTimes[2], out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuYogaEndingTime-Ghati(Deg)>", degrees.ToString()).Replace("<MuYogaEndingTime-Ghati(Min)>", minutes.ToString());
             patrika = patrika.Replace("<KaranNm(<MuKaranAtBirth>)>", karanNames[(int)panchangValues[17]]);
-            degreeFormatter.ToDegreeParts(endingTimes[3], out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(endingTimes[3], out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuKaranEndingTime-Ghati(Deg)>", degrees.ToString()).Replace("<MuKaranEndingTime-Ghati(Min)>", minutes.ToString());
             // Night is computed as 60 minus day, so the full day is 60 units here. The factor 2.5
             // turns the TimeNum difference into those units. For example, a difference of 12 gives
             // a day of 30 and a night of 30.
             double duration = ((astronomy.TimeNum(sunSet) - astronomy.TimeNum(sunRise)) * 2.5);
-            degreeFormatter.ToDegreeParts(duration, out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(duration, out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuDayDuration-Ghati(Deg)>", degrees.ToString()).Replace("<MuDayDuration-Ghati(Min)>", minutes.ToString());
             duration = (60 - duration);
-            degreeFormatter.ToDegreeParts(duration, out degrees, out minutes, out seconds);
+            degreeFormatter.ToDegMinSec(duration, out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuNightDuration-Ghati(Deg)>", degrees.ToString()).Replace("<MuNightDuration-Ghati(Min)>", minutes.ToString());
             text = "<IF(<TOB(0)>>=<SunRise(0)> and <TOB(0)><=<SunSet(0)>)>";
             int markerLength = text.Length;
@@ -481,10 +481,10 @@ namespace SolvoTix {
                 // result from 1 to 12. Rasi entries are 1-based (the names are indexed with Rasi -
                 // 1) while maleRasiIndex is 0-based. For example, Rasi[1] = 5 and maleRasiIndex =
                 // 2 give (4 - 2) mod 12 + 1 = 3.
-                suryaBala = (SolvoTix.PrintLayout.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[1] - 1) 
+                suryaBala = (DegreeFormatter.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[1] - 1) 
                                 - maleRasiIndex), 12) + 1);
                 patrika = patrika.Replace("<MSuryaBala>", suryaBala.ToString());
-                chandraBala = (SolvoTix.PrintLayout.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[2] - 1) 
+                chandraBala = (DegreeFormatter.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[2] - 1) 
                                 - maleRasiIndex), 12) + 1);
                 patrika = patrika.Replace("<MChandraBala>", chandraBala.ToString());
             }
@@ -499,10 +499,10 @@ namespace SolvoTix {
                 patrika = patrika.Replace("<RasiNm(<FemaleRasi>)>", rasiNames[femaleRasiIndex]);
                 // This uses the same counting as for the male side, but with Rasi[5] for the first
                 // value and Rasi[2] for the second.
-                guruBala = (SolvoTix.PrintLayout.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[5] - 1) 
+                guruBala = (DegreeFormatter.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[5] - 1) 
                                 - femaleRasiIndex), 12) + 1);
                 patrika = patrika.Replace("<FGuruBala>", guruBala.ToString());
-                femaleChandraBala = (SolvoTix.PrintLayout.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[2] - 1) 
+                femaleChandraBala = (DegreeFormatter.Modulo(((LeoCalc.GlobalFunction.ActiveSet.Rasi[2] - 1) 
                                 - femaleRasiIndex), 12) + 1);
                 patrika = patrika.Replace("<FChandraBala>", femaleChandraBala.ToString());
             }
@@ -514,8 +514,8 @@ namespace SolvoTix {
             patrika = patrika.Replace("<RasiNm(<MuSunRasi>)>", rasiNames[(LeoCalc.GlobalFunction.ActiveSet.Rasi[1] - 1)]);
             // Taking the longitude modulo 30 gives the degree within its sign. For example, 75.5
             // becomes 15.5.
-            ghatiValue = SolvoTix.PrintLayout.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[1], 30);
-            degreeFormatter.ToDegreeParts(ghatiValue, out degrees, out minutes, out seconds);
+            ghatiValue = DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[1], 30);
+            degreeFormatter.ToDegMinSec(ghatiValue, out degrees, out minutes, out seconds);
             patrika = patrika.Replace("<MuSunRasi-(Deg)>", degrees.ToString()).Replace("<MuSunRasi-(Min)>", minutes.ToString());
             patrika = patrika.Replace("<RasiNm(<MuAscendant>)>", rasiNames[(LeoCalc.GlobalFunction.ActiveSet.Rasi[0] - 1)]);
             // CallFillTime overwrites avakhada, and ShowTimesKundli sets MuhurtaIndex. That index
@@ -536,7 +536,7 @@ namespace SolvoTix {
             // The shloka is measured together with the letter so the fit accounts for its space.
             // At render time it is drawn separately by DrawShlokaHeader, and only the patrika
             // lines go through the per-line loop.
-            fullText = ((SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0] + "\r\n\r\n") 
+            fullText = ((AppSettings.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0] + "\r\n\r\n") 
                         + patrika);
             ValueFontSize = (bodyFontSize - 3);
             currentFont = Fonts.ThemeFontFamily11;
@@ -623,7 +623,7 @@ namespace SolvoTix {
             // placeholder text in their place. The same two strings go to RenderHighlightedLine
             // through names, to be drawn in the highlight font and colour.
             patrika = patrika.Replace("<MaleName>", maleSet.Name).Replace("<MuCity>", LeoCalc.GlobalFunction.ActiveSet.City);
-            text = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0];
+            text = AppSettings.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0];
             DrawShlokaHeader(text, (width * ScaleFactor), left, top, width, height);
             blankLineCount++;
             fittedText = "";
@@ -654,7 +654,7 @@ namespace SolvoTix {
                     }
                     // Each line is drawn at the fitted line height, CursorLine * fontScale, so the
                     // text takes the spacing chosen by the fit loop.
-                    renderedLength = SolvoTix.TextFlow.RenderHighlightedLine(fittedText, currentFont.Source, bodyFontSize, (CursorLine * fontScale), names, Fonts.ThemeFontFamily21.Source, SolvoTix.ResourceHelper.ThemeColors.ThemeColor03, SolvoTix.ResourceHelper.ThemeColors.ThemeColor27, LayoutMode, currentTextBlock);
+                    renderedLength = SolvoTix.TextFlow.RenderHighlightedLine(fittedText, currentFont.Source, bodyFontSize, (CursorLine * fontScale), names, Fonts.ThemeFontFamily21.Source, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, LayoutMode, currentTextBlock);
                     text = text.Substring(renderedLength);
                 }
             }

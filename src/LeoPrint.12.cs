@@ -183,13 +183,13 @@ namespace SolvoTix
             text = text.Replace("<PakshaNm(<MuPaksh>)>", pakshaNames[paksha - 1]);
             text = text.Replace("<MuTithiAtSunrise>", panchangValues[4].ToString());
 
-            // dpt loads names into the shared cache fields dpo and dpp. The values for
-            // primaryNameKey are copied out first, because the second dpt call overwrites the
-            // cache with secondaryNameKey's names. From here on, dpo and dpp hold the names used
-            // as the male ones.
+            // dpt loads names into the shared cache fields GrandFatherName and FatherName. The
+            // values for primaryNameKey are copied out first, because the second dpt call
+            // overwrites the cache with secondaryNameKey's names. From here on, the cache holds
+            // the names used as the male ones.
             AppSettings.DefaultStyleCache.dpt(AppSettings.ChartCache[this.primaryNameKey].ToString());
-            String femaleGrandFather = AppSettings.DefaultStyleCache.dpo;
-            String femaleFather = AppSettings.DefaultStyleCache.dpp;
+            String femaleGrandFather = AppSettings.DefaultStyleCache.GrandFatherName;
+            String femaleFather = AppSettings.DefaultStyleCache.FatherName;
             AppSettings.DefaultStyleCache.dpt(AppSettings.ChartCache[this.secondaryNameKey].ToString());
 
             // fvf sets up ContentPanel, blockHeight and the scale fields that the layout below
@@ -295,13 +295,13 @@ namespace SolvoTix
 
             // These values are passed to dqa as highlight strings. They are captured before the
             // dash substitutions below, so an empty name stays empty in this list.
-            String[] highlights = new String[] { this.maleSet.City, this.femaleSet.City, AppSettings.DefaultStyleCache.dpo, femaleGrandFather, AppSettings.DefaultStyleCache.dpp, femaleFather };
+            String[] highlights = new String[] { this.maleSet.City, this.femaleSet.City, AppSettings.DefaultStyleCache.GrandFatherName, femaleGrandFather, AppSettings.DefaultStyleCache.FatherName, femaleFather };
             text = text.Replace("<MaleCity>", this.maleSet.City).Replace("<FemaleCity>", this.femaleSet.City);
             // Each missing family name is printed as a dashed blank so the sentence still reads
             // with a gap to fill.
-            if (AppSettings.DefaultStyleCache.dpo.Length > 0)
+            if (AppSettings.DefaultStyleCache.GrandFatherName.Length > 0)
             {
-                text = text.Replace("<MaleGrandFather>", AppSettings.DefaultStyleCache.dpo);
+                text = text.Replace("<MaleGrandFather>", AppSettings.DefaultStyleCache.GrandFatherName);
             }
             else
             {
@@ -317,9 +317,9 @@ namespace SolvoTix
                 text = text.Replace("<FemaleGrandFather>", "---------------------");
             }
 
-            if (AppSettings.DefaultStyleCache.dpp.Length > 0)
+            if (AppSettings.DefaultStyleCache.FatherName.Length > 0)
             {
-                text = text.Replace("<MaleFather>", AppSettings.DefaultStyleCache.dpp);
+                text = text.Replace("<MaleFather>", AppSettings.DefaultStyleCache.FatherName);
             }
             else
             {

@@ -53,7 +53,7 @@ namespace SolvoTix {
                 ValueFontSize = ((int)(((valueBaseSize + Padding) 
                             * scale)));
             }
-            new PrintLayout();
+            new DegreeFormatter();
             
             System.Windows.Controls.Grid gg = new System.Windows.Controls.Grid();
             gg.Width = (pageWidth 
@@ -214,14 +214,14 @@ namespace SolvoTix {
             tb.FontSize = headerFontSize;
             tb.FontFamily = Fonts.HeadingFamily;
             tb.FontWeight = System.Windows.FontWeights.Bold;
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
             System.Windows.Controls.Grid.SetRow(tb, (iGrRow - 1));
             System.Windows.Controls.Grid.SetRowSpan(tb, 2);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             System.Windows.Controls.Grid.SetColumnSpan(tb, 15);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Text = ResourceHelper.ExpandResourceTemplate(
+            tb.Text = AppSettings.ExpandResourceTemplate(
                     Resources.GetString(
                         "PrnSunRiseHeader"), ref Resources)[0];
             gg.Children.Add(tb);
@@ -237,7 +237,7 @@ namespace SolvoTix {
             for (int i = 0; (i < columnHeaders.Length); i = (i + 1)) {
                 j = (j + 2);
                 tb = new System.Windows.Controls.TextBlock();
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 System.Windows.Controls.Grid.SetColumnSpan(tb, 2);
@@ -273,12 +273,12 @@ namespace SolvoTix {
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = bodyFontSize;
             tb.FontFamily = Fonts.HeadingFamily;
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
             System.Windows.Controls.Grid.SetRow(tb, iGrRow);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Text = ResourceHelper.ExpandResourceTemplate(
+            tb.Text = AppSettings.ExpandResourceTemplate(
                     Resources.GetString(
                         "PrnPanchRpt4"), ref Resources)[0];
             gg.Children.Add(tb);
@@ -288,10 +288,10 @@ namespace SolvoTix {
             // reads all seven of the old entries.
             uG.columnHeaders = 
                 new string[] {
-                        ResourceHelper.ExpandResourceTemplate(
+                        AppSettings.ExpandResourceTemplate(
                             Resources.GetString(
                                 "PrnPanchRpt4"), ref Resources)[1],
-                        ResourceHelper.ExpandResourceTemplate(
+                        AppSettings.ExpandResourceTemplate(
                             Resources.GetString(
                                 "PrnPanchRpt4"), ref Resources)[2]};
             
@@ -303,7 +303,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = bodyFontSize;
                 tb.FontFamily = Fonts.HeadingFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -315,7 +315,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = bodyFontSize;
                 tb.FontFamily = Fonts.HeadingFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -772,7 +772,7 @@ namespace SolvoTix {
                     brdr = new System.Windows.Controls.Border();
                     brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
                     brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                     brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     System.Windows.Controls.Grid.SetRow(brdr, iGrRow);
@@ -783,7 +783,7 @@ namespace SolvoTix {
                     for (c = 0; (c < xc.Length); c = (c + 1)) {
                         brdr = new System.Windows.Controls.Border();
                         brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                        brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                        brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -803,7 +803,7 @@ namespace SolvoTix {
                     tb.FontSize = TitleFontSize;
                     tb.FontFamily = Fonts.BoldFamily;
                     tb.FontWeight = System.Windows.FontWeights.Bold;
-                    tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.HeadingColor);
+                    tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                     System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                     System.Windows.Controls.Grid.SetColumn(tb, 0);
                     System.Windows.Controls.Grid.SetColumnSpan(tb, 15);
@@ -822,7 +822,7 @@ namespace SolvoTix {
                     brdr = new System.Windows.Controls.Border();
                     brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
                     brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                     brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -840,7 +840,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -853,7 +853,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -865,7 +865,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -877,7 +877,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -889,7 +889,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -901,7 +901,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -913,7 +913,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -925,7 +925,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -937,7 +937,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -949,7 +949,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -961,7 +961,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -973,7 +973,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -985,7 +985,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -997,7 +997,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1009,7 +1009,7 @@ namespace SolvoTix {
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
                 tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ValueColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1023,7 +1023,7 @@ namespace SolvoTix {
             for (int c2 = 0; (c2 < xc.Length); c2 = (c2 + 1)) {
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -1036,7 +1036,7 @@ namespace SolvoTix {
             brdr = new System.Windows.Controls.Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             // Row 2 gets a rule at its top and another at its bottom, framing the degree-label
@@ -1049,7 +1049,7 @@ namespace SolvoTix {
             brdr = new System.Windows.Controls.Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1061,7 +1061,7 @@ namespace SolvoTix {
             // The last row gets both a top and a bottom rule. The bottom rule closes the table.
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(brdr, iGrRow);
@@ -1075,7 +1075,7 @@ namespace SolvoTix {
             if ((ShowBorder == false)) {
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1085,7 +1085,7 @@ namespace SolvoTix {
                 
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1099,7 +1099,7 @@ namespace SolvoTix {
             bordr = new System.Windows.Controls.Border();
             if ((ShowBorder == true)) {
                 bordr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.LineColor);
+                bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
                 bordr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
             

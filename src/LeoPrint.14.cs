@@ -39,7 +39,7 @@ namespace SolvoTix {
         private void AppendRekhaPlanets(StringBuilder summary, _VivahArray vivah, int first) {
             for (int i = first; i < first + 3; i++) {
                 if (vivah.RekhaPlanet[i] > 0) {
-                    summary.Append(PlanetNames[(int)vivah.RekhaPlanet[i]]);
+                    summary.Append(planetNames[(int)vivah.RekhaPlanet[i]]);
                 }
             }
         }

@@ -359,6 +359,8 @@ namespace SolvoTix
             // 6.
             String[] lChartFriendshipArr = new String[] { Separator2 + Separator2 + Separator2, AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[1], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[2], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[3], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[4], Separator2 + Separator2 + Separator2 };
 
+            // The corner cell below takes columnHeaders[0], as in the other friendship tables.
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             lRowDef = new RowDefinition();
             lGrid.RowDefinitions.Add(lRowDef);
             lRowIndex = lRowIndex + 1;
@@ -376,7 +378,7 @@ namespace SolvoTix
             lTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-            lTextBlock.Text = FriendshipHeaders[0];
+            lTextBlock.Text = columnHeaders[0];
             lGrid.Children.Add(lTextBlock);
 
             int lIndex;

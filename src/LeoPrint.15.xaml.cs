@@ -444,7 +444,7 @@ namespace SolvoTix
                         byte k;
                         for (k = 0; k < parts.Length; k++)
                         {
-                            text = text + weekdayNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                            text = text + WeekdayNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                         }
                         text = text.Substring(0, text.Length - 2);
                         cell.Text = text;
@@ -627,7 +627,7 @@ namespace SolvoTix
                         byte k;
                         for (k = 0; k < parts.Length; k++)
                         {
-                            text = text + weekdayNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                            text = text + WeekdayNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                         }
                         text = text.Substring(0, text.Length - 2);
                         cell.Text = text;

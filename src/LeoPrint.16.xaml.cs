@@ -159,8 +159,8 @@ namespace SolvoTix
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(LeoPrint.labelIndent, 0.0, 0.0, 0.0);
-            // The corner cell, above the row names, takes FriendshipHeaders[0].
-            textBlock.Text = this.FriendshipHeaders[0];
+            // The corner cell, above the row names, takes columnHeaders[0].
+            textBlock.Text = this.columnHeaders[0];
             grid.Children.Add(textBlock);
             // planetNames2 is indexed from 1 here, so entry 0 is never used for planet columns.
             // Column i shows planet i.
@@ -389,7 +389,7 @@ namespace SolvoTix
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(LeoPrint.labelIndent, 0.0, 0.0, 0.0);
-            textBlock.Text = this.FriendshipHeaders[0];
+            textBlock.Text = this.columnHeaders[0];
             grid.Children.Add(textBlock);
             // Planet names are one-based in planetNames2, so column i shows planet i.
             for (int i = 1; i <= 9; i++)

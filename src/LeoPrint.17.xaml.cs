@@ -241,7 +241,7 @@ namespace SolvoTix
 
             // The table pass receives prn_ErrLevel as set by the loop, which is 1 whenever the
             // loop body ran at least once.
-            this.PrintDashaTables(prn_ErrLevel, prn_IntExact, prnInt_ProfType, prnInt_EDNature, left, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            this.PrintDashaTable(prn_ErrLevel, prn_IntExact, prnInt_ProfType, prnInt_EDNature, left, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
         }
 
         private void PrintDashaComment(double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)

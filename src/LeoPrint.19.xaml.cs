@@ -114,7 +114,7 @@ namespace SolvoTix
             // 10, 19, 28. Only radicals 1 to 4 reach a fourth date that is 31 or less.
             string[] luckyDates = new string[] { "1, 10, 19, 28", "2, 11, 20, 29", "3, 12, 21, 30", "4, 13, 22, 31", "5, 14, 23", "6, 15, 24", "7, 16, 25", "8, 17, 26", "9, 18, 27" };
 
-            // Three slots per radical number, indexing weekdayNames. 9 marks an empty slot.
+            // Three slots per radical number, indexing WeekdayNames. 9 marks an empty slot.
             short[] luckyDayIndexes = { 0, 1, 9, 1, 0, 5, 2, 5, 4, 0, 1, 6, 4, 3, 5, 5, 4, 2, 0, 1, 9, 6, 0, 1, 2, 3, 5 };
 
             // Three slots per radical number, indexing monthNames. 9 marks an empty slot.
@@ -723,7 +723,7 @@ namespace SolvoTix
                 // values are small, non-negative weekday indexes.
                 if (luckyDayIndexes[(radicalNumber - 1) * 3 + i] != 9)
 
-                    text = text + weekdayNames[(byte)luckyDayIndexes[(radicalNumber - 1) * 3 + i]];
+                    text = text + WeekdayNames[(byte)luckyDayIndexes[(radicalNumber - 1) * 3 + i]];
                 if (i < 2 && luckyDayIndexes[(radicalNumber - 1) * 3 + i + 1] != 9)
 
                     text = text + Separator + " ";

@@ -113,8 +113,8 @@ namespace SolvoTix
             LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet = null;
             LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet = templateBytes;
 
-            Dbhorary = AppSettings.ExpandResourceTemplate(Resources.GetString("DBHorary2"), ref Resources);
-            DatabaseHorary = AppSettings.ExpandResourceTemplate(Resources.GetString("DBHorary1"), ref Resources);
+            Output_Label_DBHoroscope2 = AppSettings.ExpandResourceTemplate(Resources.GetString("DBHorary2"), ref Resources);
+            Output_Label_DBHoroscope1 = AppSettings.ExpandResourceTemplate(Resources.GetString("DBHorary1"), ref Resources);
 
             ushort[] ay1 = new ushort[9];
             ushort[] ay2 = new ushort[9];
@@ -161,12 +161,12 @@ namespace SolvoTix
 
             result = "";
             // Shows up to three houses. An entry of 0 means no house, and house numbers are
-            // 1-based, so house 1 maps to Rasis[0].
+            // 1-based, so house 1 maps to OUTPUT_HOUSENAME[0].
             for (i = 0; i < 3; i++)
             {
                 if (LeoCalc.GlobalFunction.ActiveSet.HoraryHouse.Length > i && LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[i] != 0)
                 {
-                    result += Rasis[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[i] - 1];
+                    result += OUTPUT_HOUSENAME[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[i] - 1];
                     if (i < 2 && LeoCalc.GlobalFunction.ActiveSet.HoraryHouse.Length > 2)
                         result = result + Separator + " ";
                 }
@@ -217,12 +217,12 @@ namespace SolvoTix
 
             // Horary_Row adds its own row and advances cnt, so the first finding lands on row 7.
             Horary_Row(HeadofPage, ref cnt, DetailTexts[3],
-                Karanas[ay1[0]] + " " + Separator2 + " " + ay1[1].ToString() + " " + DatabaseHorary[ay1[2]], Vs[0]);
+                Karanas[ay1[0]] + " " + Separator2 + " " + ay1[1].ToString() + " " + Output_Label_DBHoroscope1[ay1[2]], Vs[0]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[4], Horary_PlanetList(ay2), Vs[1]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[5], Horary_Placement(ay1[3], ay1[4]), Vs[2]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[6] + " " + DetailTexts[7], Horary_PlanetList(ay3), Vs[3]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[8],
-                NakshatraNames[ay4[0]] + " " + Separator2 + " " + ay4[1] + " " + DatabaseHorary[ay4[2]], Vs[4]);
+                NakshatraNames[ay4[0]] + " " + Separator2 + " " + ay4[1] + " " + Output_Label_DBHoroscope1[ay4[2]], Vs[4]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[8], Horary_Placement(ay4[3], ay4[4]), Vs[5]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[8], Horary_PlanetList(ay5), Vs[6]);
 
@@ -230,8 +230,8 @@ namespace SolvoTix
             // here. Later houses are length-checked.
             if (LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[0] != 0)
             {
-                string House = Rasis[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[0] - 1];
-                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], DatabaseHorary[ay6[0]], Vs[7]);
+                string House = OUTPUT_HOUSENAME[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[0] - 1];
+                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], Output_Label_DBHoroscope1[ay6[0]], Vs[7]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[4], Horary_PlanetList(ay7), Vs[8]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10], Horary_Placement(ay6[1], ay6[2]), Vs[9]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10] + " " + DetailTexts[7], Horary_PlanetList(ay8), Vs[10]);
@@ -239,8 +239,8 @@ namespace SolvoTix
 
             if (LeoCalc.GlobalFunction.ActiveSet.HoraryHouse.Length > 1 && LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[1] != 0)
             {
-                string House = Rasis[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[1] - 1];
-                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], DatabaseHorary[ay9[0]], Vs[11]);
+                string House = OUTPUT_HOUSENAME[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[1] - 1];
+                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], Output_Label_DBHoroscope1[ay9[0]], Vs[11]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[4], Horary_PlanetList(ay10), Vs[12]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10], Horary_Placement(ay9[1], ay9[2]), Vs[13]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10] + " " + DetailTexts[7], Horary_PlanetList(ay11), Vs[14]);
@@ -248,8 +248,8 @@ namespace SolvoTix
 
             if (LeoCalc.GlobalFunction.ActiveSet.HoraryHouse.Length > 2 && LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[2] != 0)
             {
-                string House = Rasis[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[2] - 1];
-                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], DatabaseHorary[ay12[0]], Vs[15]);
+                string House = OUTPUT_HOUSENAME[LeoCalc.GlobalFunction.ActiveSet.HoraryHouse[2] - 1];
+                Horary_Row(HeadofPage, ref cnt, House + " " + DetailTexts[9], Output_Label_DBHoroscope1[ay12[0]], Vs[15]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[4], Horary_PlanetList(ay13), Vs[16]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10], Horary_Placement(ay12[1], ay12[2]), Vs[17]);
                 Horary_Row(HeadofPage, ref cnt, DetailTexts[10] + " " + DetailTexts[7], Horary_PlanetList(ay14), Vs[18]);
@@ -259,7 +259,7 @@ namespace SolvoTix
             if (LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet[0] != 0)
             {
                 string Planet = planetNames2[LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet[0]];
-                Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[11], DatabaseHorary[ay15[0]], Vs[19]);
+                Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[11], Output_Label_DBHoroscope1[ay15[0]], Vs[19]);
                 Horary_Row(HeadofPage, ref cnt, Planet, Horary_Placement(ay15[1], ay15[2]), Vs[20]);
                 Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[7], Horary_PlanetList(ay16), Vs[21]);
             }
@@ -267,7 +267,7 @@ namespace SolvoTix
             if (LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet.Length > 1 && LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet[1] != 0)
             {
                 string Planet = planetNames2[LeoCalc.GlobalFunction.ActiveSet.HoraryPlanet[1]];
-                Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[11], DatabaseHorary[ay17[0]], Vs[22]);
+                Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[11], Output_Label_DBHoroscope1[ay17[0]], Vs[22]);
                 Horary_Row(HeadofPage, ref cnt, Planet, Horary_Placement(ay17[1], ay17[2]), Vs[23]);
                 Horary_Row(HeadofPage, ref cnt, Planet + " " + DetailTexts[7], Horary_PlanetList(ay18), Vs[24]);
             }
@@ -430,8 +430,8 @@ namespace SolvoTix
 
         /// <summary>
         /// Joins a zero-terminated list of planet codes with Separator. {4, 7, 0, ...} gives the
-        /// names for 4 and 7 with one separator between them. A leading 0 gives DatabaseHorary[3]
-        /// instead.
+        /// names for 4 and 7 with one separator between them. A leading 0 gives
+        /// Output_Label_DBHoroscope1[3] instead.
         /// </summary>
         string Horary_PlanetList(ushort[] planets)
         {
@@ -440,7 +440,7 @@ namespace SolvoTix
             {
                 if (i == 0 && planets[i] == 0)
                 {
-                    result += DatabaseHorary[3];
+                    result += Output_Label_DBHoroscope1[3];
                     break;
                 }
                 result += planetNames2[planets[i]];
@@ -454,8 +454,9 @@ namespace SolvoTix
         }
 
         /// <summary>
-        /// House is 1-based into Rasis. State indexes Dbhorary, and Dbhorary[9] is the word between
-        /// the two. House 3 with state 2 gives Rasis[2], Dbhorary[9], Dbhorary[2].
+        /// House is 1-based into OUTPUT_HOUSENAME. State indexes Output_Label_DBHoroscope2, and
+        /// Output_Label_DBHoroscope2[9] is the word between the two. House 3 with state 2 gives
+        /// OUTPUT_HOUSENAME[2], Output_Label_DBHoroscope2[9], Output_Label_DBHoroscope2[2].
         /// </summary>
         string Horary_Placement(ushort house, ushort state)
         {
@@ -463,7 +464,7 @@ namespace SolvoTix
             // "In " is prefixed only for these layout modes.
             if (LayoutMode == 0 || LayoutMode == 4 || LayoutMode == 5 || LayoutMode == 6 || LayoutMode == 11 || LayoutMode == 12)
                 result += "In ";
-            return result + Rasis[house - 1] + " " + Dbhorary[9] + " " + Dbhorary[state];
+            return result + OUTPUT_HOUSENAME[house - 1] + " " + Output_Label_DBHoroscope2[9] + " " + Output_Label_DBHoroscope2[state];
         }
     }
 }

@@ -167,7 +167,7 @@ namespace SolvoTix
 
                     mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.fMarg;
                     mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, (int)mPrnNdx);
 
@@ -194,7 +194,7 @@ namespace SolvoTix
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -206,7 +206,7 @@ namespace SolvoTix
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1); Grid.SetColumnSpan(mT, 2);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -223,7 +223,7 @@ namespace SolvoTix
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
 
@@ -236,7 +236,7 @@ namespace SolvoTix
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
 
@@ -258,7 +258,7 @@ namespace SolvoTix
 
                     mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
                     mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -297,7 +297,7 @@ namespace SolvoTix
 
                     mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
                     mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -312,7 +312,7 @@ namespace SolvoTix
 
                     mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
                     mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -329,7 +329,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 3);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -365,7 +365,7 @@ namespace SolvoTix
                     mT.FontFamily = Fonts.fNX;
                     mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 4);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -378,7 +378,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 5);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -393,7 +393,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 6);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -408,7 +408,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 7);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -428,7 +428,7 @@ namespace SolvoTix
                 if (ShowBorder)
                 {
                     mC_Border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.Palette.mBckColor);
+                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.mBckColor);
                     mC_Border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 }
 
@@ -573,7 +573,7 @@ namespace SolvoTix
 
                     mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.fMarg;
                     mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, (int)mPrnNdx);
 
@@ -601,7 +601,7 @@ namespace SolvoTix
 
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -614,7 +614,7 @@ namespace SolvoTix
 
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 8);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -627,7 +627,7 @@ namespace SolvoTix
 
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 9);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -640,7 +640,7 @@ namespace SolvoTix
 
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 10);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -653,7 +653,7 @@ namespace SolvoTix
 
                 mT.FontSize = HeaderFontSize;
                 mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.Palette.mDateColor);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 12);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -705,9 +705,9 @@ namespace SolvoTix
 
                     RecordResult = MuhurtaEngine.SetRecForMuArr(2, mEndRw, CurrentSlotIndex);
 
-                    // The weekday is taken from the Alf record's Vaar through weekdayNames, not
+                    // The weekday is taken from the Alf record's Vaar through WeekdayNames, not
                     // from DateTable as in the simple layout.
-                    mDatStr = weekdayNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Vaar];
+                    mDatStr = WeekdayNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Vaar];
 
                     //Day
                     mT = new TextBlock();
@@ -715,7 +715,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                     mT.HorizontalAlignment = HorizontalAlignment.Left;
@@ -735,7 +735,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -780,7 +780,7 @@ namespace SolvoTix
                     yn.FontSize = ValueFontSize;
                     yn.FontWeight = GetFontWeight(Fonts.mNXBld);
                     yn.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    yn.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     mT.Inlines.Add(yn);
 
@@ -790,7 +790,7 @@ namespace SolvoTix
                     yn.FontWeight = GetFontWeight(Fonts.mNXBld);
                     yn.FontStyle = GetFontStyle(Fonts.mNXBld);
                     yn.Text = rashiNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Mah];
-                    yn.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     mT.Inlines.Add(yn);
 
@@ -800,7 +800,7 @@ namespace SolvoTix
                     yn.FontWeight = GetFontWeight(Fonts.mNXBld);
                     yn.FontStyle = GetFontStyle(Fonts.mNXBld);
                     yn.Text = "-";
-                    yn.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     mT.Inlines.Add(yn);
 
@@ -810,7 +810,7 @@ namespace SolvoTix
                     yn.FontWeight = GetFontWeight(Fonts.mNXBld);
                     yn.FontStyle = GetFontStyle(Fonts.mNXBld);
                     yn.Text = tsMahNm;
-                    yn.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     mT.Inlines.Add(yn);
 
@@ -824,7 +824,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 3);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -835,14 +835,14 @@ namespace SolvoTix
                     mG.Children.Add(mT);
 
                     //Nakshatra
-                    mDatStr = nakshatraNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Nakshatra[2]];
+                    mDatStr = NakshatraNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Nakshatra[2]];
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
 
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 4);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -878,7 +878,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 5);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -907,7 +907,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 7);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -925,7 +925,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 8);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -941,7 +941,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 9);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -953,7 +953,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 10);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -967,7 +967,7 @@ namespace SolvoTix
                     mT.FontSize = ValueFontSize;
                     mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 11);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -979,7 +979,7 @@ namespace SolvoTix
                     mT.FontSize = bodyFontSize;
                     mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
                     mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.Palette.mTableValuesColor);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 12);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -994,7 +994,7 @@ namespace SolvoTix
                 if (ShowBorder)
                 {
                     mC_Border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.Palette.mBckColor);
+                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.mBckColor);
                     mC_Border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 }
 

@@ -73,7 +73,7 @@ namespace SolvoTix
 
             Border TableBorder;              
 
-            PrintLayout OB = new PrintLayout();
+            DegreeFormatter OB = new DegreeFormatter();
 
             // There are 15 columns: one date column, then an SR/SS pair for each of the seven
             // cities. The widths add up to 31 + 7 * 43 + 7 * 44 = 640 units before ScaleFactor.
@@ -182,7 +182,7 @@ namespace SolvoTix
             ViewerBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ViewerBox.Stretch = Stretch.Fill;
                         
-            columnHeaders = ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnSunRisePlaceNm"), ref Resources);     
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnSunRisePlaceNm"), ref Resources);     
 
             
             DateTime RepDt;
@@ -218,14 +218,14 @@ namespace SolvoTix
             Label1.FontSize = (double)headerFontSize;
             Label1.FontFamily = Fonts.OctoberFont;
             Label1.FontWeight = FontWeights.Bold;
-            Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
             Grid.SetRow(Label1, Cell_DR - 1);
             Grid.SetRowSpan(Label1, 2);
             Grid.SetColumn(Label1, 0);
             Grid.SetColumnSpan(Label1, 15);
             Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Label1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Label1.Text = ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnSunRiseHeader"), ref Resources)[0];
+            Label1.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnSunRiseHeader"), ref Resources)[0];
             MainGrid.Children.Add(Label1);           
 
             // Row 2 holds the city names. The fixed rows get 18 * MaxScale height, while data rows
@@ -246,7 +246,7 @@ namespace SolvoTix
                 Label1.FontSize = (double)TitleFontSize;
                 Label1.FontFamily = Fonts.OctoberFont;
                 Label1.FontWeight = FontWeights.Bold;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Grid.SetColumnSpan(Label1, 2);
@@ -265,20 +265,20 @@ namespace SolvoTix
             Label1 = new TextBlock();
             Label1.FontSize = (double)bodyFontSize;
             Label1.FontFamily = Fonts.OctoberFont;                        
-            Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
             Grid.SetRow(Label1, Cell_DR);
             Grid.SetColumn(Label1, 0);
             Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Label1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            Label1.Text = ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[0];
+            Label1.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[0];
             MainGrid.Children.Add(Label1);
 
             string[] ArrSRSS = new string[2];
 
             // Items 1 and 2 of this template are the sunrise and sunset labels, and item 0 is the
             // date-column label above. columnHeaders is reused to hold these two labels.
-            ArrSRSS[0] = ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[1];
-            ArrSRSS[1] = ResourceHelper.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[2];
+            ArrSRSS[0] = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[1];
+            ArrSRSS[1] = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchRpt4"), ref Resources)[2];
 
             columnHeaders = ArrSRSS;
             
@@ -293,7 +293,7 @@ namespace SolvoTix
                Label1 = new TextBlock();
                 Label1.FontSize = (double)bodyFontSize;
                 Label1.FontFamily = Fonts.OctoberFont;                
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -306,7 +306,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)bodyFontSize;
                 Label1.FontFamily = Fonts.OctoberFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -729,7 +729,7 @@ namespace SolvoTix
                     XBorder = new Border();
                     XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
                     XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-                    XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
                     XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(XBorder,Cell_DR);
@@ -748,7 +748,7 @@ namespace SolvoTix
 
                         XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
 
-                        XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                        XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
 
                         XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 
@@ -774,7 +774,7 @@ namespace SolvoTix
                     Label1.FontSize = (double)TitleFontSize;
                     Label1.FontFamily = Fonts.TitleFont;
                     Label1.FontWeight = FontWeights.Bold;
-                    Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.BorderColor);
+                    Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
                     Grid.SetRow(Label1, Cell_DR);
                     Grid.SetColumn(Label1, 0);
                     Grid.SetColumnSpan(Label1, TotCol + 6);
@@ -791,7 +791,7 @@ namespace SolvoTix
                     XBorder = new Border();
                     XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
                     XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-                    XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
                     XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(XBorder, StRowGripLine);
@@ -814,7 +814,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;                
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -828,7 +828,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -841,7 +841,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -854,7 +854,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -867,7 +867,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -880,7 +880,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -893,7 +893,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -906,7 +906,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -919,7 +919,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -932,7 +932,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -945,7 +945,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -958,7 +958,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -971,7 +971,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -984,7 +984,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -997,7 +997,7 @@ namespace SolvoTix
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
                 Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.Tahiti);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1014,7 +1014,7 @@ namespace SolvoTix
 
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
 
-                XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
 
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 
@@ -1033,7 +1033,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(XBorder, 2);
@@ -1044,7 +1044,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(XBorder, 2);
@@ -1056,7 +1056,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(XBorder, Cell_DR);
@@ -1071,7 +1071,7 @@ namespace SolvoTix
             {
                 XBorder = new Border();
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
-                XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(XBorder, 2);
@@ -1081,7 +1081,7 @@ namespace SolvoTix
 
                 XBorder = new Border();
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
-                XBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(XBorder, 2);
@@ -1098,7 +1098,7 @@ namespace SolvoTix
             {
                 TableBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 
-                TableBorder.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.Shade45);
+                TableBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
 
                 TableBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
             }            

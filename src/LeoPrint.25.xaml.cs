@@ -67,7 +67,7 @@ namespace SolvoTix
                 
             });
 
-            new PrintLayout();
+            new DegreeFormatter();
 
             DataRow row;
             int column1RowCount, column2RowCount, column3RowCount, column4RowCount, columnCount, festivalType;
@@ -716,7 +716,7 @@ namespace SolvoTix
             if (LayoutMode != 0)
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
                 Grid.SetColumn(textBlock, 0);
@@ -726,7 +726,7 @@ namespace SolvoTix
                 run = new Run();
                 run.FontSize = headerFontSize;
                 run.FontFamily = Fonts.PrimaryFont;
-                run.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                run.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = text;
                 textBlock.Inlines.Add(run);
@@ -736,7 +736,7 @@ namespace SolvoTix
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = headerFontSize;
-                textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                 textBlock.FontFamily = Fonts.LatinFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
@@ -893,12 +893,12 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex1]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.Palette.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -922,7 +922,7 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         // The year label is element [3] of the expanded PrnPanchEkadashiRpt
@@ -932,7 +932,7 @@ namespace SolvoTix
                             Convert.ToInt32(festivalRows[entryIndex1]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -967,7 +967,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -985,13 +985,13 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         // Vaar is the weekday index Panchang returned, used directly as an index
-                        // into weekdayNames.
-                        textBlock.Text = weekdayNames[Convert.ToInt32(festivalRows[entryIndex1]["Vaar"])];
+                        // into WeekdayNames.
+                        textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex1]["Vaar"])];
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 1);
                         Grid.SetRow(cell, cellRow);
@@ -1001,7 +1001,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1040,12 +1040,12 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex2]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.Palette.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1064,14 +1064,14 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex2]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1104,7 +1104,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1122,11 +1122,11 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Text = weekdayNames[Convert.ToInt32(festivalRows[entryIndex2]["Vaar"])];
+                        textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex2]["Vaar"])];
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 1);
                         Grid.SetRow(cell, cellRow);
@@ -1136,7 +1136,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1170,12 +1170,12 @@ namespace SolvoTix
 
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.Palette.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1194,14 +1194,14 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex3]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1234,7 +1234,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1252,11 +1252,11 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Text = weekdayNames[Convert.ToInt32(festivalRows[entryIndex3]["Vaar"])];
+                        textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex3]["Vaar"])];
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 1);
                         Grid.SetRow(cell, cellRow);
@@ -1266,7 +1266,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1300,12 +1300,12 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex4]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.Palette.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1324,14 +1324,14 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex4]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1364,7 +1364,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.Margin = new Thickness(3, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1382,11 +1382,11 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Text = weekdayNames[Convert.ToInt32(festivalRows[entryIndex4]["Vaar"])];
+                        textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex4]["Vaar"])];
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 1);
                         Grid.SetRow(cell, cellRow);
@@ -1396,7 +1396,7 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.Palette.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
                         textBlock.FontFamily = Fonts.PrimaryFont;
                         textBlock.Margin = new Thickness(3, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1422,7 +1422,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 2);
@@ -1433,7 +1433,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 2);
@@ -1444,7 +1444,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             // rowIndex - 1 is row 1, so this rule runs under the heading.
@@ -1461,7 +1461,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1477,7 +1477,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1487,7 +1487,7 @@ namespace SolvoTix
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1498,7 +1498,7 @@ namespace SolvoTix
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
                 line.CornerRadius = new CornerRadius(BorderCornerRadius);
-                line.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, rowIndex);
@@ -1514,7 +1514,7 @@ namespace SolvoTix
             if (ShowBorder)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                outerBorder.BorderBrush = new SolidColorBrush(AppSettings.Palette.LineColor);
+                outerBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
                 outerBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 

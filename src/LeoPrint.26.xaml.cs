@@ -532,7 +532,7 @@ namespace SolvoTix
                     if (lastYear != Convert.ToInt32(eventTimes[index].ToString().Split('/')[2])) { lastYear = Convert.ToInt32(eventTimes[index].ToString().Split('/')[2]); serial++; row = table.NewRow(); row["SNo"] = serial; row["Type"] = entryType; row["Date"] = 0; row["MonthNo"] = 0; row["Year"] = lastYear; row["PlanetNo"] = 0; row["Rasi"] = ""; row["Time"] = ""; table.Rows.Add(row); }//add year row
                     // The sign number from the report is taken as 1-based, hence the −1. The Time
                     // column holds the weekday value, which is later used as an index into
-                    // weekdayNames.
+                    // WeekdayNames.
                     serial++; row = table.NewRow(); row["SNo"] = serial; row["Type"] = entryType; row["Date"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[0]); row["MonthNo"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[1]); row["Year"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[2]); row["PlanetNo"] = 0; row["Rasi"] = Karanas[Convert.ToInt32(sankrantiRasi[index]) - 1]; row["Time"] = sankrantiWeekday[index].ToString(); table.Rows.Add(row);
                 }
 
@@ -649,8 +649,8 @@ namespace SolvoTix
             text = "Rasi Entry/Retrogression/Combustion"; if (LayoutMode != 0) text = "lw;kZfn xzg¨a dk jkf'k Áos'k@mn;&vLr@oØh&ekxhZ";
             // The title spans rows 0 and 1 across all columns. The Hindi text goes in a Run with
             // the Hindi font; the English title uses the other font.
-            if (LayoutMode != 0) { var title = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; var titleRun = new System.Windows.Documents.Run { FontSize = headerFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text, }; title.Inlines.Add(titleRun); mainGrid.Children.Add(title); }
-            else { var title = new TextBlock { FontSize = headerFontSize, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontFamily = Fonts.lx, FontWeight = FontWeights.Bold, }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; title.Text = text; mainGrid.Children.Add(title); }
+            if (LayoutMode != 0) { var title = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; var titleRun = new System.Windows.Documents.Run { FontSize = headerFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text, }; title.Inlines.Add(titleRun); mainGrid.Children.Add(title); }
+            else { var title = new TextBlock { FontSize = headerFontSize, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontFamily = Fonts.lx, FontWeight = FontWeights.Bold, }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; title.Text = text; mainGrid.Children.Add(title); }
 
 
             
@@ -660,11 +660,11 @@ namespace SolvoTix
             mainGrid.RowDefinitions[2].Height = new GridLength(16 * MaxScale); //  ROW COl Header Panchang
             text = "Rasi Entry"; if (LayoutMode != 0) text = "jkf'k Áos'k";
 
-            var border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2); mainGrid.Children.Add(border);
+            var border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2); mainGrid.Children.Add(border);
             text = "Rise-Set"; if (LayoutMode != 0) text = "mn;&vLr";
-            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 2); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 2); mainGrid.Children.Add(border);
             text = "Retro-Direct"; if (LayoutMode != 0) text = "oØh&ekxhZ";
-            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 3); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 3); mainGrid.Children.Add(border);
 
             mainGrid.RowDefinitions.Add(new RowDefinition()); rowNo++;        //  *RowNo 3    
             // Row 3 holds all four inner grids. Their row counts were fixed from the table counts,
@@ -709,7 +709,7 @@ namespace SolvoTix
                     // Planets 8 and 9 take their names from the AstroPlanetPanchang template
                     // rather than planetNames.
                     planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]); text = planetNames[planetNo]; if (planetNo == 8) text = AppSettings.ExpandResourceTemplate(Resources.GetString("AstroPlanetPanchang"), ref Resources)[0]; else if (planetNo == 9) text = AppSettings.ExpandResourceTemplate(Resources.GetString("AstroPlanetPanchang"), ref Resources)[1];
-                    var header = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.kt, FontSize = bodyFontSize, Text = text } }, }, };
+                    var header = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.kt, FontSize = bodyFontSize, Text = text } }, }, };
                     Grid.SetColumn(header, 0); Grid.SetRow(header, cellRow); Grid.SetColumnSpan(header, 3);
                     // When the first column fills, writing moves on to the second. A column is
                     // added to mainGrid only once it has been filled to its last row.
@@ -732,7 +732,7 @@ namespace SolvoTix
                 // cells.
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3); if (gridIndex == 0) { rasiGrid1.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); } else if (gridIndex == 1) { rasiGrid2.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); }
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3); if (gridIndex == 0) { rasiGrid1.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); } else if (gridIndex == 1) { rasiGrid2.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); }
                     if (gridIndex == 0) { rasiGrid1.Children.Add(yearCell); cellRow++; if (cellRow >= firstColumnRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(rasiGrid1); } }
                     else if (gridIndex == 1) { rasiGrid2.Children.Add(yearCell); cellRow++; if (cellRow >= secondColumnRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(rasiGrid2); } }
                 }//not found
@@ -743,7 +743,7 @@ namespace SolvoTix
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                             Margin = new Thickness(5, 0, 0, 0),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Left, 
                             VerticalAlignment = System.Windows.VerticalAlignment.Center, 
@@ -770,7 +770,7 @@ namespace SolvoTix
                         Child = new TextBlock
                         {
                             FontSize = bodyFontSize,
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                             FontFamily = Fonts.kt,
                             Margin = new Thickness(5, 0, 0, 0),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
@@ -788,7 +788,7 @@ namespace SolvoTix
                         Child = new TextBlock
                         {
                             FontSize = ValueFontSize,
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                             FontFamily = Fonts.lx,                            
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -817,12 +817,12 @@ namespace SolvoTix
                     var header = new Border
                     {
                         BorderThickness = new Thickness(0, 0.25, 0, 0.25),
-                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig),
+                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                        
 
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
                             FontWeight = System.Windows.FontWeights.Bold,
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -851,7 +851,7 @@ namespace SolvoTix
                 planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                     combustGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); combustGrid.Children.Add(yearCell); cellRow++;
                     if (cellRow >= combustRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(combustGrid); }
                 }//not found
@@ -867,7 +867,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -885,7 +885,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -902,7 +902,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt, 
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -924,7 +924,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
@@ -941,7 +941,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = ValueFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.lx,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -957,7 +957,7 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -982,11 +982,11 @@ namespace SolvoTix
                     var header = new Border
                     {
                         BorderThickness = new Thickness(0, 0.25, 0, 0.25),
-                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig),
+                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                        
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
                             FontWeight = System.Windows.FontWeights.Bold,                            
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,                            
@@ -1003,7 +1003,7 @@ namespace SolvoTix
                 planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                     retroGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); retroGrid.Children.Add(yearCell); cellRow++;
                     if (cellRow >= retroRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(retroGrid); }
                 }//not found
@@ -1018,7 +1018,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1036,7 +1036,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1053,7 +1053,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1073,7 +1073,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
@@ -1090,7 +1090,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = ValueFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.lx,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1106,7 +1106,7 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1137,12 +1137,12 @@ namespace SolvoTix
                         var header = new Border
                         {
                             BorderThickness = new Thickness(0, 0.5, 0, 0.5),
-                            BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig),
-                            Background = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ik),
+                            BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
+                            Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
                                 FontWeight = System.Windows.FontWeights.Bold,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1170,7 +1170,7 @@ namespace SolvoTix
                     planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                     if (rows[entryIndex]["Rasi"].ToString() == "")
                     {
-                        var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                        var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                         retroGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); retroGrid.Children.Add(yearCell); cellRow++;
                         if (cellRow >= retroRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(retroGrid); }
                     }//not found
@@ -1182,7 +1182,7 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left, 
@@ -1199,11 +1199,11 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 FontFamily = Fonts.kt,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
-                                Text = weekdayNames[Convert.ToInt32(rows[entryIndex]["Time"])], 
+                                Text = WeekdayNames[Convert.ToInt32(rows[entryIndex]["Time"])], 
                             },
                         };
                         
@@ -1215,7 +1215,7 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1236,17 +1236,17 @@ namespace SolvoTix
             #region  //  lines
             // These horizontal rules sit at the top and bottom of the heading row 2, and at the
             // bottom of the row before the last.
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Top }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo - 1); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Top }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo - 1); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
             // Vertical rules run down the right edge of columns 1 to 3, from the heading row to
             // the content row.
             linedColumns = new int[] { 1, 2, 3 };
             for (int lineIndex = 0; lineIndex < linedColumns.Length; lineIndex++)
             {
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, linedColumns[lineIndex]); Grid.SetRowSpan(border, rowNo - 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, linedColumns[lineIndex]); Grid.SetRowSpan(border, rowNo - 1); mainGrid.Children.Add(border);
             }
-            border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo); mainGrid.Children.Add(border);
 
 
 
@@ -1256,16 +1256,16 @@ namespace SolvoTix
             if (!ShowBorder)
             {
                 //right
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 5); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 5); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
                 //left
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
                 //bottom
-                border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
             }
             #endregion  //  lines
 
             var frame = new Border();
-            if (ShowBorder) { frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.Palette.ig); frame.CornerRadius = new CornerRadius(BorderCornerRadius); }
+            if (ShowBorder) { frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig); frame.CornerRadius = new CornerRadius(BorderCornerRadius); }
             int extraColumn = 1;
             // Dividers and markers are added after all content, so they draw above the cells added
             // before them.

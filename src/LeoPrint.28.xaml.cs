@@ -309,7 +309,7 @@ namespace SolvoTix
                 sb.Append("\r\n" + sbText + "\t");
 
                 if (weekDay.Contains(i))
-                    sbText = weekdayNames[Convert.ToInt32(weekDay[i])];
+                    sbText = WeekdayNames[Convert.ToInt32(weekDay[i])];
                 else sbText = "";
                 sb.Append(sbText + "\t");
 
@@ -530,7 +530,7 @@ namespace SolvoTix
                 sbText = dayNumb[i].ToString();
                 sb.Append("\r\n" + sbText + "\t");
 
-                sbText = weekdayNames[Convert.ToInt32(weekDay[i])];
+                sbText = WeekdayNames[Convert.ToInt32(weekDay[i])];
                 sb.Append(sbText + "\t");
 
                 TmType tm = new TmType();
@@ -634,7 +634,7 @@ namespace SolvoTix
                 sbText = dayNumb[i].ToString().Replace("/", DateSeparator);
                 sb.Append("\r\n" + sbText + "\t");
 
-                sbText = weekdayNames[Convert.ToInt32(psyme[i])];
+                sbText = WeekdayNames[Convert.ToInt32(psyme[i])];
                 sb.Append(sbText + "\t");
 
                 // Each value in miniMainRetro must be a double[] with at least 12 entries, one per

@@ -91,7 +91,7 @@ namespace SolvoTix
                 // Each row begins with a line break rather than ending with one, so the report
                 // ends without a final newline.
                 strout.Append(Environment.NewLine + strprint + "\t");
-                strprint = htWday.Contains(icnt) ? weekdayNames[Convert.ToInt32(htWday[(object)icnt])] : "";
+                strprint = htWday.Contains(icnt) ? WeekdayNames[Convert.ToInt32(htWday[(object)icnt])] : "";
                 strout.Append(strprint + "\t");
 
                 // A new TmType is created for each row and used only to format sunrise and sunset.
@@ -234,7 +234,7 @@ namespace SolvoTix
                 strprint = htNo.Contains(icnt) ? htNo[(object)icnt].ToString() : "";
                 strout.Append(Environment.NewLine + strprint + "\t");
 
-                strprint = htWday.Contains(icnt) ? weekdayNames[Convert.ToInt32(htWday[(object)icnt])] : "";
+                strprint = htWday.Contains(icnt) ? WeekdayNames[Convert.ToInt32(htWday[(object)icnt])] : "";
                 strout.Append(strprint + "\t");
 
                 LeoCalc.TmType typTm = new LeoCalc.TmType();
@@ -434,7 +434,7 @@ namespace SolvoTix
                 strprint = htNo[(object)icnt].ToString();
                 strout.Append(Environment.NewLine + strprint + "\t");
 
-                strprint = weekdayNames[Convert.ToInt32(htWday[(object)icnt])];
+                strprint = WeekdayNames[Convert.ToInt32(htWday[(object)icnt])];
                 strout.Append(strprint + "\t");
 
                 plandata = (double[])htSunStart[(object)icnt];

@@ -72,7 +72,7 @@ namespace SolvoTix {
 				bSb.Append(columnHeaders[1] + " ");
 			}
 			for (int j = 0; j < jm; j++) {
-				st = Convert.ToInt32(mufldt[j]).ToString("D2") + DateSeparator + weekdayNames[Convert.ToInt32(muflnklist[j])];
+				st = Convert.ToInt32(mufldt[j]).ToString("D2") + DateSeparator + WeekdayNames[Convert.ToInt32(muflnklist[j])];
 				bSb.Append("\r\n" + st + "\t");
 				mf = (double[])mufldeg[j];
 				mrs = (byte[])muflrasi[j];
@@ -270,7 +270,7 @@ namespace SolvoTix {
 									j++;
 									if (j == 1) {
 										bSb.Append(DateTable.Rows[day][0].ToString().Replace("/", DateSeparator) + "\t");
-										bSb.Append(weekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\r\n");
+										bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\r\n");
 									}
 									flag = false;
 									addflag = false;
@@ -285,7 +285,7 @@ namespace SolvoTix {
 									j++;
 									if (j == 1) {
 										bSb.Append(DateTable.Rows[day][0].ToString().Replace("/", DateSeparator) + "\t");
-										bSb.Append(weekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\r\n");
+										bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\r\n");
 									}
 									flag = false;
 									addflag = false;
@@ -363,7 +363,7 @@ namespace SolvoTix {
 									j++;
 									if (j == 1) {
 										bSb.Append(DateTable.Rows[day][0].ToString().Replace("/", DateSeparator) + "\t");
-										bSb.Append(weekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
+										bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
 										bSb.Append(ex + "\r\n");
 									} else {
 										bSb.Append("\t\t" + ex + "\r\n");
@@ -383,7 +383,7 @@ namespace SolvoTix {
 									j++;
 									if (j == 1) {
 										bSb.Append(DateTable.Rows[day][0].ToString().Replace("/", DateSeparator) + "\t");
-										bSb.Append(weekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
+										bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
 										bSb.Append(ex + "\r\n");
 									} else {
 										bSb.Append("\t\t" + ex + "\r\n");
@@ -479,7 +479,7 @@ namespace SolvoTix {
 							if (vivahView) {
 								bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t\t");
 							} else {
-								bSb.Append(weekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
+								bSb.Append(WeekdayNames[Convert.ToInt32(DateTable.Rows[day][1])] + "\t");
 							}
 						} else {
 							bSb.Append(vivahView ? "\t\t\t\t" : "\t\t\t");
@@ -523,7 +523,7 @@ namespace SolvoTix {
 							bSb.Append(ex + "\r\n");
 						} else {
 							bSb.Append(SignNames[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Rasi[2]] + "\t");
-							bSb.Append(nakshatraNames[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Nakshatra[2]] + "\r\n");
+							bSb.Append(NakshatraNames[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Nakshatra[2]] + "\r\n");
 						}
 					}
 				}

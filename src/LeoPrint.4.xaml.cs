@@ -390,7 +390,7 @@ namespace SolvoTix
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     // The header sits 1 unit further right than the rows below it, whose margin is
                     // labelIndent.
-                    textBlock.Margin = new Thickness(this.labelIndent + 1.0, 0.0, 0.0, 0.0);
+                    textBlock.Margin = new Thickness(labelIndent + 1.0, 0.0, 0.0, 0.0);
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                     textBlock.Text = tSadesati[5];
@@ -435,7 +435,7 @@ namespace SolvoTix
                         Grid.SetRow(textBlock, (int)num3);
                         Grid.SetColumn(textBlock, (int)2);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                        textBlock.Margin = new Thickness(this.labelIndent, 0.0, 0.0, 0.0);
+                        textBlock.Margin = new Thickness(labelIndent, 0.0, 0.0, 0.0);
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                         textBlock.Text = this.AreaNames[Convert.ToInt32(years[index2])];

@@ -316,8 +316,7 @@ namespace SolvoTix
             FriendShip_Main_Grid.RowDefinitions.Add(new RowDefinition());
             FriendShip_Main_Grid_RowPos++;
 
-            // columnHeaders is set here but is not read anywhere else in this method. The corner
-            // cell text comes from FriendshipHeaders.
+            // The corner cell text comes from columnHeaders.
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
 
             printTextBlock = new TextBlock();
@@ -331,7 +330,7 @@ namespace SolvoTix
 
             printTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             printTextBlock.VerticalAlignment = VerticalAlignment.Center;
-            printTextBlock.Text = FriendshipHeaders[0];
+            printTextBlock.Text = columnHeaders[0];
             FriendShip_Main_Grid.Children.Add(printTextBlock);
 
             for (byte col = 1; col <= 9; col++)

@@ -143,7 +143,7 @@ namespace SolvoTix
             string[] cellTexts = new string[6] { Separator2 + Separator2 + Separator2, AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[1], Separator2 + Separator2 + Separator2, AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[3], Separator2 + Separator2 + Separator2, Separator2 + Separator2 + Separator2 };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            // columnHeaders is assigned only by this variant, and nothing shown here reads it.
+            // The corner cell below takes columnHeaders[0].
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
@@ -155,9 +155,9 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            // The corner cell comes from FriendshipHeaders[0], while the column headers use
+            // The corner cell comes from columnHeaders[0], while the column headers use
             // planetNames2.
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {
@@ -364,6 +364,7 @@ namespace SolvoTix
             };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.FontSize = HeaderFontSize;
@@ -374,7 +375,7 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {
@@ -562,6 +563,7 @@ namespace SolvoTix
             };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.FontSize = HeaderFontSize;
@@ -572,7 +574,7 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {

@@ -56,16 +56,16 @@ namespace SolvoTix {
                 string text = matches[0]["SubCategory"].ToString();
 
                 cell = new System.Windows.Controls.TextBlock();
-                cell.FontSize = Convert.ToDouble(TitleFontSize);cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor03);cell.FontFamily = Fonts.ThemeFontFamily11;cell.FontWeight = System.Windows.FontWeights.Bold;System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(0));System.Windows.Controls.Grid.SetColumnSpan(cell,2);
+                cell.FontSize = Convert.ToDouble(TitleFontSize);cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);cell.FontFamily = Fonts.ThemeFontFamily11;cell.FontWeight = System.Windows.FontWeights.Bold;System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(0));System.Windows.Controls.Grid.SetColumnSpan(cell,2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.Text = text;
                 table.Children.Add(cell);
                 row = Convert.ToInt32(row + 1);
-                this.columnHeaders = new string[] { ResourceHelper.ExpandResourceTemplate(Resources.GetString("Date"), ref Resources)[0], ResourceHelper.ExpandResourceTemplate(Resources.GetString("Day1"), ref Resources)[0] };
+                this.columnHeaders = new string[] { AppSettings.ExpandResourceTemplate(Resources.GetString("Date"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("Day1"), ref Resources)[0] };
 
                 for (byte headerIndex = 0; headerIndex < this.columnHeaders.Length; headerIndex++) {
                     cell = new System.Windows.Controls.TextBlock();
-                    cell.FontSize = Convert.ToDouble(bodyFontSize);cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor03);cell.FontFamily = Fonts.ThemeFontFamily11;cell.FontWeight = System.Windows.FontWeights.Bold;System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(headerIndex));
+                    cell.FontSize = Convert.ToDouble(bodyFontSize);cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);cell.FontFamily = Fonts.ThemeFontFamily11;cell.FontWeight = System.Windows.FontWeights.Bold;System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(headerIndex));
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     cell.Text = this.columnHeaders[Convert.ToInt32(headerIndex)];
                     table.Children.Add(cell);
@@ -138,12 +138,12 @@ namespace SolvoTix {
                         System.Windows.Documents.Run run=new System.Windows.Documents.Run();
                         run.FontFamily=Fonts.ThemeFontFamily11;
                         run.Text = MonthNames2[month-1];
-                        run.FontSize=Convert.ToDouble(bodyFontSize);run.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor03);
+                        run.FontSize=Convert.ToDouble(bodyFontSize);run.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         cell.Inlines.Add(run);
                         run=new System.Windows.Documents.Run();
                         run.FontFamily=Fonts.ThemeFontFamily21;
                         run.Text = "," + year;
-                        run.FontSize=Convert.ToDouble(ValueFontSize);run.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor03);
+                        run.FontSize=Convert.ToDouble(ValueFontSize);run.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         cell.Inlines.Add(run);
                         table.Children.Add(cell);
                         row = Convert.ToInt32(row + 1);
@@ -223,17 +223,17 @@ namespace SolvoTix {
                                     text = rangeStart + " " + Separator2 + " " + rangeEnd;
                                     rangeCount = Convert.ToInt32(rangeCount + 1);
                                     if (rangeCount == 1) {
-                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(ValueFontSize); cell.FontFamily = Fonts.ThemeFontFamily21; cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor10);
+                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(ValueFontSize); cell.FontFamily = Fonts.ThemeFontFamily21; cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                                         System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));
                                         System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(0));
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                         cell.Text = DateTable.Rows[Convert.ToInt32(dateIndex)][0].ToString();
                                         table.Children.Add(cell);
-                                         cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(bodyFontSize); cell.FontFamily = Fonts.ThemeFontFamily11; cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor10);
+                                         cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(bodyFontSize); cell.FontFamily = Fonts.ThemeFontFamily11; cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                                         System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));
                                         System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(1));
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                                        cell.Text = weekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
+                                        cell.Text = WeekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
                                         table.Children.Add(cell);
                                     }
                                     row = Convert.ToInt32(row + 1);
@@ -248,17 +248,17 @@ namespace SolvoTix {
                                     text = rangeStart + " " + Separator2 + " " + rangeEnd;
                                     rangeCount = Convert.ToInt32(rangeCount + 1);
                                     if (rangeCount == 1) {
-                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(ValueFontSize); cell.FontFamily = Fonts.ThemeFontFamily21; cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor10);
+                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(ValueFontSize); cell.FontFamily = Fonts.ThemeFontFamily21; cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                                         System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));
                                         System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(0));
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                         cell.Text = DateTable.Rows[Convert.ToInt32(dateIndex)][0].ToString();
                                         table.Children.Add(cell);
-                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(bodyFontSize); cell.FontFamily = Fonts.ThemeFontFamily11; cell.Foreground = new System.Windows.Media.SolidColorBrush(ResourceHelper.ThemeColors.ThemeColor10);
+                                        cell = new System.Windows.Controls.TextBlock(); cell.FontSize = Convert.ToDouble(bodyFontSize); cell.FontFamily = Fonts.ThemeFontFamily11; cell.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                                         System.Windows.Controls.Grid.SetRow(cell, Convert.ToInt32(row));
                                         System.Windows.Controls.Grid.SetColumn(cell, Convert.ToInt32(1));
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                                        cell.Text = weekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
+                                        cell.Text = WeekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
                                         table.Children.Add(cell);
                                     }
                                     row = Convert.ToInt32(row + 1);

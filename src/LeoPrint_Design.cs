@@ -63,8 +63,8 @@ namespace SolvoTix
             zz.CallForSamvat(xx, out xID);
             zz.CallEphemeriesReportPunjabi(xx, out EphTable, out ZodiacsTable, out SignsTable, out RetroTable, out JD, out d, out c, out b, out j); 
             // This static call takes the year before the formatter instance is created and used.
-            PrintLayout.dv(xx.Year);
-            PrintLayout formatter = new PrintLayout();
+            DegreeFormatter.dv(xx.Year);
+            DegreeFormatter formatter = new DegreeFormatter();
             Grid ddde = new Grid();
             ddde.Width = rwidth * widthScale;
             ddde.Height = rheight * heightScale;
@@ -134,7 +134,7 @@ namespace SolvoTix
             // given cap.
             ddde.RowDefinitions[Rc].Height = new GridLength(20 * MaxScale);
             RepName = new TextBlock();
-            RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 0);
             // A span of 11 covers every column defined above. Adding or removing a column means
@@ -144,24 +144,24 @@ namespace SolvoTix
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
             Run RepNameHD = new Run();              // Header Semi Big 
-            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
 
-            RepNameHD.Text = ResourceHelper.uy(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[0] + " " + Separator2 + " " + ResourceHelper.uy(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + xx.Year;
+            RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[0] + " " + Separator2 + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + xx.Year;
              RepName.Inlines.Add(RepNameHD);
 
             RepNameHD = new Run();              // Header Semi Normal 
             RepNameHD.FontSize = Extras;
-            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd); RepNameHD.Text = " (";
+            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameHD.Text = " (";
             RepName.Inlines.Add(RepNameHD);
             RepNameHD = new Run();              // Header Semi Big 
-            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             // The second era year is cut to its last digits, for example xID 2080 gives
             // "2081".Substring(2) = "81". A value with fewer than three digits would throw.
-            RepNameHD.Text = ResourceHelper.uy(Resources.GetString("Samvat"), ref Resources)[0] + " " + xID + Separator2 + (xID + 1).ToString().Substring(2);
+            RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("Samvat"), ref Resources)[0] + " " + xID + Separator2 + (xID + 1).ToString().Substring(2);
             RepName.Inlines.Add(RepNameHD);
             RepNameHD = new Run();              // Header Semi Normal 
             RepNameHD.FontSize = Extras;
-            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd); RepNameHD.Text = ")";
+            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameHD.Text = ")";
             RepName.Inlines.Add(RepNameHD);
             ddde.Children.Add(RepName);
 
@@ -178,10 +178,10 @@ namespace SolvoTix
             // This writes SpecialDay again, so the text shown at 175 comes from dpp and not from
             // the call at 155.
             formatter.dr(dpp, out SpecialDay);
-            string SpecialT = ResourceHelper.uy(Resources.GetString("PrnPanchEphMoonRpt"), ref Resources)[1];
+            string SpecialT = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEphMoonRpt"), ref Resources)[1];
             // Entry 2 of the resource is used from hour 12 on, and entry 1 before that.
             if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
-            { SpecialT = ResourceHelper.uy(Resources.GetString("PrnPanchEphMoonRpt"), ref Resources)[2]; }
+            { SpecialT = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEphMoonRpt"), ref Resources)[2]; }
             Extras = HeaderFontSize;
             if (LayoutMode != 0)
             {
@@ -196,22 +196,22 @@ namespace SolvoTix
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Run RepNameN = new Run();              // Header Normal I
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd); RepNameN.Text = SpecialDay + " ";
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameN.Text = SpecialDay + " ";
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal II
-            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepNameN.Text = StrMonth[0];
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal III
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepNameN.Text = " U.T., " + GlobalFunction.ActiveSet.TOB.TimeToStr();
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal IV
-            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepNameN.Text = " " + SpecialT;
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal V
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepNameN.Text = " IST";
             RepName.Inlines.Add(RepNameN);
 
@@ -223,7 +223,7 @@ namespace SolvoTix
             {
                 Border objB = new Border();
                 objB.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objB.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                 objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 // Rc already points to the new header row, so Rc - 1 puts this rule at the bottom
                 // of the time line.
@@ -234,13 +234,13 @@ namespace SolvoTix
             {
                 // columnHeaders is rebuilt from resources on every call, so it always follows the
                 // current language resources.
-                columnHeaders = new string[2] { ResourceHelper.uy(Resources.GetString("PrnAstroGraph"), ref Resources)[0], ResourceHelper.uy(Resources.GetString("AstroCalendarTypeNm"), ref Resources)[1] };
+                columnHeaders = new string[2] { AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroGraph"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("AstroCalendarTypeNm"), ref Resources)[1] };
             }
             RepName = new TextBlock();
             RepName.FontSize = HeaderFontSize;
             RepName.FontFamily = Fonts.kk;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 0);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
@@ -254,7 +254,7 @@ namespace SolvoTix
             RepName.FontSize = HeaderFontSize;
             RepName.FontFamily = Fonts.kk;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 2);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
@@ -273,7 +273,7 @@ namespace SolvoTix
                 RepName.FontSize = HeaderFontSize;
                 RepName.FontFamily = Fonts.kk;
                 RepName.FontWeight = FontWeights.Bold;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, ix + 3);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -286,14 +286,14 @@ namespace SolvoTix
             RepName.FontSize = HeaderFontSize;
             RepName.FontFamily = Fonts.kk;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 10);
             RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
             // Entry 4 labels column 10, the second reading of the pair.
-            RepName.Text = ResourceHelper.uy(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[4] ;
+            RepName.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[4] ;
             ddde.Children.Add(RepName);
 
             ddde.RowDefinitions.Add(new RowDefinition());
@@ -303,14 +303,14 @@ namespace SolvoTix
             RepName.FontSize = HeaderFontSize;
             RepName.FontFamily = Fonts.kk;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 2);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
             RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
-            RepName.Text = ResourceHelper.uy(Resources.GetString("lGhatak"), ref Resources)[1];
+            RepName.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("lGhatak"), ref Resources)[1];
             ddde.Children.Add(RepName);
      
             // This fills columns 4..10 (ix+3 for ix 1..7) with the degree and minute sub-header.
@@ -329,12 +329,12 @@ namespace SolvoTix
                 RepName.FontSize = HeaderFontSize;
                 RepName.FontFamily = Fonts.kk;
                 RepName.FontWeight = FontWeights.Bold;
-                RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
-                RepNameHD.Text = ResourceHelper.uy(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[5];
+                RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+                RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[5];
                 RepName.Inlines.Add(RepNameHD);
                 RepNameHD = new Run();              // Header Semi Normal 
                 RepNameHD.FontSize = HeaderFontSize;
-                RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hd);
+                RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
                 RepNameHD.Text = "  ˚    '";
                 RepName.Inlines.Add(RepNameHD);
 
@@ -345,7 +345,7 @@ namespace SolvoTix
             {
                 Border objB = new Border();
                 objB.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objB.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                 objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 objB.SetValue(Grid.RowProperty, Rc); objB.SetValue(Grid.ColumnProperty, 0); objB.SetValue(Grid.ColumnSpanProperty, 11);
                 ddde.Children.Add(objB);
@@ -381,7 +381,7 @@ namespace SolvoTix
                     RepName = new TextBlock();
                     RepName.FontSize = bodyFontSize ;
                     RepName.FontFamily = Fonts.kb;
-                    RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                     RepName.SetValue(Grid.RowProperty, Rc);
                     RepName.SetValue(Grid.ColumnProperty, 0);
                     RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -397,7 +397,7 @@ namespace SolvoTix
                     RepName = new TextBlock();
                     RepName.FontSize = bodyFontSize;
                     RepName.FontFamily = Fonts.kb;
-                    RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                     RepName.SetValue(Grid.RowProperty, Rc);
                     RepName.SetValue(Grid.ColumnProperty, 2);
                     RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -409,7 +409,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 1);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -420,7 +420,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 3);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -435,7 +435,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 4);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -449,7 +449,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 5);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -461,7 +461,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 6);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -473,7 +473,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 7);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -485,7 +485,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 8);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -497,7 +497,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 9);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -514,7 +514,7 @@ namespace SolvoTix
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(ResourceHelper.ThemeColors.hk);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 10);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -533,7 +533,7 @@ namespace SolvoTix
                     {
                         Border objB = new Border();
                         objB.BorderThickness = new Thickness(0, 0.25, 0, 0); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                        objB.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                        objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                         objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         objB.SetValue(Grid.RowProperty, Rc - 1); objB.SetValue(Grid.ColumnProperty, 0); objB.SetValue(Grid.ColumnSpanProperty, 11);
                         ddde.Children.Add(objB);
@@ -561,7 +561,7 @@ namespace SolvoTix
 
                     Border objB = new Border();
                     objB.BorderThickness = new Thickness(1, 0, 0, 0);
-                    objB.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                    objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                     objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; objB.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     objB.SetValue(Grid.RowProperty, 2); objB.SetValue(Grid.ColumnProperty, dl[bl]);
                     objB.SetValue(Grid.RowSpanProperty, Rc);
@@ -569,7 +569,7 @@ namespace SolvoTix
                 }
                 Border objL = new Border();
                 objL.BorderThickness = new Thickness(1, 0, 0, 0);
-                objL.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                 objL.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; objL.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 objL.SetValue(Grid.RowProperty, 2); objL.SetValue(Grid.ColumnProperty, 0);
                 objL.SetValue(Grid.RowSpanProperty, Rc);
@@ -577,7 +577,7 @@ namespace SolvoTix
                 //Bottom
                 objL = new Border();
                 objL.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objL.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objL.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                 objL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objL.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 objL.SetValue(Grid.RowProperty, Rc); objL.SetValue(Grid.ColumnProperty, 0); objL.SetValue(Grid.ColumnSpanProperty, 11);
                 ddde.Children.Add(objL);
@@ -587,7 +587,7 @@ namespace SolvoTix
             if (ShowBorder)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
-                brd.BorderBrush = new SolidColorBrush(ResourceHelper.ThemeColors.ig);
+                brd.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
                 brd.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int[] AdjustLengtha = { 1, 2};
