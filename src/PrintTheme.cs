@@ -226,4 +226,87 @@ public struct PrintTheme
     public TextAppearance ThemeTextStyle21;
     public TextAppearance ThemeTextStyle22;
     public TextAppearance ThemeTextStyle23;
+
+    // Colours, fonts and text styles that some templates read under names of their own. The
+    // colour and font schemes fill only the numbered slots above.
+    private object borderColorValue;
+    public Color BorderColor { get { return borderColorValue == null ? default(Color) : (Color)borderColorValue; } set { borderColorValue = value; } }
+    private object headerColorValue;
+    public Color HeaderColor { get { return headerColorValue == null ? default(Color) : (Color)headerColorValue; } set { headerColorValue = value; } }
+    private object headerFillColorValue;
+    public Color HeaderFillColor { get { return headerFillColorValue == null ? default(Color) : (Color)headerFillColorValue; } set { headerFillColorValue = value; } }
+    private object headingColorValue;
+    public Color HeadingColor { get { return headingColorValue == null ? default(Color) : (Color)headingColorValue; } set { headingColorValue = value; } }
+    private object labelColorValue;
+    public Color LabelColor { get { return labelColorValue == null ? default(Color) : (Color)labelColorValue; } set { labelColorValue = value; } }
+    private object lineColorValue;
+    public Color LineColor { get { return lineColorValue == null ? default(Color) : (Color)lineColorValue; } set { lineColorValue = value; } }
+    private object shade45Value;
+    public Color Shade45 { get { return shade45Value == null ? default(Color) : (Color)shade45Value; } set { shade45Value = value; } }
+    private object tahitiValue;
+    public Color Tahiti { get { return tahitiValue == null ? default(Color) : (Color)tahitiValue; } set { tahitiValue = value; } }
+    private object textColorValue;
+    public Color TextColor { get { return textColorValue == null ? default(Color) : (Color)textColorValue; } set { textColorValue = value; } }
+    private object valueColorValue;
+    public Color ValueColor { get { return valueColorValue == null ? default(Color) : (Color)valueColorValue; } set { valueColorValue = value; } }
+    private object hdValue;
+    public Color hd { get { return hdValue == null ? default(Color) : (Color)hdValue; } set { hdValue = value; } }
+    private object hkValue;
+    public Color hk { get { return hkValue == null ? default(Color) : (Color)hkValue; } set { hkValue = value; } }
+    private object igValue;
+    public Color ig { get { return igValue == null ? default(Color) : (Color)igValue; } set { igValue = value; } }
+    private object ikValue;
+    public Color ik { get { return ikValue == null ? default(Color) : (Color)ikValue; } set { ikValue = value; } }
+    private object mBckColorValue;
+    public Color mBckColor { get { return mBckColorValue == null ? default(Color) : (Color)mBckColorValue; } set { mBckColorValue = value; } }
+    private object mDateColorValue;
+    public Color mDateColor { get { return mDateColorValue == null ? default(Color) : (Color)mDateColorValue; } set { mDateColorValue = value; } }
+    private object mTableValuesColorValue;
+    public Color mTableValuesColor { get { return mTableValuesColorValue == null ? default(Color) : (Color)mTableValuesColorValue; } set { mTableValuesColorValue = value; } }
+    private object boldFamilyValue;
+    public FontFamily BoldFamily { get { return (FontFamily)boldFamilyValue; } set { boldFamilyValue = value; } }
+    private object headingFamilyValue;
+    public FontFamily HeadingFamily { get { return (FontFamily)headingFamilyValue; } set { headingFamilyValue = value; } }
+    private object labelFontFamilyValue;
+    public FontFamily LabelFontFamily { get { return (FontFamily)labelFontFamilyValue; } set { labelFontFamilyValue = value; } }
+    private object latinFontValue;
+    public FontFamily LatinFont { get { return (FontFamily)latinFontValue; } set { latinFontValue = value; } }
+    private object mainFontValue;
+    public FontFamily MainFont { get { return (FontFamily)mainFontValue; } set { mainFontValue = value; } }
+    private object numberFontValue;
+    public FontFamily NumberFont { get { return (FontFamily)numberFontValue; } set { numberFontValue = value; } }
+    private object octoberFontValue;
+    public FontFamily OctoberFont { get { return (FontFamily)octoberFontValue; } set { octoberFontValue = value; } }
+    private object primaryFontValue;
+    public FontFamily PrimaryFont { get { return (FontFamily)primaryFontValue; } set { primaryFontValue = value; } }
+    private object textFontFamilyValue;
+    public FontFamily TextFontFamily { get { return (FontFamily)textFontFamilyValue; } set { textFontFamilyValue = value; } }
+    private object titleFontValue;
+    public FontFamily TitleFont { get { return (FontFamily)titleFontValue; } set { titleFontValue = value; } }
+    private object valueFamilyValue;
+    public FontFamily ValueFamily { get { return (FontFamily)valueFamilyValue; } set { valueFamilyValue = value; } }
+    private object valueFontFamilyValue;
+    public FontFamily ValueFontFamily { get { return (FontFamily)valueFontFamilyValue; } set { valueFontFamilyValue = value; } }
+    private object fMargValue;
+    public FontFamily fMarg { get { return (FontFamily)fMargValue; } set { fMargValue = value; } }
+    private object fNTValue;
+    public FontFamily fNT { get { return (FontFamily)fNTValue; } set { fNTValue = value; } }
+    private object fNXValue;
+    public FontFamily fNX { get { return (FontFamily)fNXValue; } set { fNXValue = value; } }
+    private object kbValue;
+    public FontFamily kb { get { return (FontFamily)kbValue; } set { kbValue = value; } }
+    private object keValue;
+    public FontFamily ke { get { return (FontFamily)keValue; } set { keValue = value; } }
+    private object kkValue;
+    public FontFamily kk { get { return (FontFamily)kkValue; } set { kkValue = value; } }
+    private object knValue;
+    public FontFamily kn { get { return (FontFamily)knValue; } set { knValue = value; } }
+    private object ktValue;
+    public FontFamily kt { get { return (FontFamily)ktValue; } set { ktValue = value; } }
+    private object lxValue;
+    public FontFamily lx { get { return (FontFamily)lxValue; } set { lxValue = value; } }
+    public TextAppearance LabelFont;
+    public TextAppearance ValueFont;
+    public TextAppearance mHDBld;
+    public TextAppearance mNXBld;
 }

@@ -32,8 +32,35 @@ public struct ThemeTexts
 {
 }
 
+/// <summary>
+/// The family details of one chart that the report texts print (AppSettings.DefaultStyleCache).
+/// </summary>
 public struct StyleCache
 {
+    public string Caste;
+    public string Gotra;
+    public string GrandFatherName;
+    public string FatherName;
+    public string MotherName;
+
+    /// <summary>
+    /// Loads the details from a chart's personal record: its fields in the order of
+    /// AppSettings.PersonalFieldNames, separated by '#'. Fields missing at the end load as "".
+    /// </summary>
+    public void dpt(string details)
+    {
+        string[] fields = details.Split('#');
+        string[] values = new string[AppSettings.PersonalFieldNames.Length];
+        for (int i = 0; i < values.Length; i++)
+        {
+            values[i] = i < fields.Length ? fields[i] : "";
+        }
+        GrandFatherName = values[7];
+        FatherName = values[8];
+        MotherName = values[9];
+        Caste = values[10];
+        Gotra = values[11];
+    }
 }
 
 public class DisplayHelper
