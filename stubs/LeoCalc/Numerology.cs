@@ -1,0 +1,112 @@
+// Stand-in for the outside calculation library (LeoCalc.Numerology): numbers from the date of birth
+// and the name, and the remedy texts of the radical number. Not the maker's engine: radical =
+// digit root of the day, destiny = digit root of the whole date, name number = digit root of the
+// name's letters by the Chaldean values; numbers 1-9 stand for Sun, Moon, Jupiter, Rahu, Mercury,
+// Venus, Ketu, Saturn, Mars. Texts are templates of the CalcTexts table (LeoMaster).
+using System;
+
+namespace LeoCalc
+{
+    public class Numerology
+    {
+        private static readonly int[] NumberPlanets = { 1, 2, 5, 8, 4, 6, 9, 7, 3 };
+        private const string Chaldean = "12345835112345781234666517";
+
+        /// <summary>Remedy text remedyNo (1, 3-22) for the radical number mulank.</summary>
+        public void CallNumRemediesPrediction(byte remedyNo, byte mulank, byte layoutMode)
+        {
+            int planet = NumberPlanets[(Math.Max(1, (int)mulank) - 1) % 9];
+            string friends = "", enemies = "";
+            for (int number = 1; number <= 9; number++)
+            {
+                int relation = Teva.Relation(planet, NumberPlanets[number - 1]);
+                if (relation == 1)
+                    friends += (friends.Length > 0 ? ", " : "") + number;
+                else if (relation == 3)
+                    enemies += (enemies.Length > 0 ? ", " : "") + number;
+            }
+            GlobalFunction.gPredictionText = Prediction.Fill(Prediction.Text("NumRemedy", layoutMode, remedyNo), layoutMode,
+                "<Number>", mulank.ToString(), "<Planet>", planet, "<Day>", Prediction.Text("Day", layoutMode, Teva.Weekday(planet)),
+                "<Dates>", DatesOf(mulank), "<Friends>", friends, "<Enemies>", enemies) + "\r\n";
+        }
+
+        /// <summary>
+        /// mulank radical, bhagyank destiny, numCenter name number; labelSMP the count of each
+        /// digit 1-9 in the date, labelDMP the relation of each number 1-9 to the radical (+1
+        /// friend, 0 neutral, -1 enemy); addsFavor digit root of radical and destiny; favDay the
+        /// radical's weekday (0 Sunday); veryFavor digit root of radical, destiny and name;
+        /// nameSum the name's letter sum; destNo "sum/destiny" of the date; unFavor the enemy
+        /// numbers; int1to9 how many of 1-9 the date lacks; otherSum the date's digit sum.
+        /// </summary>
+        public void FillNumerology(DtType dob, string name, ref short mulank, ref short bhagyank, ref short numCenter, ref ushort[] labelSMP, ref short[] labelDMP,
+            ref short addsFavor, ref string favDay, ref short veryFavor, ref short nameSum, ref string destNo, ref string unFavor, ref short int1to9, ref short otherSum)
+        {
+            mulank = (short)Reduce(dob.Day);
+            bhagyank = (short)Destiny(dob);
+            numCenter = (short)NameNumber(name);
+            string digits = dob.Day.ToString() + dob.Month + dob.Year;
+            labelSMP = new ushort[9];
+            labelDMP = new short[9];
+            int sum = 0;
+            foreach (char digit in digits)
+            {
+                sum += digit - '0';
+                if (digit != '0')
+                    labelSMP[digit - '1']++;
+            }
+            unFavor = "";
+            int1to9 = 0;
+            int planet = NumberPlanets[mulank - 1];
+            for (int number = 1; number <= 9; number++)
+            {
+                labelDMP[number - 1] = (short)(2 - Math.Max(1, Teva.Relation(planet, NumberPlanets[number - 1])));
+                if (labelDMP[number - 1] < 0)
+                    unFavor += (unFavor.Length > 0 ? "," : "") + number;
+                if (labelSMP[number - 1] == 0)
+                    int1to9++;
+            }
+            addsFavor = (short)Reduce(mulank + bhagyank);
+            favDay = Teva.Weekday(planet).ToString();
+            veryFavor = (short)Reduce(mulank + bhagyank + numCenter);
+            nameSum = (short)LetterSum(name);
+            destNo = sum + "/" + bhagyank;
+            otherSum = (short)sum;
+        }
+
+        /// <summary>Digit root (1-9; 0 for 0).</summary>
+        internal static int Reduce(int value)
+        {
+            value = Math.Abs(value);
+            return value == 0 ? 0 : (value - 1) % 9 + 1;
+        }
+
+        internal static int Destiny(DtType date)
+        {
+            return Reduce(Reduce(date.Day) + Reduce(date.Month) + Reduce(date.Year));
+        }
+
+        internal static int NameNumber(string name)
+        {
+            return Reduce(LetterSum(name));
+        }
+
+        private static int LetterSum(string name)
+        {
+            int sum = 0;
+            foreach (char letter in (name ?? "").ToUpperInvariant())
+            {
+                if (letter >= 'A' && letter <= 'Z')
+                    sum += Chaldean[letter - 'A'] - '0';
+            }
+            return sum;
+        }
+
+        private static string DatesOf(int number)
+        {
+            string dates = "";
+            for (int day = Math.Max(1, number); day <= 31; day += 9)
+                dates += (dates.Length > 0 ? ", " : "") + day;
+            return dates;
+        }
+    }
+}
