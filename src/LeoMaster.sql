@@ -241,3 +241,5 @@ INSERT INTO CalcTexts VALUES ('NumRemedy', 0, 19, 'Keep to a regular routine; <P
 INSERT INTO CalcTexts VALUES ('NumRemedy', 0, 20, 'Work in the fields of <Planet> brings success.');
 INSERT INTO CalcTexts VALUES ('NumRemedy', 0, 21, 'Partners of the numbers <Friends> suit you.');
 INSERT INTO CalcTexts VALUES ('NumRemedy', 0, 22, 'Spell your name so that it reduces to <Number> or one of <Friends>.');
+INSERT INTO CalcTexts VALUES ('DashaNote', 0, 0, 'lord of <Houses>, in house <House>');
+INSERT INTO CalcTexts VALUES ('DashaNote', 0, 1, 'in house <House>');
