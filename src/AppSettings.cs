@@ -229,7 +229,7 @@ internal sealed class AppSettings
     /// </summary>
     public static void PrepareStartup()
     {
-        InstallDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        InstallDirectory = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         UserDirectory = InstallDirectory;
         AppDataPath = InstallDirectory;
         LoadOptionsFromDatabase();
@@ -239,6 +239,14 @@ internal sealed class AppSettings
         DisplayTheme = BuildColorTheme(DisplayColorScheme);
         LoadThemeFromDatabase();
         LoadOrderHoroscope();
+        // The matching pages read the persons of the order as the male and female sets.
+        foreach (SetClass set in SetsByIndex.Values)
+        {
+            if (set.Sex == 1)
+                GlobalFunction.FemaleSet = set;
+            else
+                GlobalFunction.MaleSet = set;
+        }
         SelectSetByIndex(1);
     }
 
