@@ -48,7 +48,7 @@ namespace LeoCalc
 
         // Exaltation sign of bodies 0..9 and deep exaltation degree of the Sun..Saturn.
         internal static readonly byte[] ExaltSigns = { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
-        private static readonly double[] ExaltDegrees = { 0, 10, 33, 298, 165, 95, 357, 200 };
+        internal static readonly double[] ExaltDegrees = { 0, 10, 33, 298, 165, 95, 357, 200 };
 
         // Natural relation of the Sun..Saturn (rows) to the Sun..Saturn (columns): Friend, Neutral, Enemy.
         private static readonly string[] Relations = { "-FFNFEE", "F-NFNNN", "FF-EFNN", "FEN-NFN", "FFFE-EN", "EENFN-F", "EEEFNF-" };
@@ -138,6 +138,22 @@ namespace LeoCalc
             }
             set.PlanetDegreeCalcFlag = true;
             set.InitReq = false;
+        }
+
+        /// <summary>Computes another set than the active one, which stays active.</summary>
+        internal static SetClass Calculate(SetClass set)
+        {
+            SetClass active = GlobalFunction.ActiveSet;
+            GlobalFunction.ActiveSet = set;
+            try
+            {
+                new Astronomy().SetAstroData();
+            }
+            finally
+            {
+                GlobalFunction.ActiveSet = active;
+            }
+            return set;
         }
 
         /// <summary>Ayanamsa (degrees) of the row the options choose: value at its date plus its yearly rate.</summary>
