@@ -40,10 +40,11 @@ namespace LeoCalc
         public static byte OptAshtottariMode;
         public static byte OptCalanderMode;
 
-        // Time-correction codes and the hours each adds to the standard time: standard, daylight
-        // saving, war time, double summer time.
+        // Time-correction codes and the hours each correction adds to a clock time to give the
+        // standard time (Astronomy.Days adds it): standard, daylight saving, war time, double
+        // summer time, whose clocks run ahead.
         private static readonly char[] TCorCodes = { 'S', 'D', 'W', 'B' };
-        private static readonly double[] TCorHours = { 0d, 1d, 1d, 2d };
+        private static readonly double[] TCorHours = { 0d, -1d, -1d, -2d };
 
         /// <summary>Position of a time-correction code in the code list; unknown codes throw.</summary>
         public static int GetTCorListIndex(char tcorCode)

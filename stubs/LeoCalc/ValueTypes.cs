@@ -1,6 +1,8 @@
 // Stand-in for the outside calculation library (LeoCalc): the date, time and angle value types,
 // written from their callers in the program. Day numbers count days from 30/12/1899 (day 1 is a
 // Sunday, so (day - 1) mod 7 gives the weekday from Sunday); their fraction is the time of day.
+// The engine's day numbers are universal time (Astronomy.Days); NumToDateType and NumToTimeType
+// read them as the local date and clock time of the active set's place.
 using System;
 using System.Globalization;
 
@@ -26,9 +28,16 @@ namespace LeoCalc
             return string.Format("{0:D2}/{1:D2}/{2:D4}", Day, Month, Year);
         }
 
+        /// <summary>Local day number of a universal one, at the active set's zone and time correction.</summary>
+        internal static double ToLocal(double dayNumber)
+        {
+            SetClass set = GlobalFunction.ActiveSet;
+            return set == null ? dayNumber : dayNumber + set.Zone.ToDegrees() / 360d - set.TCor / 24d;
+        }
+
         public void NumToDateType(double dayNumber)
         {
-            DateTime date = DateTime.FromOADate(Math.Floor(dayNumber));
+            DateTime date = DateTime.FromOADate(Math.Floor(ToLocal(dayNumber)));
             Day = date.Day;
             Month = date.Month;
             Year = date.Year;
@@ -60,8 +69,13 @@ namespace LeoCalc
             return string.Format("{0:D2}:{1:D2}:{2:D2}", Hour, Minute, Second);
         }
 
-        /// <summary>Reads the time of day from the fraction of a day number.</summary>
+        /// <summary>Reads the local clock time of a universal day number.</summary>
         public void NumToTimeType(double dayNumber)
+        {
+            SetTimeOfDay(DtType.ToLocal(dayNumber));
+        }
+
+        private void SetTimeOfDay(double dayNumber)
         {
             int seconds = (int)Math.Round((dayNumber - Math.Floor(dayNumber)) * 86400d);
             if (seconds >= 86400) seconds = 86399;
@@ -81,7 +95,7 @@ namespace LeoCalc
             double longitude = 0d;
             if (GlobalFunction.ActiveSet != null)
                 longitude = GlobalFunction.ActiveSet.Longitude.ToDegrees();
-            NumToTimeType(dayNumber + longitude / 360d);
+            SetTimeOfDay(dayNumber + longitude / 360d);
         }
 
         public string TimeStr(double dayNumber)

@@ -34,7 +34,7 @@ public class AppSettingsTests
         Assert.Equal("S", set.CountryTimeCorr);
         Assert.Equal(19, set.Latitude.Deg);
         Assert.Equal('E', set.Longitude.Direction);
-        Assert.Equal(1d, set.TCor);
+        Assert.Equal(-1d, set.TCor);
         Assert.Equal("", set.GroupName);
         Assert.Equal("Ravi Kumar,M,15/08/1985,10:30:00,Mumbai,India", AppSettings.ChartEntries[0].Details);
     }
