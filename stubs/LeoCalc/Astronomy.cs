@@ -38,7 +38,7 @@ namespace LeoCalc
         private static readonly byte[] SignLords = { 3, 6, 4, 2, 1, 4, 6, 3, 5, 7, 7, 5 };
 
         // Distance from the Sun (degrees) within which a body is combust: Moon..Saturn.
-        private static readonly double[] CombustOrbs = { 0, 0, 12, 17, 14, 11, 10, 15 };
+        internal static readonly double[] CombustOrbs = { 0, 0, 12, 17, 14, 11, 10, 15 };
 
         /// <summary>Lord (body number) of a sign 1..12.</summary>
         public static int RLord(byte rasi)
