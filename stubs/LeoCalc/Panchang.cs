@@ -587,11 +587,11 @@ namespace LeoCalc
             return (Tithi(l) - 1) % 5 == 1 && (weekday == 0 || weekday == 2 || weekday == 6) && Array.IndexOf(nakshatras, Nakshatra(l[2])) >= 0;
         }
 
-        /// <summary>Days to add to a universal day number for the local clock of the active place.</summary>
+        /// <summary>Days to add to a universal day number for the local clock of the active place (Astronomy.Days undone).</summary>
         internal static double Offset()
         {
-            SetClass set = GlobalFunction.ActiveSet;
-            return set.Zone.ToDegrees() / 360d - set.TCor / 24d;
+            DtType date = new DtType { Day = 1, Month = 1, Year = 2000 };
+            return new DateTime(2000, 1, 1).ToOADate() - Engine.Days(date, new TmType());
         }
 
         /// <summary>Local day number of the midnight that starts a date (a day 0 counts as 1), some days on.</summary>
