@@ -213,19 +213,6 @@ INSERT INTO MuhurtaCategory VALUES
 -- Texts of the engine stand-ins Prediction, Remedies, LalKitab, Numerology and Matrimony
 -- (stubs/LeoCalc): sentence templates by topic, layout (0 English, 1 Hindi) and code.
 CREATE TABLE CalcTexts (Topic TEXT, Layout INTEGER, Code INTEGER, Txt TEXT);
-INSERT INTO CalcTexts VALUES ('Planet', 0, 0, 'Ascendant');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 1, 'Sun');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 2, 'Moon');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 3, 'Mars');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 4, 'Mercury');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 5, 'Jupiter');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 6, 'Venus');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 7, 'Saturn');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 8, 'Rahu');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 9, 'Ketu');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 10, 'Uranus');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 11, 'Neptune');
-INSERT INTO CalcTexts VALUES ('Planet', 0, 12, 'Pluto');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 0, 'लग्न');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 1, 'सूर्य');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 2, 'चंद्र');
@@ -236,18 +223,6 @@ INSERT INTO CalcTexts VALUES ('Planet', 1, 6, 'शुक्र');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 7, 'शनि');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 8, 'राहु');
 INSERT INTO CalcTexts VALUES ('Planet', 1, 9, 'केतु');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 1, 'Aries');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 2, 'Taurus');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 3, 'Gemini');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 4, 'Cancer');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 5, 'Leo');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 6, 'Virgo');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 7, 'Libra');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 8, 'Scorpio');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 9, 'Sagittarius');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 10, 'Capricorn');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 11, 'Aquarius');
-INSERT INTO CalcTexts VALUES ('Sign', 0, 12, 'Pisces');
 INSERT INTO CalcTexts VALUES ('Sign', 1, 1, 'मेष');
 INSERT INTO CalcTexts VALUES ('Sign', 1, 2, 'वृषभ');
 INSERT INTO CalcTexts VALUES ('Sign', 1, 3, 'मिथुन');

@@ -15,7 +15,7 @@ namespace BrarevelCalc
             table = new byte[9][];
             for (int planet = 0; planet < 9; planet++)
             {
-                int first = System.Array.IndexOf(Dashas.VimshottariLords, (byte)(planet + 1));
+                int first = System.Array.IndexOf(Astrology.DashaLords, (byte)(planet + 1));
                 table[planet] = new[] { (byte)first, (byte)(first + 9), (byte)(first + 18) };
             }
         }

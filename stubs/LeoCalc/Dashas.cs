@@ -20,8 +20,7 @@ namespace LeoCalc
         private const double Year = 365.25;
         private const double NoDate = -9.999999999E+09;
 
-        /// <summary>Vimshottari lords (body numbers) from Ashwini, and their years.</summary>
-        internal static readonly byte[] VimshottariLords = { 9, 6, 1, 2, 3, 8, 5, 7, 4 };
+        /// <summary>Vimshottari years of the lords of Astrology.DashaLords.</summary>
         private static readonly double[] VimshottariYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
 
         // Systems by selectedDasha: lords (body numbers; Yogini 1-8), years, first nakshatra of
@@ -30,7 +29,7 @@ namespace LeoCalc
         // 10 Dwisaptati-sama, 11 Lal Kitab (35 years from birth). 8 and 9 are sign systems.
         private static readonly byte[][] SystemLords =
         {
-            VimshottariLords, new byte[] { 1, 2, 3, 4, 7, 5, 8, 6 }, new byte[] { 1, 3, 5, 7, 9, 2, 4, 6 },
+            Astrology.DashaLords, new byte[] { 1, 2, 3, 4, 7, 5, 8, 6 }, new byte[] { 1, 3, 5, 7, 9, 2, 4, 6 },
             new byte[] { 1, 5, 9, 4, 8, 3, 7, 2 }, new byte[] { 1, 4, 7, 3, 6, 2, 5 }, new byte[] { 1, 2, 6, 4, 5, 3, 7 },
             new byte[] { 1, 2, 3, 4, 5, 6, 7 }, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, null, null,
             new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, new byte[] { 5, 1, 2, 6, 3, 4, 7, 8, 9 },
@@ -97,10 +96,8 @@ namespace LeoCalc
                 Prepare(0);
             SetClass set = GlobalFunction.ActiveSet;
             double now = new Astronomy().Days(dob, set.TOB);
-            double moon = MoonAt(now, set);
-            double start = Math.Floor(moon * 27d / 360d) * 360d / 27d;
-            double entry = Crossing(now, start, set);
-            double exit = Crossing(now, start + 360d / 27d, set);
+            double entry = Panchang.Crossing(now, Panchang.Moon, 360d / 27d, false);
+            double exit = Panchang.Crossing(now, Panchang.Moon, 360d / 27d, true);
             double part = elapsed > 0d ? (exit - now) / (exit - entry) : 1d;
             return YearsMonthsDays(part * years[first] * Year);
         }
@@ -224,19 +221,6 @@ namespace LeoCalc
             double y = Math.Floor(days / Year);
             double m = Math.Floor((days - y * Year) / (Year / 12d));
             return new double[] { y, m, Math.Floor(days - y * Year - m * Year / 12d) };
-        }
-
-        private static double MoonAt(double day, SetClass set)
-        {
-            return Astronomy.Normalize(Astronomy.TropicalLongitudes(day, set)[2] - set.Dayan);
-        }
-
-        /// <summary>Instant near the given one at which the Moon's sidereal longitude is the given degree.</summary>
-        private static double Crossing(double day, double degree, SetClass set)
-        {
-            for (int i = 0; i < 4; i++)
-                day -= (Astronomy.Normalize(MoonAt(day, set) - degree + 180d) - 180d) / 13.176;
-            return day;
         }
 
         private static DtType Today(out TmType time)

@@ -135,7 +135,7 @@ namespace LeoCalc
             for (int body = 1; body <= 9; body++)
             {
                 if (YearHouse(set, body, year) == house)
-                    names += (names.Length > 0 ? ", " : "") + Prediction.Text("Planet", layout, body);
+                    names += (names.Length > 0 ? ", " : "") + Prediction.Name("Planet", layout, body);
             }
             return names.Length > 0 ? names : Prediction.Text("LKYear", layout, 2);
         }

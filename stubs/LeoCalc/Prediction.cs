@@ -48,7 +48,7 @@ namespace LeoCalc
         public void MahPredictionCalc(int month, int year, out byte first, out byte second, out byte[] areaValues)
         {
             SetClass set = Teva.Chart();
-            double[] degrees = Sidereal(new DtType { Day = 15, Month = month, Year = year }, set);
+            double[] degrees = Panchang.Sidereal(new Astronomy().Days(new DtType { Day = 15, Month = month, Year = year }, new TmType { Hour = 12 }));
             first = (byte)FromMoon(set, degrees[1]);
             second = (byte)FromMoon(set, degrees[5]);
             areaValues = new byte[8];
@@ -79,7 +79,7 @@ namespace LeoCalc
             else if (kind == 0)
                 text = Fill(Text("RatnaHouse", layout, e), layout, "<Planet>", planet, "<House>", d.ToString());
             else if (kind == 1)
-                text = Fill(Text("RatnaLagna", layout, Nature(set, planet)), layout, "<Planet>", planet, "<Sign>", Text("Sign", layout, d));
+                text = Fill(Text("RatnaLagna", layout, Nature(set, planet)), layout, "<Planet>", planet, "<Sign>", Name("Sign", layout, d));
             else
                 text = Fill(Text("RatnaWear", layout, 0), layout, "<Planet>", planet, "<Day>", Text("Day", layout, Teva.Weekday(planet)));
             GlobalFunction.gPredictionText = text + "\r\n";
@@ -93,14 +93,14 @@ namespace LeoCalc
         {
             SetClass set = Teva.Chart();
             int lord = Astronomy.RLord(set.Rasi[0]);
-            string nakshatra = ((int)(set.PlanetDegree[2] * 27d / 360d) + 1).ToString();
-            string text = Fill(Text("Reading", layoutMode, 0), layoutMode, "<Sign>", Text("Sign", layoutMode, set.Rasi[0]),
+            string nakshatra = (Panchang.Nakshatra(set.PlanetDegree[2]) + 1).ToString();
+            string text = Fill(Text("Reading", layoutMode, 0), layoutMode, "<Sign>", Name("Sign", layoutMode, set.Rasi[0]),
                 "<Planet>", lord, "<House>", Teva.House(set, lord).ToString()) + "\r\n"
-                + Fill(Text("Reading", layoutMode, 1), layoutMode, "<Sign>", Text("Sign", layoutMode, set.Rasi[2]), "<Nakshatra>", nakshatra) + "\r\n";
+                + Fill(Text("Reading", layoutMode, 1), layoutMode, "<Sign>", Name("Sign", layoutMode, set.Rasi[2]), "<Nakshatra>", nakshatra) + "\r\n";
             for (int body = 1; body <= 9; body++)
             {
-                text += "\r\n" + Fill(Text("Reading", layoutMode, 2), layoutMode, "<Planet>", body, "<Sign>", Text("Sign", layoutMode, set.Rasi[body]),
-                    "<House>", Teva.House(set, body).ToString()) + " " + Text("Dignity", layoutMode, Teva.Dignity(set, body));
+                text += "\r\n" + Fill(Text("Reading", layoutMode, 2), layoutMode, "<Planet>", body, "<Sign>", Name("Sign", layoutMode, set.Rasi[body]),
+                    "<House>", Teva.House(set, body).ToString()) + " " + Text("Dignity", layoutMode, Astronomy.Dignity(body, set.Rasi[body]));
             }
             GlobalFunction.gPredictionText = text + "\r\n";
         }
@@ -123,27 +123,22 @@ namespace LeoCalc
             return english;
         }
 
+        /// <summary>Name of a body ("Planet") or sign ("Sign"): the layout's own row, else Astronomy's English name.</summary>
+        internal static string Name(string topic, int layout, int code)
+        {
+            string name = layout == 0 ? "" : Text(topic, layout, code);
+            return name.Length > 0 ? name : topic == "Sign" ? Astronomy.SignNames[code - 1] : Astronomy.BodyNames[code];
+        }
+
         /// <summary>Puts values into a template: token, value pairs; an int value is a body number, named.</summary>
         internal static string Fill(string template, int layout, params object[] pairs)
         {
             for (int i = 0; i + 1 < pairs.Length; i += 2)
             {
-                string value = pairs[i + 1] is int || pairs[i + 1] is byte ? Text("Planet", layout, Convert.ToInt32(pairs[i + 1])) : Convert.ToString(pairs[i + 1]);
+                string value = pairs[i + 1] is int || pairs[i + 1] is byte ? Name("Planet", layout, Convert.ToInt32(pairs[i + 1])) : Convert.ToString(pairs[i + 1]);
                 template = template.Replace((string)pairs[i], value);
             }
             return template;
-        }
-
-        /// <summary>Sidereal longitudes of every body at local noon of a date, for the set's place.</summary>
-        internal static double[] Sidereal(DtType date, SetClass set)
-        {
-            Astronomy astronomy = new Astronomy();
-            double day = astronomy.Days(date, new TmType { Hour = 12 });
-            double[] degrees = Astronomy.TropicalLongitudes(day, set);
-            double ayanamsa = astronomy.Ayanamsa(day);
-            for (int body = 0; body < degrees.Length; body++)
-                degrees[body] = Astronomy.Normalize(degrees[body] - ayanamsa);
-            return degrees;
         }
 
         /// <summary>House (1-12) of a sidereal longitude counted from the natal Moon's sign.</summary>
@@ -162,16 +157,16 @@ namespace LeoCalc
         {
             SetClass set = Teva.Chart();
             int days = DateTime.DaysInMonth(year, month);
-            int birthNakshatra = (int)(set.PlanetDegree[2] * 27d / 360d);
+            int birthNakshatra = Panchang.Nakshatra(set.PlanetDegree[2]);
             values = new byte[days + firstSlot];
             codes = new byte[days + firstSlot];
             ratings = new byte[days + firstSlot];
             for (int day = 1; day <= days; day++)
             {
-                double moon = Sidereal(new DtType { Day = day, Month = month, Year = year }, set)[2];
+                double moon = Panchang.Sidereal(new Astronomy().Days(new DtType { Day = day, Month = month, Year = year }, new TmType { Hour = 12 }))[2];
                 int slot = day - 1 + firstSlot;
                 values[slot] = (byte)FromMoon(set, moon);
-                codes[slot] = (byte)(((int)(moon * 27d / 360d) - birthNakshatra + 27) % 27 % 9 + 1);
+                codes[slot] = (byte)((Panchang.Nakshatra(moon) - birthNakshatra + 27) % 27 % 9 + 1);
                 bool goodHouse = values[slot] == 1 || values[slot] == 3 || values[slot] == 6 || values[slot] == 7 || values[slot] == 10 || values[slot] == 11;
                 bool goodTara = codes[slot] % 2 == 0 || codes[slot] == 9;
                 ratings[slot] = (byte)((goodHouse ? 0 : 1) + (goodTara ? 0 : 1));

@@ -38,7 +38,7 @@ namespace LeoCalc
             gems = new[] { (byte)(planet - 1), (byte)(Astronomy.RLord(set.Rasi[planet]) - 1), (byte)(Astronomy.RLord(set.Rasi[0]) - 1) };
             names = new string[3];
             for (int i = 0; i < 3; i++)
-                names[i] = Prediction.Text("Planet", 0, gems[i] + 1);
+                names[i] = Prediction.Name("Planet", 0, gems[i] + 1);
             nature = new byte[] { 0, 1, 2, 1 }[Prediction.Nature(set, planet)];
             areas = Areas(set, planet);
             string ruled = "";
@@ -84,9 +84,9 @@ namespace LeoCalc
             }
             points[5] = days;
             points[6] = string.Join(", ", Lords(set, 1, 5, 9));
-            int half = (int)(Astronomy.Normalize(set.PlanetDegree[2] - set.PlanetDegree[1]) / 6d);
-            points[7] = Karana(half) + ", " + Karana((half + 1) % 60);
-            points[8] = "6, " + Karana((half + 30) % 60);
+            double elongation = set.PlanetDegree[2] - set.PlanetDegree[1];
+            points[7] = Panchang.Karan(elongation) + ", " + Panchang.Karan(elongation + 6d);
+            points[8] = "6, " + Panchang.Karan(elongation + 180d);
             points[11] = lord + ", " + lucky;
             points[12] = lucky.ToString();
             points[17] = 3 * lord + ", " + (3 * lord + 1) + ", " + (3 * lord + 2);
@@ -254,7 +254,7 @@ namespace LeoCalc
         internal static int Strength(SetClass set, int body)
         {
             int house = Teva.House(set, body);
-            int strength = DignityStrength[Teva.Dignity(set, body)];
+            int strength = DignityStrength[Astronomy.Dignity(body, set.Rasi[body])];
             if (house % 3 == 1 || house == 5 || house == 9)
                 strength += 10;
             else if (house == 6 || house == 8 || house == 12)
@@ -287,12 +287,6 @@ namespace LeoCalc
             return lords;
         }
 
-        /// <summary>Karana (0-10: Bava..Vishti, Shakuni, Chatushpada, Naga, Kimstughna) of a half-tithi 0-59.</summary>
-        private static int Karana(int half)
-        {
-            return half == 0 ? 10 : half >= 57 ? half - 50 : (half - 1) % 7;
-        }
-
         private static string Join(int from, int to, int step)
         {
             string text = from.ToString();
@@ -314,7 +308,6 @@ namespace LeoCalc
         /// </summary>
         private static List<double[]>[][] SadesatiCycles(SetClass set)
         {
-            Astronomy astronomy = new Astronomy();
             List<double[]>[][] cycles = new List<double[]>[SadesatiHouses.Length][];
             for (int row = 0; row < cycles.Length; row++)
                 cycles[row] = new[] { new List<double[]>(), new List<double[]>(), new List<double[]>() };
@@ -322,8 +315,7 @@ namespace LeoCalc
             double[] entered = new double[cycles.Length];
             for (double day = set.DayNum; day <= set.DayNum + 100 * 365.25 + 5; day += 5)
             {
-                double saturn = Astronomy.Normalize(Astronomy.TropicalLongitudes(day, set)[7] - astronomy.Ayanamsa(day));
-                int house = Prediction.FromMoon(set, saturn);
+                int house = Prediction.FromMoon(set, Panchang.Sidereal(day)[7]);
                 bool last = day + 5 > set.DayNum + 100 * 365.25 + 5;
                 for (int row = 0; row < cycles.Length; row++)
                 {

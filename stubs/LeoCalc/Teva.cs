@@ -1,7 +1,7 @@
 // Stand-in for the outside calculation library (LeoCalc.Teva): the birth-chart tables (avakhada
 // birth attributes, planetary friendship, ghatak factors) of the active set, from the Moon's
 // nakshatra and sign by the common published tables. Not the maker's engine. Also holds the small
-// chart helpers (house, house lord, friendship, dignity, weekday) that the other engine stand-ins
+// chart helpers (house, house lord, friendship, weekday) that the other engine stand-ins
 // of this library use.
 using System;
 
@@ -16,9 +16,6 @@ namespace LeoCalc
             "011213333", "102122233", "110312231", "132021212", "111303222",
             "332120111", "333121012", "333121103", "331221130",
         };
-
-        // Exaltation sign of Sun..Ketu.
-        private static readonly byte[] Exaltation = { 1, 2, 10, 6, 4, 12, 7, 2, 8 };
 
         // By nakshatra (Ashwini..Revati): gana (0 deva, 1 manushya, 2 rakshasa), yoni (0-13).
         private const string Ganas = "011010002211020202211022110";
@@ -51,7 +48,7 @@ namespace LeoCalc
         {
             SetClass set = Chart();
             double moon = set.PlanetDegree[2];
-            int nakshatra = (int)(moon * 27d / 360d);
+            int nakshatra = Panchang.Nakshatra(moon);
             int quarter = (int)(moon * 108d / 360d) % 4 + 1;
             int sign = set.Rasi[2];
             values = new byte[18];
@@ -61,7 +58,7 @@ namespace LeoCalc
             values[3] = (byte)Astronomy.RLord((byte)sign);
             values[4] = (byte)nakshatra;
             values[5] = (byte)quarter;
-            values[6] = Dashas.VimshottariLords[nakshatra % 9];
+            values[6] = Astrology.DashaLords[nakshatra % 9];
             values[7] = (byte)(set.Rasi[1] - 1);
             values[8] = Vashya(set.PlanetDegree[2]);
             values[9] = (byte)(Ganas[nakshatra] - '0');
@@ -131,7 +128,7 @@ namespace LeoCalc
         /// <summary>House (1-12) of a body counted from the ascendant's sign.</summary>
         internal static int House(SetClass set, int body)
         {
-            return (set.Rasi[body] - set.Rasi[0] + 12) % 12 + 1;
+            return Astronomy.House(set.Rasi[body], set.Rasi[0]);
         }
 
         /// <summary>Lord (body number) of the given house (1-12) of the set.</summary>
@@ -150,18 +147,6 @@ namespace LeoCalc
         internal static int Relation(int planet, int other)
         {
             return Natural[planet - 1][other - 1] - '0';
-        }
-
-        /// <summary>Dignity of a body's sign: 0 exalted, 1 own, 2 friend's, 3 neutral's, 4 enemy's, 5 debilitated.</summary>
-        internal static int Dignity(SetClass set, int body)
-        {
-            int sign = set.Rasi[body];
-            int lord = Astronomy.RLord((byte)sign);
-            if (body <= 9 && sign == Exaltation[body - 1])
-                return 0;
-            if (body <= 9 && sign == (Exaltation[body - 1] + 5) % 12 + 1)
-                return 5;
-            return lord == body || body > 9 ? 1 : 1 + Relation(body, lord);
         }
 
         /// <summary>Vashya class of a Moon longitude; Sagittarius and Capricorn change class at mid-sign.</summary>
