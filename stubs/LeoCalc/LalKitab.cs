@@ -17,9 +17,9 @@ namespace LeoCalc
             if (kind == 0)
                 text = Prediction.Text("LKDebtName", layoutMode, debt);
             else if (kind == 1)
-                text = Prediction.Fill(Prediction.Text("LKDebt", layoutMode, debt), layoutMode, "<Planet>", (int)debt, "<House>", PakkaGhar[(debt + 8) % 9].ToString());
+                text = Prediction.Fill(Prediction.Text("LKDebt", layoutMode, 0), layoutMode, "<Planet>", (int)debt, "<House>", PakkaGhar[(debt + 8) % 9].ToString());
             else
-                text = "<If(<Rina>)>" + Prediction.Fill(Prediction.Text("LKDebtYes", layoutMode, debt), layoutMode, "<Planet>", (int)debt)
+                text = "<If(<Rina>)>" + Prediction.Fill(Prediction.Text("LKDebtYes", layoutMode, 0), layoutMode, "<Planet>", (int)debt)
                     + "<Else>" + Prediction.Fill(Prediction.Text("LKDebtNo", layoutMode, 0), layoutMode, "<Planet>", (int)debt) + "<EndIf>";
             GlobalFunction.gPredictionText = text + "\r\n";
         }
