@@ -20,13 +20,13 @@ namespace LeoCalc
         /// <summary>Per day of the month: the transiting Moon's house from the natal Moon (1-12) and the tara (1-9).</summary>
         public void DailyPredictionCalc(int month, int year, out byte[] dayValues, out byte[] dayCodes)
         {
-            Days(month, year, 0, out dayValues, out dayCodes, out byte[] areas);
+            MonthDays(month, year, 0, out dayValues, out dayCodes, out byte[] areas);
         }
 
         /// <summary>As DailyPredictionCalc, one-based (slot 0 unused), with a rating per day (0 good, 1 mixed, 2 bad).</summary>
         public void GetDailyPredictionCalcWithArea(int month, int year, ref byte[] dayValues, ref byte[] dayCodes, ref byte[] areaValues)
         {
-            Days(month, year, 1, out dayValues, out dayCodes, out areaValues);
+            MonthDays(month, year, 1, out dayValues, out dayCodes, out areaValues);
         }
 
         public void GetDailyPrediction(byte value, byte code, byte layoutMode)
@@ -63,10 +63,10 @@ namespace LeoCalc
         }
 
         /// <summary>
-        /// Gemstone texts (layout first): kind 0 with no planet: introduction e; kind 0: planet c
-        /// in house d, e = weak; kind 1: planet c for ascendant sign d; kind 2: how to wear the
-        /// stone of c; kind 3: band d (1 best .. 4 worst) with form e (0 one stone, 1 several,
-        /// 2 life stone, 3 lucky stone, 4/5 karaka, 6/7 closing, 255 empty band).
+        /// Gemstone texts: with no planet, introduction e; kind 0, planet in house d (e 1: weak);
+        /// kind 1, planet for the ascendant sign d; kind 2, how to wear the planet's stone;
+        /// kind 3, band d (1 best .. 4 worst) in form e (0 one stone, 1 several, 2 life stone,
+        /// 3 lucky stone, 4/5 karaka, 6/7 closing, 255 empty band).
         /// </summary>
         public void GetRatnaVicharPrediction(byte layout, byte kind, byte planet, byte d, byte e)
         {
@@ -153,7 +153,7 @@ namespace LeoCalc
             return (byte)(house == 3 || house == 6 || house == 10 || house == 11 ? 0 : house == 4 || house == 8 || house == 12 ? 2 : 1);
         }
 
-        private static void Days(int month, int year, int firstSlot, out byte[] values, out byte[] codes, out byte[] ratings)
+        private static void MonthDays(int month, int year, int firstSlot, out byte[] values, out byte[] codes, out byte[] ratings)
         {
             SetClass set = Teva.Chart();
             int days = DateTime.DaysInMonth(year, month);
