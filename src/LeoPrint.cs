@@ -77,6 +77,8 @@ namespace SolvoTix {
             // The current fixedPage must be fully filled before it is added. The next Start call
             // replaces the field with a new page.
             Pages.Add(fixedPage);
+            currentPageContent.Child = fixedPage;
+            OutputDocument.Pages.Add(currentPageContent);
         }
         /// <summary>
         /// Start Page set up
