@@ -132,10 +132,14 @@ namespace SolvoTix
 					// For the period routines the fields are: Datas[2] signed level, Datas[3]
 					// dasha type, Datas[4] year and Datas[5] an extra selector. Each routine is
 					// given x, 0, y, 0, w, h.
+#if TEMPLATES_NOT_IN_SOURCE
 					PrintAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+#endif
 				}
 				else if (Subname[1].StartsWith("CurrentAntar")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					PrintCurrentAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+#endif
 				}
 				else if (Subname[1].StartsWith("Pratyantar")) {
 					ComputeDashaPeriods((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
@@ -150,6 +154,7 @@ namespace SolvoTix
 					ComputeDashaPeriodsLoop((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 				}
 				else if (Subname[1].EndsWith("Header")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					if (Subname[1].StartsWith("LK")) {
 						PrintLkDashaHeader((Convert.ToByte(Datas[2])), x, 0, y, 0, w, h); // Dasha Template
 					}
@@ -165,8 +170,10 @@ namespace SolvoTix
 					else {
 						PrintDashaHeader((Convert.ToByte(Datas[4])), (Convert.ToByte(Datas[3])), x, 0, y, 0, w, h); // DashaTemplate
 					}
+#endif
 				}
 				else if (Subname[1].EndsWith("Balance")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					if (Subname[1].StartsWith("KP")) {
 						PrintKpDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h); // Dasha Template
 					}
@@ -179,21 +186,27 @@ namespace SolvoTix
 					else {
 						PrintDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h); // DashaTemplate
 					}
+#endif
 				}
 				else if (Subname[1].EndsWith("BalWithout")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					PrintDashaBalanceWithout((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h);  // DashaTemplate
+#endif
 				}
 				else if (Subname[1].EndsWith("Comment")) {
 					if (Subname[1].StartsWith("LK")) {
 						PrintDashaComment(x, 0, y, 0, w, h); // DashaTemplate
 					}
 					else if (Subname[1].StartsWith("SaiLK")) {
+#if TEMPLATES_NOT_IN_SOURCE
 						PrintSaiLkDashaComment(x, 0, y, 0, w, h); // DashaTemplate
+#endif
 					}
 					else if (Subname[1].StartsWith("Yogini")) {
 						AddYoginiDashaSection(x, 0, y, 0, w, h); // DashaTemplate
 					}
 					else {
+#if TEMPLATES_NOT_IN_SOURCE
 						// A year above zero prints the comment for that year. Zero or a negative
 						// value prints the default comment instead.
 						if (Convert.ToInt32(Datas[4]) > 0) {
@@ -202,13 +215,16 @@ namespace SolvoTix
 						else {
 							PrintDashaCommentDefault((Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // DashaTemplate
 						}
+#endif
 					}
 				}
 				else if (Subname[1].EndsWith("LalKitab")) {
 					PrintDashaSection((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
 				}
 				else {
+#if TEMPLATES_NOT_IN_SOURCE
 					PrintMahaDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
+#endif
 				}
 			}
 			else if (Datas[0].EndsWith("Chart")
@@ -218,12 +234,15 @@ namespace SolvoTix
 				// follow.
 				calendarType = Datas[0]; // TemplateName
 				if (Datas[0].StartsWith("KP")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					PrintKpChart((Convert.ToByte(Datas[2])), chartStyle, x, 0, y, 0, w, h);
+#endif
 				}
 				else if (Datas[0] == ("LKVarshChart")) {
 					PrintYearEntry((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), BaseYear, x, 0, y, 0, w, h);
 				}
 				else if (Datas[0].StartsWith("Varsh")) {	// Varshpal
+#if TEMPLATES_NOT_IN_SOURCE
 					// Varshphal charts set the package type to 3 and switch to the Varshphal data
 					// whatever mode is active. The package type is not reset at the end of this
 					// method.
@@ -234,15 +253,19 @@ namespace SolvoTix
 						PrintChart((Convert.ToByte(Datas[2])), chartStyle, 0, x, 0, y, 0, w, h); // Varshpal D1 templates
 					else
 						PrintVarshMonthChart((Convert.ToByte(Datas[2])), chartStyle, x, 0, y, 0, w, h); // Varshpal D1 templates
+#endif
 				}
 				else if (Datas[0].StartsWith("Sai")) {
+#if TEMPLATES_NOT_IN_SOURCE
 					// Sai charts always use ChartSettings and ignore the male or female choice
 					// made above.
 					LeoCalc.GlobalFunction.ActiveSet = null;
 					LeoCalc.GlobalFunction.ActiveSet = ChartSettings;
 					PrintSaiLkChart((Convert.ToByte(Datas[2])), chartStyle, x, 0, y, 0, w, h); // Sai Lal Kitab Chart
+#endif
 				}
 				else {
+#if TEMPLATES_NOT_IN_SOURCE
 					//' Back to Lagna/Moon chart refer
 					if (Convert.ToByte(Datas[1]) == (0) && activeMode == 2) {
 						LeoCalc.GlobalFunction.ActiveSet = null;
@@ -259,12 +282,14 @@ namespace SolvoTix
 					// Datas[5] picks the chart slot, so plain chart templates need six fields.
 					chartSlot = Convert.ToInt32(Convert.ToInt32(Datas[5]));
 					PrintChart((Convert.ToByte(Datas[2])), chartStyle, 0, x, 0, y, 0, w, h); // Lagna/Moon
+#endif
 				}
 			}
 			else {
 				// Exact-name dispatch for every template that is neither a dasha nor a plain
 				// chart. An unknown name draws nothing and raises no error.
 				switch (Datas[0]) {
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SnoVno":
 					PrintSnoVno(x, 0, y, 0, w, h); // Page No
 					break;
@@ -274,9 +299,11 @@ namespace SolvoTix
 				case "ModelName":
 					PrintModelName(x, 0, y, 0, w, h); // Print Model Name
 					break;
+#endif
 				case "PrintDate":
 					AddDateStamp(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M-SnoVno":
 					PrintMobileSnoVno(x, 0, y, 0, w, h); // Mobile Page No
 					break;
@@ -332,6 +359,7 @@ namespace SolvoTix
 				case "PanchangWithoutDasha":
 					PrintPanchangWithoutDasha(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "Calendar":
 					BuildCalendarGrid(x, 0, y, 0, w, h); // Monthly Calendar
 					break;
@@ -341,6 +369,7 @@ namespace SolvoTix
 				case "LagnaChartsWithDashaHeader":
 					PrintAstroHeaderSecond(x, 0, y, 0, w, h); // Lagna Charts with Dasha Header
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "AvakhadaChakra":
 					PrintAvakhadaChakra(x, 0, y, 0, w, h); // Avakhada Chakra
 					break;
@@ -426,12 +455,14 @@ namespace SolvoTix
 				case "KarakAvasthaRashmiHeader":
 					PrintKarakAvasthaRashmiHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "KarakAwasthaRashmi":
 					BuildLayout(x, 0, y, 0, w, h);
 					break;
 				case "M-KarakAwasthaRashmi":
 					BuildLayout2(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "S-Karaka":
 					PrintShortKaraka(x, 0, y, 0, w, h);
 					break;
@@ -528,6 +559,7 @@ namespace SolvoTix
 				case "VimsopakaStrength":
 					PrintVimsopakaStrength(x, 0, y, 0, w, h); // Vimsopaka Strength
 					break;
+#endif
 				case "M-VimsopakaStrength":
 					BuildStrengthPage(x, 0, y, 0, w, h); // M-Vimsopaka Strength
 					break;
@@ -555,6 +587,7 @@ namespace SolvoTix
 				case "S-FiveFoldFriendshipHeader":
 					BuildDefaultGrid(x, 0, y, 0, w, h); // S-FiveFoldFriendshipHeader 
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "S-FiveFoldFriendship":
 					PrintShortFiveFoldFriendship(x, 0, y, 0, w, h); // S-FiveFold Friendship 
 					break;
@@ -573,9 +606,11 @@ namespace SolvoTix
 					// "Graph On Shadbala - Bhavabala" Header
 					PrintShadbalaBhavabalaGraphHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "Shadbal":
 					BuildShadBalGrid(x, 0, y, 0, w, h); // Shadbal
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "Shadbal_SthanGraph":
 					// Each Shadbala graph template passes a fixed index from 0 to 9, which picks
 					// the strength component to plot.
@@ -608,6 +643,7 @@ namespace SolvoTix
 				case "Shadbala_RatioGraph":
 					PrintShadbalaGraph((9), x, 0, y, 0, w, h); // Shadbala_RatioGraph
 					break;
+#endif
 				case "M-Shadbal":
 					BuildShadBalaGrid(x, 0, y, 0, w, h); // M-Shadbal
 					break;
@@ -617,6 +653,7 @@ namespace SolvoTix
 				case "IshtaPhal":
 					BuildIshtaKashtaPanel(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "IshtaphalGraph":
 					PrintIshtaPhalGraph(x, 0, y, 0, w, h);
 					break;
@@ -738,6 +775,7 @@ namespace SolvoTix
 					// from the name, so the name and the field must agree.
 					PrintBhinnashtak(Convert.ToInt32(Datas[2]), x, 0, y, 0, w, h);
 					break;
+#endif
 				case "M-Bhinnashtak-Ascendant":
 				case "M-Bhinnashtak-Sun":
 				case "M-Bhinnashtak-Moon":
@@ -754,12 +792,14 @@ namespace SolvoTix
 				case "BeforeReduction":
 					BuildAshtakVargaGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M-BeforeReduction":
 					PrintMobileBeforeReduction(x, 0, y, 0, w, h);
 					break;
 				case "S-BeforeReduction":
 					PrintShortBeforeReduction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "AfterTrikonaReduction":
 					BuildAshtakGridWide(x, 0, y, 0, w, h);
 					break;
@@ -778,6 +818,7 @@ namespace SolvoTix
 				case "M-SodyaPindas":
 					BuildAshtakVargaPanel(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "AspectPlanet":
 					PrintAspectPlanet(x, 0, y, 0, w, h);
 					break;
@@ -787,9 +828,11 @@ namespace SolvoTix
 				case "M-AspectPlanet-II":
 					PrintMobileAspectPlanet2(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "AspectsOnPlanetsHeader":
 					DrawAspectTable(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "AspectHouseHeader":
 					PrintAspectHouseHeader(x, 0, y, 0, w, h);
 					break;
@@ -820,9 +863,11 @@ namespace SolvoTix
 				case "M-AspectComments":
 					PrintMobileAspectComments(x, 0, y, 0, w, h); // Aspect Comments
 					break;
+#endif
 				case "NativeName":
 					AddSetName(x, 0, y, 0, w, h); // Name Of the Native
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "BirthDetails2":
 					PrintBirthDetails2(x, 0, y, 0, w, h); // Birth Details 2
 					break;
@@ -832,9 +877,11 @@ namespace SolvoTix
 				case "BorderHeadingMatching":
 					PrintBorderHeadingMatching(x, 0, y, 0, w, h); // Border Heading Matching
 					break;
+#endif
 				case "HoroHeader":
 					AddAstroHeader(x, 0, y, 0, w, h); // Horo Header
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "YogaKarakasTextHeader":
 					PrintYogaKarakasTextHeader(x, 0, y, 0, w, h); // Yoga Karakas Text Header
 					break;
@@ -842,6 +889,7 @@ namespace SolvoTix
 				case "M-YogaKarakText":
 					PrintYogaKarakText(x, 0, y, 0, w, h); // Yoga Karak Text
 					break;
+#endif
 				case "YogaKarakStrength":
 					// strength of yoga karaka
 					BuildPlanetStrengthGrid(x, 0, y, 0, w, h); // Yoga Karak strength
@@ -849,6 +897,7 @@ namespace SolvoTix
 				case "YogaKarak":
 					BuildYogaKarakasGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "YogaKarakDasaStrength":
 					PrintYogaKarakDasaStrength(x, 0, y, 0, w, h); // Yoga Karak Dasa Strength
 					break;
@@ -861,15 +910,18 @@ namespace SolvoTix
 				case "SudarshanChakraHeader":
 					PrintSudarshanChakraHeader(x, 0, y, 0, w, h); // SudarshanChakra header
 					break;
+#endif
 				case "TripapChakra":
 					AddTripapaPageWide(x, 0, y, 0, w, h);
 					break;
 				case "M-TripapChakra":
 					AddTripapaPageNarrow(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "ShannadiChakra":
 					PrintShannadiChakra(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "NavamsaPrediction":
 				case "M-NavamsaPrediction":
 				case "S-NavamsaPrediction":
@@ -878,6 +930,7 @@ namespace SolvoTix
 				case "NavamsaPredictionHeader":
 					RenderNavamsaReading(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "UserRemarks":
 					PrintUserRemarks(x, 0, y, 0, w, h);
 					break;
@@ -908,11 +961,12 @@ namespace SolvoTix
 				case "DetailedYearlyPrediction":
 					PrintDetailedYearlyPrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "DetailedYearlyPredictionHeader":
 					AddYearlyHeader(x, 0, y, 0, w, h);
 					break;
 				case "TransitPredictionMonth":
-					PrintTransitPredictionMonth(x, 0, y, 0, w, h);
+					BuildMonthlyPredictionPages(w, h);
 					break;
 				case "TransitReadingDailyHeader":
 					AddHeaderSection(x, 0, y, 0, w, h);
@@ -926,6 +980,7 @@ namespace SolvoTix
 				case "TransitPredictionMonthlyNew":
 					BuildMahPhalPredictions(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "MahaDasaHeader":
 					PrintMahaDasaHeader(x, 0, y, 0, w, h);
 					break;
@@ -987,12 +1042,14 @@ namespace SolvoTix
 				case "M-AntarDasaPrediction30":
 					PrintAntarDasaPrediction(x, 0, y, 0, w, h, 30);
 					break;
+#endif
 				case "GemSelectionPrediction":
 					BuildLayout3(x, 0, y, 0, w, h);
 					break;
 				case "RatnaPower":
 					AddRatnaSection(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "RatnaDasha":
 					PrintRatnaDasha(x, 0, y, 0, w, h);
 					break;
@@ -1005,40 +1062,49 @@ namespace SolvoTix
 				case "RatnaSelectionText":
 					PrintRatnaSelectionText(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "RatnaVicharPrediction":
 					RenderPredictionPage(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "RatnaVicharPredictionHeader":
 					PrintRatnaVicharPredictionHeader(x, 0, y, 0, w, h);
 					break;
 				case "RatnaDashaGraphHeader":
 					PrintRatnaDashaGraphHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "M-FavourableGems":
 					BuildCompactLayout(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "S-FavourableGems":
 					PrintShortFavourableGems(x, 0, y, 0, w, h);
 					break;
 				case "M-GemSelectionPrediction":
 					PrintMobileGemSelectionPrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "S-GemSelectionPrediction":
 					BuildPrintLayout(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "S-StoneSelectionHeader":
 					PrintShortStoneSelectionHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "M-GemSelectionPrediction-I":
 					DrawGemsTable(x, 0, y, 0, w, h);
 					break;
 				case "GemWearingIntroHeader":
 					DrawRemediesHeading(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "GemWearingIntro":
 				case "M-GemWearingIntro":
 					PrintGemWearingIntro(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "GemRemedieTextHeader":
 					AddRemediesSection(x, 0, y, 0, w, h);
 					break;
@@ -1054,12 +1120,14 @@ namespace SolvoTix
 				case "M-SadesatiPeriodText":
 					DrawConsiderText(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "GemStoneNak":
 					PrintGemStoneNak(x, 0, y, 0, w, h);
 					break;
 				case "M-GemStoneNak":
 					PrintMobileGemStoneNak(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "M-GemStoneNakshatra":
 					BuildStoneGridLayout(x, 0, y, 0, w, h);
 					break;
@@ -1085,15 +1153,18 @@ namespace SolvoTix
 				case "SadeSatiPeriod3":
 					RenderSadeSatiTable(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M-SadeSatiPeriod":
 					PrintMobileSadeSatiPeriod(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "S-SadeSatiPeriod":
 					RenderSadeSatiDetails(x, 0, y, 0, w, h);
 					break;
 				case "S-SadeSatiPeriodHeader":
 					RenderSadeSatiPeriod(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "ManglikVicharPrediction":
 				case "M-ManglikVicharPrediction":
 					PrintManglikVicharPrediction(x, 0, y, 0, w, h);
@@ -1124,6 +1195,7 @@ namespace SolvoTix
 				case "S-FavourablePointsPrediction-II":
 					PrintShortFavourablePointsPrediction2(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "YogaPredictionHeader":
 					RenderPopularYogas(x, 0, y, 0, w, h);
 					break;
@@ -1133,6 +1205,7 @@ namespace SolvoTix
 				case "M-YogaPrediction":
 					RenderYogaPredictionPlain(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "NakshatraPrediction":
 					PrintNakshatraPrediction(x, 0, y, 0, w, h);
 					break;
@@ -1182,6 +1255,7 @@ namespace SolvoTix
 				case "MatchPredictionHeader":
 					PrintMatchPredictionHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MatchingPrediction":
 				case "M-MatchingPrediction":
 					RenderPrediction(x, 0, y, 0, w, h);
@@ -1193,6 +1267,7 @@ namespace SolvoTix
 				case "M-MDetailsPrediction":
 					RenderPredictionWrapped(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M1Avakhada":
 					PrintMatchAvakhada(x, 0, y, 0, w, h);
 					break;
@@ -1218,6 +1293,7 @@ namespace SolvoTix
 					// M-Ashtakoot Matching Guna 
 					PrintMobileAshtakootGuna(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MFiveFoldFriendship":
 					// Matching-Five-Fold Friendship 
 					RenderFriendshipTable(x, 0, y, 0, w, h);
@@ -1234,6 +1310,7 @@ namespace SolvoTix
 					// Matching-Favourable Points 
 					BuildFavourablePointsGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "MRemedieGemsSelection":
 					PrintMatchRemedieGemsSelection(x, 0, y, 0, w, h);
 					break;
@@ -1331,6 +1408,7 @@ namespace SolvoTix
 					// Lal Kitab Border Heading
 					PrintLkBorderHeading(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKGaneshShloka":
 					// Lal Kitab Ganesh Matra
 					DrawHindiTitle(x, 0, y, 0, w, h);
@@ -1347,12 +1425,15 @@ namespace SolvoTix
 					// Lal Kitab Horo Header
 					AddLkHeader(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "LKTopHead":
 					PrintLkTopHead(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "SaiLKTopHead":
 					AddLalKitabSpecial(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "LKHindiHead":
 					PrintLkHindiHead(x, 0, y, 0, w, h);
 					break;
@@ -1368,15 +1449,18 @@ namespace SolvoTix
 				case "LKHousePositionHeader":
 					PrintLkHousePositionHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKHousePosition":
 					BuildHouseGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M-LKHousePosition-I":
 					PrintMobileLkHousePosition1(x, 0, y, 0, w, h);
 					break;
 				case "M-LKHousePosition-II":
 					PrintMobileLkHousePosition2(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKFriendship":
 					BuildFriendshipGridLk(x, 0, y, 0, w, h);
 					break;
@@ -1389,6 +1473,7 @@ namespace SolvoTix
 				case "M-LKGrahRasiPhal":
 					BuildGrahaRashiTable(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "LKVarshYearHeader":
 					PrintLkVarshYearHeader(x, 0, y, 0, w, h);
 					break;
@@ -1404,6 +1489,7 @@ namespace SolvoTix
 				case "M-LKVarshHouse":
 					PrintMobileLkVarshHouse(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKVarshCurrentAgeHeader":
 					DrawHeaderWithYear(x, 0, y, 0, w, h);
 					break;
@@ -1414,12 +1500,14 @@ namespace SolvoTix
 				case "M-LKDebtsPrediction":
 					PrintDebtsDetail(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKDebtsPrediction":
 					PrintSaiLkDebtsPrediction(x, 0, y, 0, w, h);
 					break;
 				case "SaiLKDebtsPredictionHeader":
 					PrintSaiLkDebtsPredictionHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKPlanetaryPredictionHeader":
 					PrintLalkitabSection(x, 0, y, 0, w, h);
 					break;
@@ -1427,12 +1515,14 @@ namespace SolvoTix
 				case "M-LKPlanetaryPrediction":
 					PrintReadingsDetail(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKPlanetaryPredictionHeader":
 					PrintSaiLkPlanetaryPredictionHeader(x, 0, y, 0, w, h);
 					break;
 				case "SaiLKPlanetaryPrediction":
 					PrintSaiLkPlanetaryPrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKTevaHeader":
 					DrawTevaName(x, 0, y, 0, w, h);
 					break;
@@ -1440,15 +1530,19 @@ namespace SolvoTix
 				case "M-LKTeva":
 					DrawTevaDetails(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKTeva":
 					PrintSaiLkTeva(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKVarshChartsHeader":
 					DrawHeadingOne(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKVarshChartsHeader":
 					PrintSaiLkVarshChartsHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKVarshPredictionHeader":
 					DrawVarshHeader(x, 0, y, 0, w, h);
 					break;
@@ -1456,12 +1550,14 @@ namespace SolvoTix
 				case "M-LKVarshPrediction":
 					DrawVarshReadings(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKVarshPredictionHeader":
 					PrintSaiLkVarshPredictionHeader(x, 0, y, 0, w, h);
 					break;
 				case "SaiLKVarshPrediction":
 					PrintSaiLkVarshPrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "LKNotePredictionHeader":
 					DrawNoteHeading(x, 0, y, 0, w, h);
 					break;
@@ -1469,12 +1565,14 @@ namespace SolvoTix
 				case "M-LKNotePrediction":
 					DrawNotes(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "SaiLKNotesHeader":
 					PrintSaiLkNotesHeader(x, 0, y, 0, w, h);
 					break;
 				case "SaiLKNotePrediction":
 					PrintSaiLkNotePrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "SaiLKPrecautionPrediction":
 					// Sai Lal Kitab Precaution Predictions
 					AddLkSaiSection(w, h);
@@ -1485,6 +1583,7 @@ namespace SolvoTix
 				case "LKIntroductionHeader":
 					DrawSpecialPrediction(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "LKIntroduction":
 				case "M-LKIntroduction":
 					PrintLkIntroduction(x, 0, y, 0, w, h);
@@ -1498,9 +1597,11 @@ namespace SolvoTix
 				case "NumRadicalHeader":
 					PrintNumRadicalHeader(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "NumRadical":
 					BuildNumerologyGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "NumYantra":
 					PrintNumYantra(x, 0, y, 0, w, h);
 					break;
@@ -1519,6 +1620,7 @@ namespace SolvoTix
 				case "M-NumNamePrediction":
 					PrintNumNamePrediction(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "NumRemediesPredictionHeader":
 					AddNumRemediesSection(x, 0, y, 0, w, h);
 					break;
@@ -1545,6 +1647,7 @@ namespace SolvoTix
 				case "M-HoraryAnalysis":
 					BuildHoraryPrintLayout(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "HoraryPrediction":
 					PrintHoraryPrediction(x, 0, y, 0, w, h);
 					break;
@@ -1653,10 +1756,12 @@ namespace SolvoTix
 				case "VMonthPlnDeg":
 					PrintVarshMonthPlanetDegree(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "VMonthNumber":
 				case "M-VMonthNumber":
 					BuildMonthlyGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "VMonthPred":
 				case "M-VMonthPred":
 					PrintVarshMonthPrediction(x, 0, y, 0, w, h);
@@ -1700,10 +1805,12 @@ namespace SolvoTix
 					// Matching Native2BirthDetails - Mobile
 					PrintMobileNative2BirthDetails(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MuBestTimes":
 					// Muhurta Auspicious Date
 					BuildMuhurtaTable(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "M-MuBestTimes":
 					// Muhurta Auspicious Date
 					PrintMobileMuhurtaBestTimes(x, 0, y, 0, w, h);
@@ -1742,15 +1849,19 @@ namespace SolvoTix
 				case "MuTimeGraph":
 					PrintMuhurtaTimeGraph(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MuGradeDetails":
 					BuildGradeGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "MuhurtaReport":
 					PrintMuhurtaReport(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MuReport0":
 					BuildPrintPages(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "MuReport1":
 					PrintMuhurtaReport1(x, 0, y, 0, w, h);
 					break;
@@ -1851,10 +1962,12 @@ namespace SolvoTix
 					// Ephemeries - Moon Report
 					PrintEphemerisNepaliMoonReport(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "EphemeriesPlanetReportTemplate":
 					// Ephemeries - EphemeriesPlanetReportTemplate
 					BuildPanchangGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "EphemeriesPlanetPunjabiBenReportTemplate":
 					PrintEphemerisPlanetPunjabiBengaliReport(x, 0, y, 0, w, h);
 					break;
@@ -1901,21 +2014,25 @@ namespace SolvoTix
 					// Ephemeries - Ascendant Report Portrait
 					PrintAscendantReportPortraitFs(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "PanchangReport4TemplateHeader":
 					BuildMonthPanel(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "PanchangReport4MonthTemplate":
 					PrintPanchangReport4Month(x, 0, y, 0, w, h);
 					break;
 				case "SomBhaumShaniPradoshTemplate":
 					PrintSomBhaumShaniPradosh(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "PanchSRSSReport":
 					BuildSunriseGrid(x, 0, y, 0, w, h);
 					break;
 				case "PanchSROnLatitude":
 					BuildSunTimesGrid(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "TenthHouseReport":
 					// Ephemeries - TenthHouseReport
 					PrintTenthHouseReport(x, 0, y, 0, w, h);
@@ -1985,18 +2102,22 @@ namespace SolvoTix
 					// Ephemeries - SarvarthSiddhiYoga_FP
 					PrintSarvarthSiddhiYogaFp(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "MasikParv_FP":
 					// Ephemeries - MasikParv_FP
 					RenderFestivalPanel(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "FestivalsVrat_FP":
 					// Ephemeries - FestivalsVrat_FP
 					PrintFestivalsVratFp(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "RasiEntryRetroCombust_FP":
 					// Ephemeries - RasiEntryRetroCombust_FP
 					BuildPanchangGrid2(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "AscEndingDelhiVsOtherCity_FS":
 					// Ephemeries - AscEndingDelhiVsOtherCity_FS
 					PrintAscEndingDelhiVsOtherCityFs(x, 0, y, 0, w, h);
@@ -2005,10 +2126,12 @@ namespace SolvoTix
 					// Ephemeries - RasiEntryTemplate
 					PrintRasiEntry(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "PlanetRetroCombustTemplate":
 					// Ephemeries - PlanetRetroCombustTemplate
 					BuildRetroTable(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "Bhadra_FS":
 					// Ephemeries - Bhadra_FS
 					PrintBhadraFs(x, 0, y, 0, w, h);
@@ -2210,17 +2333,21 @@ namespace SolvoTix
 				case "ChristianFestivals":
 					PrintChristianFestivals(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "PanchBottom":
 					AddHeaderBand(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "UserHeader":
 					// User templates get the raw text. When it held "$" without "*#*", it has
 					// already been read as layout settings above.
 					PrintUserHeader(x, 0, y, 0, w, h, TextToPrint);
 					break;
+#endif
 				case "UserPrediction":
-					PrintUserPrediction(x, 0, y, 0, w, h, TextToPrint);
+					RenderPrediction(TextToPrint, x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "BorderHeadingForWeb":
 					PrintBorderHeadingForWeb(x, 0, y, 0, w, h);
 					break;
@@ -2256,6 +2383,7 @@ namespace SolvoTix
 				case "FamilyNavamsaChart":
 					PrintFamilyChart((Convert.ToByte(Datas[2])), chartStyle, x, 0, y, 0, w, h);
 					break;
+#endif
 				case "TevaHindiText":
 					AddBirthDetailsBlock(x, 0, y, 0, w, h);
 					break;
@@ -2290,13 +2418,14 @@ namespace SolvoTix
 					DrawSanjoyaFemale(x, 0, y, 0, w, h);
 					break;
 				case "MuhurtaTextFixed":
-					PrintMuhurtaTextFixed(x, 0, y, 0, w, h);
+					BuildNoteBox(w, h);
 					break;
 
 				case "TevaHLagnaChart":
 				case "TevaHMoonChart":
 					AddChartBlock((Convert.ToByte(Datas[2])), chartStyle, x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "Vimshottari-2DashaTemplate":
 				case "Yogini-2DashaTemplate":
 					PrintTwoDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Dasha templates
@@ -2314,6 +2443,7 @@ namespace SolvoTix
 				case "H9BirthDetails2":
 					PrintH9BirthDetails2(x, 0, y, 0, w, h);
 					break;
+#endif
 				case "Mandi":
 					AddMandiSection(x, 0, y, 0, w, h);
 					break;
@@ -2323,6 +2453,7 @@ namespace SolvoTix
 				case "Gulika":
 					AddUpagrahaSection(x, 0, y, 0, w, h);
 					break;
+#if TEMPLATES_NOT_IN_SOURCE
 				case "H4PlanetDegree":
 					PrintH4PlanetDegree(x, 0, y, 0, w, h);
 					break;
@@ -2398,6 +2529,7 @@ namespace SolvoTix
 				case "PageIndexHeader":
 					PrintPageIndexHeader(x, 0, y, 0, w, h); // Text...
 					break;
+#endif
 				default:
 					break;
 				}
