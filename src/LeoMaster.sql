@@ -65,3 +65,13 @@ INSERT INTO ayanamsa_master VALUES (1, 'Lahiri;21/3/1900;22.4603;0.01396');
 INSERT INTO ayanamsa_master VALUES (2, 'Raman;1/1/2000;22.3700;0.01396');
 INSERT INTO ayanamsa_master VALUES (3, 'Krishnamurti;1/1/2000;23.7600;0.01396');
 INSERT INTO ayanamsa_master VALUES (4, 'Fagan-Bradley;1/1/2000;24.7400;0.01396');
+-- Page designs (LeoPrint)
+-- ModelMaster.value: ';'-list of PageMaster.PageName, each may end in "[n]" (month offset).
+-- PageMaster/PageDesign_SetUpMaster: Location ';'-list of "x,y", Sizes ';'-list of "w,h" (one per
+-- Value item), Value ';'-list of "Template,set[,args]", PageSize "a;w;h;l;t;r;b";
+-- GroupName "Eng", "Eng like", "Hnd", "Hnd like" or "All"; PageType "Horo Start…" or "Match Start…";
+-- Border ';'-list, the first a border file, "None" or "Default". ScreenMaster.ScreenSize "unitX,unitY".
+CREATE TABLE ModelMaster (ModelName TEXT, value TEXT, PackageNo INTEGER);
+CREATE TABLE PageMaster (PageName TEXT, GroupName TEXT, Location TEXT, Sizes TEXT, Value TEXT, PackageNo TEXT, PageSize TEXT, PageHeader TEXT, PageFooter TEXT);
+CREATE TABLE PageDesign_SetUpMaster (PaperName TEXT, PageType TEXT, PageSize TEXT, Location TEXT, Sizes TEXT, Value TEXT, Border TEXT);
+CREATE TABLE ScreenMaster (Screens TEXT, ScreenSize TEXT);
