@@ -506,7 +506,7 @@ namespace SolvoTix
                                     // Only the degree within the sign is shown. For example, 75.5
                                     // reduced modulo 30 gives 15.5. The "o" run after it acts as a
                                     // raised degree mark.
-                                    degreeFormatter.Format(DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out ee);
+                                    degreeFormatter.FormatDegree(DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out ee);
                                     run = new Run(ee);
                                     run.BaselineAlignment = BaselineAlignment.Center;                                   
                                     run.FontSize = FontSizeValue * 0.7; 
@@ -730,7 +730,7 @@ namespace SolvoTix
                             }
                             if (ShowDegrees == true)
                             {
-                                degreeFormatter.Format(DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out ee);
+                                degreeFormatter.FormatDegree(DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out ee);
                                 run = new Run(ee);
                                 run.BaselineAlignment = BaselineAlignment.Center;
                                 run.FontSize = FontSizeValue * 0.5;

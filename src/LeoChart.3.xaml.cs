@@ -568,7 +568,7 @@ namespace SolvoTix
                                     // The degree is the planet's longitude reduced to a position
                                     // within its 30-degree sign. It is followed by a raised "o"
                                     // that acts as the degree sign.
-                                    this.degreeFormatter.dh(DegreeFormatter.dd((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
+                                    this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
                                     run1 = new Run(str1);
                                     run1.BaselineAlignment = BaselineAlignment.Center;
                                     run1.FontSize = (double)this.FontSizeValue * 0.7;
@@ -789,7 +789,7 @@ namespace SolvoTix
                             }
                             if (this.ShowDegrees)
                             {
-                                this.degreeFormatter.dh(DegreeFormatter.dd((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
+                                this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
                                 run1 = new Run(str1);
                                 run1.BaselineAlignment = BaselineAlignment.Center;
                                 run1.FontSize = (double)this.FontSizeValue * 0.5;

@@ -492,7 +492,7 @@ namespace SolvoTix {
             if (ShowDegrees) {
                 string degreeText;
                 // The degree is reduced by 30 so it shows the position within the sign.
-                degreeFormatter.FormatDegree(DegreeFormatter.ReduceDegree(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[body], 30d), out degreeText);
+                degreeFormatter.FormatDegree(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[body], 30d), out degreeText);
                 run = new Run(degreeText);
                 run.BaselineAlignment = BaselineAlignment.Center;
                 // Only fixed-sign layouts add a separate raised degree mark after the number.

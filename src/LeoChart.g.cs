@@ -436,7 +436,7 @@ namespace SolvoTix {
                                     run = new global::System.Windows.Documents.Run(label);
                                     block.Inlines.Add(run);
                                     if ((ShowDegrees == true)) {
-                                        degreeFormatter.dh(DegreeFormatter.dd(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out text);
+                                        degreeFormatter.FormatDegree(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out text);
                                         run = new global::System.Windows.Documents.Run(text);
                                         run.BaselineAlignment = global::System.Windows.BaselineAlignment.Center;
                                         run.FontSize = (FontSizeValue * 0.5);
@@ -644,7 +644,7 @@ namespace SolvoTix {
                                     run = new global::System.Windows.Documents.Run(label);
                                     block.Inlines.Add(run);
                                     if ((ShowDegrees == true)) {
-                                        degreeFormatter.dh(DegreeFormatter.dd(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out text);
+                                        degreeFormatter.FormatDegree(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[ColumnIndex], 30), out text);
                                         run = new global::System.Windows.Documents.Run(text);
                                         run.BaselineAlignment = global::System.Windows.BaselineAlignment.Center;
                                         run.FontSize = (FontSizeValue * 0.5);
@@ -851,7 +851,7 @@ namespace SolvoTix {
             PlanetSymbols = new string[13];
             for (int i = 0; (i 
                         <= (LeoCalc.GlobalFunction.ActiveSet.PlanetDegree.Length - 1)); i++) {
-                degreeFormatter.di(Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[i], 30), out PlanetSymbols[i]);
+                degreeFormatter.di(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[i], 30), out PlanetSymbols[i]);
             }
             if ((HideBorder == true)) {
                 Palette = AppSettings.WebTheme;

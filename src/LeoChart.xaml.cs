@@ -479,40 +479,5 @@ namespace SolvoTix
             else
                 this.BuildChart2();
         }
-
-        /// <summary>
-        /// Floor-based remainder: the result takes the sign of range, so for a positive range it
-        /// always lies in [0, range), even for negative angles, unlike the % operator. Example:
-        /// Modulo(-30, 360) = -30 - (-1 × 360) = 330, and Modulo(725, 360) = 725 - 720 = 5. A range
-        /// of zero gives NaN rather than an exception.
-        /// </summary>
-        public double Modulo(double Angle, double range)
-        {
-            return (Angle - System.Math.Floor(Angle / range) * range);
-        }
-
-        /// <summary>
-        /// A negative input loses its sign, so -10.75 and 10.75 both print "10:45:00". Each part is
-        /// truncated, never rounded, so minutes and seconds stay within 0..59. A value stored just
-        /// below a whole second, for example through floating-point error, prints one second short
-        /// instead of rounding up.
-        /// </summary>
-        internal void FormatDegrees(double dddeg, ref string strdeg)
-        {
-            if (dddeg < 0)
-                dddeg = Math.Abs(dddeg);
-            // Example: 10.75 gives 10 degrees, then 0.75 × 60 = 45 minutes, then 0 × 60 = 0
-            // seconds.
-            double intpart = Math.Floor(dddeg);
-            double decimalpart = dddeg - intpart;
-            decimalpart = (decimalpart + 0) * 60;
-            double intpart1 = Math.Floor(decimalpart);
-            double decimalpart1 = decimalpart - intpart1;
-            decimalpart1 = decimalpart1 * 60;
-            double intpart2 = Math.Floor(decimalpart1);
-            // D2 pads to at least two digits but never cuts, so 123.5 prints "123:30:00". Whatever
-            // strdeg held on entry is always overwritten.
-            strdeg = string.Format("{0:D2}:{1:D2}:{2:D2}", (Int32)intpart, (Int32)intpart1, (Int32)intpart2); ;
-        }
     }
 }
