@@ -24,15 +24,15 @@ namespace SolvoTix {
         /// </summary>
         private void DrawPopulation(byte Phours, double Px, double Py, string Packname, double Pcx, double Pcy, double Pwidth, double Pheight, double PShapeSize) {
             ChartCode = Phours;
-            // ChartCode is set to 0 only for the StatusOutTest call and then put back, so the code
+            // ChartCode is set to 0 only for the DispatchShow call and then put back, so the code
             // for the rest of this method stays Phours.
             byte savedCode = ChartCode;
             if (ChartCode == 62 && ChartSelector == 2) {
                 ChartCode = 0;
-                StatusOutTest();
+                DispatchShow();
             }
             ChartCode = savedCode;
-            TimeManager();
+            Initialize();
 
             Canvas popCanvas = new Canvas();
             popCanvas.Width = Math.Abs(Pwidth - Pcx);
@@ -237,10 +237,10 @@ namespace SolvoTix {
                                 }
 
                                 text = "";
-                                // Only ChartCode 65 adds a polarity mark. GetPolarity 0 gives "-",
+                                // Only ChartCode 65 adds a polarity mark. GetAspectType 0 gives "-",
                                 // 2 gives "+", and any other value gives no mark.
                                 if (ChartCode == 65) {
-                                    SignIndex = GetPolarity(ColumnIndex);
+                                    SignIndex = GetAspectType(ColumnIndex);
                                     if (SignIndex == 0) {
                                         text = text + "-";
                                     } else if (SignIndex == 2) {
@@ -383,7 +383,7 @@ namespace SolvoTix {
 
                                 text = "";
                                 if (ChartCode == 65) {
-                                    SignIndex = GetPolarity(ColumnIndex);
+                                    SignIndex = GetAspectType(ColumnIndex);
                                     if (SignIndex == 0) {
                                         text = text + "-";
                                     } else if (SignIndex == 2) {
@@ -427,11 +427,15 @@ namespace SolvoTix {
                             ColumnIndex = ColumnIndex + 1;
                         }
                     } else {
+                        // SignIndex is the house sign counted forward rowIndex places, wrapping
+                        // past 12. With HouseSigns[0] at 11 and rowIndex 3, it is 2.
+                        SignIndex = HouseSigns[0] + rowIndex;
+                        if (SignIndex > 12) {
+                            SignIndex = SignIndex - 12;
+                        }
+                        // The population search starts at 2.
                         populationNo = 2;
                         while (true) {
-                            // This lookup uses SignIndex as left by the previous pass or by
-                            // GetPolarity, before it is recomputed just below. The population
-                            // search starts at 2.
                             sql = "Select X,Y,FontSize,Align from ChartPopMaster where PopulationName like '" + packName + "'" + " and HouseNo like 'House" + SignIndex + "' and Population like 'Population" + populationNo + "' and LanguageCode=" + LanguageCode + " order by PopulationNo";
                             table = DBModule.GetDataTable(sql, "ChartMaster", false);
                             if (table.Rows.Count != 0) {
@@ -442,12 +446,6 @@ namespace SolvoTix {
                         }
 
                         ColumnOffset = 0;
-                        // SignIndex is the house sign counted forward rowIndex places, wrapping
-                        // past 12. With HouseSigns[0] at 11 and rowIndex 3, it is 2.
-                        SignIndex = HouseSigns[0] + rowIndex;
-                        if (SignIndex > 12) {
-                            SignIndex = SignIndex - 12;
-                        }
 
                         // The first-house marker is drawn only when the counted sign equals the
                         // first house sign. In that case the number shifts to table row 1.

@@ -153,7 +153,7 @@ namespace SolvoTix
         /// </summary>
         private void DrawChart(Int32 inAsc)
         {
-            ResetChart();
+            ClearChart();
             CalculateScale();
 
             String strS;
@@ -309,47 +309,47 @@ namespace SolvoTix
                             // and anything above that the extra-large.
                             if (MatchCount <= 3)
                             {
-                                X = ScaleX(PositionsSmall[rowIndex, ColumnIndex]);
-                                Y = ScaleY(PositionsSmall[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(PositionsSmall[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(PositionsSmall[rowIndex, ColumnIndex + 1]);
                             }
                             else if (MatchCount <= 5)
                             {
-                                X = ScaleX(PositionsMedium[rowIndex, ColumnIndex]);
-                                Y = ScaleY(PositionsMedium[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(PositionsMedium[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(PositionsMedium[rowIndex, ColumnIndex + 1]);
                             }
                             else if (MatchCount <= 7)
                             {
-                                X = ScaleX(PositionsLarge[rowIndex, ColumnIndex]);
-                                Y = ScaleY(PositionsLarge[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(PositionsLarge[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(PositionsLarge[rowIndex, ColumnIndex + 1]);
                             }
                             else
                             {
-                                X = ScaleX(PositionsXLarge[rowIndex, ColumnIndex]);
-                                Y = ScaleY(PositionsXLarge[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(PositionsXLarge[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(PositionsXLarge[rowIndex, ColumnIndex + 1]);
                             }
                             break;
                         case 4:
                             if (MatchCount <= 6)
                             {
-                                X = ScaleX(RingPositionsA[rowIndex, ColumnIndex]);
-                                Y = ScaleY(RingPositionsA[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(RingPositionsA[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(RingPositionsA[rowIndex, ColumnIndex + 1]);
                             }
                             else
                             {
-                                X = ScaleX(RingPositionsB[rowIndex, ColumnIndex]);
-                                Y = ScaleY(RingPositionsB[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(RingPositionsB[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(RingPositionsB[rowIndex, ColumnIndex + 1]);
                             }
                             break;
                         case 5:
                             if (MatchCount <= 6)
                             {
-                                X = ScaleX(ScreenPositionsA[rowIndex, ColumnIndex]);
-                                Y = ScaleY(ScreenPositionsA[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(ScreenPositionsA[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(ScreenPositionsA[rowIndex, ColumnIndex + 1]);
                             }
                             else
                             {
-                                X = ScaleX(ScreenPositionsB[rowIndex, ColumnIndex]);
-                                Y = ScaleY(ScreenPositionsB[rowIndex, ColumnIndex + 1]);
+                                X = ToCanvasX(ScreenPositionsB[rowIndex, ColumnIndex]);
+                                Y = ToCanvasY(ScreenPositionsB[rowIndex, ColumnIndex + 1]);
                             }
                             break;
                     }
@@ -383,47 +383,47 @@ namespace SolvoTix
                                 case 1:
                                     if (MatchCount <= 3)
                                     {
-                                        X = ScaleX(PositionsSmall[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(PositionsSmall[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsSmall[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsSmall[rowIndex, ColumnOffset + 1]);
                                     }
                                     else if (MatchCount <= 5)
                                     {
-                                        X = ScaleX(PositionsMedium[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(PositionsMedium[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsMedium[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsMedium[rowIndex, ColumnOffset + 1]);
                                     }
                                     else if (MatchCount <= 7)
                                     {
-                                        X = ScaleX(PositionsLarge[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(PositionsLarge[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsLarge[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsLarge[rowIndex, ColumnOffset + 1]);
                                     }
                                     else if (ColumnOffset < 18)
                                     {
-                                        X = ScaleX(PositionsXLarge[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(PositionsXLarge[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsXLarge[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsXLarge[rowIndex, ColumnOffset + 1]);
                                     }
                                     break;
                                 case 4:
                                     if (MatchCount <= 6)
                                     {
-                                        X = ScaleX(RingPositionsA[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(RingPositionsA[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(RingPositionsA[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(RingPositionsA[rowIndex, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        X = ScaleX(RingPositionsB[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(RingPositionsB[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(RingPositionsB[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(RingPositionsB[rowIndex, ColumnOffset + 1]);
                                     }
                                     break;
                                 case 5:
                                     if (MatchCount <= 6)
                                     {
-                                        X = ScaleX(ScreenPositionsA[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(ScreenPositionsA[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        X = ScaleX(ScreenPositionsB[rowIndex, ColumnOffset]);
-                                        Y = ScaleY(ScreenPositionsB[rowIndex, ColumnOffset + 1]);
+                                        X = ToCanvasX(ScreenPositionsB[rowIndex, ColumnOffset]);
+                                        Y = ToCanvasY(ScreenPositionsB[rowIndex, ColumnOffset + 1]);
                                     }
                                     break;
                             }
@@ -484,13 +484,13 @@ namespace SolvoTix
                                     // switches only above 6. The two thresholds are not the same.
                                     if (MatchCount < 6)
                                     {
-                                        X = ScaleX(PositionsOuterA[ActiveMonth - 1, ColumnOffset]);
-                                        Y = ScaleY(PositionsOuterA[ActiveMonth - 1, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsOuterA[ActiveMonth - 1, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsOuterA[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        X = ScaleX(PositionsOuterB[ActiveMonth - 1, ColumnOffset]);
-                                        Y = ScaleY(PositionsOuterB[ActiveMonth - 1, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsOuterB[ActiveMonth - 1, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsOuterB[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                 }
 
@@ -498,13 +498,13 @@ namespace SolvoTix
                                 {
                                     if (MatchCount <= 6)
                                     {
-                                        X = ScaleX(PositionsInnerA[ActiveMonth - 1, ColumnOffset]);
-                                        Y = ScaleY(PositionsInnerA[ActiveMonth - 1, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsInnerA[ActiveMonth - 1, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsInnerA[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        X = ScaleX(PositionsInnerB[ActiveMonth - 1, ColumnOffset]);
-                                        Y = ScaleY(PositionsInnerB[ActiveMonth - 1, ColumnOffset + 1]);
+                                        X = ToCanvasX(PositionsInnerB[ActiveMonth - 1, ColumnOffset]);
+                                        Y = ToCanvasY(PositionsInnerB[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                 }
 
@@ -539,13 +539,13 @@ namespace SolvoTix
                             {
                                 if (MatchCount < 6)
                                 {
-                                    X = ScaleX(PositionsOuterA[currentHouse - 1, ColumnOffset]);
-                                    Y = ScaleY(PositionsOuterA[currentHouse - 1, ColumnOffset + 1]);
+                                    X = ToCanvasX(PositionsOuterA[currentHouse - 1, ColumnOffset]);
+                                    Y = ToCanvasY(PositionsOuterA[currentHouse - 1, ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    X = ScaleX(PositionsOuterB[currentHouse - 1, ColumnOffset]);
-                                    Y = ScaleY(PositionsOuterB[currentHouse - 1, ColumnOffset + 1]);
+                                    X = ToCanvasX(PositionsOuterB[currentHouse - 1, ColumnOffset]);
+                                    Y = ToCanvasY(PositionsOuterB[currentHouse - 1, ColumnOffset + 1]);
                                 }
                             }
 
@@ -553,13 +553,13 @@ namespace SolvoTix
                             {
                                 if (MatchCount <= 6)
                                 {
-                                    X = ScaleX(PositionsInnerA[currentHouse - 1, ColumnOffset]);
-                                    Y = ScaleY(PositionsInnerA[currentHouse - 1, ColumnOffset + 1]);
+                                    X = ToCanvasX(PositionsInnerA[currentHouse - 1, ColumnOffset]);
+                                    Y = ToCanvasY(PositionsInnerA[currentHouse - 1, ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    X = ScaleX(PositionsInnerB[currentHouse - 1, ColumnOffset]);
-                                    Y = ScaleY(PositionsInnerB[currentHouse - 1, ColumnOffset + 1]);
+                                    X = ToCanvasX(PositionsInnerB[currentHouse - 1, ColumnOffset]);
+                                    Y = ToCanvasY(PositionsInnerB[currentHouse - 1, ColumnOffset + 1]);
                                 }
                             }
 
@@ -662,7 +662,7 @@ namespace SolvoTix
             if (packageType!=9 && (packageType!=12 || (ChartCode!=83 && ChartCode!=84)))
                 LoadChartData();
             if (transitShifted==false)
-                 RefreshChart();
+                 ApplyChartPackage();
         }
 
         public byte GetCurrentChartCode()
@@ -677,7 +677,7 @@ namespace SolvoTix
             ChartCode = inChart;
             if (packageType != 9 && (packageType != 12 || (ChartCode != 83 && ChartCode != 84)))
                 LoadChartData();
-            RedrawChart();
+            ApplyChartPackage();
         }
 
         /// <summary>
@@ -711,7 +711,7 @@ namespace SolvoTix
         public void SetChartStyle(byte inCB)
         {
             ChartSelector = inCB;
-            ChangeChartFormat();
+            LoadChartStyle();
         }
 
         public byte GetChartStyleId()
@@ -1002,8 +1002,8 @@ namespace SolvoTix
                         objTB.Foreground = new System.Windows.Media.SolidColorBrush(Palette.ThemeColorsB[shrArPtr]);
                         objTB.FontFamily = Metrics.ThemeFontFamily21;
                         objTB.FontSize = FontSizeValue;
-                        Canvas.SetLeft(objTB, ScaleX(arrBoxPt[shrArPtr][shrHS]));
-                        Canvas.SetTop(objTB, ScaleY(arrBoxPt[shrArPtr][shrHS + 1]));
+                        Canvas.SetLeft(objTB, ToCanvasX(arrBoxPt[shrArPtr][shrHS]));
+                        Canvas.SetTop(objTB, ToCanvasY(arrBoxPt[shrArPtr][shrHS + 1]));
                         ChartCanvas.Children.Add(objTB);
                     }
                     else
@@ -1015,8 +1015,8 @@ namespace SolvoTix
                         objTB.Foreground = new System.Windows.Media.SolidColorBrush(Palette.ThemeColorsB[shrArPtr]);
                         objTB.FontFamily = Metrics.ThemeFontFamily21;
                         objTB.FontSize = FontSizeValue;
-                        Canvas.SetLeft(objTB, ScaleX(arrPt2[shrArPtr][shrHS]));
-                        Canvas.SetTop(objTB, ScaleY(arrPt2[shrArPtr][shrHS + 1]));
+                        Canvas.SetLeft(objTB, ToCanvasX(arrPt2[shrArPtr][shrHS]));
+                        Canvas.SetTop(objTB, ToCanvasY(arrPt2[shrArPtr][shrHS + 1]));
                         ChartCanvas.Children.Add(objTB);
                     }
 
@@ -1037,13 +1037,13 @@ namespace SolvoTix
                         objPlanet.FontSize = inFS2;
                         if (shrSgnNo <= 3)
                         {
-                            Canvas.SetLeft(objPlanet, ScaleX(arrBoxPt[shrArPtr][shrBox]));
-                            Canvas.SetTop(objPlanet, ScaleY(arrBoxPt[shrArPtr][shrBox + 1]));
+                            Canvas.SetLeft(objPlanet, ToCanvasX(arrBoxPt[shrArPtr][shrBox]));
+                            Canvas.SetTop(objPlanet, ToCanvasY(arrBoxPt[shrArPtr][shrBox + 1]));
                         }
                         else
                         {
-                            Canvas.SetLeft(objPlanet, ScaleX(arrPt2[shrArPtr][shrBox]));
-                            Canvas.SetTop(objPlanet, ScaleY(arrPt2[shrArPtr][shrBox + 1]));
+                            Canvas.SetLeft(objPlanet, ToCanvasX(arrPt2[shrArPtr][shrBox]));
+                            Canvas.SetTop(objPlanet, ToCanvasY(arrPt2[shrArPtr][shrBox + 1]));
                         }
                         ChartCanvas.Children.Add(objPlanet);
                     }

@@ -23,14 +23,14 @@ namespace SolvoTix
         /// </summary>
         internal void BuildChart()
         {
-            // ChartCode is forced to 0 only for the nested MakeHouseChart call and is put back
+            // ChartCode is forced to 0 only for the nested DispatchShow call and is put back
             // right after it. Code that later compares ChartCode against 62 must see the caller's
             // value, so the restore on the line after the call has to stay.
             byte dummy = ChartCode;
             if (ChartCode == 62 && (ChartSelector == 2 || ChartSelector == 3))
             {
                 ChartCode = 0;
-                MakeHouseChart();
+                DispatchShow();
             }
             ChartCode = dummy;
 
@@ -40,7 +40,7 @@ namespace SolvoTix
             // ten entries.
             ushort[] planetMask1 = new ushort[] { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
             ushort[] planetMask2 = new ushort[] { 0, 7, 8, 4, 12, 10, 6, 1, 9, 3 };
-            get_LgVariable();
+            Initialize();
             string aspektee = "";
 
             int px = 0;
@@ -184,8 +184,8 @@ namespace SolvoTix
                     // row steps down by 20 design units times heightScale.
                     if (ChartMode == 2)
                     {
-                        ColumnIndex = ScaleX(Convert.ToInt32(BaseWidth / 4 + 10));
-                        ColumnOffset = ScaleY(Convert.ToInt32(BaseHeight / 4 + 15));
+                        ColumnIndex = ToCanvasX(Convert.ToInt32(BaseWidth / 4 + 10));
+                        ColumnOffset = ToCanvasY(Convert.ToInt32(BaseHeight / 4 + 15));
 
                         rowIndex = 0; 
                         while (rowIndex < 10)
@@ -217,8 +217,8 @@ namespace SolvoTix
 
                             if (rowIndex == 4)
                             {
-                                ColumnIndex = ScaleX(Convert.ToInt32(BaseWidth / 2 + 10));
-                                ColumnOffset = ScaleY(Convert.ToInt32(BaseHeight / 4 + 15));
+                                ColumnIndex = ToCanvasX(Convert.ToInt32(BaseWidth / 2 + 10));
+                                ColumnOffset = ToCanvasY(Convert.ToInt32(BaseHeight / 4 + 15));
                             }
                             rowIndex++;
                         }
@@ -296,48 +296,48 @@ namespace SolvoTix
                         case 1:
                             if (MatchCount <= 3)
                             {
-                                px = ScaleX(PositionsSmall[rowIndex, ColumnIndex]);
-                                py = ScaleY(PositionsSmall[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(PositionsSmall[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(PositionsSmall[rowIndex, ColumnIndex + 1]);
                             }
                             else if (MatchCount <= 5)
                             {
-                                px = ScaleX(PositionsMedium[rowIndex, ColumnIndex]);
-                                py = ScaleY(PositionsMedium[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(PositionsMedium[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(PositionsMedium[rowIndex, ColumnIndex + 1]);
                             }
                             else if (MatchCount <= 7)
                             {
-                                px = ScaleX(PositionsLarge[rowIndex, ColumnIndex]);
-                                py = ScaleY(PositionsLarge[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(PositionsLarge[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(PositionsLarge[rowIndex, ColumnIndex + 1]);
 
                             }
                             else
                             {
-                                px = ScaleX(PositionsXLarge[rowIndex, ColumnIndex]);
-                                py = ScaleY(PositionsXLarge[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(PositionsXLarge[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(PositionsXLarge[rowIndex, ColumnIndex + 1]);
                             }
                             break;
                         case 4:
                             if (MatchCount <= 6)
                             {
-                                px = ScaleX(RingPositionsA[rowIndex, ColumnIndex]);
-                                py = ScaleY(RingPositionsA[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(RingPositionsA[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(RingPositionsA[rowIndex, ColumnIndex + 1]);
                             }
                             else
                             {
-                                px = ScaleX(RingPositionsB[rowIndex, ColumnIndex]);
-                                py = ScaleY(RingPositionsB[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(RingPositionsB[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(RingPositionsB[rowIndex, ColumnIndex + 1]);
                             }
                             break;
                         case 5:
                             if (MatchCount <= 6)
                             {
-                                px = ScaleX(ScreenPositionsA[rowIndex, ColumnIndex]);
-                                py = ScaleY(ScreenPositionsA[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(ScreenPositionsA[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(ScreenPositionsA[rowIndex, ColumnIndex + 1]);
                             }
                             else
                             {
-                                px = ScaleX(ScreenPositionsB[rowIndex, ColumnIndex]);
-                                py = ScaleY(ScreenPositionsB[rowIndex, ColumnIndex + 1]);
+                                px = ToCanvasX(ScreenPositionsB[rowIndex, ColumnIndex]);
+                                py = ToCanvasY(ScreenPositionsB[rowIndex, ColumnIndex + 1]);
                             }
                             break;
 
@@ -385,7 +385,7 @@ namespace SolvoTix
                                 // and "+" for 2. Any other result adds nothing.
                                 if (ChartCode == 65)
                                 {
-                                    SignIndex = GetDignity(ColumnIndex);
+                                    SignIndex = GetAspectType(ColumnIndex);
                                     
                                     if (SignIndex == 0)
                                     {
@@ -401,47 +401,47 @@ namespace SolvoTix
                                     case 1:
                                         if (MatchCount <= 3)
                                         {
-                                            px = ScaleX(PositionsSmall[rowIndex, ColumnOffset]);
-                                            py = ScaleY(PositionsSmall[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(PositionsSmall[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(PositionsSmall[rowIndex, ColumnOffset + 1]);
                                         }
                                         else if (MatchCount <= 5)
                                         {
-                                            px = ScaleX(PositionsMedium[rowIndex, ColumnOffset]);
-                                            py = ScaleY(PositionsMedium[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(PositionsMedium[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(PositionsMedium[rowIndex, ColumnOffset + 1]);
                                         }
                                         else if (MatchCount <= 7)
                                         {
-                                            px = ScaleX(PositionsLarge[rowIndex, ColumnOffset]);
-                                            py = ScaleY(PositionsLarge[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(PositionsLarge[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(PositionsLarge[rowIndex, ColumnOffset + 1]);
                                         }
                                         else if (ColumnOffset < 18)
                                         {
-                                            px = ScaleX(PositionsXLarge[rowIndex, ColumnOffset]);
-                                            py = ScaleY(PositionsXLarge[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(PositionsXLarge[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(PositionsXLarge[rowIndex, ColumnOffset + 1]);
                                         }
                                         break;
                                     case 4:
                                         if (MatchCount <= 6)
                                         {
-                                            px = ScaleX(RingPositionsA[rowIndex, ColumnOffset]);
-                                            py = ScaleY(RingPositionsA[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(RingPositionsA[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(RingPositionsA[rowIndex, ColumnOffset + 1]);
                                         }
                                         else
                                         {
-                                            px = ScaleX(RingPositionsB[rowIndex, ColumnOffset]);
-                                            py = ScaleY(RingPositionsB[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(RingPositionsB[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(RingPositionsB[rowIndex, ColumnOffset + 1]);
                                         }
                                         break;
                                     case 5:
                                         if (MatchCount <= 6)
                                         {
-                                            px = ScaleX(ScreenPositionsA[rowIndex, ColumnOffset]);
-                                            py = ScaleY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(ScreenPositionsA[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);
                                         }
                                         else
                                         {
-                                            px = ScaleX(ScreenPositionsB[rowIndex, ColumnOffset]);
-                                            py = ScaleY(ScreenPositionsB[rowIndex, ColumnOffset + 1]);
+                                            px = ToCanvasX(ScreenPositionsB[rowIndex, ColumnOffset]);
+                                            py = ToCanvasY(ScreenPositionsB[rowIndex, ColumnOffset + 1]);
                                         }
                                         break;
 
@@ -545,13 +545,13 @@ namespace SolvoTix
                         switch (ChartMode)
                         {
                             case 1:
-                                 px = ScaleX(PositionsSmall[rowIndex, ColumnOffset]); py = ScaleY(PositionsSmall[rowIndex, ColumnOffset + 1]);
+                                 px = ToCanvasX(PositionsSmall[rowIndex, ColumnOffset]); py = ToCanvasY(PositionsSmall[rowIndex, ColumnOffset + 1]);
                                 break;
                             case 4:
-                                 px = ScaleX(RingPositionsA[rowIndex, ColumnOffset]); py = ScaleY(RingPositionsA[rowIndex, ColumnOffset + 1]);                                 
+                                 px = ToCanvasX(RingPositionsA[rowIndex, ColumnOffset]); py = ToCanvasY(RingPositionsA[rowIndex, ColumnOffset + 1]);                                 
                                 break;
                             case 5:
-                                 px = ScaleX(ScreenPositionsA[rowIndex, ColumnOffset]); py = ScaleY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);                            
+                                 px = ToCanvasX(ScreenPositionsA[rowIndex, ColumnOffset]); py = ToCanvasY(ScreenPositionsA[rowIndex, ColumnOffset + 1]);                            
                                 break;
 
                         }
@@ -596,22 +596,22 @@ namespace SolvoTix
                                 {
                                     if (MatchCount < 6)
                                     {
-                                        px = ScaleX(PositionsOuterA[ActiveMonth - 1, ColumnOffset]); py = ScaleY(PositionsOuterA[ActiveMonth - 1, ColumnOffset + 1]);
+                                        px = ToCanvasX(PositionsOuterA[ActiveMonth - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterA[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        px = ScaleX(PositionsOuterB[ActiveMonth - 1, ColumnOffset]); py = ScaleY(PositionsOuterB[ActiveMonth - 1, ColumnOffset + 1]);
+                                        px = ToCanvasX(PositionsOuterB[ActiveMonth - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterB[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                 }
                                 if (ChartMode == 3)
                                 {
                                     if (MatchCount <= 6)
                                     {
-                                        px = ScaleX(PositionsInnerA[ActiveMonth - 1, ColumnOffset]); py = ScaleY(PositionsInnerA[ActiveMonth - 1, ColumnOffset + 1]);
+                                        px = ToCanvasX(PositionsInnerA[ActiveMonth - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerA[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        px = ScaleX(PositionsInnerB[ActiveMonth - 1, ColumnOffset]); py = ScaleY(PositionsInnerB[ActiveMonth - 1, ColumnOffset + 1]);
+                                        px = ToCanvasX(PositionsInnerB[ActiveMonth - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerB[ActiveMonth - 1, ColumnOffset + 1]);
                                     }
                                 }
 
@@ -649,7 +649,7 @@ namespace SolvoTix
                             aspektee = "";
                             if (ChartCode == 65)
                             {
-                                SignIndex = GetDignity(ColumnIndex);
+                                SignIndex = GetAspectType(ColumnIndex);
 
                                 if (SignIndex == 0)
                                 {
@@ -667,22 +667,22 @@ namespace SolvoTix
                                 // therefore falls in different tiers in the two layouts.
                                 if (MatchCount < 6)
                                 {
-                                    px = ScaleX(PositionsOuterA[currentHouse - 1, ColumnOffset]); py = ScaleY(PositionsOuterA[currentHouse - 1, ColumnOffset + 1]);
+                                    px = ToCanvasX(PositionsOuterA[currentHouse - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterA[currentHouse - 1, ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    px = ScaleX(PositionsOuterB[currentHouse - 1, ColumnOffset]); py = ScaleY(PositionsOuterB[currentHouse - 1, ColumnOffset + 1]);
+                                    px = ToCanvasX(PositionsOuterB[currentHouse - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterB[currentHouse - 1, ColumnOffset + 1]);
                                 }
                             }
                             if (ChartMode == 3)
                             {
                                 if (MatchCount <= 6)
                                 {
-                                    px = ScaleX(PositionsInnerA[currentHouse - 1, ColumnOffset]); py = ScaleY(PositionsInnerA[currentHouse - 1, ColumnOffset + 1]);
+                                    px = ToCanvasX(PositionsInnerA[currentHouse - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerA[currentHouse - 1, ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    px = ScaleX(PositionsInnerB[currentHouse - 1, ColumnOffset]); py = ScaleY(PositionsInnerB[currentHouse - 1, ColumnOffset + 1]);
+                                    px = ToCanvasX(PositionsInnerB[currentHouse - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerB[currentHouse - 1, ColumnOffset + 1]);
                                 }
                             }
                             ItemPositions[ColumnIndex, 0] = px;
@@ -767,22 +767,22 @@ namespace SolvoTix
                         {
                             if ((ChartCode >= 70 && ChartCode <= 78) || ChartCode == 81)
                             {
-                                px = ScaleX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
+                                px = ToCanvasX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
                             }
                             else
                             {
-                                px = ScaleX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
+                                px = ToCanvasX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
                             }
                         }
                         if (ChartMode == 3)
                         {
                             if ((ChartCode >= 70 && ChartCode <= 78) || ChartCode == 81)
                             {
-                                px = ScaleX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
+                                px = ToCanvasX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
                             }
                             else
                             {
-                                px = ScaleX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
+                                px = ToCanvasX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
                             }
                         }
 
@@ -805,11 +805,11 @@ namespace SolvoTix
 
                     if (ChartMode == 2)
                     {
-                        px = ScaleX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
+                        px = ToCanvasX(PositionsOuterA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsOuterA[SignIndex - 1, ColumnOffset + 1]);
                     }
                     if (ChartMode == 3)
                     {
-                        px = ScaleX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ScaleY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
+                        px = ToCanvasX(PositionsInnerA[SignIndex - 1, ColumnOffset]); py = ToCanvasY(PositionsInnerA[SignIndex - 1, ColumnOffset + 1]);
                     }
 
                     aa = new TextBlock();

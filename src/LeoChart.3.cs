@@ -17,17 +17,17 @@ namespace SolvoTix
         internal void RenderChart(byte MyMode)
         {
             ChartCode = MyMode;
-            GetDBVariables();
-            // Mode 62 reads the database variables twice: first with its own code, then with
-            // ChartCode 0, so anything the second read sets replaces the first. ChartCode is put
-            // back to MyMode before the style read.
+            DispatchShow();
+            // Mode 62 loads the chart data twice: first with its own code, then with
+            // ChartCode 0, so anything the second load sets replaces the first. ChartCode is put
+            // back to MyMode before the labels are set up.
             if (MyMode == 62)
             {
                 ChartCode = 0;
-                GetDBVariables();
+                DispatchShow();
             }
             ChartCode = MyMode;
-            GetStyleVariables();
+            Initialize();
 
             string gStu;
 
@@ -118,7 +118,7 @@ namespace SolvoTix
             ClipY = 0.0f;
             BaseWidth = 250.0f;
             BaseHeight = 250.0f;
-            GetDBStyleVariables();
+            LoadChartStyle();
 
             mySql = "select chartstylename from chartstyle where active=1";
             string MyChartStyleName = Convert.ToString(DBModule.GetExecuteScalar(mySql, "LeoMaster", true));
@@ -304,15 +304,15 @@ namespace SolvoTix
                                 if (MatchCount < 6)
                                 {//default
                                     // The even slot index gives the left position and the next
-                                    // byte gives the top. Both go through the 12-cell mappers
+                                    // byte gives the top. Both are mapped to canvas points
                                     // before being used on the canvas.
-                                    tmpX = map12Point(myPos1[ActiveMonth - 1, ColumnOffset]);//Left
-                                    tmpY = map12Pointy(myPos1[ActiveMonth - 1, ColumnOffset + 1]);//Top
+                                    tmpX = ToCanvasX(myPos1[ActiveMonth - 1, ColumnOffset]);//Left
+                                    tmpY = ToCanvasY(myPos1[ActiveMonth - 1, ColumnOffset + 1]);//Top
                                 }
                                 else
                                 {
-                                    tmpX = map12Point(myPos2[ActiveMonth - 1, ColumnOffset]);
-                                    tmpY = map12Pointy(myPos2[ActiveMonth - 1, ColumnOffset + 1]);
+                                    tmpX = ToCanvasX(myPos2[ActiveMonth - 1, ColumnOffset]);
+                                    tmpY = ToCanvasY(myPos2[ActiveMonth - 1, ColumnOffset + 1]);
                                 }
 
                                 TextBlock myTextBlock = new TextBlock();
@@ -360,7 +360,7 @@ namespace SolvoTix
                             // "+" when it is 2. Any other value adds no prefix.
                             if (ChartCode == 65)
                             {
-                                SignIndex = GetDirectionCharacter(ColumnIndex);
+                                SignIndex = GetAspectType(ColumnIndex);
                                 if (SignIndex == 0)
                                 {
                                     gStu += "-";
@@ -374,13 +374,13 @@ namespace SolvoTix
 
                             if (MatchCount < 6)
                             {//default
-                                tmpX = map12Point(myPos1[currentHouse - 1, ColumnOffset]);//Left
-                                tmpY = map12Pointy(myPos1[currentHouse - 1, ColumnOffset + 1]);//Top
+                                tmpX = ToCanvasX(myPos1[currentHouse - 1, ColumnOffset]);//Left
+                                tmpY = ToCanvasY(myPos1[currentHouse - 1, ColumnOffset + 1]);//Top
                             }
                             else
                             {
-                                tmpX = map12Point(myPos2[currentHouse - 1, ColumnOffset]);
-                                tmpY = map12Pointy(myPos2[currentHouse - 1, ColumnOffset + 1]);
+                                tmpX = ToCanvasX(myPos2[currentHouse - 1, ColumnOffset]);
+                                tmpY = ToCanvasY(myPos2[currentHouse - 1, ColumnOffset + 1]);
                             }
 
                             // The placed position is kept per body index so other code can find

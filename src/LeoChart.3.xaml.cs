@@ -23,14 +23,14 @@ namespace SolvoTix
     {
         internal void BuildChart2()
         {
-            // ChartCode is saved, zeroed for the eng() call when code 62 is drawn in chart style 2
-            // or 3, and put back afterwards. eng() therefore sees code 0 in that case, while the
+            // ChartCode is saved, zeroed for the DispatchShow() call when code 62 is drawn in chart style 2
+            // or 3, and put back afterwards. DispatchShow() therefore sees code 0 in that case, while the
             // rest of this method sees the caller's code.
             byte num = this.ChartCode;
             if ((int)this.ChartCode == 62 && ((int)this.ChartSelector == 2 || (int)this.ChartSelector == 3))
             {
                 this.ChartCode = (byte)0;
-                this.eng();
+                this.DispatchShow();
             }
             this.ChartCode = num;
             // Each of these two ten-entry tables is indexed by body number 0 to 9. A body gets the
@@ -64,7 +64,7 @@ namespace SolvoTix
         (ushort) 9,
         (ushort) 3
       };
-            this.enh();
+            this.Initialize();
             string str1 = "";
             int index1 = 0;
             int index2 = 0;
@@ -267,8 +267,8 @@ namespace SolvoTix
                 if (this.ChartMode == 2 &&
                 ((int)this.ChartCode == 0 || (int)this.ChartCode == 61 || ((int)this.ChartCode == 62 || (int)this.ChartCode == 65) || (int)this.ChartCode == 99))
                 {
-                    this.ColumnIndex = this.ene(Convert.ToInt32((double)LeoChart.BaseWidth / 4.0 + 10.0));
-                    this.ColumnOffset = this.enf(Convert.ToInt32((double)LeoChart.BaseHeight / 4.0 + 15.0));
+                    this.ColumnIndex = this.ToCanvasX(Convert.ToInt32((double)LeoChart.BaseWidth / 4.0 + 10.0));
+                    this.ColumnOffset = this.ToCanvasY(Convert.ToInt32((double)LeoChart.BaseHeight / 4.0 + 15.0));
                     this.rowIndex = 0;
                     while (this.rowIndex < 10)
                     {
@@ -301,8 +301,8 @@ namespace SolvoTix
                         // second column.
                         if (this.rowIndex == 4)
                         {
-                            this.ColumnIndex = this.ene(Convert.ToInt32((double)LeoChart.BaseWidth / 2.0 + 10.0));
-                            this.ColumnOffset = this.enf(Convert.ToInt32((double)LeoChart.BaseHeight / 4.0 + 15.0));
+                            this.ColumnIndex = this.ToCanvasX(Convert.ToInt32((double)LeoChart.BaseWidth / 2.0 + 10.0));
+                            this.ColumnOffset = this.ToCanvasY(Convert.ToInt32((double)LeoChart.BaseHeight / 4.0 + 15.0));
                         }
                         ++this.rowIndex;
                     }
@@ -382,44 +382,44 @@ namespace SolvoTix
                         case 1:
                             if (this.MatchCount <= 3)
                             {
-                                index1 = this.ene((int)this.PositionsSmall[this.rowIndex, this.ColumnIndex]);
-                                index2 = this.enf((int)this.PositionsSmall[this.rowIndex, this.ColumnIndex + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsSmall[this.rowIndex, this.ColumnIndex]);
+                                index2 = this.ToCanvasY((int)this.PositionsSmall[this.rowIndex, this.ColumnIndex + 1]);
                                 break;
                             }
                             if (this.MatchCount <= 5)
                             {
-                                index1 = this.ene((int)this.PositionsMedium[this.rowIndex, this.ColumnIndex]);
-                                index2 = this.enf((int)this.PositionsMedium[this.rowIndex, this.ColumnIndex + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsMedium[this.rowIndex, this.ColumnIndex]);
+                                index2 = this.ToCanvasY((int)this.PositionsMedium[this.rowIndex, this.ColumnIndex + 1]);
                                 break;
                             }
                             if (this.MatchCount <= 7)
                             {
-                                index1 = this.ene((int)this.PositionsLarge[this.rowIndex, this.ColumnIndex]);
-                                index2 = this.enf((int)this.PositionsLarge[this.rowIndex, this.ColumnIndex + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsLarge[this.rowIndex, this.ColumnIndex]);
+                                index2 = this.ToCanvasY((int)this.PositionsLarge[this.rowIndex, this.ColumnIndex + 1]);
                                 break;
                             }
-                            index1 = this.ene((int)this.PositionsXLarge[this.rowIndex, this.ColumnIndex]);
-                            index2 = this.enf((int)this.PositionsXLarge[this.rowIndex, this.ColumnIndex + 1]);
+                            index1 = this.ToCanvasX((int)this.PositionsXLarge[this.rowIndex, this.ColumnIndex]);
+                            index2 = this.ToCanvasY((int)this.PositionsXLarge[this.rowIndex, this.ColumnIndex + 1]);
                             break;
                         case 4:
                             if (this.MatchCount <= 6)
                             {
-                                index1 = this.ene((int)this.RingPositionsA[this.rowIndex, this.ColumnIndex]);
-                                index2 = this.enf((int)this.RingPositionsA[this.rowIndex, this.ColumnIndex + 1]);
+                                index1 = this.ToCanvasX((int)this.RingPositionsA[this.rowIndex, this.ColumnIndex]);
+                                index2 = this.ToCanvasY((int)this.RingPositionsA[this.rowIndex, this.ColumnIndex + 1]);
                                 break;
                             }
-                            index1 = this.ene((int)this.RingPositionsB[this.rowIndex, this.ColumnIndex]);
-                            index2 = this.enf((int)this.RingPositionsB[this.rowIndex, this.ColumnIndex + 1]);
+                            index1 = this.ToCanvasX((int)this.RingPositionsB[this.rowIndex, this.ColumnIndex]);
+                            index2 = this.ToCanvasY((int)this.RingPositionsB[this.rowIndex, this.ColumnIndex + 1]);
                             break;
                         case 5:
                             if (this.MatchCount <= 6)
                             {
-                                index1 = this.ene(this.ScreenPositionsA[this.rowIndex, this.ColumnIndex]);
-                                index2 = this.enf(this.ScreenPositionsA[this.rowIndex, this.ColumnIndex + 1]);
+                                index1 = this.ToCanvasX(this.ScreenPositionsA[this.rowIndex, this.ColumnIndex]);
+                                index2 = this.ToCanvasY(this.ScreenPositionsA[this.rowIndex, this.ColumnIndex + 1]);
                                 break;
                             }
-                            index1 = this.ene(this.ScreenPositionsB[this.rowIndex, this.ColumnIndex]);
-                            index2 = this.enf(this.ScreenPositionsB[this.rowIndex, this.ColumnIndex + 1]);
+                            index1 = this.ToCanvasX(this.ScreenPositionsB[this.rowIndex, this.ColumnIndex]);
+                            index2 = this.ToCanvasY(this.ScreenPositionsB[this.rowIndex, this.ColumnIndex + 1]);
                             break;
                     }
                     text2 = this.SignNames[this.currentSign - 1];
@@ -452,11 +452,11 @@ namespace SolvoTix
                                 else if ((int)this.ChartCode == 82)
                                     this.Labels[this.ColumnIndex] = this.AlternateLabels[this.ColumnIndex];
                                 str1 = "";
-                                // Code 65 puts a "-" or "+" in front of the label when end()
+                                // Code 65 puts a "-" or "+" in front of the label when GetAspectType()
                                 // returns 0 or 2. Any other value adds nothing.
                                 if ((int)this.ChartCode == 65)
                                 {
-                                    this.SignIndex = this.end(this.ColumnIndex);
+                                    this.SignIndex = this.GetAspectType(this.ColumnIndex);
                                     if (this.SignIndex == 0)
                                         str1 = str1 + "-";
                                     else if (this.SignIndex == 2)
@@ -467,20 +467,20 @@ namespace SolvoTix
                                     case 1:
                                         if (this.MatchCount <= 3)
                                         {
-                                            index1 = this.ene((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
                                         if (this.MatchCount <= 5)
                                         {
-                                            index1 = this.ene((int)this.PositionsMedium[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf((int)this.PositionsMedium[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX((int)this.PositionsMedium[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY((int)this.PositionsMedium[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
                                         if (this.MatchCount <= 7)
                                         {
-                                            index1 = this.ene((int)this.PositionsLarge[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf((int)this.PositionsLarge[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX((int)this.PositionsLarge[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY((int)this.PositionsLarge[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
                                         // The extra-large table is read only while ColumnOffset is
@@ -489,30 +489,30 @@ namespace SolvoTix
                                         // it.
                                         if (this.ColumnOffset < 18)
                                         {
-                                            index1 = this.ene((int)this.PositionsXLarge[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf((int)this.PositionsXLarge[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX((int)this.PositionsXLarge[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY((int)this.PositionsXLarge[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
                                         break;
                                     case 4:
                                         if (this.MatchCount <= 6)
                                         {
-                                            index1 = this.ene((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
-                                        index1 = this.ene((int)this.RingPositionsB[this.rowIndex, this.ColumnOffset]);
-                                        index2 = this.enf((int)this.RingPositionsB[this.rowIndex, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX((int)this.RingPositionsB[this.rowIndex, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY((int)this.RingPositionsB[this.rowIndex, this.ColumnOffset + 1]);
                                         break;
                                     case 5:
                                         if (this.MatchCount <= 6)
                                         {
-                                            index1 = this.ene(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset]);
-                                            index2 = this.enf(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset + 1]);
+                                            index1 = this.ToCanvasX(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset]);
+                                            index2 = this.ToCanvasY(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset + 1]);
                                             break;
                                         }
-                                        index1 = this.ene(this.ScreenPositionsB[this.rowIndex, this.ColumnOffset]);
-                                        index2 = this.enf(this.ScreenPositionsB[this.rowIndex, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX(this.ScreenPositionsB[this.rowIndex, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY(this.ScreenPositionsB[this.rowIndex, this.ColumnOffset + 1]);
                                         break;
                                 }
                                 text2 = str1;
@@ -603,16 +603,16 @@ namespace SolvoTix
                         switch (this.ChartMode)
                         {
                             case 1:
-                                index1 = this.ene((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset]);
-                                index2 = this.enf((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.PositionsSmall[this.rowIndex, this.ColumnOffset + 1]);
                                 break;
                             case 4:
-                                index1 = this.ene((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset]);
-                                index2 = this.enf((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.RingPositionsA[this.rowIndex, this.ColumnOffset + 1]);
                                 break;
                             case 5:
-                                index1 = this.ene(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset]);
-                                index2 = this.enf(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset]);
+                                index2 = this.ToCanvasY(this.ScreenPositionsA[this.rowIndex, this.ColumnOffset + 1]);
                                 break;
                         }
                         textBlock = new TextBlock();
@@ -661,26 +661,26 @@ namespace SolvoTix
                                     // are, to match the slot counts in the tables.
                                     if (this.MatchCount < 6)
                                     {
-                                        index1 = this.ene((int)this.PositionsOuterA[this.ActiveMonth - 1, this.ColumnOffset]);
-                                        index2 = this.enf((int)this.PositionsOuterA[this.ActiveMonth - 1, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX((int)this.PositionsOuterA[this.ActiveMonth - 1, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY((int)this.PositionsOuterA[this.ActiveMonth - 1, this.ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        index1 = this.ene((int)this.PositionsOuterB[this.ActiveMonth - 1, this.ColumnOffset]);
-                                        index2 = this.enf((int)this.PositionsOuterB[this.ActiveMonth - 1, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX((int)this.PositionsOuterB[this.ActiveMonth - 1, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY((int)this.PositionsOuterB[this.ActiveMonth - 1, this.ColumnOffset + 1]);
                                     }
                                 }
                                 if (this.ChartMode == 3)
                                 {
                                     if (this.MatchCount <= 6)
                                     {
-                                        index1 = this.ene((int)this.PositionsInnerA[this.ActiveMonth - 1, this.ColumnOffset]);
-                                        index2 = this.enf((int)this.PositionsInnerA[this.ActiveMonth - 1, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX((int)this.PositionsInnerA[this.ActiveMonth - 1, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY((int)this.PositionsInnerA[this.ActiveMonth - 1, this.ColumnOffset + 1]);
                                     }
                                     else
                                     {
-                                        index1 = this.ene((int)this.PositionsInnerB[this.ActiveMonth - 1, this.ColumnOffset]);
-                                        index2 = this.enf((int)this.PositionsInnerB[this.ActiveMonth - 1, this.ColumnOffset + 1]);
+                                        index1 = this.ToCanvasX((int)this.PositionsInnerB[this.ActiveMonth - 1, this.ColumnOffset]);
+                                        index2 = this.ToCanvasY((int)this.PositionsInnerB[this.ActiveMonth - 1, this.ColumnOffset + 1]);
                                     }
                                 }
                                 textBlock = new TextBlock();
@@ -714,7 +714,7 @@ namespace SolvoTix
                             str1 = "";
                             if ((int)this.ChartCode == 65)
                             {
-                                this.SignIndex = this.end(this.ColumnIndex);
+                                this.SignIndex = this.GetAspectType(this.ColumnIndex);
                                 if (this.SignIndex == 0)
                                     str1 = str1 + "-";
                                 else if (this.SignIndex == 2)
@@ -724,26 +724,26 @@ namespace SolvoTix
                             {
                                 if (this.MatchCount < 6)
                                 {
-                                    index1 = this.ene((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.enf((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    index1 = this.ene((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.enf((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                             }
                             if (this.ChartMode == 3)
                             {
                                 if (this.MatchCount <= 6)
                                 {
-                                    index1 = this.ene((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.enf((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    index1 = this.ene((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.enf((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                             }
                             this.ItemPositions[this.ColumnIndex, 0] = index1;
@@ -827,26 +827,26 @@ namespace SolvoTix
                         {
                             if ((int)this.ChartCode >= 70 && (int)this.ChartCode <= 78 || (int)this.ChartCode == 81)
                             {
-                                index1 = this.ene((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
-                                index2 = this.enf((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
                             }
                             else
                             {
-                                index1 = this.ene((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
-                                index2 = this.enf((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
                             }
                         }
                         if (this.ChartMode == 3)
                         {
                             if ((int)this.ChartCode >= 70 && (int)this.ChartCode <= 78 || (int)this.ChartCode == 81)
                             {
-                                index1 = this.ene((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
-                                index2 = this.enf((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
                             }
                             else
                             {
-                                index1 = this.ene((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
-                                index2 = this.enf((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                                index1 = this.ToCanvasX((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
+                                index2 = this.ToCanvasY((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
                             }
                         }
                         textBlock = new TextBlock();
@@ -865,13 +865,13 @@ namespace SolvoTix
                     text2 = Convert.ToString(this.HouseSigns[this.SignIndex]);
                     if (this.ChartMode == 2)
                     {
-                        index1 = this.ene((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
-                        index2 = this.enf((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                        index1 = this.ToCanvasX((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset]);
+                        index2 = this.ToCanvasY((int)this.PositionsOuterA[this.SignIndex - 1, this.ColumnOffset + 1]);
                     }
                     if (this.ChartMode == 3)
                     {
-                        index1 = this.ene((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
-                        index2 = this.enf((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
+                        index1 = this.ToCanvasX((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset]);
+                        index2 = this.ToCanvasY((int)this.PositionsInnerA[this.SignIndex - 1, this.ColumnOffset + 1]);
                     }
                     textBlock = new TextBlock();
                     textBlock.Uid = this.rowIndex.ToString();

@@ -27,6 +27,9 @@ namespace SolvoTix
         /// </summary>
         private void DrawChart(string chartStyle, double w, double h, double yptr)
         {
+            this.chartStyleName = chartStyle;
+            this.targetWidth = w;
+            this.targetHeight = h;
             // Single quotes are doubled so the style text stays inside the literal. A null style
             // becomes an empty pattern. Because of LIKE, any % or _ in chartStyle still acts as a
             // wildcard, and ObjectSeq ordering sets the drawing order, so later rows paint over
@@ -75,7 +78,7 @@ namespace SolvoTix
                     H = Math.Abs(Convert.ToDouble(dtLayout.Rows[i]["Y2"]) - Convert.ToDouble(dtLayout.Rows[i]["Y1"])) *
                         settingHRatio;
                     // ObjectName matching is exact and case-sensitive. An unmatched name is not
-                    // dropped: it falls through to ObjManpower at the end.
+                    // dropped: it falls through to RenderChart at the end.
                     if (dtLayout.Rows[i]["ObjectName"].ToString() == "line")
                     {
                         // The Polygon column is read as a rotation angle in degrees for every
@@ -405,7 +408,7 @@ namespace SolvoTix
                     {
                         // Any other object name is passed on with its already scaled position and
                         // size, together with the style and yptr.
-                        this.ObjManpower(dtLayout.Rows[i]["ObjectName"].ToString(), chartStyle, X1, Y1, W, H, yptr);
+                        this.RenderChart(dtLayout.Rows[i]["ObjectName"].ToString(), chartStyle, X1, Y1, W, H, yptr);
                     }
                 }
                 // This is a different overload, called with the population name from the first

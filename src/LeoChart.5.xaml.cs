@@ -23,16 +23,16 @@ namespace SolvoTix {
         private static readonly ushort[] DebilitationSigns = { 0, 7, 8, 4, 12, 10, 6, 1, 9, 3 };
 
         private void DrawChart(double maxSize, string chartName) {
-            // CalculateHouseSigns reads ChartCode, so code 62 is switched to 0 only for that call
+            // DispatchShow reads ChartCode, so code 62 is switched to 0 only for that call
             // and restored at once. Every later branch must still see 62.
             byte savedCode = ChartCode;
             if (ChartCode == 62 && (ChartSelector == 2 || ChartSelector == 3)) {
                 ChartCode = 0;
-                CalculateHouseSigns();
+                DispatchShow();
             }
             ChartCode = savedCode;
 
-            InitializeLabels();
+            Initialize();
             ItemPositions = new int[13, 2];
             LabelPositions = new int[12, 2];
 
@@ -440,7 +440,7 @@ namespace SolvoTix {
             // For code 65 a minus or plus prefix marks dignity states 0 and 2. Other states get no
             // prefix.
             if (ChartCode == 65) {
-                SignIndex = GetDignityState(body);
+                SignIndex = GetAspectType(body);
                 if (SignIndex == 0) {
                     prefix += "-";
                 } else if (SignIndex == 2) {

@@ -20,7 +20,7 @@ namespace SolvoTix
 
         internal void DrawChartLayout()
         {
-            enh();
+            Initialize();
             // Each of the 12 rows is one house. Columns 0 and 1 hold the sign label's position,
             // and each later pair holds one body's position. num1 has 10 columns, so it fits up to
             // 4 bodies (offsets 2, 4, 6, 8). Houses with more bodies use be1.
@@ -223,13 +223,13 @@ namespace SolvoTix
                 // room for a fifth body pair.
                 if (MatchCount <= 4)
                 {
-                    lef = ene(num1[rowIndex, ColumnIndex]);
-                    lef1 = enf(num1[rowIndex, ColumnIndex + 1]);
+                    lef = ToCanvasX(num1[rowIndex, ColumnIndex]);
+                    lef1 = ToCanvasY(num1[rowIndex, ColumnIndex + 1]);
                 }
                 else
                 {
-                    lef = ene(be1[rowIndex, ColumnIndex]);
-                    lef1 = enf(be1[rowIndex, ColumnIndex + 1]);
+                    lef = ToCanvasX(be1[rowIndex, ColumnIndex]);
+                    lef1 = ToCanvasY(be1[rowIndex, ColumnIndex + 1]);
                 }
 
                 LabelPositions[rowIndex, 0] = lef;
@@ -256,9 +256,9 @@ namespace SolvoTix
                         // and so on.
                         ColumnOffset = ColumnOffset + 2;
                         String str = "";
-                        // The result of end is only acted on when it is 0 or 2. Any other value
+                        // The result of GetAspectType is only acted on when it is 0 or 2. Any other value
                         // leaves str empty and uses the plain num1 or be1 position.
-                        SignIndex = end(ColumnIndex);
+                        SignIndex = GetAspectType(ColumnIndex);
                         if (SignIndex == 0)
                         {
                             str = str + "-";
@@ -273,13 +273,13 @@ namespace SolvoTix
                         {
                             if (MatchCount <= 4)
                             {
-                                lef = ene(num2[rowIndex, ColumnOffset]);
-                                lef1 = enf(num2[rowIndex, ColumnOffset + 1]);
+                                lef = ToCanvasX(num2[rowIndex, ColumnOffset]);
+                                lef1 = ToCanvasY(num2[rowIndex, ColumnOffset + 1]);
                             }
                             else
                             {
-                                lef = ene(be2[rowIndex, ColumnOffset]);
-                                lef1 = enf(be2[rowIndex, ColumnOffset + 1]);
+                                lef = ToCanvasX(be2[rowIndex, ColumnOffset]);
+                                lef1 = ToCanvasY(be2[rowIndex, ColumnOffset + 1]);
                             }
                         }
                         else if (str == "-")
@@ -296,24 +296,24 @@ namespace SolvoTix
                             }
                             if (MatchCount <= 4)
                             {
-                                lef = ene(num2[test, ColumnOffset]);
-                                lef1 = enf(num2[test, ColumnOffset + 1]);
+                                lef = ToCanvasX(num2[test, ColumnOffset]);
+                                lef1 = ToCanvasY(num2[test, ColumnOffset + 1]);
                             }
                             else
                             {
-                                lef = ene(be2[test, ColumnOffset]);
-                                lef1 = enf(be2[test, ColumnOffset + 1]);
+                                lef = ToCanvasX(be2[test, ColumnOffset]);
+                                lef1 = ToCanvasY(be2[test, ColumnOffset + 1]);
                             }
                         }
                         else if (MatchCount <= 4)
                         {
-                            lef = ene(num1[rowIndex, ColumnOffset]);
-                            lef1 = enf(num1[rowIndex, ColumnOffset + 1]);
+                            lef = ToCanvasX(num1[rowIndex, ColumnOffset]);
+                            lef1 = ToCanvasY(num1[rowIndex, ColumnOffset + 1]);
                         }
                         else
                         {
-                            lef = ene(be1[rowIndex, ColumnOffset]);
-                            lef1 = enf(be1[rowIndex, ColumnOffset + 1]);
+                            lef = ToCanvasX(be1[rowIndex, ColumnOffset]);
+                            lef1 = ToCanvasY(be1[rowIndex, ColumnOffset + 1]);
                         }
                         ItemPositions[ColumnIndex, 0] = lef;
                         ItemPositions[ColumnIndex, 1] = lef1;
@@ -373,7 +373,7 @@ namespace SolvoTix
         internal void DrawAllVariants()
         {
             ChartSelector = 1;
-            enh();
+            Initialize();
 
             int lef = new int();
             int lef1 = new int();
@@ -443,10 +443,10 @@ namespace SolvoTix
 
                 if (dik == 0)
                 {
-                    // ChartCode is set before eng is called, so each pass is computed for its own
+                    // ChartCode is set before DispatchShow is called, so each pass is computed for its own
                     // chart code.
                     ChartCode = 0;
-                    eng();
+                    DispatchShow();
 
                     // Each row has 18 columns: the label pair plus up to 8 body pairs. A house
                     // with more than 8 bodies would index past column 17.
@@ -469,7 +469,7 @@ namespace SolvoTix
                 else if (dik == 1)
                 {
                     ChartCode = 64;
-                    eng();
+                    DispatchShow();
 
                     aol = new Byte[,]
 				        {
@@ -490,7 +490,7 @@ namespace SolvoTix
                 else if (dik == 2)
                 {
                     ChartCode = 63;
-                    eng();
+                    DispatchShow();
                     aol = new Byte[,]
 				        {
 					        { 119, 7, 111, 0, 126, 0, 111, 14, 126, 14, 110, 7, 127, 7, 118, 14, 118, 0},
@@ -548,8 +548,8 @@ namespace SolvoTix
                     ColumnIndex = 0;
                     // This variant uses a single table, so MatchCount does not choose between
                     // layouts here.
-                    lef = ene(aol[rowIndex, ColumnIndex]);
-                    lef1 = enf(aol[rowIndex, ColumnIndex + 1]);
+                    lef = ToCanvasX(aol[rowIndex, ColumnIndex]);
+                    lef1 = ToCanvasY(aol[rowIndex, ColumnIndex + 1]);
 
 
                     LabelPositions[rowIndex, 0] = lef;
@@ -572,8 +572,8 @@ namespace SolvoTix
                         {
                             ColumnOffset = ColumnOffset + 2;
 
-                            lef = ene(aol[rowIndex, ColumnOffset]);
-                            lef1 = enf(aol[rowIndex, ColumnOffset + 1]);
+                            lef = ToCanvasX(aol[rowIndex, ColumnOffset]);
+                            lef1 = ToCanvasY(aol[rowIndex, ColumnOffset + 1]);
                             ItemPositions[ColumnIndex, 0] = lef;
                             ItemPositions[ColumnIndex, 1] = lef1;
                             TextBlock stx = new TextBlock();
@@ -685,8 +685,8 @@ namespace SolvoTix
 
             String a2 = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnShannadiHead"), ref Resources)[0];
 
-            lef = ene(0);
-            lef1 = enf(Convert.ToInt32(125));
+            lef = ToCanvasX(0);
+            lef1 = ToCanvasY(Convert.ToInt32(125));
 
             double a3 = widthScale;
             if (heightScale < widthScale)
@@ -722,8 +722,8 @@ namespace SolvoTix
                 // the end of the row.
                 for (rowIndex = 0; rowIndex < str.Length; rowIndex++)
                 {
-                    lef = ene(bite[0, zou]);
-                    lef1 = enf(bite[0, zou + 1]);
+                    lef = ToCanvasX(bite[0, zou]);
+                    lef1 = ToCanvasY(bite[0, zou + 1]);
                     tx2 = new TextBlock();
                     tx2.Uid = "tx" + rowIndex.ToString();
                     tx2.Text = str[rowIndex];
@@ -741,8 +741,8 @@ namespace SolvoTix
 
                 for (rowIndex = 0; rowIndex < shan.Length; rowIndex++)
                 {
-                    lef = ene(bite[1, zou]);
-                    lef1 = enf(bite[1, zou + 1]);
+                    lef = ToCanvasX(bite[1, zou]);
+                    lef1 = ToCanvasY(bite[1, zou + 1]);
                     tx2 = new TextBlock();
                     tx2.Uid = "tx" + rowIndex.ToString();
                     tx2.Text = shan[rowIndex].ToString();
@@ -789,6 +789,15 @@ namespace SolvoTix
             Height = availableHeight;
             ChartCanvas.Height = availableHeight;
             ChartBorder.Height = availableHeight;
+            heightScale = availableHeight / 250;
+        }
+        /// <summary>
+        /// Scales of the chart size to the 250-unit base of the position tables, as the size
+        /// setters above set them.
+        /// </summary>
+        private void CalculateScale()
+        {
+            widthScale = availableWidth / 250;
             heightScale = availableHeight / 250;
         }
         public double GetMarginX()

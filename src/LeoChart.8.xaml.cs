@@ -17,17 +17,17 @@ namespace SolvoTix
         /// </summary>
         private void DrawPopulationChart(byte chartCode, byte chartMode, double scaleLimit, string populationName)
         {
-            // eng runs with the caller's chart code first. For chart code 62 it runs a second time
-            // with code 0, and the caller's code is put back before enh runs.
+            // DispatchShow runs with the caller's chart code first. For chart code 62 it runs a second time
+            // with code 0, and the caller's code is put back before Initialize runs.
             this.ChartCode = chartCode;
-            this.eng();
+            this.DispatchShow();
             if (chartCode == 62)
             {
                 this.ChartCode = 0;
-                this.eng();
+                this.DispatchShow();
             }
             this.ChartCode = chartCode;
-            this.enh();
+            this.Initialize();
             // Single quotes are doubled because the name is pasted between quotes in the SQL text.
             // A null name stays null and concatenates as empty text.
             string safePopulationName = populationName == null ? null : populationName.Replace("'", "''");
@@ -257,9 +257,9 @@ namespace SolvoTix
                                 prefix = "";
                                 if (this.ChartCode == 65)
                                 {
-                                    // For chart 65, the result of end gives a leading "-" for 0 or
+                                    // For chart 65, the result of GetAspectType gives a leading "-" for 0 or
                                     // "+" for 2. Any other value leaves no mark.
-                                    this.SignIndex = this.end(this.ColumnIndex);
+                                    this.SignIndex = this.GetAspectType(this.ColumnIndex);
                                     if (this.SignIndex == 0)
                                     {
                                         prefix += "-";
@@ -440,7 +440,7 @@ namespace SolvoTix
                                 prefix = "";
                                 if (this.ChartCode == 65)
                                 {
-                                    this.SignIndex = this.end(this.ColumnIndex);
+                                    this.SignIndex = this.GetAspectType(this.ColumnIndex);
                                     if (this.SignIndex == 0)
                                     {
                                         prefix += "-";
@@ -485,9 +485,14 @@ namespace SolvoTix
                     }
                     else
                     {
-                        // For these chart codes the lookup uses SignIndex as the house number, and
-                        // that value is still the one left from the previous pass. It is
-                        // recomputed only after the query.
+                        // For these chart codes the lookup uses SignIndex as the house number.
+                        // SignIndex wraps into 1 to 12. For example, a first-house sign of 10 with
+                        // rowIndex 4 gives 14, which becomes 2.
+                        this.SignIndex = (int)this.HouseSigns[0] + this.rowIndex;
+                        if (this.SignIndex > 12)
+                        {
+                            this.SignIndex -= 12;
+                        }
                         int populationOffset = 2;
                         while (true)
                         {
@@ -512,13 +517,6 @@ namespace SolvoTix
                             populationOffset++;
                         }
                         this.ColumnOffset = 0;
-                        // SignIndex wraps into 1 to 12. For example, a first-house sign of 10 with
-                        // rowIndex 4 gives 14, which becomes 2.
-                        this.SignIndex = (int)this.HouseSigns[0] + this.rowIndex;
-                        if (this.SignIndex > 12)
-                        {
-                            this.SignIndex -= 12;
-                        }
                         // Only the house holding the first-house sign gets the DefaultLabels[0]
                         // text ahead of its number. That pushes the number to the next layout row.
                         if (this.SignIndex == (int)this.HouseSigns[0])

@@ -34,18 +34,18 @@ namespace SolvoTix
     /// </summary>
     private void DrawChart(double scaleX, double scaleY, string populationName, double left, double top, double right, double bottom, double maxScale)
     {
-      // ChartCode is set to 0 only for the eng() call and put back at once, so eng() runs under
+      // ChartCode is set to 0 only for the DispatchShow() call and put back at once, so DispatchShow() runs under
       // code 0 while every later branch still sees the caller's code.
       byte savedCode = ChartCode;
 
       if (ChartCode == 62 && ChartSelector == 2)
       {
         ChartCode = 0;
-        eng();
+        DispatchShow();
       }
       ChartCode = savedCode;
 
-      enh();
+      Initialize();
 
       Canvas layer = new Canvas();
 
@@ -278,7 +278,7 @@ namespace SolvoTix
                 prefix = "";
                 if (ChartCode == 65)
                 {
-                  this.SignIndex = this.end(ColumnIndex);
+                  this.SignIndex = this.GetAspectType(ColumnIndex);
                   if (this.SignIndex == 0)
                     prefix += "-";
                   else if (this.SignIndex == 2)
@@ -434,7 +434,7 @@ namespace SolvoTix
                 prefix = "";
                 if (ChartCode == 65)
                 {
-                  this.SignIndex = this.end(ColumnIndex);
+                  this.SignIndex = this.GetAspectType(ColumnIndex);
                   if (this.SignIndex == 0)
                     prefix += "-";
                   else if (this.SignIndex == 2)
@@ -482,11 +482,14 @@ namespace SolvoTix
           else
           {
             ColumnOffset = 0;
+            // The sign number wraps into 1 to 12. For example, a first sign of 11 at row 3 gives
+            // 14 - 12 = 2.
+            this.SignIndex = this.HouseSigns[0] + this.rowIndex;
+            if (this.SignIndex > 12)
+              this.SignIndex -= 12;
             int population = 2;
             while (true)
             {
-              // This query uses SignIndex as it stood before it is recomputed below, either from
-              // the previous house or from an earlier call.
               query = "Select X,Y,FontSize,Align from ChartPopMaster where PopulationName like '" + safeName + "' and HouseNo like 'House" + this.SignIndex + "' and Population like 'Population" + population + "' and LanguageCode=" + this.LanguageCode + " order by PopulationNo";
               table = LeoCalc.DBModule.GetDataTable(query, "ChartMaster", false);
               if (table.Rows.Count == 0)
@@ -496,11 +499,6 @@ namespace SolvoTix
             }
 
             ColumnOffset = 0;
-            // The sign number wraps into 1 to 12. For example, a first sign of 11 at row 3 gives
-            // 14 - 12 = 2.
-            this.SignIndex = this.HouseSigns[0] + this.rowIndex;
-            if (this.SignIndex > 12)
-              this.SignIndex -= 12;
             // The label from DefaultLabels[0] is drawn only in the house that holds the first
             // sign, and it moves the sign label down one table row.
             if (this.SignIndex == this.HouseSigns[0])

@@ -764,9 +764,9 @@ namespace SolvoTix {
             int houseIndex;
             int signIndex;
             int ascendant = HouseSigns[0];
-            houseIndex = ((int)((Modulo((HouseSigns[planet] - ascendant), 12) 
+            houseIndex = ((int)((DegreeFormatter.Modulo((HouseSigns[planet] - ascendant), 12) 
                         + 1)));
-            signIndex = ((int)((Modulo((PlanetSigns[planet] - ascendant), 12) 
+            signIndex = ((int)((DegreeFormatter.Modulo((PlanetSigns[planet] - ascendant), 12) 
                         + 1)));
             if (((((signIndex - houseIndex) 
                         + 12) 

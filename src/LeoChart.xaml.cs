@@ -311,9 +311,6 @@ namespace SolvoTix
         private string LastStyle = "";
         private System.Windows.Shapes.Path pathShape = new System.Windows.Shapes.Path();
         private TextBlock InfoText;
-        internal Grid RootGrid;
-        internal Border ChartBorder;
-        internal Canvas ChartCanvas;
         private bool isInitialized;
 
         public LeoChart()
@@ -331,7 +328,7 @@ namespace SolvoTix
         /// null name throws. Until this runs, ChartFolder stays empty and image paths skip the
         /// colour-folder level.
         /// </summary>
-        public void SetChartStyle(string chartcolor)
+        public void SetChartTitle(string chartcolor)
         {
             this.ColorScheme = chartcolor;
             if (this.ColorScheme.StartsWith("Black"))
@@ -346,7 +343,7 @@ namespace SolvoTix
             }
         }
 
-        public void SetChartName(string rbtxt)
+        public void SetChartSubtitle(string rbtxt)
         {
             this.schemeName = rbtxt;
         }
@@ -391,7 +388,7 @@ namespace SolvoTix
                 ChartStyleName = "style1";
             }
             // Path layout: <install>\Database\Images\Charts\<ChartFolder><style>\, with
-            // ChartFolder coming from SetChartStyle.
+            // ChartFolder coming from SetChartTitle.
             string defaultImagePath = AppSettings.InstallDirectory + @"\Database\Images\Charts\" + ChartFolder + ChartStyleName + @"\";
 
             // The canvas is cleared before the switch. A ChartSelector outside 1..5 therefore

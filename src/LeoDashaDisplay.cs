@@ -92,7 +92,7 @@ namespace SolvoTix
                 {
                     dashaCalculator.CallDashaCalc(dashaType, dashaOffset, layoutMode, selectedDasha, out dashaValues, out dashaCount);
                 }
-                if (dashaType == 2)
+                else if (dashaType == 2)
                 {
                     dashaCalculator.CallDashaCalc(dateType, dashaType, dashaOffset, layoutMode, selectedDasha, ref dashaValues, ref dashaCount);
                 }
@@ -1543,7 +1543,7 @@ namespace SolvoTix
                     resourceManager = AppSettings.CreateResourceManager(AppSettings.TableLangName);
                     break;
                 case 7:
-                    AppSettings.TableLangName = "Bangali";
+                    AppSettings.TableLangName = "Bengali";
                     resourceManager = AppSettings.CreateResourceManager(AppSettings.TableLangName);
                     break;
                 case 8:
@@ -1562,10 +1562,8 @@ namespace SolvoTix
                 case 12:
                     AppSettings.TableLangName = "Malayalam"; resourceManager = AppSettings.CreateResourceManager(AppSettings.TableLangName);
                     break;
-                // This branch sets LanguageName but not TableLangName, so the font scheme query
-                // below uses whatever TableLangName last held.
                 default:
-                   LeoCalc.GlobalFunction.LanguageName = "English";
+                    AppSettings.TableLangName = "English";
                     resourceManager = AppSettings.CreateResourceManager("English");
                     break;
             }
