@@ -436,3 +436,8 @@ INSERT INTO CalcTexts VALUES ('MatchManglik', 0, 3, 'Both are manglik, so the do
 INSERT INTO CalcTexts VALUES ('MatchDasha', 0, 1, 'The period lords are friends: a harmonious time together.');
 INSERT INTO CalcTexts VALUES ('MatchDasha', 0, 2, 'The period lords are neutral: an ordinary time together.');
 INSERT INTO CalcTexts VALUES ('MatchDasha', 0, 3, 'The period lords are enemies: a time of friction.');
+
+-- Chart styles (LeoChart)
+CREATE TABLE chartstyle (ChartStyleName TEXT, Active INTEGER, N TEXT, S TEXT, B TEXT, O TEXT, W TEXT);
+INSERT INTO chartstyle VALUES ('style1', 1, '0,0,250,250', '0,0,250,250', '0,0,250,250', '0,0,250,250', '0,0,250,250');
+INSERT INTO chartstyle VALUES ('style2', 0, '0,0,250,250', '0,0,250,250', '0,0,250,250', '0,0,250,250', '0,0,250,250');
