@@ -311,9 +311,6 @@ namespace SolvoTix
         private string LastStyle = "";
         private System.Windows.Shapes.Path pathShape = new System.Windows.Shapes.Path();
         private TextBlock InfoText;
-        internal Grid RootGrid;
-        internal Border ChartBorder;
-        internal Canvas ChartCanvas;
         private bool isInitialized;
 
         public LeoChart()
@@ -331,7 +328,7 @@ namespace SolvoTix
         /// null name throws. Until this runs, ChartFolder stays empty and image paths skip the
         /// colour-folder level.
         /// </summary>
-        public void SetChartStyle(string chartcolor)
+        public void SetChartTitle(string chartcolor)
         {
             this.ColorScheme = chartcolor;
             if (this.ColorScheme.StartsWith("Black"))
@@ -346,7 +343,7 @@ namespace SolvoTix
             }
         }
 
-        public void SetChartName(string rbtxt)
+        public void SetChartSubtitle(string rbtxt)
         {
             this.schemeName = rbtxt;
         }
@@ -391,7 +388,7 @@ namespace SolvoTix
                 ChartStyleName = "style1";
             }
             // Path layout: <install>\Database\Images\Charts\<ChartFolder><style>\, with
-            // ChartFolder coming from SetChartStyle.
+            // ChartFolder coming from SetChartTitle.
             string defaultImagePath = AppSettings.InstallDirectory + @"\Database\Images\Charts\" + ChartFolder + ChartStyleName + @"\";
 
             // The canvas is cleared before the switch. A ChartSelector outside 1..5 therefore
@@ -478,41 +475,6 @@ namespace SolvoTix
             }
             else
                 this.BuildChart2();
-        }
-
-        /// <summary>
-        /// Floor-based remainder: the result takes the sign of range, so for a positive range it
-        /// always lies in [0, range), even for negative angles, unlike the % operator. Example:
-        /// Modulo(-30, 360) = -30 - (-1 × 360) = 330, and Modulo(725, 360) = 725 - 720 = 5. A range
-        /// of zero gives NaN rather than an exception.
-        /// </summary>
-        public double Modulo(double Angle, double range)
-        {
-            return (Angle - System.Math.Floor(Angle / range) * range);
-        }
-
-        /// <summary>
-        /// A negative input loses its sign, so -10.75 and 10.75 both print "10:45:00". Each part is
-        /// truncated, never rounded, so minutes and seconds stay within 0..59. A value stored just
-        /// below a whole second, for example through floating-point error, prints one second short
-        /// instead of rounding up.
-        /// </summary>
-        internal void FormatDegrees(double dddeg, ref string strdeg)
-        {
-            if (dddeg < 0)
-                dddeg = Math.Abs(dddeg);
-            // Example: 10.75 gives 10 degrees, then 0.75 × 60 = 45 minutes, then 0 × 60 = 0
-            // seconds.
-            double intpart = Math.Floor(dddeg);
-            double decimalpart = dddeg - intpart;
-            decimalpart = (decimalpart + 0) * 60;
-            double intpart1 = Math.Floor(decimalpart);
-            double decimalpart1 = decimalpart - intpart1;
-            decimalpart1 = decimalpart1 * 60;
-            double intpart2 = Math.Floor(decimalpart1);
-            // D2 pads to at least two digits but never cuts, so 123.5 prints "123:30:00". Whatever
-            // strdeg held on entry is always overwritten.
-            strdeg = string.Format("{0:D2}:{1:D2}:{2:D2}", (Int32)intpart, (Int32)intpart1, (Int32)intpart2); ;
         }
     }
 }
