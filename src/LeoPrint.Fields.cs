@@ -40,6 +40,7 @@ namespace SolvoTix
             lordNames = LoadResourceList("AstroPlanetNm");
             SignNames = LoadResourceList("AstroRasiNm");
             Karanas = LoadResourceList("AstroRasiNm");
+            rashiNames = LoadResourceList("AstroRasiNm");
             RowLabels = LoadResourceList("AstroRasiNm3");
             OUTPUT_HOUSENAME = LoadResourceList("AstroHouseNm");
             NakshatraNames = LoadResourceList("AstroNakshatraNm");
@@ -49,24 +50,9 @@ namespace SolvoTix
             WeekdayNames = LoadResourceList("AstroDayNm");
             Weekdays = LoadResourceList("AstroDayNm");
             MonthNames = LoadResourceList("AstroMahNm");
-            rashiNames = LoadResourceList("AstroMahNm");
             MonthNames2 = LoadResourceList("DBMonthNm");
             MonthNames3 = LoadResourceList("DBMonthNm");
-            StrMonth = LoadResourceList("Time");
             ItemNames2 = LoadResourceList("AstroAstItemNm");
-            monthNames = LoadResourceList("AstroNumMonthNm");
-            DashaTypeNames = LoadResourceList("AstroDashaTypeNm");
-            KarakNames = LoadResourceList("AstroKarakNm");
-            DegreeLabels = LoadResourceList("AstroDegreeNm");
-            AvasthaNamesA = LoadResourceList("AstroAvasthaNm1");
-            AvasthaNamesB = LoadResourceList("AstroAvasthaNm2");
-            AvasthaNamesC = LoadResourceList("AstroAvasthaNm3");
-            ResultNames = LoadResourceList("AstroResultNm");
-            AreaNames = LoadResourceList("AstroAreaNm");
-            FavorableAreaNames = LoadResourceList("AstroAstRatnaGoodAreaNm");
-            ghatakNames = LoadResourceList("AstroGhatakNm");
-            MantraNames = LoadResourceList("AstroMantraNm");
-            flagTexts = LoadResourceList("PrnLKHouseFlagStr");
         }
 
         /// <summary>The print button appears once pages exist; it prints them.</summary>
