@@ -1,4 +1,5 @@
 using System;
+using System.Resources;
 using LeoCalc;
 using Xunit;
 
@@ -56,5 +57,23 @@ public class AppSettingsTests
 
         AppSettings.SaveMuhurtaInput(null);
         Assert.Equal("", AppSettings.LoadMuhurtaInput());
+    }
+
+    [Fact]
+    public void ExpandsAResourceReferenceIntoTheEntriesItNames()
+    {
+        ResourceManager resources = AppSettings.CreateResourceManager("English");
+        Assert.Equal(new[] { "Days", "Sunday", "Saturday" }, AppSettings.ExpandResourceTemplate("Days*#*%$&AstroDayNm(0-6)", ref resources));
+
+        // Hindi has its own resource set; every other language reads the general one.
+        ResourceManager hindi = AppSettings.CreateResourceManager("Hindi");
+        Assert.Equal("रविवार", AppSettings.ExpandResourceTemplate("%$&AstroDayNm(0)", ref hindi)[0]);
+    }
+
+    [Fact]
+    public void AResourceReferencePastTheLastEntryFails()
+    {
+        ResourceManager resources = AppSettings.CreateResourceManager("English");
+        Assert.Throws<IndexOutOfRangeException>(() => AppSettings.ExpandResourceTemplate("%$&AstroDayNm(7)", ref resources));
     }
 }
