@@ -124,7 +124,7 @@ namespace SolvoTix
             // Because retryCount is nonzero after that, the second result is always kept.
             while (true)
             {
-                textHeight = this.frn(width * this.ScaleFactor, availableHeight, LeoCalc.GlobalFunction.gPredictionText, lineFactor, out fittedText);
+                textHeight = this.MeasureWrappedText(width * this.ScaleFactor, availableHeight, LeoCalc.GlobalFunction.gPredictionText, lineFactor, out fittedText);
                 if ((!(availableHeight - textHeight < 20 * lineFactor) && !(textHeight > availableHeight)) || retryCount != 0)
                 {
                     break;
@@ -149,7 +149,7 @@ namespace SolvoTix
             predictionBlock.TextAlignment = TextAlignment.Justify;
             container.Children.Add(predictionBlock);
             // fittedText.Length is taken as the number of characters consumed from the front. This
-            // assumes frn returns a prefix of the text it was given. When nothing remains, the
+            // assumes MeasureWrappedText returns a prefix of the text it was given. When nothing remains, the
             // loop exits, and the last container is attached after the loop.
             while (true)
             {
@@ -160,10 +160,10 @@ namespace SolvoTix
                     break;
                 }
                 // The page is finished only when more text follows. The current panel goes onto
-                // the fixed page, and fvz runs for it before the next page is opened.
+                // the fixed page, and WritePDFDateFooterAndPageNumber runs for it before the next page is opened.
                 pagePanel.Children.Add(container);
                 this.fixedPage.Children.Add(pagePanel);
-                this.fvz(width * this.ScaleFactor, height, this.pageCount);
+                this.WritePDFDateFooterAndPageNumber(width * this.ScaleFactor, height, this.pageCount);
                 // With a page limit, layout stops silently once pageNumber reaches PageLimit, and
                 // any remaining text is dropped. Without a limit, the page is registered and given
                 // a label of the form title-[n].
@@ -227,7 +227,7 @@ namespace SolvoTix
                 }
                 while (true)
                 {
-                    textHeight = this.frn(width * this.ScaleFactor, availableHeight, LeoCalc.GlobalFunction.gPredictionText, lineFactor, out fittedText);
+                    textHeight = this.MeasureWrappedText(width * this.ScaleFactor, availableHeight, LeoCalc.GlobalFunction.gPredictionText, lineFactor, out fittedText);
                     if ((!(availableHeight - textHeight < 20 * lineFactor) && !(textHeight > availableHeight)) || retryCount != 0)
                     {
                         break;
@@ -256,11 +256,11 @@ namespace SolvoTix
         /// <summary>
         /// Lays out twelve months, starting at the birth month and year. Each month gets a dated
         /// heading and the monthly text, then one entry per day headed by its date and weekday. All
-        /// text flows into the single currentTextBlock, and fvp breaks pages as needed.
+        /// text flows into the single currentTextBlock, and NewPage breaks pages as needed.
         /// </summary>
         private void BuildYearlyDailyPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
         {
-            this.fvf(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -319,7 +319,7 @@ namespace SolvoTix
                     // 3 points smaller than the title.
                     headerSizes[1] = this.BaseNoteSize - 3;
                 }
-                this.fvl(headerTexts, headerFonts, headerSizes, textWidth * this.ScaleFactor, pageWidth, left, textWidth, bottom);
+                this.AddHeading(headerTexts, headerFonts, headerSizes, textWidth * this.ScaleFactor, pageWidth, left, textWidth, bottom);
                 this.varshPhal.CallMonthlyPredictionText(this.currentMonth - 1, (int)house, this.LayoutMode);
                 // Trailing CRLFs are stripped so the split below yields no empty final lines.
                 // Without this, extra blank lines would print.
@@ -368,15 +368,15 @@ namespace SolvoTix
                                 // The CRLF is added back only for measuring, so a line is sized as
                                 // a full paragraph. Consumption is counted against the line
                                 // without it.
-                                this.fro((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
                                 chunk = "";
                             }
-                            // dqb adds the fitted chunk to the current block and returns how many
+                            // AppendFittedText adds the fitted chunk to the current block and returns how many
                             // characters of remaining it used. The rest carries to the next page.
-                            consumed = TextLayout.dqb(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                             remaining = remaining.Substring(consumed);
                             // A line is finished once it is used up, unless overflowState is 100
                             // and more lines follow. In that case the loop breaks the page before
@@ -385,7 +385,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                         } while (remaining.Length > 0);
                     }
                 }
@@ -431,7 +431,7 @@ namespace SolvoTix
                     {
                         headerSizes[0] = this.BaseNoteSize - 3;
                     }
-                    this.fvl(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
+                    this.AddHeading(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
                     prediction.GetDailyPrediction(dayValues[dayIndex], dayCodes[dayIndex], this.LayoutMode);
                     while (true)
                     {
@@ -466,19 +466,19 @@ namespace SolvoTix
                             {
                                 if (remaining.Length > 0)
                                 {
-                                    this.fro((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                    this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                                 }
                                 else
                                 {
                                     chunk = "";
                                 }
-                                consumed = TextLayout.dqb(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                                consumed = TextLayout.AppendFittedText(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                                 remaining = remaining.Substring(consumed);
                                 if ((remaining.Length <= 0) && (this.overflowState != 100 || dayLineIndex >= lines.Length - 1))
                                 {
                                     break;
                                 }
-                                this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                                this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                             } while (remaining.Length > 0);
                         }
                     }
@@ -496,7 +496,7 @@ namespace SolvoTix
                 // last month.
                 if (monthIndex < 11)
                 {
-                    this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                    this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                 }
             }
             // The shared block is attached to the page only once, after all twelve months have
@@ -535,7 +535,7 @@ namespace SolvoTix
             {
                 sizes[1] = this.ValueSize - 3;
             }
-            this.fvt(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.DrawMultiFontHeading(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
         }
 
         /// <summary>
@@ -544,7 +544,7 @@ namespace SolvoTix
         /// </summary>
         private void BuildMahAndDailyPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
         {
-            this.fvf(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -586,7 +586,7 @@ namespace SolvoTix
                 }
                 chunk = LeoCalc.GlobalFunction.GetTable_Header("MahPhal", this.LayoutMode, (byte)section);
                 theme = AppSettings.LoadWebThemeStyle();
-                this.fvj(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
+                this.AddHeading(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
                 // areaValues gives the area value for each section here. It is reused and
                 // overwritten by the daily call further down.
                 prediction.GetMahPrediction((byte)section, firstValue, secondValue, areaValues[section - 1], this.LayoutMode);
@@ -627,19 +627,19 @@ namespace SolvoTix
                         {
                             if (remaining.Length > 0)
                             {
-                                this.fro((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
                                 chunk = "";
                             }
-                            consumed = TextLayout.dqb(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                             remaining = remaining.Substring(consumed);
                             if ((remaining.Length <= 0) && (this.overflowState != 100 || lineIndex >= lines.Length - 1))
                             {
                                 break;
                             }
-                            this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                         } while (remaining.Length > 0);
                     }
                 }
@@ -683,7 +683,7 @@ namespace SolvoTix
                 {
                     headerSizes[0] = this.ValueSize - 3;
                 }
-                this.fvl(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
+                this.AddHeading(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
                 // Every day gets three area texts in turn, each followed by its own half-line
                 // spacer.
                 for (area = 1; area <= 3; area++)
@@ -724,19 +724,19 @@ namespace SolvoTix
                             {
                                 if (remaining.Length > 0)
                                 {
-                                    this.fro((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                    this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                                 }
                                 else
                                 {
                                     chunk = "";
                                 }
-                                consumed = TextLayout.dqb(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                                consumed = TextLayout.AppendFittedText(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                                 remaining = remaining.Substring(consumed);
                                 if ((remaining.Length <= 0) && (this.overflowState != 100 || dayLineIndex >= lines.Length - 1))
                                 {
                                     break;
                                 }
-                                this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                                this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                             } while (remaining.Length > 0);
                         }
                     }
@@ -760,7 +760,7 @@ namespace SolvoTix
         /// </summary>
         private void BuildMahPhalPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
         {
-            this.fvf(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -790,7 +790,7 @@ namespace SolvoTix
                 }
                 chunk = LeoCalc.GlobalFunction.GetTable_Header("MahPhal", this.LayoutMode, (byte)section);
                 theme = AppSettings.LoadWebThemeStyle();
-                this.fvj(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
+                this.AddHeading(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
                 prediction.GetMahPrediction((byte)section, firstValue, secondValue, areaValues[section - 1], this.LayoutMode);
                 while (true)
                 {
@@ -833,19 +833,19 @@ namespace SolvoTix
                             }
                             if (remaining.Length > 0)
                             {
-                                this.fro((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
                                 chunk = "";
                             }
-                            consumed = TextLayout.dqb(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(chunk, remaining, this.currentFont.Source, this.bodyFontSize, (this.CursorLine * this.fontScale), AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                             remaining = remaining.Substring(consumed);
                             if ((remaining.Length <= 0) && (this.overflowState != 100 || lineIndex >= lines.Length - 1))
                             {
                                 break;
                             }
-                            this.fvp(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
                         } while (remaining.Length > 0);
 
                     }
@@ -890,7 +890,7 @@ namespace SolvoTix
             {
                 sizes[1] = this.ValueSize - 3;
             }
-            this.fvt(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.DrawMultiFontHeading(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
         }
     }
 }

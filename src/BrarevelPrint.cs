@@ -371,7 +371,7 @@ namespace SolvoTix
         {
             // lastRow + 1 is passed, so the lines reach past the last planet row to close the
             // table.
-            AddHorizontalLines(ref grid, 0, lastRow + 1, lastColumn);
+            AddColumnLines(ref grid, 0, lastRow + 1, lastColumn);
             int[] columns = new int[1];
             AddVerticalLines(ref grid, columns, lastColumn + 1, 1);
             AddDividers(ref grid, 1, lastColumn + 1, lastRow);

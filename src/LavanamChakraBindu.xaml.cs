@@ -181,7 +181,7 @@ namespace SolvoTix
             int lastColumn = 9;
             // Rule lines start at row 2, below the title. Row 2 is the header row and rows 3..row
             // are the planet rows.
-            AddGridLines(ref table, 2, row + 1, lastColumn);
+            AddColumnLines(ref table, 2, row + 1, lastColumn);
             int[] headerRows = new int[] { 1, 2 };
             AddVerticalLines(ref table, headerRows, lastColumn + 1, 2);
             AddDividers(ref table, 3, lastColumn + 1, row);
@@ -197,7 +197,7 @@ namespace SolvoTix
         /// </summary>
         private void BuildTitledGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            BuildTitleBlock(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[8], left, right, top, bottom, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[8], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace SolvoTix
                 border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 int lastColumn = 3;
-                AddGridLines(ref table, 0, row + 1, lastColumn);
+                AddColumnLines(ref table, 0, row + 1, lastColumn);
                 // new int[1] holds a single 0, so the header rule logic is applied to row 0 only.
                 int[] headerRows = new int[1];
                 AddVerticalLines(ref table, headerRows, lastColumn + 1, 1);

@@ -2294,7 +2294,7 @@ namespace SolvoTix
                        3);
 
             // RowID - 1 is the first footer line's row.
-            Set_Outer_Border(ref DocumentPageView,
+            AddColumnLines(ref DocumentPageView,
                               5,
                               RowID - 1,
                               GridRowNo);

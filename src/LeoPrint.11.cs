@@ -523,18 +523,18 @@ namespace SolvoTix {
             TimeTable = MuhurtaEngine.CallFillTime(0, out avakhada, out timeFlags);
             MuhurtaEngine.ShowTimesKundli(0, 0, out KundliFlags, out MuhurtaIndex);
             // With no VivahArray, a fixed default string joined by Separator2 is printed instead
-            // of FormatLattadi's output.
+            // of BuildRekhaSummary's output.
             if ((MuhurtaEngine.VivahArray == null)) {
                 text = (("1" + Separator2) 
                             + "1000000000");
             }
             else {
-                text = FormatLattadi(MuhurtaEngine.VivahArray[MuhurtaIndex]);
+                text = BuildRekhaSummary(MuhurtaEngine.VivahArray[MuhurtaIndex]);
             }
             patrika = patrika.Replace("<Lattadi>", text);
-            DrawPatrikaFrame(left, right, top, bottom, width, height);
+            InitializePage(left, right, top, bottom, width, height);
             // The shloka is measured together with the letter so the fit accounts for its space.
-            // At render time it is drawn separately by DrawShlokaHeader, and only the patrika
+            // At render time it is drawn separately by FormatTextShlok, and only the patrika
             // lines go through the per-line loop.
             fullText = ((SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0] + "\r\n\r\n") 
                         + patrika);
@@ -575,7 +575,7 @@ namespace SolvoTix {
                             // The CRLF is added so the fitter sees a line break. It is stripped
                             // from fittedText afterwards so that fittedText's length can be
                             // compared with the original line's.
-                            textHeight = FitLineText((width * ScaleFactor), blockHeight, (text + "\r\n"), LineSpacing, out fittedText, ref overflowState, lines.Length);
+                            textHeight = FitTextLines((width * ScaleFactor), blockHeight, (text + "\r\n"), LineSpacing, out fittedText, ref overflowState, lines.Length);
                         }
                         else {
                             fittedText = "";
@@ -620,11 +620,11 @@ namespace SolvoTix {
             names[0] = maleSet.Name;
             names[1] = LeoCalc.GlobalFunction.ActiveSet.City;
             // Name and city are substituted only after fitting, so the fit was measured with the
-            // placeholder text in their place. The same two strings go to RenderHighlightedLine
+            // placeholder text in their place. The same two strings go to PrintString
             // through names, to be drawn in the highlight font and colour.
             patrika = patrika.Replace("<MaleName>", maleSet.Name).Replace("<MuCity>", LeoCalc.GlobalFunction.ActiveSet.City);
             text = SolvoTix.ResourceHelper.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0];
-            DrawShlokaHeader(text, (width * ScaleFactor), left, top, width, height);
+            FormatTextShlok(text, (width * ScaleFactor), left, top, width, height);
             blankLineCount++;
             fittedText = "";
             spacer = new System.Windows.Controls.TextBlock();
@@ -644,7 +644,7 @@ namespace SolvoTix {
                         blankLineCount++;
                     }
                     if ((text.Length > 0)) {
-                        FitLineText((width * ScaleFactor), blockHeight, (text + "\r\n"), LineSpacing, out fittedText, ref overflowState, lines.Length);
+                        FitTextLines((width * ScaleFactor), blockHeight, (text + "\r\n"), LineSpacing, out fittedText, ref overflowState, lines.Length);
                     }
                     else {
                         fittedText = "";
@@ -654,7 +654,7 @@ namespace SolvoTix {
                     }
                     // Each line is drawn at the fitted line height, CursorLine * fontScale, so the
                     // text takes the spacing chosen by the fit loop.
-                    renderedLength = SolvoTix.TextFlow.RenderHighlightedLine(fittedText, currentFont.Source, bodyFontSize, (CursorLine * fontScale), names, Fonts.ThemeFontFamily21.Source, SolvoTix.ResourceHelper.ThemeColors.ThemeColor03, SolvoTix.ResourceHelper.ThemeColors.ThemeColor27, LayoutMode, currentTextBlock);
+                    renderedLength = TextLayout.PrintString(fittedText, currentFont.Source, bodyFontSize, (CursorLine * fontScale), names, Fonts.ThemeFontFamily21.Source, SolvoTix.ResourceHelper.ThemeColors.ThemeColor03, SolvoTix.ResourceHelper.ThemeColors.ThemeColor27, LayoutMode, currentTextBlock);
                     text = text.Substring(renderedLength);
                 }
             }

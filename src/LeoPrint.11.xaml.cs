@@ -22,7 +22,7 @@ namespace SolvoTix
                 RenderedKeys.Add(currentKey);
             }
 
-            if (IsPrintBlocked(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing))
+            if (SkipSection(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing))
             {
                 return;
             }
@@ -102,7 +102,7 @@ namespace SolvoTix
                 currentFont = theme.ThemeFontFamily16;
             }
             // The page must be prepared before any text is written.
-            PreparePage(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing);
+            InitializePage(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing);
 
             int consumed = 0;
             ResetOutput();
@@ -171,8 +171,8 @@ namespace SolvoTix
                     currentFont = theme.ThemeFontFamily16;
                 }
 
-                // This is the paging pattern repeated below. FitText decides how much of a line
-                // fits and may set overflowState. PlaceText returns how many characters it placed,
+                // This is the paging pattern repeated below. FitTextLines decides how much of a line
+                // fits and may set overflowState. AppendFittedText returns how many characters it placed,
                 // and the rest of the line carries to a new page.
                 lines = LeoCalc.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                 for (int i = 0; i < lines.Length; i++)
@@ -190,15 +190,15 @@ namespace SolvoTix
                         {
                             if (line.Length > 0)
                             {
-                                // CRLF is appended so FitText measures the line as a whole
+                                // CRLF is appended so FitTextLines measures the line as a whole
                                 // paragraph line.
-                                FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
                                 text = "";
                             }
-                            consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor30, currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor30, currentTextBlock);
                             line = line.Substring(consumed);
                             // Stop once the line is used up. The exception is overflowState 100,
                             // which forces a new page unless this is the last line.
@@ -208,7 +208,7 @@ namespace SolvoTix
                             }
                             // Margins on the right and bottom are passed as 0 for continuation
                             // pages.
-                            StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                         } while (line.Length > 0);
                     }
                 }
@@ -251,19 +251,19 @@ namespace SolvoTix
                         {
                             if (line.Length > 0)
                             {
-                                FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
                                 text = "";
                             }
-                            consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                             line = line.Substring(consumed);
                             if (line.Length <= 0 && (overflowState != 100 || i >= lines.Length - 1))
                             {
                                 break;
                             }
-                            StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                         } while (line.Length > 0);
                     }
                 }
@@ -289,7 +289,7 @@ namespace SolvoTix
                 {
                     currentFont = theme.ThemeFontFamily16;
                 }
-                WriteHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
                 // The planet names for the stones come from the Ratna_Vichar_House header rows.
                 tableName = "Ratna_Vichar_House";
 
@@ -608,19 +608,19 @@ namespace SolvoTix
                                 {
                                     if (line.Length > 0)
                                     {
-                                        FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                        FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                     }
                                     else
                                     {
                                         text = "";
                                     }
-                                    consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                                    consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                                     line = line.Substring(consumed);
                                     if (line.Length <= 0 && (overflowState != 100 || i >= lines.Length - 1))
                                     {
                                         break;
                                     }
-                                    StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                    NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                                 } while (line.Length > 0);
                             }
                         }
@@ -676,19 +676,19 @@ namespace SolvoTix
                         {
                             if (line.Length > 0)
                             {
-                                FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
                                 text = "";
                             }
-                            consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor03, currentTextBlock);
+                            consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor03, currentTextBlock);
                             line = line.Substring(consumed);
                             if (line.Length <= 0 && (overflowState != 100 || i >= lines.Length - 1))
                             {
                                 break;
                             }
-                            StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                         } while (line.Length > 0);
                     }
                 }
@@ -724,7 +724,7 @@ namespace SolvoTix
                     {
                         currentFont = theme.ThemeFontFamily16;
                     }
-                    WriteSubHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
 
 
                     prediction.GetRatnaVicharPrediction(1, 0, Convert.ToByte(sortedPlanets[p]), house, weakness);
@@ -787,19 +787,19 @@ namespace SolvoTix
                             {
                                 if (line.Length > 0)
                                 {
-                                    FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                    FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                 }
                                 else
                                 {
                                     text = "";
                                 }
-                                consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                                consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (overflowState != 100 || i >= lines.Length - 1))
                                 {
                                     break;
                                 }
-                                StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                             } while (line.Length > 0);
                         }
                     }
@@ -817,7 +817,7 @@ namespace SolvoTix
                 {
                     currentFont = theme.ThemeFontFamily16;
                 }
-                WriteSubHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
 
                 startDasha = 0;
                 // Dates are read as day/month/year split on '/', with the third part taken as the
@@ -850,7 +850,7 @@ namespace SolvoTix
                     tableName = "Planet_In_House_Reading";
                     dashaPlanetName = LeoCalc.GlobalFunction.GetTable_Header(tableName, 1, Convert.ToByte(dashaPlanets[dasha]));
                     theme = AppSettings.LoadThemeFromDatabase();
-                    WriteTitle(dashaPlanetName, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(dashaPlanetName, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
                     // A nonzero LayoutMode sets the date caption 5 points smaller before scaling.
                     if (LayoutMode != 0)
                     {
@@ -864,7 +864,7 @@ namespace SolvoTix
                     // need ten dates.
                     text = "(" + dashaDates[dasha] + " - " + dashaDates[dasha + 1] + ")";
 
-                    WriteCaption(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily21, ValueFontSize, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily21, ValueFontSize, leftMargin, topMargin, blockFontSize, lineSpacing);
 
                     blankLineCount++;
 
@@ -1175,19 +1175,19 @@ namespace SolvoTix
                             {
                                 if (line.Length > 0)
                                 {
-                                    FitText(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                    FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                 }
                                 else
                                 {
                                     text = "";
                                 }
-                                consumed = TextLayout.PlaceText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                                consumed = TextLayout.AppendFittedText(text, line, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0 && (overflowState != 100 || i >= lines.Length - 1))
                                 {
                                     break;
                                 }
-                                StartNewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
                             } while (line.Length > 0);
                         }
                     }

@@ -192,9 +192,9 @@ namespace SolvoTix
             String femaleFather = AppSettings.DefaultStyleCache.dpp;
             AppSettings.DefaultStyleCache.dpt(AppSettings.ChartCache[this.secondaryNameKey].ToString());
 
-            // fvf sets up ContentPanel, blockHeight and the scale fields that the layout below
+            // InitializePage sets up ContentPanel, blockHeight and the scale fields that the layout below
             // relies on.
-            this.fvf(left, right, top, bottom, width, height);
+            this.InitializePage(left, right, top, bottom, width, height);
 
             // This measuring pass uses the text before the city and family names are substituted.
             // The fitted line height therefore reflects the template with only date and calendar
@@ -239,18 +239,18 @@ namespace SolvoTix
 
                     if (line.Length > 0)
                     {
-                        // frr returns the height used so far and the part of the line it accepted.
+                        // FitTextLines returns the height used so far and the part of the line it accepted.
                         // The added "\r\n" keeps the line break in the measured text.
-                        usedHeight = this.frr(width * this.ScaleFactor, this.blockHeight, line + "\r\n", this.LineSpacing, out remainder, ref this.overflowState, lines.Length);
+                        usedHeight = this.FitTextLines(width * this.ScaleFactor, this.blockHeight, line + "\r\n", this.LineSpacing, out remainder, ref this.overflowState, lines.Length);
                     }
                     else
                     {
                         remainder = "";
                     }
 
-                    // dqb reports how many characters of the line were placed. Any remainder means
+                    // AppendFittedText reports how many characters of the line were placed. Any remainder means
                     // the text did not fit at the current line height.
-                    consumed = TextLayout.dqb(remainder, line, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                    consumed = TextLayout.AppendFittedText(remainder, line, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                     line = line.Substring(consumed);
 
                     if (line.Length > 0)
@@ -293,7 +293,7 @@ namespace SolvoTix
             this.currentTextBlock.TextWrapping = TextWrapping.Wrap;
             this.currentTextBlock.TextAlignment = TextAlignment.Justify;
 
-            // These values are passed to dqa as highlight strings. They are captured before the
+            // These values are passed to PrintString as highlight strings. They are captured before the
             // dash substitutions below, so an empty name stays empty in this list.
             String[] highlights = new String[] { this.maleSet.City, this.femaleSet.City, AppSettings.DefaultStyleCache.dpo, femaleGrandFather, AppSettings.DefaultStyleCache.dpp, femaleFather };
             text = text.Replace("<MaleCity>", this.maleSet.City).Replace("<FemaleCity>", this.femaleSet.City);
@@ -353,21 +353,21 @@ namespace SolvoTix
 
                 if (line.Length > 0)
                 {
-                    this.frr(width * this.ScaleFactor, this.blockHeight, line + "\r\n", this.LineSpacing, out remainder, ref this.overflowState, lines.Length);
+                    this.FitTextLines(width * this.ScaleFactor, this.blockHeight, line + "\r\n", this.LineSpacing, out remainder, ref this.overflowState, lines.Length);
                 }
                 else
                 {
                     remainder = "";
                 }
 
-                // frr was given the line with "\r\n" appended. The trailing break is stripped
-                // before dqa renders it, so no extra empty line is added.
+                // FitTextLines was given the line with "\r\n" appended. The trailing break is stripped
+                // before PrintString renders it, so no extra empty line is added.
                 if (remainder.EndsWith("\r\n") == true)
                 {
                     remainder = remainder.Substring(0, remainder.Length - 2);
                 }
 
-                consumed = TextLayout.dqa(remainder, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, highlights, this.Fonts.ThemeFontFamily21.Source, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, this.LayoutMode, this.currentTextBlock);
+                consumed = TextLayout.PrintString(remainder, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, highlights, this.Fonts.ThemeFontFamily21.Source, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, this.LayoutMode, this.currentTextBlock);
                 line = line.Substring(consumed);
             }
             this.TextPanel.Children.Add(this.currentTextBlock);
@@ -384,7 +384,7 @@ namespace SolvoTix
         private void DrawFirstNameRow(Double left, Double right, Double top, Double bottom, Double width, Double height)
         {
             ResourceManager resources = AppSettings.CreateResourceManager("Hindi");
-            this.fvf(left, right, top, bottom, width, height);
+            this.InitializePage(left, right, top, bottom, width, height);
             String[] titles = AppSettings.ExpandResourceTemplate(resources.GetString("PrnLagnaPatrikaBaanTel"), ref resources);
 
             this.currentFont = this.Fonts.ThemeFontFamily11;
@@ -442,7 +442,7 @@ namespace SolvoTix
         private void DrawSecondNameRow(Double left, Double right, Double top, Double bottom, Double width, Double height)
         {
             ResourceManager resources = AppSettings.CreateResourceManager("Hindi");
-            this.fvf(left, right, top, bottom, width, height);
+            this.InitializePage(left, right, top, bottom, width, height);
             String[] titles = AppSettings.ExpandResourceTemplate(resources.GetString("PrnLagnaPatrikaBaanTel"), ref resources);
 
             this.currentFont = this.Fonts.ThemeFontFamily11;

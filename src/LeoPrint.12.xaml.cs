@@ -14,7 +14,7 @@ namespace SolvoTix
         {
             string header = GlobalFunction.GetTable_Header("Yoga_Popular", LayoutMode, 0);
             PrintTheme theme = AppSettings.LoadWebThemeStyle();
-            RenderSectionHeader(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
+            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
         }
 
         private void RenderYogaPredictionWithColors(double left, double top, double marginX, double marginY, double width, double height)
@@ -70,7 +70,7 @@ namespace SolvoTix
             for (int yogaIndex = 0; yogaIndex < yogaNames.Length; yogaIndex++)
             {
                 remaining = yogaNames[yogaIndex];
-                RenderYogaTitle(remaining, width * ScaleFactor, predictionFont, left, marginX, width, height);
+                AddHeading(remaining, width * ScaleFactor, predictionFont, left, marginX, width, height);
                 // Each yoga prints in three parts, in this order: part 1 is the kind-2 text, part
                 // 2 is the summary block drawn by RenderYogaSummary, and part 3 is the kind-3
                 // text. Only parts 1 and 3 go through the line-fitting loop below.
@@ -139,11 +139,11 @@ namespace SolvoTix
                                 {
                                     if (remaining.Length > 0)
                                     {
-                                        // The trailing CRLF lets FitTextToPage measure the line as
+                                        // The trailing CRLF lets FitTextLines measure the line as
                                         // a full line. It is stripped again right after. The total
                                         // line count is passed so the fitter can weigh the line
                                         // against the whole block.
-                                        FitTextToPage(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
+                                        FitTextLines(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
                                     }
                                     else
                                     {
@@ -171,10 +171,10 @@ namespace SolvoTix
                                     }
                                     else
                                     {
-                                        consumed = TextLayout.AppendWrappedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                                        consumed = TextLayout.AppendFittedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                                     }
 
-                                    // AppendWrappedText and the part-one branch report how many
+                                    // AppendFittedText and the part-one branch report how many
                                     // characters they placed, so only the unplaced tail is carried
                                     // to the next page. A result larger than the remaining length
                                     // would make Substring throw.
@@ -253,7 +253,7 @@ namespace SolvoTix
             for (int yogaIndex = 0; yogaIndex < yogaNames.Length; yogaIndex++)
             {
                 remaining = yogaNames[yogaIndex];
-                RenderYogaTitle(remaining, width * ScaleFactor, Fonts.ThemeFontFamily04, left, marginX, width, height);
+                AddHeading(remaining, width * ScaleFactor, Fonts.ThemeFontFamily04, left, marginX, width, height);
                 for (int part = 1; part < 4; part++)
                 {
                     if (part == 1)
@@ -296,7 +296,7 @@ namespace SolvoTix
                                 {
                                     if (remaining.Length > 0)
                                     {
-                                        FitTextToPage(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
+                                        FitTextLines(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
                                     }
                                     else
                                     {
@@ -321,7 +321,7 @@ namespace SolvoTix
                                     }
                                     else
                                     {
-                                        consumed = TextLayout.AppendWrappedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                                        consumed = TextLayout.AppendFittedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                                     }
 
                                     remaining = remaining.Substring(consumed);
@@ -443,10 +443,10 @@ namespace SolvoTix
                 predictionFont = theme.ThemeFontFamily16;
             }
             currentFont = predictionFont;
-            // Sets the localized resources before BeginYogaLabels, which fills predictionLabels
+            // Sets the localized resources before SetLanguage, which fills predictionLabels
             // used below.
             Resources = AppSettings.GetLocalizedResourceManager();
-            BeginYogaLabels();
+            SetLanguage();
             GlobalFunction.gPredictionText = StripTrailingCrLf(GlobalFunction.gPredictionText);
 
             string fitted = "";
@@ -466,13 +466,13 @@ namespace SolvoTix
                     {
                         if (remaining.Length > 0)
                         {
-                            FitTextToPage(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
+                            FitTextLines(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
                         }
                         else
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.AppendWrappedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                        consumed = TextLayout.AppendFittedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (overflowState != 100 || lineIndex >= lines.Length - 1))
                         {
@@ -488,7 +488,7 @@ namespace SolvoTix
             // with a line count of 1, so a full page forces a break before the two side-by-side
             // blocks.
             blankLineCount++;
-            FitTextToPage(scaledWidth, blockHeight, predictionLabels[0] + "\r\n", LineSpacing, out fitted, ref overflowState, 1);
+            FitTextLines(scaledWidth, blockHeight, predictionLabels[0] + "\r\n", LineSpacing, out fitted, ref overflowState, 1);
             if (overflowState == 100)
             {
                 NewPage(left, 0d, marginX, 0d, width, height);
@@ -546,7 +546,7 @@ namespace SolvoTix
             currentTextBlock.Inlines.Add(block);
 
             AddParagraphGap();
-            EndYogaLabels();
+            ResetLanguage();
         }
 
         private void RenderNavamsaReading(double left, double top, double marginX, double marginY, double width, double height)
@@ -555,7 +555,7 @@ namespace SolvoTix
             string tableName = "Navamsa_Reading";
             header = GlobalFunction.GetTable_Header(tableName, LayoutMode, 0);
             PrintTheme theme = AppSettings.LoadWebThemeStyle();
-            RenderSectionHeader(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
+            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
         }
 
         private void RenderPredictionReading(double left, double top, double marginX, double marginY, double width, double height)
@@ -566,7 +566,7 @@ namespace SolvoTix
             {
                 RenderedKeys.Add(currentKey);
             }
-            if (ShouldSkipSection(left, top, marginX, marginY, width, height))
+            if (SkipSection(left, top, marginX, marginY, width, height))
             {
                 return;
             }
@@ -615,13 +615,13 @@ namespace SolvoTix
                     {
                         if (remaining.Length > 0)
                         {
-                            FitTextToPage(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
+                            FitTextLines(width * ScaleFactor, blockHeight, remaining + "\r\n", LineSpacing, out fitted, ref overflowState, lines.Length);
                         }
                         else
                         {
                             fitted = "";
                         }
-                        consumed = TextLayout.AppendWrappedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                        consumed = TextLayout.AppendFittedText(fitted, remaining, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                         remaining = remaining.Substring(consumed);
                         if (remaining.Length <= 0 && (overflowState != 100 || lineIndex >= lines.Length - 1))
                         {

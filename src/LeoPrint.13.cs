@@ -1106,7 +1106,7 @@ namespace SolvoTix {
             // headerRow is set again before it is passed on, so the calls below always receive 9.
             // The value is not taken from the loop above.
             headerRow = 9;
-            xPHead(ref gg, 4, (iGrRow + 1), headerRow);
+            AddColumnLines(ref gg, 4, (iGrRow + 1), headerRow);
             AddVerticalLines(ref gg, new int[] {
                         1,
                         2,

@@ -25,19 +25,19 @@ namespace SolvoTix
                 RenderedKeys.Add(currentKey);
             }
 
-            // When PredMathcingPDF returns true, this method returns before any reset or layout,
+            // When SkipSection returns true, this method returns before any reset or layout,
             // leaving the page untouched.
-            if (PredMathcingPDF(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight))
+            if (SkipSection(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight))
             {
                 return;
             }
 
             int mLength = 0;
 
-            // DetailTexts is expanded before SetDimension and ResetOutput run.
+            // DetailTexts is expanded before InitializePage and ResetOutput run.
             DetailTexts = AppSettings.ExpandResourceTemplate(Resources.GetString("MatchingPredOptNm"), ref Resources);
 
-            SetDimension(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight);
+            InitializePage(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight);
             ResetOutput();
 
             LeoCalc.Matrimony Matching = new LeoCalc.Matrimony();
@@ -117,7 +117,7 @@ namespace SolvoTix
 
 
                 Title = LeoCalc.GlobalFunction.GetTable_Header(MatchingType, LayoutMode, IF);
-                PrintTitle(Title, NowWidth * ScaleFactor, Dataset.ThemeFontFamily04, TitleMarginLeft, PredictedMarginLeft, NowWidth, NowHeight);
+                AddHeading(Title, NowWidth * ScaleFactor, Dataset.ThemeFontFamily04, TitleMarginLeft, PredictedMarginLeft, NowWidth, NowHeight);
 
                 // Splitting with StringSplitOptions.None keeps empty entries, which stand for
                 // blank lines in the reading.
@@ -143,10 +143,10 @@ namespace SolvoTix
                     {
                         if (pTxt.Length > 0)
                         {
-                            // Title is reused here as the output of GetLincntPDF: the part of pTxt
+                            // Title is reused here as the output of FitTextLines: the part of pTxt
                             // that fits in the block. The CRLF added to pTxt is stripped again
                             // just below.
-                            GetLincntPDF(NowWidth * ScaleFactor, blockHeight, pTxt + "\r\n", LineSpacing, out Title, ref overflowState, PredArr.Length);
+                            FitTextLines(NowWidth * ScaleFactor, blockHeight, pTxt + "\r\n", LineSpacing, out Title, ref overflowState, PredArr.Length);
                         }
                         else
                         {
@@ -164,7 +164,7 @@ namespace SolvoTix
                         pTxt = pTxt.Substring(mLength);
 
                         // The loop stops once the line is used up, unless overflowState is 100 and
-                        // more lines of this reading follow. In that case Funprint runs before
+                        // more lines of this reading follow. In that case NewPage runs before
                         // moving on.
                         if (pTxt.Length <= 0 && (overflowState != 100 || idx >= PredArr.Length - 1))
                         {
@@ -173,7 +173,7 @@ namespace SolvoTix
 
                         // Runs after each piece that does not end the line, so the rest of the
                         // line is laid out after it.
-                        Funprint(TitleMarginLeft, 0, PredictedMarginLeft, 0, NowWidth, NowHeight);
+                        NewPage(TitleMarginLeft, 0, PredictedMarginLeft, 0, NowWidth, NowHeight);
                     } while (pTxt.Length > 0);
                 }
 

@@ -36,13 +36,13 @@ namespace SolvoTix
 
             // The text is passed with ThemeFontFamily09; the currentFont picked above is only read
             // through the field.
-            PredictionThirumanam(lTheme.ThemeFontFamily09, LeoCalc.GlobalFunction.gPredictionText, pMarginLeft, pMarginRight, pMarginTop, pMarginBottom, pPageWidth, pPageHeight);
+            RenderPrediction(LeoCalc.GlobalFunction.gPredictionText, pMarginLeft, pMarginRight, pMarginTop, pMarginBottom, pPageWidth, pPageHeight);
         }
         private void RenderPredictionWrapped(double pMarginLeft, double pMarginRight, double pMarginTop, double pMarginBottom, double pPageWidth, double pPageHeight)
         {
             // Prediction runs first and takes the same page arguments, before the global text is
             // reloaded for this page.
-            Prediction(pMarginLeft, pMarginRight, pMarginTop, pMarginBottom, pPageWidth, pPageHeight);
+            InitializePage(pMarginLeft, pMarginRight, pMarginTop, pMarginBottom, pPageWidth, pPageHeight);
 
             LeoCalc.Matrimony lMatrimonyForQuestion = new LeoCalc.Matrimony();
             lMatrimonyForQuestion.GetMatchingPred(7, LayoutMode);
@@ -84,7 +84,7 @@ namespace SolvoTix
             double lProcRemainingHeightLocal = 0;
             bool lPostAdded = false;
             int i;
-            // Fitting pass. The font size handed to AppendText is CursorLine * fontScale, so
+            // Fitting pass. The font size handed to AppendFittedText is CursorLine * fontScale, so
             // CursorLine acts as the font step; for example, CursorLine 22 with fontScale 0.5
             // gives 11. The pass steps that size down until every line is fully issued, then tries
             // one step up at a time until the value compared below reaches blockHeight - 30 or a
@@ -106,18 +106,18 @@ namespace SolvoTix
 
                         if (lOneLineStr.Length > 0)
                         {
-                            // GetLineSpaceTaken may change overflowState through ref. The CRLF
+                            // FitTextLines may change overflowState through ref. The CRLF
                             // appended here is the one Split removed, so the line is measured as a
                             // full paragraph.
-                            lProcRemainingHeightLocal = GetLineSpaceTaken(pPageWidth * ScaleFactor, blockHeight, lOneLineStr + "\r\n", LineSpacing, out lOneLineStrIssued, ref overflowState, lLineArr.Length);
+                            lProcRemainingHeightLocal = FitTextLines(pPageWidth * ScaleFactor, blockHeight, lOneLineStr + "\r\n", LineSpacing, out lOneLineStrIssued, ref overflowState, lLineArr.Length);
                         } else
                         {
                             lOneLineStrIssued = "";
                         }
 
-                        // AppendText returns how many characters of the line were placed. The rest
+                        // AppendFittedText returns how many characters of the line were placed. The rest
                         // of the line stays in lOneLineStr and is tested just below.
-                        lIssuedLen = TextLayout.AppendText(lOneLineStrIssued, lOneLineStr, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                        lIssuedLen = TextLayout.AppendFittedText(lOneLineStrIssued, lOneLineStr, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
 
                         lOneLineStr = lOneLineStr.Substring(lIssuedLen);
 
@@ -189,13 +189,13 @@ namespace SolvoTix
 
                     if (lOneLineStr.Length > 0)
                     {
-                        lProcRemainingHeightLocal = GetLineSpaceTaken(pPageWidth * ScaleFactor, blockHeight, lOneLineStr + "\r\n", LineSpacing, out lOneLineStrIssued, ref overflowState, lLineArr.Length);
+                        lProcRemainingHeightLocal = FitTextLines(pPageWidth * ScaleFactor, blockHeight, lOneLineStr + "\r\n", LineSpacing, out lOneLineStrIssued, ref overflowState, lLineArr.Length);
                     } else
                     {
                         lOneLineStrIssued = "";
                     }
 
-                    lIssuedLen = TextLayout.AppendText(lOneLineStrIssued, lOneLineStr, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                    lIssuedLen = TextLayout.AppendFittedText(lOneLineStrIssued, lOneLineStr, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
 
                     // The leftover part is not used in this pass; whatever did not fit is simply
                     // not shown.
@@ -455,10 +455,10 @@ namespace SolvoTix
                 // lRowIndex is 11 at this point, so 12 rows and columns up to index 9 are passed
                 // to the line helpers.
                 int lLastIndex = 9;
-                DrawColumnLines(ref lGrid, 2, lRowIndex + 1, lLastIndex);
+                AddColumnLines(ref lGrid, 2, lRowIndex + 1, lLastIndex);
                 int[] intArr = new int[] { 1, 2 };
-                DrawRowLines(ref lGrid, intArr, lLastIndex + 1, 2);
-                DrawRowRangeLines(ref lGrid, 3, lLastIndex + 1, lRowIndex);
+                AddVerticalLines(ref lGrid, intArr, lLastIndex + 1, 2);
+                AddDividers(ref lGrid, 3, lLastIndex + 1, lRowIndex);
                 lBorder.Child = lGrid;
                 lViewbox.Child = lBorder;
             }
@@ -803,10 +803,10 @@ namespace SolvoTix
                 // and lRowIndex - 1 are the last planet row and the first summary row.
                 int lLastIndex = 13;
 
-                DrawColumnLines(ref lGrid, 2, lRowIndex + 1, lLastIndex);
+                AddColumnLines(ref lGrid, 2, lRowIndex + 1, lLastIndex);
                 int[] intArr = new int[] { 1, 2, lRowIndex - 2, lRowIndex - 1 };
-                DrawRowLines(ref lGrid, intArr, lLastIndex + 1, 4);
-                DrawRowRangeLines(ref lGrid, 3, lLastIndex + 1, lRowIndex - 2);
+                AddVerticalLines(ref lGrid, intArr, lLastIndex + 1, 4);
+                AddDividers(ref lGrid, 3, lLastIndex + 1, lRowIndex - 2);
                 lBorder.Child = lGrid;
                 lViewbox.Child = lBorder;
             }

@@ -283,7 +283,7 @@ namespace SolvoTix
                 }
                 // Lines start at row 2, so the title rows above the header get no grid lines. row
                 // + 1 is the row count, which is 6 here.
-                AddGridLines(ref table, 2, row + 1, lastColumn);
+                AddColumnLines(ref table, 2, row + 1, lastColumn);
                 AddVerticalLines(ref table, new int[] { 1, 2 }, lastColumn + 1, 2);
                 AddDividers(ref table, 3, lastColumn + 1, row);
                 border.Child = table;
@@ -782,7 +782,7 @@ namespace SolvoTix
                 int lastColumn = 2;
                 // Grid lines here start at row 0, since this table has no title rows. lastColumn 2
                 // is the rightmost of the three columns, and row + 1 is 20 after the loop.
-                AddGridLines(ref table, 0, row + 1, lastColumn);
+                AddColumnLines(ref table, 0, row + 1, lastColumn);
                 AddDividers(ref table, 0, lastColumn + 1, row);
                 border.Child = table;
                 viewbox.Child = border;

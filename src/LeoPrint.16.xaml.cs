@@ -234,19 +234,19 @@ namespace SolvoTix
             }
 
             // columnCount counts only the nine planet columns, and the +1 below adds the name
-            // column. Horizontal rules run from row 2 (the header) up to rowIndex + 1, which is
+            // column. Column rules run from row 2 (the header) up to rowIndex + 1, which is
             // 12, the row count.
             int columnCount = 9;
-            this.DrawHorizontalRules(ref grid, 2, rowIndex + 1, columnCount);
+            this.AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
             // Rules go under title rows 1 and 2, spanning all ten columns.
-            this.DrawHeaderRules(ref grid, new int[2]
+            this.AddVerticalLines(ref grid, new int[2]
             {
                 1,
                 2
             }, columnCount + 1, 2);
-            // Vertical rules start at row 3, so they separate the data cells but leave the title
+            // Row rules start at row 3, so they separate the data rows but leave the title
             // and header rows open.
-            this.DrawVerticalRules(ref grid, 3, columnCount + 1, rowIndex);
+            this.AddDividers(ref grid, 3, columnCount + 1, rowIndex);
             border.Child = grid;
             child.Child = border;
             pageGrid.Children.Add(child);
@@ -458,17 +458,17 @@ namespace SolvoTix
                 border.CornerRadius = new CornerRadius(LeoPrint.BorderCornerRadius);
             }
 
-            // There are nine data columns, with the name column added by the +1. Horizontal rules
+            // There are nine data columns, with the name column added by the +1. Column rules
             // run from the header row, row 2, to row count 12.
             int columnCount = 9;
-            this.DrawHorizontalRules(ref grid, 2, rowIndex + 1, columnCount);
-            this.DrawHeaderRules(ref grid, new int[2]
+            this.AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
+            this.AddVerticalLines(ref grid, new int[2]
             {
                 1,
                 2
             }, columnCount + 1, 2);
-            // Vertical rules begin at row 3, so the title and header rows are not divided.
-            this.DrawVerticalRules(ref grid, 3, columnCount + 1, rowIndex);
+            // Row rules begin at row 3, so the title and header rows are not divided.
+            this.AddDividers(ref grid, 3, columnCount + 1, rowIndex);
             border.Child = grid;
             child.Child = border;
             pageGrid.Children.Add(child);
@@ -684,17 +684,17 @@ namespace SolvoTix
                 border.CornerRadius = new CornerRadius(LeoPrint.BorderCornerRadius);
             }
 
-            // Here columnCount is 2, and the +1 below spans all three columns. Horizontal rules
+            // Here columnCount is 2, and the +1 below spans all three columns. Column rules
             // run from row 2 to row count 12.
             int columnCount = 2;
-            this.DrawHorizontalRules(ref grid, 2, rowIndex + 1, columnCount);
-            this.DrawHeaderRules(ref grid, new int[2]
+            this.AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
+            this.AddVerticalLines(ref grid, new int[2]
             {
                 1,
                 2
             }, columnCount + 1, 2);
-            // Vertical rules start at row 3, leaving the title and header rows undivided.
-            this.DrawVerticalRules(ref grid, 3, columnCount + 1, rowIndex);
+            // Row rules start at row 3, leaving the title and header rows undivided.
+            this.AddDividers(ref grid, 3, columnCount + 1, rowIndex);
             border.Child = grid;
             child.Child = border;
             pageGrid.Children.Add(child);

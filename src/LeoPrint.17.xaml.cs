@@ -201,7 +201,7 @@ namespace SolvoTix
             // Row 2 is the header row. The lines and dividers start just below it and run to the
             // last planet row, i2.
             int i3 = 2;
-            AddHorizontalLines(ref g, 2, i2 + 1, i3);
+            AddColumnLines(ref g, 2, i2 + 1, i3);
             int[] ie = { 1, 2 };
             AddVerticalLines(ref g, ie, i3 + 1, 2);
             AddDividers(ref g, 3, i3 + 1, i2);
@@ -311,7 +311,7 @@ namespace SolvoTix
             f = default(PrintTheme);
             // The style is loaded fresh here, and only its title font family is passed on.
             f = AppSettings.LoadWebThemeStyle();
-            PrintSectionTitle(f.ThemeFontFamily09, sFooter, prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            DrawCenteredHeading(f.ThemeFontFamily09, sFooter, prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
         }
 
         private void PrintDebtsDetail(double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)
@@ -323,7 +323,7 @@ namespace SolvoTix
 
             if (SkipSection(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight))
                 return;
-            StartTextPage(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            InitializePage(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
             string sPart = (AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnLKDebtsStr"), ref this.Resources))[0];
             int il = 0;
             byte i;
@@ -369,16 +369,16 @@ namespace SolvoTix
                     do
                     {
                         if (pml.Length > 0)
-                            FitLine(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
+                            FitTextLines(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
                         else
                             tmpstr = "";
 
-                        il = TextLayout.AddText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
-                        // AddText returns how many characters it placed. The remainder is carried
+                        il = TextLayout.AppendFittedText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                        // AppendFittedText returns how many characters it placed. The remainder is carried
                         // to the next page; if it returns 0 for a non-empty line, the loop repeats
                         // on new pages.
                         pml = pml.Substring(il);
-                        // A line ends when its text is fully consumed, unless FitLine reported
+                        // A line ends when its text is fully consumed, unless FitTextLines reported
                         // state 100 and more source lines follow. In either unfinished case the
                         // text flows onto a new page and the loop continues with the rest.
                         if (pml.Length <= 0 && (this.overflowState != 100 || j >= ss.Length - 1))
@@ -454,11 +454,11 @@ namespace SolvoTix
                                 do
                                 {
                                     if (pml.Length > 0)
-                                        FitLine(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
+                                        FitTextLines(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
                                     else
                                         tmpstr = "";
 
-                                    il = TextLayout.AddText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                                    il = TextLayout.AppendFittedText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                                     pml = pml.Substring(il);
                                     if (pml.Length <= 0 && (this.overflowState != 100 || k >= ss.Length - 1))
                                         break;
@@ -505,11 +505,11 @@ namespace SolvoTix
                                 do
                                 {
                                     if (pml.Length > 0)
-                                        FitLine(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
+                                        FitTextLines(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out tmpstr, ref this.overflowState, ss.Length);
                                     else
                                         tmpstr = "";
 
-                                    il = TextLayout.AddText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                                    il = TextLayout.AppendFittedText(tmpstr, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                                     pml = pml.Substring(il);
                                     if (pml.Length <= 0 && (this.overflowState != 100 || k >= ss.Length - 1))
                                         break;
@@ -598,7 +598,7 @@ namespace SolvoTix
             PrintTheme f;
             f = default(PrintTheme);
             f = AppSettings.LoadWebThemeStyle();
-            PrintSectionTitle(f.ThemeFontFamily09, sFooter, prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            DrawCenteredHeading(f.ThemeFontFamily09, sFooter, prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
         }
 
         private void PrintReadingsDetail(double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)
@@ -608,7 +608,7 @@ namespace SolvoTix
 
             if (SkipSection(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight))
                 return;
-            StartTextPage(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            InitializePage(prnLeft, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
 
             int il = 0;
             byte i;
@@ -664,11 +664,11 @@ namespace SolvoTix
                             // strText4 is reused here for the fitted line, after its heading value
                             // has already been printed.
                             if (pml.Length > 0)
-                                FitLine(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out strText4, ref this.overflowState, ss.Length);
+                                FitTextLines(prn_PageWidth * this.ScaleFactor, this.blockHeight, pml + "\r\n", this.LineSpacing, out strText4, ref this.overflowState, ss.Length);
                             else
                                 strText4 = "";
 
-                            il = TextLayout.AddText(strText4, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                            il = TextLayout.AppendFittedText(strText4, pml, this.currentFont.Source, this.bodyFontSize, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                             pml = pml.Substring(il);
                             if (pml.Length <= 0 && (this.overflowState != 100 || k >= ss.Length - 1))
                                 break;

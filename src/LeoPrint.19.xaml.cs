@@ -1108,7 +1108,7 @@ namespace SolvoTix
             AddColumnLines(ref grid, 0, row + 1, valueColumn);
 
             // valueColumn + 1 is the column count, and row is the last row index used.
-            AddRowDividers(ref grid, 0, valueColumn + 1, row);
+            AddDividers(ref grid, 0, valueColumn + 1, row);
 
             border.Child = grid;
 

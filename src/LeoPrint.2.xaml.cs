@@ -626,15 +626,15 @@ namespace SolvoTix
                 int[] ColStarColEnd = new int[2];
                 ColStarColEnd[0] = 0;
                 ColStarColEnd[1] = 2;
-                MergeAllCols(ref grid1, 0, ColStarColEnd, mergeVal);
+                AddMarkers(ref grid1, 0, ColStarColEnd, mergeVal);
                 // gridRow + 1 is the total row count.
-                CellMerge(ref grid1, 3, gridRow + 1, mergeVal);
-                MergeHCells(ref grid1, 0, mergeVal + 1, 2);
-                MergeHCells(ref grid1, 5, mergeVal + 1, Convert.ToInt32(gridRow));
+                AddColumnLines(ref grid1, 3, gridRow + 1, mergeVal);
+                AddDividers(ref grid1, 0, mergeVal + 1, 2);
+                AddDividers(ref grid1, 5, mergeVal + 1, Convert.ToInt32(gridRow));
                 int[] StarColEnd = new int[2];
                 StarColEnd[0] = 2;
                 StarColEnd[1] = 4;
-                MergeCols(ref grid1, StarColEnd, mergeVal + 1, 2);
+                AddVerticalLines(ref grid1, StarColEnd, mergeVal + 1, 2);
 
                 b.Child = grid1;
                 viewbox.Child = b;
@@ -865,13 +865,13 @@ namespace SolvoTix
             }
             int mergeVal = 1;
             // Merges start at row 2, just below the title, and cover gridRow + 1 rows.
-            CellMerge(ref grid1, 2, gridRow + 1, mergeVal);
+            AddColumnLines(ref grid1, 2, gridRow + 1, mergeVal);
 
 
             int[] ColStarColEnd = new int[1];
             ColStarColEnd[0] = 1;
-            MergeCols(ref grid1, ColStarColEnd, mergeVal + 1, 1);
-            MergeHCells(ref grid1, 2, mergeVal + 1, gridRow);
+            AddVerticalLines(ref grid1, ColStarColEnd, mergeVal + 1, 1);
+            AddDividers(ref grid1, 2, mergeVal + 1, gridRow);
 
             b.Child = grid1;
             viewbox.Child = b; 

@@ -339,17 +339,17 @@ namespace SolvoTix
             // close the title, the question block and the headers. cnt - 2 and cnt - 1 are the
             // spacer and the success line.
             int[] LineRows = new int[] { 1, 4, 6, cnt - 2, cnt - 1 };
-            V_Lines(ref HeadofPage, LineRows, MaxCol + 1, 5);
+            AddVerticalLines(ref HeadofPage, LineRows, MaxCol + 1, 5);
             int MarkCol = 2;
             // A single entry, left at row 0.
             int[] MarkRows = new int[1];
-            Mark_Lines(ref HeadofPage, MarkCol, MarkRows, 3);
+            AddMarkers(ref HeadofPage, MarkCol, MarkRows, 3);
             // Covers the rows from the header block through the success line.
-            H_Lines(ref HeadofPage, 5, cnt - 1, MaxCol);
+            AddColumnLines(ref HeadofPage, 5, cnt - 1, MaxCol);
             // The two ranges cover the question block, rows 2-4, and the findings from row 7 to
             // the spacer.
-            I_Lines(ref HeadofPage, 2, MaxCol + 1, 4);
-            I_Lines(ref HeadofPage, 7, MaxCol + 1, cnt - 2);
+            AddDividers(ref HeadofPage, 2, MaxCol + 1, 4);
+            AddDividers(ref HeadofPage, 7, MaxCol + 1, cnt - 2);
             Border1.Child = HeadofPage;
             HPName.Child = Border1;
             PageHolder.Children.Add(HPName);

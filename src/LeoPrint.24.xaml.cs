@@ -1105,7 +1105,7 @@ namespace SolvoTix
 
             // These helpers receive the grid by ref after all rows exist, so they see the final
             // row count Cell_DR + 1.
-            SetGrip(ref MainGrid, 4, Cell_DR + 1, TotCol);
+            AddColumnLines(ref MainGrid, 4, Cell_DR + 1, TotCol);
             AddVerticalLines(ref MainGrid, new int[] { 1, 2, 3 }, TotCol + 1, 3);
             AddDividers(ref MainGrid, 5, TotCol + 1, Cell_DR);
             AddMarkers(ref MainGrid, 3, new int[] { 17,20, 23}, 1);

@@ -613,7 +613,7 @@ namespace SolvoTix
 				int lineColumns = 3;
 				// Grid lines and dividers are added after all rows exist, because they are given
 				// the final row count.
-				AddGridLines( ref table, 3, rowIndex + 1, lineColumns );
+				AddColumnLines( ref table, 3, rowIndex + 1, lineColumns );
 				AddDividers(ref table, 4, lineColumns + 1, rowIndex);
 				
 				// Nesting must stay table in frame, frame in viewbox, viewbox in host. This

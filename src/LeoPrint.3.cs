@@ -412,7 +412,7 @@ namespace SolvoTix
                 int Color = 1;
                 // Fills nRow + 1 rows, which counts the header and all eight data rows: 9 rows
                 // when the loop finishes.
-                vFillGridRowWColor(ref rootGrid, 0, nRow + 1, Color);
+                AddColumnLines(ref rootGrid, 0, nRow + 1, Color);
                 AddDividers(ref rootGrid, 0, Color + 1, nRow);
                 // The border wraps the table before the Viewbox does, so the border is scaled
                 // together with the table.
@@ -448,14 +448,14 @@ namespace SolvoTix
         /// </summary>
         private void PrintAstroHeaderFirst(double _nLeftMargin, double _nTopMargin, double _nRightMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
         {
-            RepAstroBlock(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[15], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[15], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
         }
 
         private void PrintAstroHeaderSecond(double _nLeftMargin, double _nTopMargin, double _nRightMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
         {
             // Same as PrintAstroHeaderFirst but with entry 16, so the list needs at least 17
             // entries.
-            RepAstroBlock(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[16], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[16], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
         }
 
         #endregion

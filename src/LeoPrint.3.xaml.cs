@@ -512,29 +512,29 @@ namespace SolvoTix
 
             // The row count passed is currentRow + 1 because currentRow is a zero-based index into
             // a grid that holds all four blocks.
-            BorderCreation(ref gridLayoutContainer, scrollContentBorderThickness, arrintBorderColumns1, currentRow + 1);
+            AddMarkers(ref gridLayoutContainer, scrollContentBorderThickness, arrintBorderColumns1, currentRow + 1);
 
             int scrollContentBorderThickness1 = 0;
             int[] arrintBorderColumns2 = new int[2];
             arrintBorderColumns2[0] = 1; arrintBorderColumns2[1] = 2;
             // The border calls for columns 1 and 2 take row offsets 0, 8, 16 and 24, one for each
             // of the four dasha blocks: seven rows plus one spacer gives a stride of 8.
-            BorderCreation(ref gridLayoutContainer, scrollContentBorderThickness1, arrintBorderColumns2, 3);
+            AddMarkers(ref gridLayoutContainer, scrollContentBorderThickness1, arrintBorderColumns2, 3);
 
             int scrollContentBorderThickness2 = 8;
             int[] arrintBorderColumns3 = new int[2];
             arrintBorderColumns3[0] = 1; arrintBorderColumns3[1] = 2;
-            BorderCreation(ref gridLayoutContainer, scrollContentBorderThickness2, arrintBorderColumns3, 3);
+            AddMarkers(ref gridLayoutContainer, scrollContentBorderThickness2, arrintBorderColumns3, 3);
 
             int scrollContentBorderThickness3 = 16;
             int[] arrintBorderColumns4 = new int[2];
             arrintBorderColumns4[0] = 1; arrintBorderColumns4[1] = 2;
-            BorderCreation(ref gridLayoutContainer, scrollContentBorderThickness3, arrintBorderColumns4, 3);
+            AddMarkers(ref gridLayoutContainer, scrollContentBorderThickness3, arrintBorderColumns4, 3);
 
             int scrollContentBorderThickness4 = 24;
             int[] arrintBorderColumns5 = new int[2];
             arrintBorderColumns5[0] = 1; arrintBorderColumns5[1] = 2;
-            BorderCreation(ref gridLayoutContainer, scrollContentBorderThickness4, arrintBorderColumns5, 3);
+            AddMarkers(ref gridLayoutContainer, scrollContentBorderThickness4, arrintBorderColumns5, 3);
 
             // Dividers are drawn after the grid is filled, so they cover every row added above.
             AddDividers(ref gridLayoutContainer, 0, tempK + 1, currentRow);
@@ -546,14 +546,14 @@ namespace SolvoTix
         private void DrawSadeSatiHeading(double mLeft, double mRight, double mTop, double mBottom, double pageWidth, double pageHeight)
         {
             // The heading uses entry 5 of the SadeSatiOptNm resource list.
-            FlowDocHeader(AppSettings.ExpandResourceTemplate(Resources.GetString("SadeSatiOptNm"), ref Resources)[5],
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("SadeSatiOptNm"), ref Resources)[5],
                               mLeft, mRight, mTop, mBottom, pageWidth, pageHeight);
           
         }
 
         private void DrawSadeSatiRemedies(double mLeft, double mRight, double mTop, double mBottom, double pageWidth, double pageHeight)
         {
-            FlowDocHeader(mLeft, mRight, mTop,
+            InitializePage(mLeft, mRight, mTop,
                   mBottom, pageWidth, pageHeight);
             string tmpStrRemSSFldBldr;
             Int32 tmpPhlQty;
@@ -626,15 +626,15 @@ namespace SolvoTix
                     }
                     else
                     {
-                        // Lays out one paragraph in pieces. TextReheightCalc returns the part that
-                        // fits in the current block, ReGenFlowFormatText writes it and returns the
+                        // Lays out one paragraph in pieces. FitTextLines returns the part that
+                        // fits in the current block, AppendFittedText writes it and returns the
                         // number of characters used, and any remainder goes onto a new page.
                         do
                         {
                             //To avoid blank lines appearing if the _tempText variable is empty
                             if (_tempText.Length > 0)
                             {
-                                TextReheightCalc(
+                                FitTextLines(
                                     pageWidth * ScaleFactor,
                                     blockHeight,
                                     _tempText + "\r\n", LineSpacing, out _text, ref overflowState, _splitText.Length);
@@ -647,7 +647,7 @@ namespace SolvoTix
                                 _text = "";
                             }
 
-                            tmpPhlQty = TextLayout.ReGenFlowFormatText(_text, _tempText, currentFont.Source,
+                            tmpPhlQty = TextLayout.AppendFittedText(_text, _tempText, currentFont.Source,
                                 bodyFontSize, CursorLine * fontScale,
                                 AppSettings.WebTheme.ThemeColor27,
                                 currentTextBlock);
@@ -663,7 +663,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            TestIfNextPageNeeded(mLeft, 0d, mTop, 0d, pageWidth, pageHeight);
+                            NewPage(mLeft, 0d, mTop, 0d, pageWidth, pageHeight);
                         } while (_tempText.Length > 0);
                     }
                 }
@@ -678,7 +678,7 @@ namespace SolvoTix
 
         private void DrawSadeSatiRemediesFlowing(double mLeft, double mRight, double mTop, double mBottom, double pageWidth, double pageHeight)
         {
-            FlowDocHeader(mLeft, mRight, mTop,
+            InitializePage(mLeft, mRight, mTop,
                   mBottom, pageWidth, pageHeight);
             string remedyText = AppSettings.ExpandResourceTemplate(Resources.GetString("RemSadeSati"), ref Resources)[0];
             currentFont = Fonts.ThemeFontFamily11;
@@ -734,7 +734,7 @@ namespace SolvoTix
                             // In the measuring pass a verse only adds to the measured height. It
                             // is not written into the block, so verse lines take no part in the
                             // overflow test.
-                            lastHeight = TextReheightCalc(pageWidth * ScaleFactor, blockHeight,
+                            lastHeight = FitTextLines(pageWidth * ScaleFactor, blockHeight,
                                 lineText + "\r\n", LineSpacing, out fittedText, ref overflowState, lines.Length);
                         }
                         else
@@ -743,7 +743,7 @@ namespace SolvoTix
                             {
                                 if (lineText.Length > 0)
                                 {
-                                    lastHeight = TextReheightCalc(pageWidth * ScaleFactor, blockHeight,
+                                    lastHeight = FitTextLines(pageWidth * ScaleFactor, blockHeight,
                                         lineText + "\r\n", LineSpacing, out fittedText, ref overflowState, lines.Length);
                                 }
                                 else
@@ -751,7 +751,7 @@ namespace SolvoTix
                                     fittedText = "";
                                 }
 
-                                consumed = TextLayout.ReGenFlowFormatText(fittedText, lineText, currentFont.Source,
+                                consumed = TextLayout.AppendFittedText(fittedText, lineText, currentFont.Source,
                                     bodyFontSize, CursorLine * fontScale,
                                     AppSettings.WebTheme.ThemeColor27,
                                     currentTextBlock);
@@ -833,7 +833,7 @@ namespace SolvoTix
                     {
                         if (lineText.Length > 0)
                         {
-                            TextReheightCalc(pageWidth * ScaleFactor, blockHeight,
+                            FitTextLines(pageWidth * ScaleFactor, blockHeight,
                                 lineText + "\r\n", LineSpacing, out fittedText, ref overflowState, lines.Length);
                         }
                         else
@@ -844,7 +844,7 @@ namespace SolvoTix
                         // The consumed count is not used here. This pass relies on the measuring
                         // pass having chosen a CursorLine at which each paragraph fits in one
                         // call.
-                        TextLayout.ReGenFlowFormatText(fittedText, lineText, currentFont.Source,
+                        TextLayout.AppendFittedText(fittedText, lineText, currentFont.Source,
                             bodyFontSize, CursorLine * fontScale,
                             AppSettings.WebTheme.ThemeColor27,
                             currentTextBlock);
@@ -863,7 +863,7 @@ namespace SolvoTix
         private void DrawRemediesHeading(double mLeft, double mRight, double mTop, double mBottom, double pageWidth, double pageHeight)
         {
             // The heading uses entry 1 of the RemediesOptNm resource list.
-            FlowDocHeader(AppSettings.ExpandResourceTemplate(Resources.GetString("RemediesOptNm"), ref Resources)[1],
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("RemediesOptNm"), ref Resources)[1],
                   mLeft, mRight, mTop, mBottom, pageWidth, pageHeight);
             
         }

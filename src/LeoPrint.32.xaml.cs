@@ -71,7 +71,7 @@ namespace SolvoTix
                     // index and Substring throws.
                     tempSubHeadEng = strLeftOut.Substring((strLeftOut.IndexOf("<Font><") + 7), (strLeftOut.IndexOf("/>") - strLeftOut.IndexOf("<Font><") - 7));
                     strLeftOut = strLeftOut.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + tempSubHeadEng + "/>", "");
-                    SetTextboxStyle(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
 
                 }
                 //<special>
@@ -81,7 +81,7 @@ namespace SolvoTix
                     currentFont = ffTxt.ThemeFontFamily21;
                     // The centred "<special>" text is measured against the page here. Its own
                     // TextBlock is then added whole, even if the measure ran past the page.
-                    GetTextOnPageEng(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, 1);
+                    FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, 1);
 
                     txtQuote = new TextBlock();
                     txtQuote.Width = ContentPanel.Width;
@@ -102,12 +102,12 @@ namespace SolvoTix
                 else if (aLine[i].Contains("<SubHeadingStart>"))
                 {
                     strLeftOut = aLine[i].Replace("<SubHeadingStart>", "").Replace("<SubHeadingEnd>", "").Trim();
-                    SetTextboxStyle(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
                 }
                 else if (aLine[i].Contains("<SubHeading2Start>"))
                 {                    
                     strLeftOut = aLine[i].Replace("<SubHeading2Start>", "").Replace("<SubHeading2End>", "").Trim();                    
-                    SetTextboxStyle2(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
                 }
                 else if (aLine[i].Contains("<SubHeading2EngStart>"))
                 {
@@ -125,11 +125,11 @@ namespace SolvoTix
                     }
 
                     strLeftOut = aLine[i].Replace("<SubHeading2EngStart>", "").Replace("<SubHeading2EngEnd>", "").Trim();
-                    SetTextboxStyleEng(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily21, ValueFontSize, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily21, ValueFontSize, textResrictedWidth, pageTop, Docwidth, Dheight);
                 }
                 else if (aLine[i].Contains("<NewPage>"))
                 {
-                    SetPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                    NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
                 }
                 else if (aLine[i].Contains("<ShlokaTextStart>"))
                 {
@@ -162,12 +162,12 @@ namespace SolvoTix
                         {
 
                             if (strLeftOut.Length > 0)
-                                GetTextOnPageEng(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length + 9);
+                                FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length + 9);
                             else
                                 strTxtLeft = "";
 
                             // Trailing line breaks are dropped so the verse TextBlock does not add
-                            // empty lines of its own. The "\r\n" passed to GetTextOnPageEng is for
+                            // empty lines of its own. The "\r\n" passed to FitTextLines is for
                             // measuring only.
                             while (strTxtLeft.EndsWith("\r\n"))
                             {
@@ -201,7 +201,7 @@ namespace SolvoTix
                             // trailing page is started.
                             if (strLeftOut.Length > 0 || (overflowState == 100 && idxShlokaEnd < aLine.Length - 1))
                             {
-                                SetPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                                NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
                             }
                             else
                             {
@@ -224,18 +224,18 @@ namespace SolvoTix
                     {
 
                         if (strLeftOut.Length > 0)
-                            GetTextOnPageEng(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
                         // The returned count, not the length of strTxtLeft, decides how much of
                         // the line has been placed. Substring below relies on it being no larger
                         // than strLeftOut.Length.
-                        charactersFitted = TextLayout.PrintBodyFormatting(strTxtLeft, strLeftOut, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor03, currentTextBlock);
+                        charactersFitted = TextLayout.AppendFittedText(strTxtLeft, strLeftOut, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor03, currentTextBlock);
 
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            SetPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
                         }
                         else
                             break;
@@ -267,7 +267,7 @@ namespace SolvoTix
                     do
                     {
                         if (strLeftOut.Length > 0)
-                            GetTextOnPageEng(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
 
@@ -276,7 +276,7 @@ namespace SolvoTix
                         // The two names are passed so they can be shown in font 21 with
                         // ThemeColor27, while the rest of the line uses ThemeColor03. The returned
                         // count is what has been placed on this page.
-                        charaters = TextLayout.GetCaseSensitiveString(strLeftOut, 
+                        charaters = TextLayout.PrintString(strLeftOut, 
                             currentFont.Source,
                             bodyFontSize,
                             CursorLine * fontScale,                           
@@ -290,7 +290,7 @@ namespace SolvoTix
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            SetPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
                         }
                         else
                             break;
@@ -307,15 +307,15 @@ namespace SolvoTix
                     {
 
                         if (strLeftOut.Length > 0)
-                            GetTextOnPageEng(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
-                        charactersFitted = TextLayout.PrintBodyFormatting(strTxtLeft, strLeftOut, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                        charactersFitted = TextLayout.AppendFittedText(strTxtLeft, strLeftOut, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
 
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            SetPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
                         }
                         else
                             break;
@@ -326,7 +326,7 @@ namespace SolvoTix
 
 
             // The last block is attached only once, after every line has been handled. Earlier
-            // pages are finished inside SetPage.
+            // pages are finished inside NewPage.
             TextPanel.Children.Add(currentTextBlock);
             ContentPanel.Children.Add(TextPanel);
             fixedPage.Children.Add(ContentPanel);

@@ -458,18 +458,17 @@ namespace SolvoTix
                 int headerRows = 3;
                 // The outer grid lines span every row from 0 to row + 1, the full height of both
                 // period blocks.
-                DrawGridLines(ref table, 0, row + 1, 1);
+                AddColumnLines(ref table, 0, row + 1, 1);
                 int[] columns;
-                // Entry 0 is left at 0, so together with 10 and 11 the column divider call gets
-                // the values 0, 10 and 11.
+                // Entry 0 is left at 0, so the rows ruled below are 0, 10 and 11.
                 columns = new int[3];
                 columns[1] = 10;
                 columns[2] = 11;
-                DrawColumnLines(ref table, columns, headerRows + 1, 3);
+                AddVerticalLines(ref table, columns, headerRows + 1, 3);
                 // The row dividers are drawn in two ranges that skip row 11, which falls inside
                 // the second period block.
-                DrawRowLines(ref table, 1, headerRows + 1, 10);
-                DrawRowLines(ref table, 12, headerRows + 1, row);
+                AddDividers(ref table, 1, headerRows + 1, 10);
+                AddDividers(ref table, 12, headerRows + 1, row);
                 // The table sits inside the border and the border inside the viewbox, so the
                 // uniform stretch scales the frame together with the table to fit the host area.
                 border.Child = table;

@@ -23,12 +23,12 @@ namespace SolvoTix
         {
             // The option title is element 4 of the expanded SadeSatiOptNm template; that template
             // needs at least 5 entries.
-            PrintData(AppSettings.ExpandResourceTemplate(this.Resources.GetString("SadeSatiOptNm"), ref this.Resources)[4], aX, aY, bX, bY, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(this.Resources.GetString("SadeSatiOptNm"), ref this.Resources)[4], aX, aY, bX, bY, width, height);
         }
 
         private void DrawConsiderText(double aX, double aY, double bX, double bY, double width, double height)
         {
-            PrintName(aX, aY, bX, bY, width, height);
+            InitializePage(aX, aY, bX, bY, width, height);
             string str = AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnSadesatiConsider"), ref this.Resources)[0];
             this.currentFont = this.Fonts.ThemeFontFamily02;
             ResetOutput();
@@ -81,9 +81,9 @@ namespace SolvoTix
                         {
                             text3 = "";
                         }
-                        // FillTextBlock returns the number of characters of text2 it placed.
+                        // AppendFittedText returns the number of characters of text2 it placed.
                         // Anything left after Substring means the line overflowed.
-                        consumed = TextLayout.FillTextBlock(text3, text2, this.currentFont.Source, this.WrapStart, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                        consumed = TextLayout.AppendFittedText(text3, text2, this.currentFont.Source, this.WrapStart, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                         text2 = text2.Substring(consumed);
                         if (text2.Length > 0)
                         {
@@ -142,7 +142,7 @@ namespace SolvoTix
                     {
                         text3 = "";
                     }
-                    consumed = TextLayout.FillTextBlock(text3, text2, this.currentFont.Source, this.WrapStart, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
+                    consumed = TextLayout.AppendFittedText(text3, text2, this.currentFont.Source, this.WrapStart, this.CursorLine * this.fontScale, AppSettings.WebTheme.ThemeColor27, this.currentTextBlock);
                     text2 = text2.Substring(consumed);
                 }
             }
@@ -454,7 +454,7 @@ namespace SolvoTix
                 int Lvl = 2;
                 // Fills from row 23, the header row of the last block, through num3 + 1, which is
                 // the row count.
-                this.FillRows(ref grid, 23, num3 + 1, Lvl);
+                this.AddColumnLines(ref grid, 23, num3 + 1, Lvl);
                 // Row boundaries for the vertical lines. They match the layout above: 1/6 enclose
                 // the first data block, 8/13 the second, 15/20 the third, 22/23 the last title and
                 // its header row.
@@ -469,15 +469,15 @@ namespace SolvoTix
             22,
             23
                 }, Lvl + 1, 8);
-                // Each AddDividers/FillElements pair covers one 5-row data block, starting at rows
+                // Each AddDividers/AddMarker pair covers one 5-row data block, starting at rows
                 // 2, 9 and 16. The last block starts at 24 and runs to num3, after the extra
                 // header row.
                 this.AddDividers(ref grid, 2, Lvl + 1, 6);
-                this.FillElements(ref grid, 2, 1, 5);
+                this.AddMarker(ref grid, 2, 1, 5);
                 this.AddDividers(ref grid, 9, Lvl + 1, 13);
-                this.FillElements(ref grid, 9, 1, 5);
+                this.AddMarker(ref grid, 9, 1, 5);
                 this.AddDividers(ref grid, 16, Lvl + 1, 20);
-                this.FillElements(ref grid, 16, 1, 5);
+                this.AddMarker(ref grid, 16, 1, 5);
                 this.AddDividers(ref grid, 24, Lvl + 1, num3);
                 border.Child = grid;
                 viewbox.Child = border;

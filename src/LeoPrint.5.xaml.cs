@@ -410,7 +410,7 @@ namespace SolvoTix
         /// </summary>
         private void RenderSadeSatiPeriod(double left, double right, double top, double bottom, double width, double height)
         {
-            RenderTitleText(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnSadesatiPeriod"), ref Resources)[0], left, right, top, bottom, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnSadesatiPeriod"), ref Resources)[0], left, right, top, bottom, width, height);
         }
 
         /// <summary>

@@ -284,7 +284,7 @@ namespace SolvoTix
                 // + 1, which covers the header row, the planet rows and the totals row. The
                 // vertical-line positions and the divider count also depend on this final row
                 // value, so these calls must stay after the data loops.
-                AddHorizontalLines(ref table, 2, row + 1, columnCount);
+                AddColumnLines(ref table, 2, row + 1, columnCount);
                 int[] array = new int[3];
                 array[0] = 1;
                 array[1] = 2;
@@ -552,7 +552,7 @@ namespace SolvoTix
             int columnCount = 13;
             // Here row is the totals row left by the last column's loop. The line positions below
             // depend on it, so these calls must stay after the data loops.
-            AddHorizontalLines(ref table, 2, row + 1, columnCount);
+            AddColumnLines(ref table, 2, row + 1, columnCount);
             int[] array = new int[3];
             array[0] = 1;
             array[1] = 2;

@@ -199,11 +199,11 @@ namespace SolvoTix
 
             // Lines are formatted before the grid is placed into the Border, while it is still a
             // standalone element that these helpers can modify through ref.
-            FormatLines3(ref Strength_Main_Grid, 2, Strength_Main_Grid_RowPos + 1, lastRow);
+            AddColumnLines(ref Strength_Main_Grid, 2, Strength_Main_Grid_RowPos + 1, lastRow);
             int[] columlnNos = new int[2] { 1, 2 };
-            FormatColumns3(ref Strength_Main_Grid, columlnNos, lastRow + 1, 2);
+            AddVerticalLines(ref Strength_Main_Grid, columlnNos, lastRow + 1, 2);
 
-            FormatRow(ref Strength_Main_Grid, 3, lastRow + 1, Strength_Main_Grid_RowPos);
+            AddDividers(ref Strength_Main_Grid, 3, lastRow + 1, Strength_Main_Grid_RowPos);
 
             iBorder.Child = Strength_Main_Grid;
             overallViewbox.Child = iBorder;       // Table Viewbox
@@ -404,10 +404,10 @@ namespace SolvoTix
                 // strength page.
                 byte lastRow = 9;
 
-                FormatLines3(ref FriendShip_Main_Grid, 2, FriendShip_Main_Grid_RowPos + 1, lastRow);
+                AddColumnLines(ref FriendShip_Main_Grid, 2, FriendShip_Main_Grid_RowPos + 1, lastRow);
                 int[] columlnNos = { 1, 2 };
-                FormatColumns3(ref FriendShip_Main_Grid, columlnNos, lastRow + 1, 2);
-                FormatRow(ref FriendShip_Main_Grid, 3, lastRow + 1, FriendShip_Main_Grid_RowPos);
+                AddVerticalLines(ref FriendShip_Main_Grid, columlnNos, lastRow + 1, 2);
+                AddDividers(ref FriendShip_Main_Grid, 3, lastRow + 1, FriendShip_Main_Grid_RowPos);
 
                 iBorder.Child = FriendShip_Main_Grid;
                 overallViewbox.Child = iBorder;       // Table Viewbox

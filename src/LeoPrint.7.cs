@@ -334,7 +334,7 @@ namespace SolvoTix
 
                 // Rows passed here run from the header row 2 up to row1left + 1, one past the last
                 // data row.
-                AddColumnSpectoTable(ref grid, 2, row1left + 1, iTotalColumn);
+                AddColumnLines(ref grid, 2, row1left + 1, iTotalColumn);
 
                 int[] ofEveryRowColumn = { 1, 2 };
 
@@ -652,7 +652,7 @@ namespace SolvoTix
             if (!LeoCalc.GlobalFunction.ActiveSet.OptAshtakVarga) { iTotalColumn = 8; } else { iTotalColumn = 7; }
 
             // row1left is 5 after the loop, so lines run from the header row 2 through row 6.
-            AddColumnSpectoTable(ref grid, 2, row1left + 1, iTotalColumn);
+            AddColumnLines(ref grid, 2, row1left + 1, iTotalColumn);
 
             int[] ofEveryRowColumn = { 1, 2 };
 
@@ -682,12 +682,12 @@ namespace SolvoTix
 
         /// <summary>
         /// Passes element 0 of the expanded PrnAspectStr template as the caption, with the page
-        /// arguments unchanged, to Graph3Pagemarginletf.
+        /// arguments unchanged, to DrawCenteredHeading.
         /// </summary>
         void DrawAspectTable(double PageHeight, double PageWidth, double TopMargin, double BottomMargin, double Width, double Height)
         {
 
-            Graph3Pagemarginletf(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAspectStr"), ref Resources)[0], PageHeight, PageWidth, TopMargin, BottomMargin, Width, Height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAspectStr"), ref Resources)[0], PageHeight, PageWidth, TopMargin, BottomMargin, Width, Height);
         }
 
         #endregion

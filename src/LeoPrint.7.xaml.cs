@@ -538,12 +538,12 @@ namespace SolvoTix
                 int liColCt = 7;
                 // Ruling uses rIndex + 1 = 28, the total row count, as the bound for the
                 // horizontal lines starting at row 2. The vertical lines cover rows 1 and 2 across
-                // liColCt + 1 = 8 columns. prGdLnsC draws the grid lines from body row 3 to
+                // liColCt + 1 = 8 columns. AddDividers draws the grid lines from body row 3 to
                 // rIndex.
-                prHDBrkLn(ref grid, 2, rIndex + 1, liColCt);
+                AddColumnLines(ref grid, 2, rIndex + 1, liColCt);
                 int[] vLineRows = { 1, 2 };
-                prVRBrkLn(ref grid, vLineRows, liColCt + 1, 2);
-                prGdLnsC(ref grid, 3, liColCt + 1, rIndex);
+                AddVerticalLines(ref grid, vLineRows, liColCt + 1, 2);
+                AddDividers(ref grid, 3, liColCt + 1, rIndex);
 
                 // The border wraps the grid and then goes into the Viewbox, so the rounded frame
                 // scales together with the table.

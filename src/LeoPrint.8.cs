@@ -526,7 +526,7 @@ namespace SolvoTix {
             int lastColumn = 6;
             // rowIndex + 1 is 14, which equals the number of row definitions, so the lines cover
             // both header rows and all house rows.
-            this.AddHorizontalLines(ref pageGrid, 0, (rowIndex + 1), lastColumn);
+            this.AddColumnLines(ref pageGrid, 0, (rowIndex + 1), lastColumn);
             this.AddVerticalLines(ref pageGrid, new int[] {
                         1}, 
                     (lastColumn + 1), 

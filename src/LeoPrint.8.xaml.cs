@@ -591,7 +591,7 @@ namespace SolvoTix {
             var row1 = 7;
             
             // rowCnt + 1 is 28, which is the total number of rows in the grid.
-            AddSeparatorLines(ref grid, 2, rowCnt + 1, row1);
+            AddColumnLines(ref grid, 2, rowCnt + 1, row1);
 
             // These column indexes are passed to AddVerticalLines, which starts at row row1 + 1.
             int[] tmPr = new int[2] { 1, 2 };

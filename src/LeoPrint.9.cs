@@ -113,13 +113,13 @@ namespace SolvoTix
             PrintTheme FF;
             FF = AppSettings.LoadWebThemeStyle();
 
-            WriteCenterHeadToPdf(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
         }
 
         /// <summary>
         /// Lays out 21 remedy sections for the person's mulank on the prediction page. Each section
         /// is a subheading followed by its wrapped text lines. Lines that do not fit are pushed on
-        /// through CheckSameSentences.
+        /// through NewPage.
         /// </summary>
         private void BuildNumerologyRemedies(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
         {
@@ -138,7 +138,7 @@ namespace SolvoTix
 
             // Page setup must happen before ResetOutput and before ContentPanel.Width is read
             // below.
-            PreparePredictionPage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
             ResetOutput();
 
             string[] PredictionTextStrs = null;
@@ -173,7 +173,7 @@ namespace SolvoTix
                 else if (LeoCalc.GlobalFunction.PredictionFontFamily == 2) currentFont = FF.ThemeFontFamily16;
 
                 TextStr = LeoCalc.GlobalFunction.GetTable_Header("Num_Remedies", LayoutMode, NumRem);
-                WriteSubHeading(TextStr, pefWidth * ScaleFactor, FF.ThemeFontFamily04, leftPos, topPos, pefWidth, pefHeight);
+                AddHeading(TextStr, pefWidth * ScaleFactor, FF.ThemeFontFamily04, leftPos, topPos, pefWidth, pefHeight);
                 PredictionTextStrs = LeoCalc.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" },
                     StringSplitOptions.None);
                 for (int i = 0; i < PredictionTextStrs.Length; i++)
@@ -189,7 +189,7 @@ namespace SolvoTix
                         do
                         {
                             if (NoRemStr.Length > 0)
-                                processText(pefWidth * ScaleFactor, blockHeight,
+                                FitTextLines(pefWidth * ScaleFactor, blockHeight,
                                     NoRemStr + "\r\n", LineSpacing, out TextStr, ref overflowState, PredictionTextStrs.Length);
                             else
                                 TextStr = "";
@@ -204,7 +204,7 @@ namespace SolvoTix
                             // once more before the next line.
                             if (NoRemStr.Length <= 0 && !(overflowState == 100 && i < PredictionTextStrs.Length - 1)) break;
 
-                            CheckSameSentences(leftPos, 0, topPos, 0, pefWidth, pefHeight);
+                            NewPage(leftPos, 0, topPos, 0, pefWidth, pefHeight);
                         } while (NoRemStr.Length > 0);
                     }
                 }
@@ -235,7 +235,7 @@ namespace SolvoTix
         /// </summary>
         private void AddNumerologyHeader(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
         {
-            WriteCenterHeadToPdf(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnNumerologyHeader"), ref Resources)[0],
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnNumerologyHeader"), ref Resources)[0],
                                  leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
         }
 
@@ -316,7 +316,7 @@ namespace SolvoTix
         private void AddNumGraphText(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
         {
             string[] GraphStr = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnNumGraphStr"), ref Resources);
-            PreparePredictionPage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
             currentFont = Fonts.ThemeFontFamily02;
             ResetOutput();
 
@@ -351,7 +351,7 @@ namespace SolvoTix
                     {
 
                         if (Strpart.Length == 0) { blankLineCount++; }
-                        if (Strpart.Length > 0) { ActualLatVal = processText(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                        if (Strpart.Length > 0) { ActualLatVal = FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                         else { TextPart = ""; }
 
                         Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -405,7 +405,7 @@ namespace SolvoTix
                 {
 
                     if (Strpart.Length == 0) { blankLineCount++; }
-                    if (Strpart.Length > 0) { processText(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                    if (Strpart.Length > 0) { FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                     else { TextPart = ""; }
 
                     Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -574,7 +574,7 @@ namespace SolvoTix
                     if (Scale < 1) { bodyFontSize = (int)(baseBodySize * Scale + 2); }
                 }
 
-                ActualLatVal = FindActualProcessHeangt(pefWidth * ScaleFactor, CurPos,
+                ActualLatVal = MeasureWrappedText(pefWidth * ScaleFactor, CurPos,
                                         LeoCalc.GlobalFunction.gPredictionText, WedaTurnScaleFactor, out TextPart);
 
                 // A fit is accepted if it leaves at least 20 scaled units free and does not exceed
@@ -670,7 +670,7 @@ namespace SolvoTix
 
                 while (true)
                 {
-                    ActualLatVal = FindActualProcessHeangt(pefWidth * ScaleFactor, CurPos,
+                    ActualLatVal = MeasureWrappedText(pefWidth * ScaleFactor, CurPos,
                                                 LeoCalc.GlobalFunction.gPredictionText, WedaTurnScaleFactor, out TextPart);
 
                     if (!(CurPos - ActualLatVal < (20 * WedaTurnScaleFactor)) && !(ActualLatVal > CurPos) || RetryCount != 0)
@@ -712,7 +712,7 @@ namespace SolvoTix
             PrintTheme FF;
             FF = AppSettings.LoadWebThemeStyle();
 
-            WriteCenterHeadToPdf(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
         }
         
         /// <summary>
@@ -730,7 +730,7 @@ namespace SolvoTix
             else if (LeoCalc.GlobalFunction.PredictionFontFamily == 2)
                 currentFont = FF.ThemeFontFamily16;
 
-            PreparePredictionPage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
 
             Int32 Str_Start_End_Idx = 0;
             ResetOutput();
@@ -762,7 +762,7 @@ namespace SolvoTix
 
                         do
                         {
-                            if (Strpart.Length > 0) { processText(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                            if (Strpart.Length > 0) { FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                             else { TextPart = ""; }
 
                             Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -774,7 +774,7 @@ namespace SolvoTix
                             // (state 100) is pending and lines remain.
                             if (Strpart.Length <= 0 && !(overflowState == 100 && j < PredictionTextStrs.Length - 1)) break;
 
-                            CheckSameSentences(leftPos, 0, topPos, 0, pefWidth, pefHeight);
+                            NewPage(leftPos, 0, topPos, 0, pefWidth, pefHeight);
                         } while (Strpart.Length > 0);
                     }
                 }
@@ -928,8 +928,8 @@ namespace SolvoTix
             }
             int NumLeftPadding = 1;
             // RowPoss is 1 here, so the border spans rows 0 through 2.
-            printboader(ref Gridball, 0, RowPoss + 1, NumLeftPadding);
-            printtableval(ref Gridball, 0, NumLeftPadding + 1, RowPoss);
+            AddColumnLines(ref Gridball, 0, RowPoss + 1, NumLeftPadding);
+            AddDividers(ref Gridball, 0, NumLeftPadding + 1, RowPoss);
             Outer.Child = Gridball;
 
             Gridball1ViewBox.Child = Outer;

@@ -444,15 +444,15 @@ namespace SolvoTix
                 int intColCount = 7;
 
                 // intIndeX + 1 is the total row count, here 14.
-                BdrC1(ref SrSh, 2, intIndeX + 1, intColCount);
+                AddColumnLines(ref SrSh, 2, intIndeX + 1, intColCount);
 
                 // Arr1 lists row indexes 1 and 2. They are passed with the full column count to
-                // BdrR1.
+                // AddVerticalLines.
                 int[] Arr1 = new int[] { 1, 2 };
-                BdrR1(ref SrSh, Arr1, (intColCount) + 1, 2);
+                AddVerticalLines(ref SrSh, Arr1, (intColCount) + 1, 2);
 
 
-                BdrHeader(ref SrSh, 3, intColCount + 1, intIndeX);
+                AddDividers(ref SrSh, 3, intColCount + 1, intIndeX);
 
                 // The Border wraps the Grid, so the Viewbox scales the frame together with the
                 // table.
@@ -739,15 +739,15 @@ namespace SolvoTix
                 int intColCount = 7;
 
                 // intIndeX + 1 is 5, the total row count of this table.
-                BdrC1(ref SrSh, 2, intIndeX + 1, intColCount);
+                AddColumnLines(ref SrSh, 2, intIndeX + 1, intColCount);
 
                 int[] Arr1 = new int[] { 1, 2 };
-                BdrR1(ref SrSh, Arr1, (intColCount) + 1, 2);
+                AddVerticalLines(ref SrSh, Arr1, (intColCount) + 1, 2);
 
 
                 // The arguments match the strength table, apart from the last row index, which
                 // here is 4.
-                BdrHeader(ref SrSh, 3, intColCount + 1, intIndeX);
+                AddDividers(ref SrSh, 3, intColCount + 1, intIndeX);
 
                 Bdr.Child = SrSh;
                 ViBx.Child = Bdr;

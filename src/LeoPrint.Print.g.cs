@@ -444,11 +444,11 @@ namespace SolvoTix {
                 border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
             int columnCount = 12;
-            this.AddGridRowLines(ref grid, 2, (row + 1), columnCount);
+            this.AddColumnLines(ref grid, 2, (row + 1), columnCount);
             int[] verticalLineColumns = new int[1];
             verticalLineColumns[0] = 1;
-            this.AddGridColumnLines(ref grid, verticalLineColumns, (columnCount + 1), 1);
-            this.AddGridFrameLines(ref grid, 2, (columnCount + 1), row);
+            this.AddVerticalLines(ref grid, verticalLineColumns, (columnCount + 1), 1);
+            this.AddDividers(ref grid, 2, (columnCount + 1), row);
             border.Child = grid;
             viewbox.Child = border;
             pageGrid.Children.Add(viewbox);
@@ -879,11 +879,11 @@ namespace SolvoTix {
                 border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
             int columnCount = 12;
-            this.AddGridRowLines(ref grid, 2, (row + 1), columnCount);
+            this.AddColumnLines(ref grid, 2, (row + 1), columnCount);
             int[] verticalLineColumns = new int[1];
             verticalLineColumns[0] = 1;
-            this.AddGridColumnLines(ref grid, verticalLineColumns, (columnCount + 1), 1);
-            this.AddGridFrameLines(ref grid, 2, (columnCount + 1), row);
+            this.AddVerticalLines(ref grid, verticalLineColumns, (columnCount + 1), 1);
+            this.AddDividers(ref grid, 2, (columnCount + 1), row);
             border.Child = grid;
             viewbox.Child = border;
             pageGrid.Children.Add(viewbox);

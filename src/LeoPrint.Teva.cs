@@ -229,7 +229,7 @@ namespace SolvoTix
                 // rowIndex + 1 is the total row count, 12: two title rows, one header row and nine
                 // planet rows. columnCount + 1 is the total column count, 10, because the label
                 // column comes on top of the nine planets.
-                AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+                AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
                 AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
                 AddDividers(ref grid, 3, columnCount + 1, rowIndex);
                 // The grid lines are added before the grid is attached, so they live in the same
@@ -432,7 +432,7 @@ namespace SolvoTix
                 border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 int columnCount = 9;
-                AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+                AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
                 AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
                 AddDividers(ref grid, 3, columnCount + 1, rowIndex);
                 border.Child = grid;
@@ -635,7 +635,7 @@ namespace SolvoTix
             int columnCount = 9;
             // The arguments are the same as in the wide tables: 12 rows in all and 10 columns in
             // all.
-            AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+            AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
             AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
             AddDividers(ref grid, 3, columnCount + 1, rowIndex);
             border.Child = grid;
@@ -649,7 +649,7 @@ namespace SolvoTix
         /// </summary>
         private void BuildDefaultGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            BuildTitleBlock(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[10], left, right, top, bottom, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[10], left, right, top, bottom, width, height);
         }
     }
 }

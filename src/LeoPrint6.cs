@@ -16,7 +16,7 @@ namespace SolvoTix {
         private void PrintAshtakTable(double left, double right, double top, double bottom, double width, double height) {
             // Element 1 of the PrnAshtakTableStr template is the page title; BuildAshtakVargaGrid
             // uses element 2 as the table subtitle.
-            this.PrintTitle(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAshtakTableStr"), ref Resources)[1], left, right, top, bottom, width, height);
+            this.DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAshtakTableStr"), ref Resources)[1], left, right, top, bottom, width, height);
         }
         /// <summary>
         /// Builds the sarva ashtakvarga table on the page.

@@ -247,13 +247,13 @@ namespace SolvoTix
                     blankLineCount = blankLineCount + 1;
 
                 if (m_txt.Length > 0)
-                    CreateShortText(page_width * ScaleFactor, mh, m_txt + "\r\n", LineSpacing, out m_str, ref overflowState, m_text.Length);
+                    FitTextLines(page_width * ScaleFactor, mh, m_txt + "\r\n", LineSpacing, out m_str, ref overflowState, m_text.Length);
                 else
                     m_str = "";
 
                 // fontScale is not set in this method; it holds the value left by the last method
                 // that set it, such as AddGemRemediesPanel.
-                TextLayout.iTextByWidthAligned(m_str, m_txt, Fonts.ThemeFontFamily01.Source, bodyFontSize, (CursorLine - 4) * fontScale, AppSettings.WebTheme.ThemeColor27, MyTb);
+                TextLayout.AppendFittedText(m_str, m_txt, Fonts.ThemeFontFamily01.Source, bodyFontSize, (CursorLine - 4) * fontScale, AppSettings.WebTheme.ThemeColor27, MyTb);
 
             }
 
@@ -490,7 +490,7 @@ namespace SolvoTix
 
         void AddRemediesSection(double indent, double right, double top, double bottom, double page_width, double page_height)
         {
-            PrintHeader(AppSettings.ExpandResourceTemplate(Resources.GetString("RemediesOptNm"), ref Resources)[0],
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("RemediesOptNm"), ref Resources)[0],
                                 indent, right, top, bottom, page_width, page_height);
 
         }
@@ -590,7 +590,7 @@ namespace SolvoTix
 
         void AddGemRemediesText(double indent, double right, double top, double bottom, double page_width, double page_height)
         {
-            AddPageHeader(indent, right, top, bottom, page_width, page_height);
+            InitializePage(indent, right, top, bottom, page_width, page_height);
             //============================================
             string copyText = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnGemRemedie"), ref Resources)[0];
             //============================================
@@ -632,12 +632,12 @@ namespace SolvoTix
 
                         if (copyText.Length > 0)
                         {
-                            wrkHt = CreateShortText(page_width * ScaleFactor, blockHeight, copyText + "\r\n", LineSpacing, out g_cpy, ref overflowState, wrkLine.Length);
+                            wrkHt = FitTextLines(page_width * ScaleFactor, blockHeight, copyText + "\r\n", LineSpacing, out g_cpy, ref overflowState, wrkLine.Length);
                         }
                         else
                             g_cpy = "";
 
-                        iRecLen = TextLayout.iTextByWidthAligned(g_cpy, copyText, currentFont.Source, WrapStart, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                        iRecLen = TextLayout.AppendFittedText(g_cpy, copyText, currentFont.Source, WrapStart, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                         // The text left after the returned count is treated as text that did not
                         // fit on this line; the count must not exceed the line length.
                         copyText = copyText.Substring(iRecLen);
@@ -691,12 +691,12 @@ namespace SolvoTix
 
                     if (copyText.Length > 0)
                     {
-                        wrkHt = CreateShortText(page_width * ScaleFactor, blockHeight, copyText + "\r\n", LineSpacing, out g_cpy, ref overflowState, wrkLine.Length);
+                        wrkHt = FitTextLines(page_width * ScaleFactor, blockHeight, copyText + "\r\n", LineSpacing, out g_cpy, ref overflowState, wrkLine.Length);
                     }
                     else
                         g_cpy = "";
 
-                    iRecLen = TextLayout.iTextByWidthAligned(g_cpy, copyText, currentFont.Source, WrapStart, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
+                    iRecLen = TextLayout.AppendFittedText(g_cpy, copyText, currentFont.Source, WrapStart, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
                     copyText = copyText.Substring(iRecLen);
                 }
             }

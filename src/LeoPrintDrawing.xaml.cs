@@ -126,15 +126,15 @@ namespace SolvoTix
             #endregion
 
             #region Prediction_Special_Function
-            // When SkipSpecialPage returns true, nothing more is drawn here and no content panel
+            // When SkipSection returns true, nothing more is drawn here and no content panel
             // is added to the page.
-            if (SkipSpecialPage(x, marginRight, y, marginBottom, width, height))
+            if (SkipSection(x, marginRight, y, marginBottom, width, height))
             {
                 return;
             }
             #endregion
 
-            BeginTextBlockPage(x, marginRight, y, marginBottom, width, height);
+            InitializePage(x, marginRight, y, marginBottom, width, height);
 
             DetailTexts = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnLKTevaDetails"), ref Resources);
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnLKTevaNm"), ref Resources);
@@ -172,7 +172,7 @@ namespace SolvoTix
                 {
                     if (ii == 0)
                     {
-                        AddSectionHeading(columnHeaders[j], width * ScaleFactor, Fonts.ThemeFontFamily04, x, y, width, height);
+                        AddHeading(columnHeaders[j], width * ScaleFactor, Fonts.ThemeFontFamily04, x, y, width, height);
                         GlobalFunction.gPredictionText = DetailTexts[j];
                         // Trailing CR LF pairs are stripped first so that Split does not yield
                         // empty last entries that would count as blank lines.
@@ -222,7 +222,7 @@ namespace SolvoTix
                                     {
                                         break;
                                     }
-                                    ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                                    NewPage(x, 0, y, 0, width, height);
                                 } while (Table_Notes.Length > 0);
                             }
                         }
@@ -241,7 +241,7 @@ namespace SolvoTix
                     else
                     {
                         noteHeading = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMatchStr"), ref Resources)[5];
-                        AddSectionHeading(noteHeading, width * ScaleFactor, Fonts.ThemeFontFamily04, x, y, width, height);
+                        AddHeading(noteHeading, width * ScaleFactor, Fonts.ThemeFontFamily04, x, y, width, height);
                         // j selects the reading set in the same order as the headings in
                         // PrnLKTevaNm: 0, 1, then any other value uses the third set.
                         if (j == 0)
@@ -290,7 +290,7 @@ namespace SolvoTix
                                     {
                                         break;
                                     }
-                                    ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                                    NewPage(x, 0, y, 0, width, height);
                                 } while (Table_Notes.Length > 0);
                             }
                         }
@@ -306,7 +306,7 @@ namespace SolvoTix
                 }
             }
             // The last TextBlock is attached only here; blocks filled on earlier pages are handled
-            // by ContinueTextOnNextPage.
+            // by NewPage.
             TextPanel.Children.Add(currentTextBlock);
             ContentPanel.Children.Add(TextPanel);
             fixedPage.Children.Add(ContentPanel);
@@ -351,13 +351,13 @@ namespace SolvoTix
             #endregion
 
             #region Prediction_Special_Function
-            if (SkipSpecialPage(x, marginRight, y, marginBottom, width, height))
+            if (SkipSection(x, marginRight, y, marginBottom, width, height))
             {
                 return;
             }
             #endregion
 
-            BeginTextBlockPage(x, marginRight, y, marginBottom, width, height);
+            InitializePage(x, marginRight, y, marginBottom, width, height);
 
             int Showing = 0;
             string Table_Notes = "";
@@ -404,7 +404,7 @@ namespace SolvoTix
                     //heading
                     addtext = GlobalFunction.GetTable_Header("LkVarshPred", LayoutMode, g);
                     theme = AppSettings.LoadWebThemeStyle();
-                    AddSectionHeading(addtext, width * ScaleFactor, theme.ThemeFontFamily04, x, y, width, height);
+                    AddHeading(addtext, width * ScaleFactor, theme.ThemeFontFamily04, x, y, width, height);
                 }
                 else
                 {
@@ -421,7 +421,7 @@ namespace SolvoTix
                         {
                             break;
                         }
-                        ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                        NewPage(x, 0, y, 0, width, height);
                     } while (Table_Notes.Length > 0);
                     blankLineCount++;
                     addtext = "";
@@ -473,7 +473,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                            NewPage(x, 0, y, 0, width, height);
                         } while (lineText.Length > 0);
                     }
                 }
@@ -521,7 +521,7 @@ namespace SolvoTix
                                 {
                                     break;
                                 }
-                                ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                                NewPage(x, 0, y, 0, width, height);
                             } while (lineText.Length > 0);
                         }
                     }
@@ -548,13 +548,13 @@ namespace SolvoTix
             #endregion
 
             #region Prediction_Special_Function
-            if (SkipSpecialPage(x, marginRight, y, marginBottom, width, height))
+            if (SkipSection(x, marginRight, y, marginBottom, width, height))
             {
                 return;
             }
             #endregion
 
-            BeginTextBlockPage(x, marginRight, y, marginBottom, width, height);
+            InitializePage(x, marginRight, y, marginBottom, width, height);
 
             int Showing = 0;
             string pageString = "";
@@ -603,7 +603,7 @@ namespace SolvoTix
                         {
                             break;
                         }
-                        ContinueTextOnNextPage(x, 0, y, 0, width, height);
+                        NewPage(x, 0, y, 0, width, height);
                     } while (HeaderName.Length > 0);
                 }
             }
@@ -816,7 +816,7 @@ namespace SolvoTix
             string ppv = GlobalFunction.GetTable_Header("LkVarshPredictSpecial", LayoutMode, (byte)1);
             PrintTheme theme;
             theme = AppSettings.LoadWebThemeStyle();
-            DrawFontHeading(theme.ThemeFontFamily09, ppv, x, marginRight, y, marginBottom, width, height);
+            DrawCenteredHeading(theme.ThemeFontFamily09, ppv, x, marginRight, y, marginBottom, width, height);
         }
         #endregion
 

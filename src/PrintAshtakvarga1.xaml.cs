@@ -311,14 +311,14 @@ namespace SolvoTix
                int iColrBorder = 13;
 
                //for top border
-               SetTextBorder(ref tableLayout, 2, gridRow + 1, iColrBorder);
+               AddColumnLines(ref tableLayout, 2, gridRow + 1, iColrBorder);
 
                //for Column border
                int[] skipRow = new int[3] { 1, 2, gridRow - 1 };
-               SetHeaderBorder(ref tableLayout, skipRow, iColrBorder + 1, 3);
+               AddVerticalLines(ref tableLayout, skipRow, iColrBorder + 1, 3);
 
                //for centre
-               SetClmBorder(ref tableLayout, 3, iColrBorder + 1, gridRow - 1);
+               AddDividers(ref tableLayout, 3, iColrBorder + 1, gridRow - 1);
                b.Child = tableLayout;
 
                cHeader.Child = b;
@@ -608,14 +608,14 @@ namespace SolvoTix
             int iColrBorder = 13;
 
             //for top border
-            SetTextBorder(ref tableLayout, 2, gridRow + 1, iColrBorder);
+            AddColumnLines(ref tableLayout, 2, gridRow + 1, iColrBorder);
 
             //for Column border
             int[] skipRow = new int[3] { 1, 2, gridRow - 1 };
-            SetHeaderBorder(ref tableLayout, skipRow, iColrBorder + 1, 3);
+            AddVerticalLines(ref tableLayout, skipRow, iColrBorder + 1, 3);
 
             //for centre
-            SetClmBorder(ref tableLayout, 3, iColrBorder + 1, gridRow - 1);
+            AddDividers(ref tableLayout, 3, iColrBorder + 1, gridRow - 1);
             b.Child = tableLayout;
 
             cHeader.Child = b;

@@ -410,7 +410,7 @@ namespace SolvoTix
 			int gspan = 2;
 			// PrintRowCount + 1 is the total row count: the two title rows plus nine planet rows,
 			// 11 in all. Horizontal grid lines start at row 2.
-			AddGridLines(ref g, 2, PrintRowCount + 1, gspan);
+			AddColumnLines(ref g, 2, PrintRowCount + 1, gspan);
 			int[] gS = new int[] { 1 };
 			// A vertical rule is drawn at column 1, between the planet names and the percentages.
 			AddVerticalLines(ref g, gS, gspan + 1, 1);
