@@ -76,3 +76,137 @@ INSERT INTO ayanamsa_master VALUES (1, 'Lahiri;21/3/1900;22.4603;0.01396');
 INSERT INTO ayanamsa_master VALUES (2, 'Raman;1/1/2000;22.3700;0.01396');
 INSERT INTO ayanamsa_master VALUES (3, 'Krishnamurti;1/1/2000;23.7600;0.01396');
 INSERT INTO ayanamsa_master VALUES (4, 'Fagan-Bradley;1/1/2000;24.7400;0.01396');
+-- Table headers and notes (GlobalFunction.GetTable_Header/Notes)
+CREATE TABLE TableTexts (TableName TEXT, Layout INTEGER, Idx INTEGER, Header TEXT, Notes TEXT);
+INSERT INTO TableTexts VALUES ('DailyPredictionWithArea', 0, 2, 'Daily Predictions for', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 1, 'General', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 2, 'Health', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 3, 'Finance', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 4, 'Career and Business', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 5, 'Family', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 6, 'Love and Marriage', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 7, 'Travel', '');
+INSERT INTO TableTexts VALUES ('MahPhal', 0, 8, 'Women and Home', '');
+INSERT INTO TableTexts VALUES ('YearlyPredictionNew', 0, 0, 'Yearly Prediction', '');
+INSERT INTO TableTexts VALUES ('Horary', 0, 0, 'Horary (Prashna) Judgement', '');
+INSERT INTO TableTexts VALUES ('Yoga_Popular', 0, 0, 'Popular Yogas in the Horoscope', '');
+INSERT INTO TableTexts VALUES ('Navamsa_Reading', 0, 0, 'Navamsa Reading', '');
+INSERT INTO TableTexts VALUES ('Matching1', 0, 1, 'Guna (Ashtakoota) Matching', '');
+INSERT INTO TableTexts VALUES ('Matching2', 0, 1, 'Manglik Dosha', '');
+INSERT INTO TableTexts VALUES ('Matching3', 0, 1, 'Bhakoot and Nadi Dosha', '');
+INSERT INTO TableTexts VALUES ('Matching4', 0, 1, 'Dasha Compatibility', '');
+INSERT INTO TableTexts VALUES ('Matching5', 0, 1, 'Conclusion for the Boy', '');
+INSERT INTO TableTexts VALUES ('Matching5', 0, 2, 'Conclusion for the Girl', '');
+INSERT INTO TableTexts VALUES ('LKDebts', 0, 0, 'Lal Kitab: Debts of the Planets (Rin)', '');
+INSERT INTO TableTexts VALUES ('LKDebts', 0, 1, 'Remedies for the Debts', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 0, 'Lal Kitab Readings', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 1, 'Sun', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 2, 'Moon', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 3, 'Mars', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 4, 'Mercury', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 5, 'Jupiter', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 6, 'Venus', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 7, 'Saturn', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 8, 'Rahu', '');
+INSERT INTO TableTexts VALUES ('Lalkitab', 0, 9, 'Ketu', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 0, 'Lal Kitab Varshphal Prediction', 'General reading for the year');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 1, 'Sun', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 2, 'Moon', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 3, 'Mars', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 4, 'Mercury', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 5, 'Jupiter', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 6, 'Venus', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 7, 'Saturn', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 8, 'Rahu', '');
+INSERT INTO TableTexts VALUES ('LkVarshPred', 0, 9, 'Ketu', '');
+INSERT INTO TableTexts VALUES ('LkVarshPredictSpecial', 0, 1, 'Special Predictions for the Year', '');
+INSERT INTO TableTexts VALUES ('LkVarshPredictSpecial', 0, 2, 'Special Lal Kitab Remedies', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 0, '', 'Period from <FromDate> to <ToDate>');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 1, 'Monthly Prediction: Month 1', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 2, 'Monthly Prediction: Month 2', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 3, 'Monthly Prediction: Month 3', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 4, 'Monthly Prediction: Month 4', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 5, 'Monthly Prediction: Month 5', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 6, 'Monthly Prediction: Month 6', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 7, 'Monthly Prediction: Month 7', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 8, 'Monthly Prediction: Month 8', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 9, 'Monthly Prediction: Month 9', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 10, 'Monthly Prediction: Month 10', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 11, 'Monthly Prediction: Month 11', '');
+INSERT INTO TableTexts VALUES ('Monthly_Prediction', 0, 12, 'Monthly Prediction: Month 12', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 0, 'Numerology Remedies', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 1, 'Lucky Numbers', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 2, 'Lucky Days', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 3, 'Lucky Dates', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 4, 'Lucky Colours', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 5, 'Lucky Gemstone', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 6, 'Substitute Gemstones', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 7, 'Lucky Metal', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 8, 'Favourable Direction', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 9, 'Ruling Planet', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 10, 'Deity to Worship', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 11, 'Mantra', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 12, 'Fasting Day', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 13, 'Charity', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 14, 'Friendly Numbers', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 15, 'Unfavourable Numbers', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 16, 'Favourable Months', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 17, 'Favourable Years', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 18, 'Health Care', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 19, 'Career', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 20, 'Relationships', '');
+INSERT INTO TableTexts VALUES ('Num_Remedies', 0, 21, 'Name Correction', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 1, 'माणिक्य (सूर्य)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 1, 'सूर्य', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 2, 'मोती (चंद्र)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 2, 'चंद्र', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 3, 'मूंगा (मंगल)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 3, 'मंगल', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 4, 'पन्ना (बुध)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 4, 'बुध', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 5, 'पुखराज (गुरु)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 5, 'गुरु', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 6, 'हीरा (शुक्र)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 6, 'शुक्र', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 7, 'नीलम (शनि)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 7, 'शनि', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 8, 'गोमेद (राहु)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 8, 'राहु', '');
+INSERT INTO TableTexts VALUES ('Ratna_Vichar_House', 1, 9, 'लहसुनिया (केतु)', '');
+INSERT INTO TableTexts VALUES ('Planet_In_House_Reading', 1, 9, 'केतु', '');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 1, '', 'ग्रहों के बल के अनुसार रत्न');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 2, 'ग्रह दशाओं के अनुसार रत्न', 'कुंडली में प्रत्येक ग्रह की भाव स्थिति और बल के अनुसार उसके रत्न का विचार:');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 4, '', '<DashaPlanet> की दशा में <BestRatna1> धारण करना सबसे शुभ रहेगा।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 5, '', '<DashaPlanet> की दशा में <BestRatna1> तथा <BestRatna2> धारण करना सबसे शुभ रहेगा।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 6, '', '<GoodRatna1> भी शुभ फल देगा।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 7, '', '<GoodRatna1> तथा <GoodRatna2> भी शुभ फल देंगे।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 8, '', '<BadRatna1> इस दशा में कम फल देगा।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 9, '', '<BadRatna1> तथा <BadRatna2> इस दशा में कम फल देंगे।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 10, '', '<WorstRatna1> इस दशा में धारण नहीं करना चाहिए।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 11, '', '<WorstRatna1> तथा <WorstRatna2> इस दशा में धारण नहीं करने चाहिए।');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 12, '', ' साथ ही ');
+INSERT INTO TableTexts VALUES ('GemsPredictionOnStrength', 1, 13, '', ' रत्न किसी योग्य ज्योतिषी की सलाह से ही धारण करें।');
+-- LeoCalc.Panchang (festival rules: the tithi kept at sunrise, 0 for the Sun's sign entries; kind
+-- 3 is shown by its month) and LeoCalc.Muhurta with GlobalFunction.GetSubCategoryFromMuhurtha
+-- (muhurta subcategories and their rules: good tithis 1..30, nakshatras 1..27 from Ashwini and
+-- weekdays 1..7 from Sunday, empty for all; Rekha 1 where the marriage lines are counted).
+CREATE TABLE PanchangFestival (ReportName TEXT, Tithi INTEGER, Kind INTEGER, FestivalName TEXT);
+INSERT INTO PanchangFestival VALUES ('Masik GaneshChaturthi (S)_FP', 4, 1, 'Vinayaka Chaturthi'),
+ ('Masik GaneshChaturthi (K)_FP', 19, 1, 'Sankashti Chaturthi'), ('Masik Shivaratri', 29, 1, 'Masik Shivaratri'),
+ ('Masik Durgashtami', 8, 1, 'Masik Durgashtami'), ('Masik Kalashtami', 23, 1, 'Kalashtami'), ('Amavasya', 30, 3, 'Amavasya'),
+ ('Pradosh Vrat (S)_FP', 13, 1, 'Shukla Pradosh Vrat'), ('Pradosh Vrat (K)_FP', 28, 1, 'Krishna Pradosh Vrat'),
+ ('Purnima Vrat', 15, 3, 'Purnima'), ('Ekadashi Vrat', 11, 1, 'Shukla Ekadashi'), ('Ekadashi Vrat', 26, 1, 'Krishna Ekadashi'),
+ ('Shri Satyanarayana Vrat', 15, 1, 'Satyanarayana Vrat'), ('Rasi Sankranti', 0, 1, 'Sankranti');
+CREATE TABLE MuhurtaCategory (CategoryIndex INTEGER, SubIndex INTEGER, SubCategory TEXT, Tithis TEXT, Nakshatras TEXT, Days TEXT, Rekha INTEGER);
+INSERT INTO MuhurtaCategory VALUES
+ (1, 1, 'Naming ceremony', '1,2,3,5,7,10,11,12,13,16,17,18,20,22,25,26,27,28', '1,4,5,7,8,12,13,14,15,17,21,22,23,24,26,27', '2,4,5,6', 0),
+ (1, 2, 'First feeding', '2,3,5,7,10,12,13,15,17,18,20,22,25,27,28', '1,4,5,7,8,12,13,14,15,17,21,22,23,24,26,27', '2,4,5,6', 0),
+ (1, 3, 'First haircut', '2,3,5,7,10,11,12,13', '1,5,7,8,13,14,15,22,23,27', '2,4,5,6', 0),
+ (1, 4, 'Marriage', '2,3,5,7,10,11,13,17,18,20,22,25,26,28', '4,5,10,12,13,15,17,19,21,26,27', '2,4,5,6', 1),
+ (1, 5, 'Sacred thread', '2,3,5,10,11,12', '1,5,7,8,13,14,15,22,23,27', '1,2,4,5,6', 0),
+ (2, 1, 'House foundation', '2,3,5,6,7,10,11,13,15', '4,5,12,13,14,15,17,21,22,23,26,27', '2,4,5,6,7', 0),
+ (2, 2, 'House warming', '2,3,5,7,10,11,12,13', '4,5,12,14,17,21,22,23,26,27', '2,4,5,6,7', 0),
+ (2, 3, 'Buying a vehicle', '1,2,3,5,6,7,10,11,12,13,15', '1,4,5,7,8,13,14,15,17,22,23,27', '2,4,5,6', 0),
+ (3, 1, 'Starting a business', '2,3,5,6,7,10,11,12,13', '1,4,5,7,8,12,13,14,15,17,21,22,23,27', '4,5,6', 0),
+ (3, 2, 'Travel', '2,3,5,7,10,11,12,13', '1,5,7,8,13,17,22,23,27', '1,2,4,5,6', 0),
+ (3, 3, 'Starting education', '2,3,5,6,7,10,11,12', '1,5,7,8,13,14,15,17,22,23,27', '4,5,6', 0);
