@@ -443,8 +443,8 @@ namespace SolvoTix
                 predictionFont = theme.ThemeFontFamily16;
             }
             currentFont = predictionFont;
-            // Sets the localized resources before SetLanguage, which fills predictionLabels
-            // used below.
+            // Sets the localized resources, then SetLanguage switches them to the report language
+            // until ResetLanguage at the end.
             Resources = AppSettings.GetLocalizedResourceManager();
             SetLanguage();
             GlobalFunction.gPredictionText = StripTrailingCrLf(GlobalFunction.gPredictionText);

@@ -34,8 +34,8 @@ namespace SolvoTix
                 currentFont = lTheme.ThemeFontFamily16;
             }
 
-            // The text is passed with ThemeFontFamily09; the currentFont picked above is only read
-            // through the field.
+            // RenderPrediction lays the marked-up text out over as many pages as it needs and picks
+            // the font of each line itself.
             RenderPrediction(LeoCalc.GlobalFunction.gPredictionText, pMarginLeft, pMarginRight, pMarginTop, pMarginBottom, pPageWidth, pPageHeight);
         }
         private void RenderPredictionWrapped(double pMarginLeft, double pMarginRight, double pMarginTop, double pMarginBottom, double pPageWidth, double pPageHeight)

@@ -216,7 +216,6 @@ namespace SolvoTix
             ComputeScaledLayout(width, height);
             double scale = ScaleFactor > MaxScale ? MaxScale : ScaleFactor;
             bodyFontSize = (int)((BaseBodyFontSize + Padding) * scale);
-            string[] lords = dasha == 8 || dasha == 9 ? SignNames : planetNames2;
 
             Grid table = new Grid();
             for (int column = 0; column < 3; column++)
@@ -226,10 +225,10 @@ namespace SolvoTix
             int row = 0;
             if (level > 1)
             {
-                string title = lords[(int)dashaResults[15]];
+                string title = DashaLord(dasha, dashaResults[15]);
                 for (int i = 1; i < level - 1; i++)
                 {
-                    title += "-" + lords[(int)dashaResults[15 + i]];
+                    title += "-" + DashaLord(dasha, dashaResults[15 + i]);
                 }
                 table.RowDefinitions.Add(new RowDefinition());
                 AddDashaCell(table, title, row++, 0, 3, AppSettings.WebTheme.ThemeColor03);
@@ -239,7 +238,7 @@ namespace SolvoTix
             for (int j = 0; j < dashaCount2; j++)
             {
                 table.RowDefinitions.Add(new RowDefinition());
-                AddDashaCell(table, lords[(int)dashaResults[21 + 2 * j]], row, 0, 1, AppSettings.WebTheme.ThemeColor05);
+                AddDashaCell(table, DashaLord(dasha, dashaResults[21 + 2 * j]), row, 0, 1, AppSettings.WebTheme.ThemeColor05);
                 date.NumToDateType(start);
                 AddDashaCell(table, date.DateToStr(), row, 1, 1, AppSettings.WebTheme.ThemeColor10);
                 start = dashaResults[22 + 2 * j];
@@ -264,6 +263,12 @@ namespace SolvoTix
             viewbox.Height = height * heightScale;
             viewbox.Margin = new Thickness(ToPageX(left), ToPageY(top), right, bottom);
             fixedPage.Children.Add(viewbox);
+        }
+
+        /// <summary>The name of a period lord: a sign (1-12) in the sign systems 8 and 9, else a body number.</summary>
+        private string DashaLord(int dasha, double lord)
+        {
+            return dasha == 8 || dasha == 9 ? SignNames[(int)lord - 1] : planetNames2[(int)lord];
         }
 
         private void AddDashaCell(Grid table, string text, int row, int column, int columnSpan, Color color)
