@@ -210,3 +210,13 @@ INSERT INTO MuhurtaCategory VALUES
  (3, 1, 'Starting a business', '2,3,5,6,7,10,11,12,13', '1,4,5,7,8,12,13,14,15,17,21,22,23,27', '4,5,6', 0),
  (3, 2, 'Travel', '2,3,5,7,10,11,12,13', '1,5,7,8,13,17,22,23,27', '1,2,4,5,6', 0),
  (3, 3, 'Starting education', '2,3,5,6,7,10,11,12', '1,5,7,8,13,14,15,17,22,23,27', '4,5,6', 0);
+-- Page designs (LeoPrint)
+-- ModelMaster.value: ';'-list of PageMaster.PageName, each may end in "[n]" (month offset).
+-- PageMaster/PageDesign_SetUpMaster: Location ';'-list of "x,y", Sizes ';'-list of "w,h" (one per
+-- Value item), Value ';'-list of "Template,set[,args]", PageSize "a;w;h;l;t;r;b";
+-- GroupName "Eng", "Eng like", "Hnd", "Hnd like" or "All"; PageType "Horo Start…" or "Match Start…";
+-- Border ';'-list, the first a border file, "None" or "Default". ScreenMaster.ScreenSize "unitX,unitY".
+CREATE TABLE ModelMaster (ModelName TEXT, value TEXT, PackageNo INTEGER);
+CREATE TABLE PageMaster (PageName TEXT, GroupName TEXT, Location TEXT, Sizes TEXT, Value TEXT, PackageNo TEXT, PageSize TEXT, PageHeader TEXT, PageFooter TEXT);
+CREATE TABLE PageDesign_SetUpMaster (PaperName TEXT, PageType TEXT, PageSize TEXT, Location TEXT, Sizes TEXT, Value TEXT, Border TEXT);
+CREATE TABLE ScreenMaster (Screens TEXT, ScreenSize TEXT);
