@@ -12,11 +12,16 @@ namespace SolvoTix
     /// Running text of the report pages. A text section sets up its area with InitializePage,
     /// then for each line asks FitTextLines how much of it the current block still holds, writes
     /// that part with TextLayout and, when text is left or the block is full, goes on with
-    /// NewPage. The text placed on the current block is kept in searchBox, which ResetOutput
-    /// clears with the other fitting counters.
+    /// NewPage.
     /// </summary>
     public partial class LeoPrint
     {
+        /// <summary>
+        /// The text FitTextLines has placed on the current block. A block is new while
+        /// overflowState is 0, as ResetOutput leaves it.
+        /// </summary>
+        private string placedText = "";
+
         /// <summary>
         /// Sets up a text section in the area (left, top, width, height): the page layout, the
         /// font scale and the sizes of the text fonts, ContentPanel at the area and blockHeight,
@@ -90,21 +95,22 @@ namespace SolvoTix
         /// <summary>
         /// Fits a line of text into the current block: fitted gets the longest part of text, cut
         /// after a word, that still fits under height together with the text placed before it
-        /// and the blank lines (half a line each) at the current line height, CursorLine *
-        /// fontScale. overflow becomes 100 when the text was cut or the block has no room for
-        /// another line, else 1. Returns the height the block then uses.
+        /// (none while overflow is 0) and the blank lines (half a line each) at the current line
+        /// height, CursorLine * fontScale. overflow becomes 100 when the text was cut or the
+        /// block has no room for another line, else 1. Returns the height the block then uses.
         /// </summary>
         private double FitTextLines(double width, double height, string text, int lineSpacing, out string fitted, ref int overflow, int lineCount)
         {
+            if (overflow == 0) { placedText = ""; }
             double lineHeight = CursorLine * fontScale;
             double gaps = blankLineCount * lineHeight / 2;
-            int length = FitLength(searchBox.Text, text, width, height - gaps, lineHeight);
+            int length = FitLength(placedText, text, width, height - gaps, lineHeight);
             // A block that holds nothing yet takes the line whole, so a line can never wait for
             // a page that has room for it.
-            if (length == 0 && searchBox.Text.Length == 0) { length = text.Length; }
+            if (length == 0 && placedText.Length == 0) { length = text.Length; }
             fitted = text.Substring(0, length);
-            searchBox.Text += fitted;
-            double used = TextHeight(searchBox.Text, width, lineHeight) + gaps;
+            placedText += fitted;
+            double used = TextHeight(placedText, width, lineHeight) + gaps;
             overflow = length < text.Length || used + lineHeight > height ? 100 : 1;
             return used;
         }
