@@ -49,10 +49,12 @@ namespace SolvoTix
             // The other text fonts of the sections: slot 02 (notes) and slot 12 (English verse).
             WrapStart = (int)(Fonts.ThemeFontSize02 * fontScale);
             englishFontSize = Fonts.ThemeFontSize12 * fontScale;
+            // The area is as wide as the text is fitted (width * ScaleFactor) and as high as
+            // AddLkSaiSection's, which sets up its panel the same way.
             StackPanel panel = new StackPanel();
             panel.Margin = new Thickness(ToPageX(left), ToPageY(top), right, bottom);
-            panel.Width = width * widthScale;
-            panel.Height = height * heightScale;
+            panel.Width = width * ScaleFactor;
+            panel.Height = height * MaxScale;
             ContentPanel = panel;
             blockHeight = (int)panel.Height;
         }
