@@ -37,10 +37,11 @@ namespace LeoCalc
             sign = (byte)(longitude / 30d + 1d);
         }
 
-        /// <summary>Gulika: the ascendant at the start of Saturn's portion.</summary>
+        /// <summary>Gulika: the ascendant at the start of Saturn's portion; its sign 0..11, as its caller indexes the sign names.</summary>
         public void CallGulika(out double longitude, out byte sign)
         {
             SplitSign(PortionAscendant(7, 0d), out longitude, out sign);
+            sign--;
         }
 
         /// <summary>Mandi: the ascendant at the middle of Saturn's portion.</summary>

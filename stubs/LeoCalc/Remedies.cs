@@ -7,7 +7,7 @@
 //
 // Codes: stones, gods, metals, colours, directions, times, cereals, liquids are per body (Sun..Ketu
 // = 0..8); items are three per body (3 * (body - 1) + 0..2); areas are houses 1-12 (0 none);
-// period natures 0 good, 1 mixed, 2 bad; weekdays 0-8 (7 and 8: the days of Rahu and Ketu).
+// weekdays 0-8 (7 and 8: the days of Rahu and Ketu).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -27,10 +27,11 @@ namespace LeoCalc
         /// <summary>
         /// Remedies for major period number dasha (1: the one running at birth; Vimshottari): its
         /// lord, start and end dates, three stones (the lord's, its dispositor's, the ascendant
-        /// lord's) with their planets' names, its nature and the houses behind it, the lord's
-        /// weekday, cereal, three items and liquid, and the lord's areas.
+        /// lord's) with their planets' names, the lord's colour to wear (its callers print it from
+        /// the colour list by body) and the houses behind it, the lord's weekday, cereal, three
+        /// items and liquid, and the lord's areas.
         /// </summary>
-        public void CallDashaRemediesCalc(byte dasha, out byte planet, out string[] dates, out byte[] gems, out string[] names, out byte nature, out string note, out byte day, out byte[] items, out byte[] areas)
+        public void CallDashaRemediesCalc(byte dasha, out byte planet, out string[] dates, out byte[] gems, out string[] names, out byte colour, out string note, out byte day, out byte[] items, out byte[] areas)
         {
             SetClass set = Teva.Chart();
             planet = Dashas.Mahadasha(dasha, out double start, out double end);
@@ -39,7 +40,7 @@ namespace LeoCalc
             names = new string[3];
             for (int i = 0; i < 3; i++)
                 names[i] = Prediction.Name("Planet", 0, gems[i] + 1);
-            nature = new byte[] { 0, 1, 2, 1 }[Prediction.Nature(set, planet)];
+            colour = (byte)(planet - 1);
             areas = Areas(set, planet);
             string ruled = "";
             for (int house = 1; house <= 12; house++)
@@ -54,12 +55,13 @@ namespace LeoCalc
         }
 
         /// <summary>
-        /// Twenty favourable points: [0] radical number, [1] its dates, [2] destiny number, [3] the
-        /// next four years of the radical number, [4] name number; code lists and codes: [5]
-        /// weekdays of the ascendant lord and its friends, [6] lords of houses 1, 5, 9, [7] karanas
-        /// of birth and the next, [8] Vishti and the karana opposite birth's, [9] god, [10] life
-        /// stone, [11] substitute stones (life and lucky), [12] lucky stone (9th lord), [13] metal,
-        /// [14] colour, [15] direction, [16] time, [17] items, [18] cereal, [19] liquid.
+        /// Twenty favourable points, in the order of the caller's row labels: [0] radical number,
+        /// [1] destiny number, [2] name number, [3] the radical's dates, [4] the next four years of
+        /// the radical number; code lists and codes: [5] weekdays of the ascendant lord and its
+        /// friends, [6] lords of houses 1, 5, 9, [7] the signs (0-11) in trine to the ascendant,
+        /// [8] the signs in trine to the Moon, [9] god, [10] lucky stone (9th lord), [11]
+        /// substitute stones (life and lucky), [12] life stone, [13] metal, [14] colour, [15]
+        /// direction, [16] time, [17] items, [18] cereal, [19] liquid.
         /// </summary>
         public void CallFavourablePointsCalc(out string[] points)
         {
@@ -69,13 +71,13 @@ namespace LeoCalc
             int lucky = Teva.HouseLord(set, 9) - 1;
             points = new string[20];
             points[0] = radical.ToString();
-            points[1] = Join(radical, 31, 9);
-            points[2] = Numerology.Destiny(set.DOB).ToString();
+            points[3] = Join(radical, 31, 9);
+            points[1] = Numerology.Destiny(set.DOB).ToString();
             int year = DateTime.Now.Year;
             while (Numerology.Reduce(year) != radical)
                 year++;
-            points[3] = Join(year, year + 27, 9);
-            points[4] = Numerology.NameNumber(set.Name).ToString();
+            points[4] = Join(year, year + 27, 9);
+            points[2] = Numerology.NameNumber(set.Name).ToString();
             string days = Teva.Weekday(lord + 1).ToString();
             for (int body = 1; body <= 7; body++)
             {
@@ -84,26 +86,30 @@ namespace LeoCalc
             }
             points[5] = days;
             points[6] = string.Join(", ", Lords(set, 1, 5, 9));
-            double elongation = set.PlanetDegree[2] - set.PlanetDegree[1];
-            points[7] = Panchang.Karan(elongation) + ", " + Panchang.Karan(elongation + 6d);
-            points[8] = "6, " + Panchang.Karan(elongation + 180d);
+            points[7] = (set.Rasi[0] - 1) + ", " + (set.Rasi[0] + 3) % 12 + ", " + (set.Rasi[0] + 7) % 12;
+            points[8] = (set.Rasi[2] - 1) + ", " + (set.Rasi[2] + 3) % 12 + ", " + (set.Rasi[2] + 7) % 12;
             points[11] = lord + ", " + lucky;
-            points[12] = lucky.ToString();
+            points[10] = lucky.ToString();
             points[17] = 3 * lord + ", " + (3 * lord + 1) + ", " + (3 * lord + 2);
-            foreach (int i in new[] { 9, 10, 13, 14, 15, 16, 18, 19 })
+            foreach (int i in new[] { 9, 12, 13, 14, 15, 16, 18, 19 })
                 points[i] = lord.ToString();
         }
 
         /// <summary>
         /// Sade sati table: rows 0-5 (TypeOfSadesati 1-6, see SadesatiHouses); per cycle I-III the
         /// dates of up to three spans (Saturn may leave and come back): From-To1, From1-To2,
-        /// From2-To, with "0" for a span that is not there.
+        /// From2-To, with "0" for a span that is not there; Result (1 friend .. 3 enemy: Saturn to
+        /// the lord of the sign it transits) and Area (the house from the Moon), both 1-based as
+        /// CallPrintSadesatiCalc gives them less one.
         /// </summary>
         public DataTable CallFillSadeSati()
         {
-            List<double[]>[][] cycles = SadesatiCycles(Teva.Chart());
+            SetClass set = Teva.Chart();
+            List<double[]>[][] cycles = SadesatiCycles(set);
             DataTable table = new DataTable();
             table.Columns.Add("TypeOfSadesati", typeof(int));
+            table.Columns.Add("Result", typeof(int));
+            table.Columns.Add("Area", typeof(int));
             foreach (string cycle in Cycles)
                 foreach (string column in CycleColumns)
                     table.Columns.Add(cycle + column);
@@ -111,6 +117,8 @@ namespace LeoCalc
             {
                 DataRow data = table.NewRow();
                 data["TypeOfSadesati"] = row + 1;
+                data["Result"] = Result(set, SadesatiHouses[row][0]) + 1;
+                data["Area"] = SadesatiHouses[row][0];
                 for (int c = 0; c < 3; c++)
                 {
                     List<double[]> spans = cycles[row][c];
@@ -155,11 +163,17 @@ namespace LeoCalc
                 }
                 else
                 {
-                    int lord = Astronomy.RLord((byte)((set.Rasi[2] + house - 2) % 12 + 1));
-                    ends[i] = (lord == 7 ? 0 : Teva.Relation(7, lord) - 1).ToString();
+                    ends[i] = Result(set, house).ToString();
                     starts[i] = (house - 1).ToString();
                 }
             }
+        }
+
+        /// <summary>Saturn's relation (0 friend .. 2 enemy) to the lord of a house counted from the Moon.</summary>
+        private static int Result(SetClass set, int house)
+        {
+            int lord = Astronomy.RLord((byte)((set.Rasi[2] + house - 2) % 12 + 1));
+            return lord == 7 ? 0 : Teva.Relation(7, lord) - 1;
         }
 
         /// <summary>Yoga karakas: lords of houses 1, 5, 9 and of 4, 7, 10; then lords of 6, 8, 12 and of 2, 3, 11.</summary>
