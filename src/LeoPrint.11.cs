@@ -617,12 +617,12 @@ namespace SolvoTix {
             currentTextBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             currentTextBlock.TextAlignment = System.Windows.TextAlignment.Justify;
             names = new string[2];
-            names[0] = maleSet.Name;
+            names[0] = LeoCalc.GlobalFunction.MaleSet.Name;
             names[1] = LeoCalc.GlobalFunction.ActiveSet.City;
             // Name and city are substituted only after fitting, so the fit was measured with the
             // placeholder text in their place. The same two strings go to PrintString
             // through names, to be drawn in the highlight font and colour.
-            patrika = patrika.Replace("<MaleName>", maleSet.Name).Replace("<MuCity>", LeoCalc.GlobalFunction.ActiveSet.City);
+            patrika = patrika.Replace("<MaleName>", LeoCalc.GlobalFunction.MaleSet.Name).Replace("<MuCity>", LeoCalc.GlobalFunction.ActiveSet.City);
             text = AppSettings.ExpandResourceTemplate(hindiResources.GetString("PrnLagnaPatrikaShloka"), ref hindiResources)[0];
             FormatTextShlok(text, (width * ScaleFactor), left, top, width, height);
             blankLineCount++;

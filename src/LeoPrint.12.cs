@@ -295,8 +295,8 @@ namespace SolvoTix
 
             // These values are passed to PrintString as highlight strings. They are captured before the
             // dash substitutions below, so an empty name stays empty in this list.
-            String[] highlights = new String[] { this.maleSet.City, this.femaleSet.City, AppSettings.DefaultStyleCache.GrandFatherName, femaleGrandFather, AppSettings.DefaultStyleCache.FatherName, femaleFather };
-            text = text.Replace("<MaleCity>", this.maleSet.City).Replace("<FemaleCity>", this.femaleSet.City);
+            String[] highlights = new String[] { LeoCalc.GlobalFunction.MaleSet.City, LeoCalc.GlobalFunction.FemaleSet.City, AppSettings.DefaultStyleCache.GrandFatherName, femaleGrandFather, AppSettings.DefaultStyleCache.FatherName, femaleFather };
+            text = text.Replace("<MaleCity>", LeoCalc.GlobalFunction.MaleSet.City).Replace("<FemaleCity>", LeoCalc.GlobalFunction.FemaleSet.City);
             // Each missing family name is printed as a dashed blank so the sentence still reads
             // with a gap to fill.
             if (AppSettings.DefaultStyleCache.GrandFatherName.Length > 0)

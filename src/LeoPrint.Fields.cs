@@ -53,6 +53,26 @@ namespace SolvoTix
             MonthNames2 = LoadResourceList("DBMonthNm");
             MonthNames3 = LoadResourceList("DBMonthNm");
             ItemNames2 = LoadResourceList("AstroAstItemNm");
+            monthNames = LoadResourceList("DBMonthNm");
+            StrMonth = LoadResourceList("PrnHrsStr");
+            KarakNames = LoadResourceList("AstroKarakNm");
+            DegreeLabels = LoadResourceList("AstroPlanetKarakNm");
+            AvasthaNamesA = LoadResourceList("AstroBaladiNm");
+            AvasthaNamesB = LoadResourceList("AstroJagradadiNm");
+            AvasthaNamesC = LoadResourceList("AstroDeeptadiNm");
+            ResultNames = LoadResourceList("AstroSadesatiResultNm");
+            AreaNames = LoadResourceList("AstroSadesatiAreaNm");
+            FavorableAreaNames = LoadResourceList("AstroAstRatnaGoodAreaNm");
+            // The remedy tables print the lord's colour to wear here, by body (Sun..Ketu).
+            DashaTypeNames = LoadResourceList("AstroAstFavColorNm");
+            MantraNames = LoadResourceList("AstroAstMantraNm");
+            flagTexts = LoadResourceList("Plus");
+            ghatakNames = LoadResourceList("AstroRasiNm");
+            predictionLabels = LoadResourceList("PrnYogaLabelStr");
+            // The chart format (1 North .. 5 Western) of the options, and the year of the
+            // almanac pages: the report's year, as the monthly headings take it.
+            chartStyle = AppSettings.ChartStyle;
+            startYear = AppSettings.StartTime.Year;
         }
 
         /// <summary>The print button appears once pages exist; it prints them.</summary>
@@ -76,16 +96,17 @@ namespace SolvoTix
         private string PageTitle, paperName, defaultBorder, borderName, borderValue, itemName;
         private int bodyRepeat, bracketIndex, valueIndex;
         private string[] pageRanges, packageNumbers;
-        private string predictionText, footerText, footerText2, currentKey, calendarType, chartTitle, chartSubtitle;
+        private string predictionText, footerText, footerText2, currentKey, calendarType = "", chartTitle, chartSubtitle;
 
         // The report being drawn: package mode, person set, dasha, chart and muhurta selections.
         private byte activeMode, layoutMode, setIndex, dashaType, chartStyle, CategoryIndex, kpNumber;
         private int lastSetIndex, chartSlot, dashaYear, dashaCount, SubIndex, startYear, currentMonth;
         private bool layoutReady, IsDisabled;
-        private LeoCalc.SetClass activeSet, ChartSettings, inputSet, maleSet, femaleSet;
+        private LeoCalc.SetClass activeSet = new LeoCalc.SetClass(), ChartSettings, inputSet;
         private LeoCalc.Astronomy astronomy;
         private LeoCalc.DtType birthDate;
-        private int birthDay, birthMonth, birthYear, maleRasiIndex, femaleRasiIndex;
+        // A rasi index below 0 means the person's rasi is not known.
+        private int birthDay, birthMonth, birthYear, maleRasiIndex = -1, femaleRasiIndex = -1;
         private string primaryNameKey, secondaryNameKey;
         private short BaseYear;
         private LeoCalc.Dashas dashaCalculator;
@@ -111,9 +132,13 @@ namespace SolvoTix
         private double altCanvasWidth, altCanvasHeight, altDesignWidth, altDesignHeight, altUnitX, altUnitY;
         private double leftOffset, topOffset, headerOffset, footerOffset, leftPadding, marginTop, marginRight, marginBottom;
         private double fontScale, blankLineCount, englishFontSize;
-        private int blockHeight, CursorLine, overflowState, LineSpacing, rightPadding, ExtraPadding, WrapStart;
-        private static double labelIndent, BorderCornerRadius;
-        private static bool ShowBorder;
+        // CursorLine is the line height the text fitting starts from and returns to (22).
+        // labelIndent and rightPadding keep cell texts off the table's border lines; the rules
+        // round their corners as the period tables do (3). Tables are ruled unless a page item's
+        // settings say "R:0".
+        private int blockHeight, CursorLine = 22, overflowState, LineSpacing = 22, rightPadding = 5, ExtraPadding, WrapStart;
+        private static double labelIndent = 5, BorderCornerRadius = 3;
+        private static bool ShowBorder = true;
 
         // Fonts of the font scheme and the sizes derived from it.
         private PrintTheme Fonts;
