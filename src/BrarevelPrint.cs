@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 namespace SolvoTix
 {
-    public sealed partial class BrarevelPrint : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public sealed partial class LeoPrint : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
     {
         //宝石と星宿・アイテムの表
         private void BuildStoneGridLayout(double left, double right, double top, double bottom, double width, double height)
@@ -371,7 +371,7 @@ namespace SolvoTix
         {
             // lastRow + 1 is passed, so the lines reach past the last planet row to close the
             // table.
-            AddHorizontalLines(ref grid, 0, lastRow + 1, lastColumn);
+            AddColumnLines(ref grid, 0, lastRow + 1, lastColumn);
             int[] columns = new int[1];
             AddVerticalLines(ref grid, columns, lastColumn + 1, 1);
             AddDividers(ref grid, 1, lastColumn + 1, lastRow);

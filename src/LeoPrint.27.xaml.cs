@@ -4,8 +4,6 @@ using System.Text;
 using System.Data;
 using System.Windows;
 using LeoCalc;
-using LeoControls;
-using CityDBLib;
 using System.Printing;
 using System.Windows.Xps;
 using System.Windows.Xps.Serialization;
@@ -14,8 +12,6 @@ using System.Windows.Documents.Serialization;
 using System.Windows.Controls;
 using System.Collections;
 using System.Management;
-using lido = LeoControls.CalendarData;
-using LeoControls;
 using System.Windows.Media;
 using System.Windows.Documents;
 using System.Drawing;
@@ -613,7 +609,7 @@ namespace SolvoTix
 				int lineColumns = 3;
 				// Grid lines and dividers are added after all rows exist, because they are given
 				// the final row count.
-				AddGridLines( ref table, 3, rowIndex + 1, lineColumns );
+				AddColumnLines( ref table, 3, rowIndex + 1, lineColumns );
 				AddDividers(ref table, 4, lineColumns + 1, rowIndex);
 				
 				// Nesting must stay table in frame, frame in viewbox, viewbox in host. This

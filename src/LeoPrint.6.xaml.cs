@@ -199,11 +199,11 @@ namespace SolvoTix
 
             // Lines are formatted before the grid is placed into the Border, while it is still a
             // standalone element that these helpers can modify through ref.
-            FormatLines3(ref Strength_Main_Grid, 2, Strength_Main_Grid_RowPos + 1, lastRow);
+            AddColumnLines(ref Strength_Main_Grid, 2, Strength_Main_Grid_RowPos + 1, lastRow);
             int[] columlnNos = new int[2] { 1, 2 };
-            FormatColumns3(ref Strength_Main_Grid, columlnNos, lastRow + 1, 2);
+            AddVerticalLines(ref Strength_Main_Grid, columlnNos, lastRow + 1, 2);
 
-            FormatRow(ref Strength_Main_Grid, 3, lastRow + 1, Strength_Main_Grid_RowPos);
+            AddDividers(ref Strength_Main_Grid, 3, lastRow + 1, Strength_Main_Grid_RowPos);
 
             iBorder.Child = Strength_Main_Grid;
             overallViewbox.Child = iBorder;       // Table Viewbox
@@ -316,8 +316,7 @@ namespace SolvoTix
             FriendShip_Main_Grid.RowDefinitions.Add(new RowDefinition());
             FriendShip_Main_Grid_RowPos++;
 
-            // columnHeaders is set here but is not read anywhere else in this method. The corner
-            // cell text comes from FriendshipHeaders.
+            // The corner cell text comes from columnHeaders.
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
 
             printTextBlock = new TextBlock();
@@ -331,7 +330,7 @@ namespace SolvoTix
 
             printTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             printTextBlock.VerticalAlignment = VerticalAlignment.Center;
-            printTextBlock.Text = FriendshipHeaders[0];
+            printTextBlock.Text = columnHeaders[0];
             FriendShip_Main_Grid.Children.Add(printTextBlock);
 
             for (byte col = 1; col <= 9; col++)
@@ -404,10 +403,10 @@ namespace SolvoTix
                 // strength page.
                 byte lastRow = 9;
 
-                FormatLines3(ref FriendShip_Main_Grid, 2, FriendShip_Main_Grid_RowPos + 1, lastRow);
+                AddColumnLines(ref FriendShip_Main_Grid, 2, FriendShip_Main_Grid_RowPos + 1, lastRow);
                 int[] columlnNos = { 1, 2 };
-                FormatColumns3(ref FriendShip_Main_Grid, columlnNos, lastRow + 1, 2);
-                FormatRow(ref FriendShip_Main_Grid, 3, lastRow + 1, FriendShip_Main_Grid_RowPos);
+                AddVerticalLines(ref FriendShip_Main_Grid, columlnNos, lastRow + 1, 2);
+                AddDividers(ref FriendShip_Main_Grid, 3, lastRow + 1, FriendShip_Main_Grid_RowPos);
 
                 iBorder.Child = FriendShip_Main_Grid;
                 overallViewbox.Child = iBorder;       // Table Viewbox

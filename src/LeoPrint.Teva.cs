@@ -143,7 +143,7 @@ namespace SolvoTix
             string[] cellTexts = new string[6] { Separator2 + Separator2 + Separator2, AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[1], Separator2 + Separator2 + Separator2, AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources)[3], Separator2 + Separator2 + Separator2, Separator2 + Separator2 + Separator2 };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            // columnHeaders is assigned only by this variant, and nothing shown here reads it.
+            // The corner cell below takes columnHeaders[0].
             columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
@@ -155,9 +155,9 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            // The corner cell comes from FriendshipHeaders[0], while the column headers use
+            // The corner cell comes from columnHeaders[0], while the column headers use
             // planetNames2.
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {
@@ -229,7 +229,7 @@ namespace SolvoTix
                 // rowIndex + 1 is the total row count, 12: two title rows, one header row and nine
                 // planet rows. columnCount + 1 is the total column count, 10, because the label
                 // column comes on top of the nine planets.
-                AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+                AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
                 AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
                 AddDividers(ref grid, 3, columnCount + 1, rowIndex);
                 // The grid lines are added before the grid is attached, so they live in the same
@@ -364,6 +364,7 @@ namespace SolvoTix
             };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.FontSize = HeaderFontSize;
@@ -374,7 +375,7 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {
@@ -432,7 +433,7 @@ namespace SolvoTix
                 border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 int columnCount = 9;
-                AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+                AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
                 AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
                 AddDividers(ref grid, 3, columnCount + 1, rowIndex);
                 border.Child = grid;
@@ -562,6 +563,7 @@ namespace SolvoTix
             };
             grid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
+            columnHeaders = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnFriendship"), ref Resources);
             textBlock = new TextBlock();
             textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.FontSize = HeaderFontSize;
@@ -572,7 +574,7 @@ namespace SolvoTix
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Text = FriendshipHeaders[0];
+            textBlock.Text = columnHeaders[0];
             grid.Children.Add(textBlock);
             for (byte column = 1; column <= 9; column++)
             {
@@ -635,7 +637,7 @@ namespace SolvoTix
             int columnCount = 9;
             // The arguments are the same as in the wide tables: 12 rows in all and 10 columns in
             // all.
-            AddGridLines(ref grid, 2, rowIndex + 1, columnCount);
+            AddColumnLines(ref grid, 2, rowIndex + 1, columnCount);
             AddVerticalLines(ref grid, new int[2] { 1, 2 }, columnCount + 1, 2);
             AddDividers(ref grid, 3, columnCount + 1, rowIndex);
             border.Child = grid;
@@ -649,7 +651,7 @@ namespace SolvoTix
         /// </summary>
         private void BuildDefaultGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            BuildTitleBlock(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[10], left, right, top, bottom, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("TevaAvakhadaOptNm"), ref Resources)[10], left, right, top, bottom, width, height);
         }
     }
 }
