@@ -212,9 +212,9 @@ namespace SolvoTix {
             
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = headerFontSize;
-            tb.FontFamily = Fonts.HeadingFamily;
+            tb.FontFamily = Fonts.ThemeFontFamily11;
             tb.FontWeight = System.Windows.FontWeights.Bold;
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(tb, (iGrRow - 1));
             System.Windows.Controls.Grid.SetRowSpan(tb, 2);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -237,7 +237,7 @@ namespace SolvoTix {
             for (int i = 0; (i < columnHeaders.Length); i = (i + 1)) {
                 j = (j + 2);
                 tb = new System.Windows.Controls.TextBlock();
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 System.Windows.Controls.Grid.SetColumnSpan(tb, 2);
@@ -248,19 +248,19 @@ namespace SolvoTix {
                 run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
                 run.FontSize = ValueFontSize;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.FontFamily = Fonts.ValueFamily;
+                run.FontFamily = Fonts.ThemeFontFamily21;
                 tb.Inlines.Add(run);
                 // The superscript run is half the value font size, with the same family.
                 run = new System.Windows.Documents.Run("o");
                 run.BaselineAlignment = System.Windows.BaselineAlignment.Superscript;
                 run.FontSize = (ValueFontSize * 0.5);
-                run.FontFamily = Fonts.ValueFamily;
+                run.FontFamily = Fonts.ThemeFontFamily21;
                 tb.Inlines.Add(run);
                 run = new System.Windows.Documents.Run("N");
                 run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
                 run.FontSize = ValueFontSize;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.FontFamily = Fonts.ValueFamily;
+                run.FontFamily = Fonts.ThemeFontFamily21;
                 tb.Inlines.Add(run);
                 gg.Children.Add(tb);
             }
@@ -272,8 +272,8 @@ namespace SolvoTix {
             gg.RowDefinitions[iGrRow].Height = new System.Windows.GridLength((18 * MaxScale));
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = bodyFontSize;
-            tb.FontFamily = Fonts.HeadingFamily;
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+            tb.FontFamily = Fonts.ThemeFontFamily11;
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(tb, iGrRow);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -302,8 +302,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = bodyFontSize;
-                tb.FontFamily = Fonts.HeadingFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                tb.FontFamily = Fonts.ThemeFontFamily11;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -314,8 +314,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = bodyFontSize;
-                tb.FontFamily = Fonts.HeadingFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                tb.FontFamily = Fonts.ThemeFontFamily11;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -772,7 +772,7 @@ namespace SolvoTix {
                     brdr = new System.Windows.Controls.Border();
                     brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
                     brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     System.Windows.Controls.Grid.SetRow(brdr, iGrRow);
@@ -783,7 +783,7 @@ namespace SolvoTix {
                     for (c = 0; (c < xc.Length); c = (c + 1)) {
                         brdr = new System.Windows.Controls.Border();
                         brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                        brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                        brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -801,9 +801,9 @@ namespace SolvoTix {
                     gg.RowDefinitions[iGrRow].Height = new System.Windows.GridLength((18 * MaxScale));
                     tb = new System.Windows.Controls.TextBlock();
                     tb.FontSize = TitleFontSize;
-                    tb.FontFamily = Fonts.BoldFamily;
+                    tb.FontFamily = Fonts.ThemeFontFamily06;
                     tb.FontWeight = System.Windows.FontWeights.Bold;
-                    tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                    tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                     System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                     System.Windows.Controls.Grid.SetColumn(tb, 0);
                     System.Windows.Controls.Grid.SetColumnSpan(tb, 15);
@@ -822,7 +822,7 @@ namespace SolvoTix {
                     brdr = new System.Windows.Controls.Border();
                     brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
                     brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                    brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -839,8 +839,8 @@ namespace SolvoTix {
                 j = 0;
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -852,8 +852,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -864,8 +864,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -876,8 +876,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -888,8 +888,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -900,8 +900,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -912,8 +912,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -924,8 +924,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -936,8 +936,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -948,8 +948,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -960,8 +960,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -972,8 +972,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -984,8 +984,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -996,8 +996,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1008,8 +1008,8 @@ namespace SolvoTix {
                 j = (j + 1);
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = ValueFontSize;
-                tb.FontFamily = Fonts.ValueFamily;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ValueColor);
+                tb.FontFamily = Fonts.ThemeFontFamily21;
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(tb, iGrRow);
                 System.Windows.Controls.Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1023,7 +1023,7 @@ namespace SolvoTix {
             for (int c2 = 0; (c2 < xc.Length); c2 = (c2 + 1)) {
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, y);
@@ -1036,7 +1036,7 @@ namespace SolvoTix {
             brdr = new System.Windows.Controls.Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             // Row 2 gets a rule at its top and another at its bottom, framing the degree-label
@@ -1049,7 +1049,7 @@ namespace SolvoTix {
             brdr = new System.Windows.Controls.Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1061,7 +1061,7 @@ namespace SolvoTix {
             // The last row gets both a top and a bottom rule. The bottom rule closes the table.
             brdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
             brdr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
-            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+            brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(brdr, iGrRow);
@@ -1075,7 +1075,7 @@ namespace SolvoTix {
             if ((ShowBorder == false)) {
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1085,7 +1085,7 @@ namespace SolvoTix {
                 
                 brdr = new System.Windows.Controls.Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(brdr, 2);
@@ -1099,7 +1099,7 @@ namespace SolvoTix {
             bordr = new System.Windows.Controls.Border();
             if ((ShowBorder == true)) {
                 bordr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.LineColor);
+                bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 bordr.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
             

@@ -169,13 +169,13 @@ namespace SolvoTix
 
                 textBlock.FontSize = LabelFontSize;
 
-                textBlock.FontFamily = Fonts.LabelFontFamily;
+                textBlock.FontFamily = Fonts.ThemeFontFamily03;
 
-                textBlock.FontWeight = GetFontWeight(Fonts.LabelFont);
+                textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
 
-                textBlock.FontStyle = GetFontStyle(Fonts.LabelFont);
+                textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
 
-                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.LabelColor);
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
 
                 System.Windows.Controls.Grid.SetRow(textBlock, row);
 
@@ -199,13 +199,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -229,13 +229,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -259,13 +259,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -289,13 +289,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -319,13 +319,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -350,13 +350,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -380,13 +380,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -420,13 +420,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -475,13 +475,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -519,13 +519,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -562,13 +562,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -609,13 +609,13 @@ namespace SolvoTix
 
                 textBlock.FontSize = LabelFontSize;
 
-                textBlock.FontFamily = Fonts.LabelFontFamily;
+                textBlock.FontFamily = Fonts.ThemeFontFamily03;
 
-                textBlock.FontWeight = GetFontWeight(Fonts.LabelFont);
+                textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
 
-                textBlock.FontStyle = GetFontStyle(Fonts.LabelFont);
+                textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
 
-                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.LabelColor);
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
 
                 Grid.SetRow(textBlock, row);
 
@@ -650,13 +650,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -690,13 +690,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -735,13 +735,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -777,13 +777,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -808,13 +808,13 @@ namespace SolvoTix
 
             textBlock.FontSize = ValueFontSize;
 
-            textBlock.FontFamily = Fonts.ValueFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily21;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -838,13 +838,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -881,13 +881,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -911,13 +911,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -941,13 +941,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -971,13 +971,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -1003,13 +1003,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -1034,13 +1034,13 @@ namespace SolvoTix
 
             textBlock.FontSize = LabelFontSize;
 
-            textBlock.FontFamily = Fonts.LabelFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily03;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.LabelFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle03);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.LabelFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle03);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.LabelColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
 
             Grid.SetRow(textBlock, row);
 
@@ -1067,13 +1067,13 @@ namespace SolvoTix
 
             textBlock.FontSize = bodyFontSize;
 
-            textBlock.FontFamily = Fonts.TextFontFamily;
+            textBlock.FontFamily = Fonts.ThemeFontFamily05;
 
-            textBlock.FontWeight = GetFontWeight(Fonts.ValueFont);
+            textBlock.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
 
-            textBlock.FontStyle = GetFontStyle(Fonts.ValueFont);
+            textBlock.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
 
-            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ValueColor);
+            textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
             Grid.SetRow(textBlock, row);
 
@@ -1097,7 +1097,7 @@ namespace SolvoTix
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
 
-                border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+                border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 
                 border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }

@@ -165,9 +165,9 @@ namespace SolvoTix
                 {
                     mT = new TextBlock();
 
-                    mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.fMarg;
-                    mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                    mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.ThemeFontFamily08;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, (int)mPrnNdx);
 
@@ -193,8 +193,8 @@ namespace SolvoTix
 
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -205,8 +205,8 @@ namespace SolvoTix
 
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1); Grid.SetColumnSpan(mT, 2);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -222,8 +222,8 @@ namespace SolvoTix
 
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
 
@@ -235,8 +235,8 @@ namespace SolvoTix
 
                 mT = new TextBlock();
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
 
@@ -256,9 +256,9 @@ namespace SolvoTix
                     mDatStr = DateTable.Rows[mRow][0].ToString();
                     mT = new TextBlock();
 
-                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
-                    mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.ThemeFontFamily21;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -295,9 +295,9 @@ namespace SolvoTix
                     mDatStr = TimeTable.Rows[mPrnNdx][0].ToString();
                     mT = new TextBlock();
 
-                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
-                    mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.ThemeFontFamily21;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -310,9 +310,9 @@ namespace SolvoTix
                     mDatStr = TimeTable.Rows[mPrnNdx][1].ToString();
                     mT = new TextBlock();
 
-                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.fNX;
-                    mT.FontWeight = GetFontWeight(Fonts.mNXBld); mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontSize = ValueFontSize; mT.FontFamily = Fonts.ThemeFontFamily21;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -327,9 +327,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 3);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -362,10 +362,10 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX;
-                    mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 4);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -376,9 +376,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 5);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -391,9 +391,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 6);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -406,9 +406,9 @@ namespace SolvoTix
                     //Nakshatra
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 7);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -428,7 +428,7 @@ namespace SolvoTix
                 if (ShowBorder)
                 {
                     mC_Border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.mBckColor);
+                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     mC_Border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 }
 
@@ -571,9 +571,9 @@ namespace SolvoTix
                 {
                     mT = new TextBlock();
 
-                    mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.fMarg;
-                    mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                    mT.FontSize = HeaderFontSize; mT.FontFamily = Fonts.ThemeFontFamily08;
+                    mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, (int)mPrnNdx);
 
@@ -600,8 +600,8 @@ namespace SolvoTix
                 mT = new TextBlock();
 
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 2);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -613,8 +613,8 @@ namespace SolvoTix
                 mT = new TextBlock();
 
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 8);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -626,8 +626,8 @@ namespace SolvoTix
                 mT = new TextBlock();
 
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 9);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -639,8 +639,8 @@ namespace SolvoTix
                 mT = new TextBlock();
 
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 10);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -652,8 +652,8 @@ namespace SolvoTix
                 mT = new TextBlock();
 
                 mT.FontSize = HeaderFontSize;
-                mT.FontFamily = Fonts.fMarg; mT.FontWeight = GetFontWeight(Fonts.mHDBld); mT.FontStyle = GetFontStyle(Fonts.mHDBld);
-                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mDateColor);
+                mT.FontFamily = Fonts.ThemeFontFamily08; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle08); mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle08);
+                mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
                 Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 12);
                 mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -713,9 +713,9 @@ namespace SolvoTix
                     mT = new TextBlock();
 
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 0);
                     mT.HorizontalAlignment = HorizontalAlignment.Left;
@@ -733,9 +733,9 @@ namespace SolvoTix
                     mT = new TextBlock();
 
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 1);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -771,46 +771,46 @@ namespace SolvoTix
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
                     mT.VerticalAlignment = VerticalAlignment.Center;
 
-                    // One TextBlock is built from several Runs so that numbers and dashes use fNX
-                    // while names use fNT. The cell reads number, dash, month name from rashiNames
+                    // One TextBlock is built from several Runs so that numbers and dashes use ThemeFontFamily21
+                    // while names use ThemeFontFamily05. The cell reads number, dash, month name from rashiNames
                     // indexed by Mah, dash, then tsMahNm.
                     Run yn = new Run();
-                    yn.FontFamily = Fonts.fNX;
+                    yn.FontFamily = Fonts.ThemeFontFamily21;
                     yn.Text = mDatStr;
                     yn.FontSize = ValueFontSize;
-                    yn.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    yn.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    yn.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    yn.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     mT.Inlines.Add(yn);
 
                     yn = new Run();
                     yn.FontSize = bodyFontSize;
-                    yn.FontFamily = Fonts.fNT;
-                    yn.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    yn.FontStyle = GetFontStyle(Fonts.mNXBld);
+                    yn.FontFamily = Fonts.ThemeFontFamily05;
+                    yn.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    yn.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                     yn.Text = rashiNames[(int)MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Mah];
-                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     mT.Inlines.Add(yn);
 
                     yn = new Run();
-                    yn.FontFamily = Fonts.fNX;
+                    yn.FontFamily = Fonts.ThemeFontFamily21;
                     yn.FontSize = ValueFontSize;
-                    yn.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    yn.FontStyle = GetFontStyle(Fonts.mNXBld);
+                    yn.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    yn.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                     yn.Text = "-";
-                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     mT.Inlines.Add(yn);
 
                     yn = new Run();
                     yn.FontSize = bodyFontSize;
-                    yn.FontFamily = Fonts.fNT;
-                    yn.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    yn.FontStyle = GetFontStyle(Fonts.mNXBld);
+                    yn.FontFamily = Fonts.ThemeFontFamily05;
+                    yn.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    yn.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
                     yn.Text = tsMahNm;
-                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    yn.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     mT.Inlines.Add(yn);
 
@@ -822,9 +822,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 3);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -840,9 +840,9 @@ namespace SolvoTix
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
 
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 4);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -876,9 +876,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 5);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -905,9 +905,9 @@ namespace SolvoTix
                     //Lagna
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 7);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -923,9 +923,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 8);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -939,9 +939,9 @@ namespace SolvoTix
                     mT = new TextBlock();
 
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 9);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -951,9 +951,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 10);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -965,9 +965,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = ValueFontSize;
-                    mT.FontFamily = Fonts.fNX; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily21; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 11);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -977,9 +977,9 @@ namespace SolvoTix
 
                     mT = new TextBlock();
                     mT.FontSize = bodyFontSize;
-                    mT.FontFamily = Fonts.fNT; mT.FontWeight = GetFontWeight(Fonts.mNXBld);
-                    mT.FontStyle = GetFontStyle(Fonts.mNXBld);
-                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.mTableValuesColor);
+                    mT.FontFamily = Fonts.ThemeFontFamily05; mT.FontWeight = GetFontWeight(Fonts.ThemeTextStyle05);
+                    mT.FontStyle = GetFontStyle(Fonts.ThemeTextStyle05);
+                    mT.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 
                     Grid.SetRow(mT, tRow); Grid.SetColumn(mT, 12);
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
@@ -994,7 +994,7 @@ namespace SolvoTix
                 if (ShowBorder)
                 {
                     mC_Border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.mBckColor);
+                    mC_Border.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     mC_Border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 }
 

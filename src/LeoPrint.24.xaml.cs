@@ -216,9 +216,9 @@ namespace SolvoTix
 
             Label1 = new TextBlock();
             Label1.FontSize = (double)headerFontSize;
-            Label1.FontFamily = Fonts.OctoberFont;
+            Label1.FontFamily = Fonts.ThemeFontFamily11;
             Label1.FontWeight = FontWeights.Bold;
-            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             Grid.SetRow(Label1, Cell_DR - 1);
             Grid.SetRowSpan(Label1, 2);
             Grid.SetColumn(Label1, 0);
@@ -244,9 +244,9 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)TitleFontSize;
-                Label1.FontFamily = Fonts.OctoberFont;
+                Label1.FontFamily = Fonts.ThemeFontFamily11;
                 Label1.FontWeight = FontWeights.Bold;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Grid.SetColumnSpan(Label1, 2);
@@ -264,8 +264,8 @@ namespace SolvoTix
 
             Label1 = new TextBlock();
             Label1.FontSize = (double)bodyFontSize;
-            Label1.FontFamily = Fonts.OctoberFont;                        
-            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+            Label1.FontFamily = Fonts.ThemeFontFamily11;                        
+            Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             Grid.SetRow(Label1, Cell_DR);
             Grid.SetColumn(Label1, 0);
             Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -292,8 +292,8 @@ namespace SolvoTix
 
                Label1 = new TextBlock();
                 Label1.FontSize = (double)bodyFontSize;
-                Label1.FontFamily = Fonts.OctoberFont;                
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+                Label1.FontFamily = Fonts.ThemeFontFamily11;                
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -305,8 +305,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)bodyFontSize;
-                Label1.FontFamily = Fonts.OctoberFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+                Label1.FontFamily = Fonts.ThemeFontFamily11;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, SubCellCount);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -729,7 +729,7 @@ namespace SolvoTix
                     XBorder = new Border();
                     XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
                     XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(XBorder,Cell_DR);
@@ -748,7 +748,7 @@ namespace SolvoTix
 
                         XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
 
-                        XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                        XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 
                         XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 
@@ -772,9 +772,9 @@ namespace SolvoTix
 
                     Label1 = new TextBlock();
                     Label1.FontSize = (double)TitleFontSize;
-                    Label1.FontFamily = Fonts.TitleFont;
+                    Label1.FontFamily = Fonts.ThemeFontFamily06;
                     Label1.FontWeight = FontWeights.Bold;
-                    Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.BorderColor);
+                    Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                     Grid.SetRow(Label1, Cell_DR);
                     Grid.SetColumn(Label1, 0);
                     Grid.SetColumnSpan(Label1, TotCol + 6);
@@ -791,7 +791,7 @@ namespace SolvoTix
                     XBorder = new Border();
                     XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
                     XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                    XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(XBorder, StRowGripLine);
@@ -813,8 +813,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;                
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;                
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -827,8 +827,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -840,8 +840,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -853,8 +853,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -866,8 +866,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -879,8 +879,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -892,8 +892,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -905,8 +905,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -918,8 +918,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -931,8 +931,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -944,8 +944,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -957,8 +957,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -970,8 +970,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -983,8 +983,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -996,8 +996,8 @@ namespace SolvoTix
 
                 Label1 = new TextBlock();
                 Label1.FontSize = (double)ValueFontSize;
-                Label1.FontFamily = Fonts.LatinFont;
-                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.Tahiti);
+                Label1.FontFamily = Fonts.ThemeFontFamily21;
+                Label1.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 Grid.SetRow(Label1, Cell_DR);
                 Grid.SetColumn(Label1, TotCol1);
                 Label1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1014,7 +1014,7 @@ namespace SolvoTix
 
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
 
-                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 
@@ -1033,7 +1033,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(XBorder, 2);
@@ -1044,7 +1044,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(XBorder, 2);
@@ -1056,7 +1056,7 @@ namespace SolvoTix
             XBorder = new Border();
             XBorder.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
             XBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
-            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+            XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(XBorder, Cell_DR);
@@ -1071,7 +1071,7 @@ namespace SolvoTix
             {
                 XBorder = new Border();
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
-                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(XBorder, 2);
@@ -1081,7 +1081,7 @@ namespace SolvoTix
 
                 XBorder = new Border();
                 XBorder.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
-                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                XBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 XBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 XBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(XBorder, 2);
@@ -1098,7 +1098,7 @@ namespace SolvoTix
             {
                 TableBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 
-                TableBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.Shade45);
+                TableBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 
                 TableBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
             }            

@@ -629,7 +629,7 @@ namespace SolvoTix
                 fontScale = MaxScale;
             }
 
-            // A non-zero LayoutMode selects the Hindi text and PrimaryFont throughout. That mode
+            // A non-zero LayoutMode selects the Hindi text and ThemeFontFamily11 throughout. That mode
             // also uses a larger heading and a smaller bracket size. Font sizes are cut to whole
             // numbers after scaling. For example, (10 - 1 + 0) × 1.5 = 13.5 becomes 13.
             if (LayoutMode != 0)
@@ -705,8 +705,8 @@ namespace SolvoTix
 
             if (LayoutMode != 0)
             {
-                // This text is in a legacy-encoded font and shows correctly only in PrimaryFont.
-                // It is never rendered with LatinFont.
+                // This text is in a legacy-encoded font and shows correctly only in ThemeFontFamily11.
+                // It is never rendered with ThemeFontFamily21.
                 text = "ekfld ozr";
             }
 
@@ -716,7 +716,7 @@ namespace SolvoTix
             if (LayoutMode != 0)
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
                 Grid.SetColumn(textBlock, 0);
@@ -725,8 +725,8 @@ namespace SolvoTix
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = headerFontSize;
-                run.FontFamily = Fonts.PrimaryFont;
-                run.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                run.FontFamily = Fonts.ThemeFontFamily11;
+                run.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = text;
                 textBlock.Inlines.Add(run);
@@ -736,8 +736,8 @@ namespace SolvoTix
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = headerFontSize;
-                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
-                textBlock.FontFamily = Fonts.LatinFont;
+                textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
+                textBlock.FontFamily = Fonts.ThemeFontFamily21;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
@@ -857,7 +857,7 @@ namespace SolvoTix
             if (LayoutMode != 0)
             {
                 // These are the same eleven titles for LayoutMode != 0. They are encoded for
-                // PrimaryFont, and the order must match the English list.
+                // ThemeFontFamily11, and the order must match the English list.
                 festivalTitles = new String[11]
                 {
                     "x.ks'k prqFkhZ ¼'kqDy i{k½",
@@ -893,13 +893,13 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex1]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.ThemeColor33);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -922,33 +922,33 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         // The year label is element [3] of the expanded PrnPanchEkadashiRpt
                         // template, followed by the year. The brackets around it are separate runs
-                        // in LatinFont at ValueFontSize, while the label uses PrimaryFont.
+                        // in ThemeFontFamily21 at ValueFontSize, while the label uses ThemeFontFamily11.
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                             Convert.ToInt32(festivalRows[entryIndex1]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = "(";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = text;
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = ")";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -967,13 +967,13 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = festivalRows[entryIndex1]["FestivalValue"].ToString();
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -985,8 +985,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         // Vaar is the weekday index Panchang returned, used directly as an index
@@ -1001,8 +1001,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1040,13 +1040,13 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex2]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.ThemeColor33);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1064,30 +1064,30 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex2]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = "(";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = text;
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = ")";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1104,13 +1104,13 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = festivalRows[entryIndex2]["FestivalValue"].ToString();
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1122,8 +1122,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex2]["Vaar"])];
@@ -1136,8 +1136,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1170,13 +1170,13 @@ namespace SolvoTix
 
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.ThemeColor33);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1194,30 +1194,30 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex3]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = "(";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = text;
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = ")";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1234,13 +1234,13 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = festivalRows[entryIndex3]["FestivalValue"].ToString();
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1252,8 +1252,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex3]["Vaar"])];
@@ -1266,8 +1266,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1300,13 +1300,13 @@ namespace SolvoTix
                         lastFestivalType = Convert.ToInt32(festivalRows[entryIndex4]["FestivalType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.HeaderFillColor);
+                        cell.Background = new SolidColorBrush(AppSettings.WebTheme.ThemeColor33);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1324,30 +1324,30 @@ namespace SolvoTix
                     {
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                        cell.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " +
                         Convert.ToInt32(festivalRows[entryIndex4]["Year"]);
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeadingColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = "(";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = text;
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         run = new Run();
                         run.Text = ")";
-                        run.FontFamily = Fonts.LatinFont;
+                        run.FontFamily = Fonts.ThemeFontFamily21;
                         run.FontSize = ValueFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1364,13 +1364,13 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                         textBlock.Margin = new Thickness(3, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         run.Text = festivalRows[entryIndex4]["FestivalValue"].ToString();
-                        run.FontFamily = Fonts.PrimaryFont;
+                        run.FontFamily = Fonts.ThemeFontFamily11;
                         run.FontSize = bodyFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1382,8 +1382,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         textBlock.Text = WeekdayNames[Convert.ToInt32(festivalRows[entryIndex4]["Vaar"])];
@@ -1396,8 +1396,8 @@ namespace SolvoTix
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = bodyFontSize;
-                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
-                        textBlock.FontFamily = Fonts.PrimaryFont;
+                        textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
+                        textBlock.FontFamily = Fonts.ThemeFontFamily11;
                         textBlock.Margin = new Thickness(3, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1422,7 +1422,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 2);
@@ -1433,7 +1433,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 2);
@@ -1444,7 +1444,7 @@ namespace SolvoTix
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
             line.CornerRadius = new CornerRadius(BorderCornerRadius);
-            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+            line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             // rowIndex - 1 is row 1, so this rule runs under the heading.
@@ -1461,7 +1461,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1477,7 +1477,7 @@ namespace SolvoTix
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1487,7 +1487,7 @@ namespace SolvoTix
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -1498,7 +1498,7 @@ namespace SolvoTix
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
                 line.CornerRadius = new CornerRadius(BorderCornerRadius);
-                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, rowIndex);
@@ -1514,7 +1514,7 @@ namespace SolvoTix
             if (ShowBorder)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                outerBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+                outerBorder.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 outerBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 

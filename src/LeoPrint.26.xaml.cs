@@ -649,8 +649,8 @@ namespace SolvoTix
             text = "Rasi Entry/Retrogression/Combustion"; if (LayoutMode != 0) text = "lw;kZfn xzg¨a dk jkf'k Áos'k@mn;&vLr@oØh&ekxhZ";
             // The title spans rows 0 and 1 across all columns. The Hindi text goes in a Run with
             // the Hindi font; the English title uses the other font.
-            if (LayoutMode != 0) { var title = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; var titleRun = new System.Windows.Documents.Run { FontSize = headerFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text, }; title.Inlines.Add(titleRun); mainGrid.Children.Add(title); }
-            else { var title = new TextBlock { FontSize = headerFontSize, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontFamily = Fonts.lx, FontWeight = FontWeights.Bold, }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; title.Text = text; mainGrid.Children.Add(title); }
+            if (LayoutMode != 0) { var title = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; var titleRun = new System.Windows.Documents.Run { FontSize = headerFontSize, FontFamily = Fonts.ThemeFontFamily11, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, Text = text, }; title.Inlines.Add(titleRun); mainGrid.Children.Add(title); }
+            else { var title = new TextBlock { FontSize = headerFontSize, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontFamily = Fonts.ThemeFontFamily21, FontWeight = FontWeights.Bold, }; Grid.SetRow(title, rowNo - 1); Grid.SetRowSpan(title, 2); Grid.SetColumn(title, 0); Grid.SetColumnSpan(title, columnCount); title.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; title.VerticalAlignment = VerticalAlignment.Center; title.Text = text; mainGrid.Children.Add(title); }
 
 
             
@@ -660,11 +660,11 @@ namespace SolvoTix
             mainGrid.RowDefinitions[2].Height = new GridLength(16 * MaxScale); //  ROW COl Header Panchang
             text = "Rasi Entry"; if (LayoutMode != 0) text = "jkf'k Áos'k";
 
-            var border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2); mainGrid.Children.Add(border);
+            var border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor33), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.ThemeFontFamily11, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2); mainGrid.Children.Add(border);
             text = "Rise-Set"; if (LayoutMode != 0) text = "mn;&vLr";
-            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 2); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor33), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.ThemeFontFamily11, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 2); mainGrid.Children.Add(border);
             text = "Retro-Direct"; if (LayoutMode != 0) text = "oØh&ekxhZ";
-            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.kt, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 3); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor33), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontSize = TitleFontSize, FontFamily = Fonts.ThemeFontFamily11, Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, Text = text } } }, }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 3); mainGrid.Children.Add(border);
 
             mainGrid.RowDefinitions.Add(new RowDefinition()); rowNo++;        //  *RowNo 3    
             // Row 3 holds all four inner grids. Their row counts were fixed from the table counts,
@@ -709,7 +709,7 @@ namespace SolvoTix
                     // Planets 8 and 9 take their names from the AstroPlanetPanchang template
                     // rather than planetNames.
                     planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]); text = planetNames[planetNo]; if (planetNo == 8) text = AppSettings.ExpandResourceTemplate(Resources.GetString("AstroPlanetPanchang"), ref Resources)[0]; else if (planetNo == 9) text = AppSettings.ExpandResourceTemplate(Resources.GetString("AstroPlanetPanchang"), ref Resources)[1];
-                    var header = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.kt, FontSize = bodyFontSize, Text = text } }, }, };
+                    var header = new Border { BorderThickness = new Thickness(0, 0.25, 0, 0.25), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.ThemeFontFamily11, FontSize = bodyFontSize, Text = text } }, }, };
                     Grid.SetColumn(header, 0); Grid.SetRow(header, cellRow); Grid.SetColumnSpan(header, 3);
                     // When the first column fills, writing moves on to the second. A column is
                     // added to mainGrid only once it has been filled to its last row.
@@ -732,7 +732,7 @@ namespace SolvoTix
                 // cells.
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3); if (gridIndex == 0) { rasiGrid1.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); } else if (gridIndex == 1) { rasiGrid2.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); }
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.ThemeFontFamily11, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3); if (gridIndex == 0) { rasiGrid1.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); } else if (gridIndex == 1) { rasiGrid2.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); }
                     if (gridIndex == 0) { rasiGrid1.Children.Add(yearCell); cellRow++; if (cellRow >= firstColumnRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(rasiGrid1); } }
                     else if (gridIndex == 1) { rasiGrid2.Children.Add(yearCell); cellRow++; if (cellRow >= secondColumnRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(rasiGrid2); } }
                 }//not found
@@ -743,7 +743,7 @@ namespace SolvoTix
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
                             Margin = new Thickness(5, 0, 0, 0),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Left, 
                             VerticalAlignment = System.Windows.VerticalAlignment.Center, 
@@ -751,7 +751,7 @@ namespace SolvoTix
                             {
                                 new System.Windows.Documents.Run { 
                                     Text = rows[entryIndex]["Rasi"].ToString(), 
-                                    FontFamily = Fonts.kt, 
+                                    FontFamily = Fonts.ThemeFontFamily11, 
                                     FontSize = bodyFontSize }
                             },
                         },
@@ -770,8 +770,8 @@ namespace SolvoTix
                         Child = new TextBlock
                         {
                             FontSize = bodyFontSize,
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                            FontFamily = Fonts.kt,
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                            FontFamily = Fonts.ThemeFontFamily11,
                             Margin = new Thickness(5, 0, 0, 0),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -788,8 +788,8 @@ namespace SolvoTix
                         Child = new TextBlock
                         {
                             FontSize = ValueFontSize,
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                            FontFamily = Fonts.lx,                            
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                            FontFamily = Fonts.ThemeFontFamily21,                            
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,
                             Text = (rows[entryIndex]["Time"].ToString() == "") ? "---" : rows[entryIndex]["Time"].ToString(), 
@@ -817,18 +817,18 @@ namespace SolvoTix
                     var header = new Border
                     {
                         BorderThickness = new Thickness(0, 0.25, 0, 0.25),
-                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
+                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31),
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                        
 
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03),
                             FontWeight = System.Windows.FontWeights.Bold,
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,
                             Inlines = {
                                 new System.Windows.Documents.Run {
-                                    FontFamily = Fonts.kt,
+                                    FontFamily = Fonts.ThemeFontFamily11,
                                     FontSize = bodyFontSize,
                                     Text = (text = planetNames[Convert.ToByte(rows[entryIndex]["PlanetNo"])])
                                     }
@@ -851,7 +851,7 @@ namespace SolvoTix
                 planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.ThemeFontFamily11, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                     combustGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); combustGrid.Children.Add(yearCell); cellRow++;
                     if (cellRow >= combustRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(combustGrid); }
                 }//not found
@@ -867,8 +867,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,                                
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2),
@@ -885,8 +885,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,                                
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2), 
@@ -902,8 +902,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt, 
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11, 
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2), 
@@ -924,8 +924,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center, 
@@ -941,8 +941,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = ValueFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.lx,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily21,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = rows[entryIndex]["Time"].ToString(), 
@@ -957,11 +957,11 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
-                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.kt, FontSize = bodyFontSize } },
+                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.ThemeFontFamily11, FontSize = bodyFontSize } },
                             },
                         };
                         Grid.SetColumn(cell, 2); Grid.SetRow(cell, cellRow);
@@ -982,15 +982,15 @@ namespace SolvoTix
                     var header = new Border
                     {
                         BorderThickness = new Thickness(0, 0.25, 0, 0.25),
-                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
+                        BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31),
                         HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                        
                         Child = new TextBlock
                         {
-                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
+                            Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03),
                             FontWeight = System.Windows.FontWeights.Bold,                            
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                             VerticalAlignment = System.Windows.VerticalAlignment.Center,                            
-                            Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.kt, FontSize = bodyFontSize, Text = (text = planetNames[Convert.ToByte(rows[entryIndex]["PlanetNo"])]) } },
+                            Inlines = { new System.Windows.Documents.Run { FontFamily = Fonts.ThemeFontFamily11, FontSize = bodyFontSize, Text = (text = planetNames[Convert.ToByte(rows[entryIndex]["PlanetNo"])]) } },
                         },
                     };
                     planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]); text = planetNames[planetNo];
@@ -1003,7 +1003,7 @@ namespace SolvoTix
                 planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                 if (rows[entryIndex]["Rasi"].ToString() == "")
                 {
-                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                    var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.ThemeFontFamily11, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                     retroGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); retroGrid.Children.Add(yearCell); cellRow++;
                     if (cellRow >= retroRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(retroGrid); }
                 }//not found
@@ -1018,8 +1018,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,                                
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2),
@@ -1036,8 +1036,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,                                
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2), 
@@ -1053,8 +1053,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,                                
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,                                
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = string.Concat(Separator2, Separator2), 
@@ -1073,8 +1073,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center, 
@@ -1090,8 +1090,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = ValueFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.lx,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily21,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = rows[entryIndex]["Time"].ToString(), 
@@ -1106,11 +1106,11 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
-                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.kt, FontSize = bodyFontSize } },
+                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.ThemeFontFamily11, FontSize = bodyFontSize } },
                             },
                         };
                         
@@ -1137,12 +1137,12 @@ namespace SolvoTix
                         var header = new Border
                         {
                             BorderThickness = new Thickness(0, 0.5, 0, 0.5),
-                            BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig),
-                            Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ik),
+                            BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31),
+                            Background = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor33),
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03),
                                 FontWeight = System.Windows.FontWeights.Bold,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
@@ -1151,7 +1151,7 @@ namespace SolvoTix
                                     new System.Windows.Documents.Run 
                                     { 
                                         Text = (text = (LayoutMode == 0) ? ("Sankranti") : ("laØkafr")),
-                                        FontFamily = Fonts.kt, 
+                                        FontFamily = Fonts.ThemeFontFamily11, 
                                         FontSize = TitleFontSize }
                                 },
                             }
@@ -1170,7 +1170,7 @@ namespace SolvoTix
                     planetNo = Convert.ToByte(rows[entryIndex]["PlanetNo"]);
                     if (rows[entryIndex]["Rasi"].ToString() == "")
                     {
-                        var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hd), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.lx, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.kt, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.lx, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
+                        var yearCell = new Border { HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, Child = new TextBlock { Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03), FontWeight = System.Windows.FontWeights.Bold, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center, Inlines = { new System.Windows.Documents.Run { Text = "(", FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize, }, new System.Windows.Documents.Run { Text = text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + Convert.ToInt32(rows[entryIndex]["Year"]), FontFamily = this.Fonts.ThemeFontFamily11, FontSize = bodyFontSize, }, new System.Windows.Documents.Run { Text = ")",  FontFamily = this.Fonts.ThemeFontFamily21, FontSize = ValueFontSize } }, }, }; Grid.SetColumn(yearCell, 0); Grid.SetRow(yearCell, cellRow); Grid.SetColumnSpan(yearCell, 3);
                         retroGrid.RowDefinitions[cellRow].Height = new GridLength(16 * MaxScale); retroGrid.Children.Add(yearCell); cellRow++;
                         if (cellRow >= retroRows) { cellRow = 0; gridIndex++; mainGrid.Children.Add(retroGrid); }
                     }//not found
@@ -1182,8 +1182,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,
                                 Margin = new Thickness(5, 0, 0, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left, 
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center, 
@@ -1199,8 +1199,8 @@ namespace SolvoTix
                             Child = new TextBlock
                             {
                                 FontSize = bodyFontSize,
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
-                                FontFamily = Fonts.kt,
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
+                                FontFamily = Fonts.ThemeFontFamily11,
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                                 Text = WeekdayNames[Convert.ToInt32(rows[entryIndex]["Time"])], 
@@ -1215,11 +1215,11 @@ namespace SolvoTix
                             HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,                            
                             Child = new TextBlock
                             {
-                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.hk),
+                                Foreground = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor10),
                                 Margin = new Thickness(0, 0, 5, 0),
                                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right,
                                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
-                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.kt, FontSize = bodyFontSize } },
+                                Inlines = { new System.Windows.Documents.Run { Text = rows[entryIndex]["Rasi"].ToString(), FontFamily = Fonts.ThemeFontFamily11, FontSize = bodyFontSize } },
                             },
                         };
                         
@@ -1236,17 +1236,17 @@ namespace SolvoTix
             #region  //  lines
             // These horizontal rules sit at the top and bottom of the heading row 2, and at the
             // bottom of the row before the last.
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Top }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
-            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo - 1); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Top }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo - 1); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
             // Vertical rules run down the right edge of columns 1 to 3, from the heading row to
             // the content row.
             linedColumns = new int[] { 1, 2, 3 };
             for (int lineIndex = 0; lineIndex < linedColumns.Length; lineIndex++)
             {
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, linedColumns[lineIndex]); Grid.SetRowSpan(border, rowNo - 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, linedColumns[lineIndex]); Grid.SetRowSpan(border, rowNo - 1); mainGrid.Children.Add(border);
             }
-            border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo); mainGrid.Children.Add(border);
+            border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo); mainGrid.Children.Add(border);
 
 
 
@@ -1256,16 +1256,16 @@ namespace SolvoTix
             if (!ShowBorder)
             {
                 //right
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 5); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 5); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
                 //left
-                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(1, 0, 0, 0), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch }; Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowNo + 1); mainGrid.Children.Add(border);
                 //bottom
-                border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
+                border = new Border { BorderThickness = new Thickness(0, 0, 0, 1), CornerRadius = new CornerRadius(BorderCornerRadius), BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom }; Grid.SetRow(border, rowNo); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, columnCount); mainGrid.Children.Add(border);
             }
             #endregion  //  lines
 
             var frame = new Border();
-            if (ShowBorder) { frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ig); frame.CornerRadius = new CornerRadius(BorderCornerRadius); }
+            if (ShowBorder) { frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor31); frame.CornerRadius = new CornerRadius(BorderCornerRadius); }
             int extraColumn = 1;
             // Dividers and markers are added after all content, so they draw above the cells added
             // before them.

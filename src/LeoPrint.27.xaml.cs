@@ -104,8 +104,8 @@ namespace SolvoTix
 			if ( LayoutMode != 0 ) caption = "xzg¨a dk mn;&vLr\r\noØh&ekxhZ";
 
 			tex = new TextBlock();
-			tex.FontSize = headerFontSize; tex.FontFamily = Fonts.MainFont; tex.FontWeight = FontWeights.Bold;
-			tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.HeaderColor);
+			tex.FontSize = headerFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.FontWeight = FontWeights.Bold;
+			tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 			// The caption starts at rowIndex - 1, which is row 0, and spans both title rows. A
 			// column span larger than the column count is clamped by WPF to the last column.
 			Grid.SetRow(tex, rowIndex - 1); Grid.SetRowSpan(tex, 2); Grid.SetColumn(tex, 0); Grid.SetColumnSpan(tex, 5);
@@ -119,7 +119,7 @@ namespace SolvoTix
 			Border line = new Border();
 			line.BorderThickness = new Thickness( 0, 1, 0, 0);
 			line.CornerRadius = new CornerRadius(BorderCornerRadius);
-			line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+			line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 			line.HorizontalAlignment = HorizontalAlignment.Stretch;
 			line.VerticalAlignment = VerticalAlignment.Bottom;
 			// This rule sits on the bottom edge of title row 1, separating the title from the
@@ -145,8 +145,8 @@ namespace SolvoTix
 				for ( byte column = 0; column < columnHeaders.Length ; column++ )
 				{
 					tex = new TextBlock();
-					tex.FontSize = HeaderFontSize; tex.FontFamily = Fonts.MainFont; tex.FontWeight = FontWeights.Bold;
-					tex.Foreground = new SolidColorBrush( AppSettings.WebTheme.HeaderColor );
+					tex.FontSize = HeaderFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.FontWeight = FontWeights.Bold;
+					tex.Foreground = new SolidColorBrush( AppSettings.WebTheme.ThemeColor03 );
 					Grid.SetRow( tex, rowIndex ); Grid.SetColumn( tex, column );
 					tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 					tex.Text = columnHeaders[ column ] ;
@@ -157,8 +157,8 @@ namespace SolvoTix
 				if ( LayoutMode != 0 ) caption = "fLFkfr";
 
 				tex = new TextBlock();
-				tex.FontSize = HeaderFontSize; tex.FontFamily = Fonts.MainFont; tex.FontWeight = FontWeights.Bold;
-				tex.Foreground = new SolidColorBrush( AppSettings.WebTheme.HeaderColor );
+				tex.FontSize = HeaderFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.FontWeight = FontWeights.Bold;
+				tex.Foreground = new SolidColorBrush( AppSettings.WebTheme.ThemeColor03 );
 				Grid.SetRow( tex, rowIndex ); Grid.SetColumn( tex, 3 );
 				tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 				tex.Text = caption;
@@ -167,7 +167,7 @@ namespace SolvoTix
 				line = new Border();
 				line.BorderThickness = new Thickness( 0, 0.5, 0, 0);
 				line.CornerRadius = new CornerRadius(BorderCornerRadius);
-				line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				line.HorizontalAlignment = HorizontalAlignment.Stretch;
 				line.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(line, rowIndex);
@@ -228,11 +228,11 @@ namespace SolvoTix
 									// The planet name is written only on the row for event 0. If
 									// event 0 falls outside the window, that planet's rows carry
 									// no name.
-									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 									// The date is shown as a two-digit day plus a short month
 									// name. For example, day 5 in March shows as "05" plus
@@ -245,11 +245,11 @@ namespace SolvoTix
 									if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 									else caption = time.TimeToStrFull();
 
-									tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = caption; table.Children.Add(tex);
 
-									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 									// Even event indices get the first rise/set label and odd
 									// indices get the second. This relies on the events arriving
@@ -267,11 +267,11 @@ namespace SolvoTix
 								if ( date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year )
 								{
 									table.RowDefinitions.Add( new RowDefinition() ); rowIndex++;
-									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor); 
+									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10); 
 									Grid.SetRow( tex, rowIndex ); Grid.SetColumn( tex, 0 ); tex.Margin = new Thickness( 4, 0, 0, 0 );  tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = planetNames[ planet ]; table.Children.Add( tex ); }
 
-									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow( tex, rowIndex ); Grid.SetColumn( tex, 1 ); tex.Margin = new Thickness( 4, 0, 0, 0 );  tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = string.Format( "{0:D2}", date.Day ) + " " + MonthNames3[ date.Month - 1 ];
 									table.Children.Add( tex );
@@ -279,7 +279,7 @@ namespace SolvoTix
 									time.NumToTimeType(Convert.ToDouble(Rh[i]));
 									if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 									else caption = time.TimeToStrFull();
-									tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = caption; table.Children.Add(tex);
 
@@ -288,7 +288,7 @@ namespace SolvoTix
 									// maps to 1.
 									if (Convert.ToInt32(ct[i]) < 2) caption = directionLabels[Convert.ToInt32(ct[i])];
                                     else caption = directionLabels[Convert.ToInt32(ct[i]) - 2];
-									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+									tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 									Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 									tex.Text = caption;
 									table.Children.Add(tex);
@@ -327,11 +327,11 @@ namespace SolvoTix
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											if (i == 0)
-											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 											table.Children.Add(tex);
@@ -339,11 +339,11 @@ namespace SolvoTix
 											time.NumToTimeType(Convert.ToDouble(Ch[i]));
 											if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 											else caption = time.TimeToStrFull();
-											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption; table.Children.Add(tex);
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = riseSetLabels[i % 2];
 											table.Children.Add(tex);
@@ -356,11 +356,11 @@ namespace SolvoTix
 											// The name goes on this row only if the earlier row at
 											// index 0 was filtered out.
 											if (!hc && i == 0)
-											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 											table.Children.Add(tex);
@@ -368,12 +368,12 @@ namespace SolvoTix
 											time.NumToTimeType(Convert.ToDouble(Rh[i]));
 											if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 											else caption = time.TimeToStrFull();
-											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption; table.Children.Add(tex);
 
 											if (Convert.ToInt32(ct[i]) < 2) caption = directionLabels[Convert.ToInt32(ct[i])]; else caption = directionLabels[Convert.ToInt32(ct[i]) - 2];
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption;
 											table.Children.Add(tex);
@@ -389,11 +389,11 @@ namespace SolvoTix
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											if (i == 0)
-											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 											table.Children.Add(tex);
@@ -401,12 +401,12 @@ namespace SolvoTix
 											time.NumToTimeType(Convert.ToDouble(Rh[i]));
 											if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 											else caption = time.TimeToStrFull();
-											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption; table.Children.Add(tex);
 
 											if (Convert.ToInt32(ct[i]) < 2) caption = directionLabels[Convert.ToInt32(ct[i])]; else caption = directionLabels[Convert.ToInt32(ct[i]) - 2];
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption;
 											table.Children.Add(tex);
@@ -417,11 +417,11 @@ namespace SolvoTix
 										{
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											if (!hc && i == 0)
-											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 											table.Children.Add(tex);
@@ -429,11 +429,11 @@ namespace SolvoTix
 											time.NumToTimeType(Convert.ToDouble(Ch[i]));
 											if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 											else caption = time.TimeToStrFull();
-											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = caption; table.Children.Add(tex);
 
-											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+											tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 											Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 											tex.Text = riseSetLabels[i % 2];
 											table.Children.Add(tex);
@@ -447,11 +447,11 @@ namespace SolvoTix
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
-										{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 										table.Children.Add(tex);
@@ -459,12 +459,12 @@ namespace SolvoTix
 										time.NumToTimeType(Convert.ToDouble(Rh[i]));
 										if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 										else caption = time.TimeToStrFull();
-										tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = caption; table.Children.Add(tex);
 
 										if (Convert.ToInt32(ct[i]) < 2) caption = directionLabels[Convert.ToInt32(ct[i])]; else caption = directionLabels[Convert.ToInt32(ct[i]) - 2];
-										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = caption;
 										table.Children.Add(tex);
@@ -477,11 +477,11 @@ namespace SolvoTix
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
-										{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										{ tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 0); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = planetNames[planet]; table.Children.Add(tex); }
 
-										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 1); tex.Margin = new Thickness(4, 0, 0, 0); tex.HorizontalAlignment = HorizontalAlignment.Left; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = string.Format("{0:D2}", date.Day) + " " + MonthNames3[date.Month - 1];
 										table.Children.Add(tex);
@@ -489,11 +489,11 @@ namespace SolvoTix
 										time.NumToTimeType(Convert.ToDouble(Ch[i]));
 										if (!GlobalFunction.OptCalculationMode) caption = time.TimeToStr();
 										else caption = time.TimeToStrFull();
-										tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.NumberFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = ValueFontSize; tex.FontFamily = Fonts.ThemeFontFamily21; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 2); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = caption; table.Children.Add(tex);
 
-										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.MainFont; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.TextColor);
+										tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
 										Grid.SetRow(tex, rowIndex); Grid.SetColumn(tex, 3); tex.HorizontalAlignment = HorizontalAlignment.Center; tex.VerticalAlignment = VerticalAlignment.Center;
 										tex.Text = riseSetLabels[i % 2];
 										table.Children.Add(tex);
@@ -507,7 +507,7 @@ namespace SolvoTix
 						line = new Border();
 						line.BorderThickness = new Thickness(0, 0.25, 0, 0);
 						line.CornerRadius = new CornerRadius(BorderCornerRadius);
-						line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+						line.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(line, rowIndex);
@@ -522,7 +522,7 @@ namespace SolvoTix
 				// clamps it to the last row.
 				Border LLn0 = new Border();
 				LLn0.BorderThickness = new Thickness( 0.5, 0, 0, 0 );
-				LLn0.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn0.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn0.HorizontalAlignment = HorizontalAlignment.Right;
 				LLn0.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow( LLn0, 2 );	Grid.SetColumn( LLn0, 0 );
@@ -531,7 +531,7 @@ namespace SolvoTix
 
 				Border LLn9 = new Border();
 				LLn9.BorderThickness = new Thickness( 0.5, 0, 0, 0 );
-				LLn9.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn9.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn9.HorizontalAlignment = HorizontalAlignment.Right;
 				LLn9.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow( LLn9, 2 );	Grid.SetColumn( LLn9, 1 );
@@ -540,7 +540,7 @@ namespace SolvoTix
 
 				Border LLn34 = new Border();
 				LLn34.BorderThickness = new Thickness( 0.5, 0, 0, 0 );
-				LLn34.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn34.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn34.HorizontalAlignment = HorizontalAlignment.Right;
 				LLn34.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow( LLn34, 2 );	Grid.SetColumn( LLn34, 2 );
@@ -551,7 +551,7 @@ namespace SolvoTix
 				Border LLn32 = new Border();
 				LLn32.BorderThickness = new Thickness(0, 0.5, 0, 0);
 				LLn32.CornerRadius = new CornerRadius(BorderCornerRadius);
-				LLn32.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn32.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn32.HorizontalAlignment = HorizontalAlignment.Stretch;
 				LLn32.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(LLn32, rowIndex);
@@ -565,7 +565,7 @@ namespace SolvoTix
 				{
 				Border LLn35 = new Border();
 				LLn35.BorderThickness = new Thickness(1, 0, 0, 0);
-				LLn35.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn35.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn35.HorizontalAlignment = HorizontalAlignment.Right;
 				LLn35.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(LLn35, 2);	Grid.SetColumn(LLn35, 14);
@@ -574,7 +574,7 @@ namespace SolvoTix
 
 				Border LLn46 = new Border();
 				LLn46.BorderThickness = new Thickness(1, 0, 0, 0);
-				LLn46.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn46.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn46.HorizontalAlignment = HorizontalAlignment.Left;
 				LLn46.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(LLn46, 2);	Grid.SetColumn(LLn46, 0);
@@ -586,7 +586,7 @@ namespace SolvoTix
 				// is clamped by WPF to the last column.
 				Border LLn3 = new Border();
 				LLn3.BorderThickness = new Thickness( 1, 0, 0, 0 );
-				LLn3.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn3.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn3.HorizontalAlignment = HorizontalAlignment.Right;
 				LLn3.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow( LLn3, rowIndex );	Grid.SetColumn( LLn3, 14 );
@@ -595,7 +595,7 @@ namespace SolvoTix
 
 				Border LLn13 = new Border();
 				LLn13.BorderThickness = new Thickness( 1, 0, 0, 0 );
-				LLn13.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.LineColor);
+				LLn13.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
 				LLn13.HorizontalAlignment = HorizontalAlignment.Left;
 				LLn13.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow( LLn13, rowIndex );	Grid.SetColumn( LLn13, 0 );
@@ -604,7 +604,7 @@ namespace SolvoTix
 
 				// The frame Border is always inserted. It has thickness only when ShowBorder is
 				// set, so without it the frame draws nothing.
-				Border frame = new Border(); if ( ShowBorder ) { frame.BorderThickness = new Thickness( 1, 1, 1, 1 ); frame.BorderBrush = new SolidColorBrush( AppSettings.WebTheme.LineColor ); frame.CornerRadius = new CornerRadius( BorderCornerRadius ); }			
+				Border frame = new Border(); if ( ShowBorder ) { frame.BorderThickness = new Thickness( 1, 1, 1, 1 ); frame.BorderBrush = new SolidColorBrush( AppSettings.WebTheme.ThemeColor31 ); frame.CornerRadius = new CornerRadius( BorderCornerRadius ); }			
 
 				int lineColumns = 3;
 				// Grid lines and dividers are added after all rows exist, because they are given

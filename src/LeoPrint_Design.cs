@@ -134,7 +134,7 @@ namespace SolvoTix
             // given cap.
             ddde.RowDefinitions[Rc].Height = new GridLength(20 * MaxScale);
             RepName = new TextBlock();
-            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 0);
             // A span of 11 covers every column defined above. Adding or removing a column means
@@ -144,24 +144,24 @@ namespace SolvoTix
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
             Run RepNameHD = new Run();              // Header Semi Big 
-            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.ThemeFontFamily09; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
             RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[0] + " " + Separator2 + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEkadashiRpt"), ref Resources)[3] + " " + xx.Year;
              RepName.Inlines.Add(RepNameHD);
 
             RepNameHD = new Run();              // Header Semi Normal 
             RepNameHD.FontSize = Extras;
-            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameHD.Text = " (";
+            RepNameHD.FontFamily = Fonts.ThemeFontFamily21; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03); RepNameHD.Text = " (";
             RepName.Inlines.Add(RepNameHD);
             RepNameHD = new Run();              // Header Semi Big 
-            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.kn; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameHD.FontSize = headerFontSize; RepNameHD.FontFamily = Fonts.ThemeFontFamily09; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             // The second era year is cut to its last digits, for example xID 2080 gives
             // "2081".Substring(2) = "81". A value with fewer than three digits would throw.
             RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("Samvat"), ref Resources)[0] + " " + xID + Separator2 + (xID + 1).ToString().Substring(2);
             RepName.Inlines.Add(RepNameHD);
             RepNameHD = new Run();              // Header Semi Normal 
             RepNameHD.FontSize = Extras;
-            RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameHD.Text = ")";
+            RepNameHD.FontFamily = Fonts.ThemeFontFamily21; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03); RepNameHD.Text = ")";
             RepName.Inlines.Add(RepNameHD);
             ddde.Children.Add(RepName);
 
@@ -196,22 +196,22 @@ namespace SolvoTix
             RepName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             Run RepNameN = new Run();              // Header Normal I
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd); RepNameN.Text = SpecialDay + " ";
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.ThemeFontFamily21; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03); RepNameN.Text = SpecialDay + " ";
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal II
-            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ThemeFontFamily06; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepNameN.Text = StrMonth[0];
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal III
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.ThemeFontFamily21; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepNameN.Text = " U.T., " + GlobalFunction.ActiveSet.TOB.TimeToStr();
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal IV
-            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ke; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameN.FontSize = HeaderFontSize; RepNameN.FontFamily = Fonts.ThemeFontFamily06; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepNameN.Text = " " + SpecialT;
             RepName.Inlines.Add(RepNameN);
             RepNameN = new Run();              // Header Normal V
-            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.lx; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepNameN.FontSize = Extras; RepNameN.FontFamily = Fonts.ThemeFontFamily21; RepNameN.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepNameN.Text = " IST";
             RepName.Inlines.Add(RepNameN);
 
@@ -223,7 +223,7 @@ namespace SolvoTix
             {
                 Border objB = new Border();
                 objB.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 // Rc already points to the new header row, so Rc - 1 puts this rule at the bottom
                 // of the time line.
@@ -238,9 +238,9 @@ namespace SolvoTix
             }
             RepName = new TextBlock();
             RepName.FontSize = HeaderFontSize;
-            RepName.FontFamily = Fonts.kk;
+            RepName.FontFamily = Fonts.ThemeFontFamily08;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 0);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
@@ -252,9 +252,9 @@ namespace SolvoTix
 
             RepName = new TextBlock();
             RepName.FontSize = HeaderFontSize;
-            RepName.FontFamily = Fonts.kk;
+            RepName.FontFamily = Fonts.ThemeFontFamily08;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 2);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
@@ -271,9 +271,9 @@ namespace SolvoTix
             {
                 RepName = new TextBlock();
                 RepName.FontSize = HeaderFontSize;
-                RepName.FontFamily = Fonts.kk;
+                RepName.FontFamily = Fonts.ThemeFontFamily08;
                 RepName.FontWeight = FontWeights.Bold;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, ix + 3);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -284,9 +284,9 @@ namespace SolvoTix
             }
             RepName = new TextBlock();
             RepName.FontSize = HeaderFontSize;
-            RepName.FontFamily = Fonts.kk;
+            RepName.FontFamily = Fonts.ThemeFontFamily08;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 10);
             RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -301,9 +301,9 @@ namespace SolvoTix
                        
             RepName = new TextBlock();
             RepName.FontSize = HeaderFontSize;
-            RepName.FontFamily = Fonts.kk;
+            RepName.FontFamily = Fonts.ThemeFontFamily08;
             RepName.FontWeight = FontWeights.Bold;
-            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+            RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             RepName.SetValue(Grid.RowProperty, Rc);
             RepName.SetValue(Grid.ColumnProperty, 2);
             RepName.SetValue(Grid.ColumnSpanProperty, 2);
@@ -327,14 +327,14 @@ namespace SolvoTix
 
                 RepNameHD = new Run();              // Header Semi Big 
                 RepName.FontSize = HeaderFontSize;
-                RepName.FontFamily = Fonts.kk;
+                RepName.FontFamily = Fonts.ThemeFontFamily08;
                 RepName.FontWeight = FontWeights.Bold;
-                RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+                RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 RepNameHD.Text = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPunchEphPlanetRpt"), ref Resources)[5];
                 RepName.Inlines.Add(RepNameHD);
                 RepNameHD = new Run();              // Header Semi Normal 
                 RepNameHD.FontSize = HeaderFontSize;
-                RepNameHD.FontFamily = Fonts.lx; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.hd);
+                RepNameHD.FontFamily = Fonts.ThemeFontFamily21; RepNameHD.FontWeight = FontWeights.Bold; RepNameHD.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
                 RepNameHD.Text = "  ˚    '";
                 RepName.Inlines.Add(RepNameHD);
 
@@ -345,7 +345,7 @@ namespace SolvoTix
             {
                 Border objB = new Border();
                 objB.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 objB.SetValue(Grid.RowProperty, Rc); objB.SetValue(Grid.ColumnProperty, 0); objB.SetValue(Grid.ColumnSpanProperty, 11);
                 ddde.Children.Add(objB);
@@ -380,8 +380,8 @@ namespace SolvoTix
                 {
                     RepName = new TextBlock();
                     RepName.FontSize = bodyFontSize ;
-                    RepName.FontFamily = Fonts.kb;
-                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                    RepName.FontFamily = Fonts.ThemeFontFamily05;
+                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                     RepName.SetValue(Grid.RowProperty, Rc);
                     RepName.SetValue(Grid.ColumnProperty, 0);
                     RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -396,8 +396,8 @@ namespace SolvoTix
                     MiscDispb = Sign;
                     RepName = new TextBlock();
                     RepName.FontSize = bodyFontSize;
-                    RepName.FontFamily = Fonts.kb;
-                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                    RepName.FontFamily = Fonts.ThemeFontFamily05;
+                    RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                     RepName.SetValue(Grid.RowProperty, Rc);
                     RepName.SetValue(Grid.ColumnProperty, 2);
                     RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -408,8 +408,8 @@ namespace SolvoTix
                 }
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 1);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -419,8 +419,8 @@ namespace SolvoTix
                 ddde.Children.Add(RepName);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 3);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -434,8 +434,8 @@ namespace SolvoTix
                 formatter.di(l[1], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 4);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -448,8 +448,8 @@ namespace SolvoTix
                 formatter.di(l[3], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 5);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -460,8 +460,8 @@ namespace SolvoTix
                 formatter.di(l[5], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 6);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -472,8 +472,8 @@ namespace SolvoTix
                 formatter.di(l[6], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 7);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -484,8 +484,8 @@ namespace SolvoTix
                 formatter.di(l[7], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 8);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -496,8 +496,8 @@ namespace SolvoTix
                 formatter.di(l[4], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 9);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -513,8 +513,8 @@ namespace SolvoTix
                 formatter.di(l[4], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
-                RepName.FontFamily = Fonts.lx;
-                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.hk);
+                RepName.FontFamily = Fonts.ThemeFontFamily21;
+                RepName.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
                 RepName.SetValue(Grid.RowProperty, Rc);
                 RepName.SetValue(Grid.ColumnProperty, 10);
                 RepName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -533,7 +533,7 @@ namespace SolvoTix
                     {
                         Border objB = new Border();
                         objB.BorderThickness = new Thickness(0, 0.25, 0, 0); objB.CornerRadius = new CornerRadius(BorderCornerRadius);
-                        objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                        objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                         objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objB.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         objB.SetValue(Grid.RowProperty, Rc - 1); objB.SetValue(Grid.ColumnProperty, 0); objB.SetValue(Grid.ColumnSpanProperty, 11);
                         ddde.Children.Add(objB);
@@ -561,7 +561,7 @@ namespace SolvoTix
 
                     Border objB = new Border();
                     objB.BorderThickness = new Thickness(1, 0, 0, 0);
-                    objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                    objB.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                     objB.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; objB.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     objB.SetValue(Grid.RowProperty, 2); objB.SetValue(Grid.ColumnProperty, dl[bl]);
                     objB.SetValue(Grid.RowSpanProperty, Rc);
@@ -569,7 +569,7 @@ namespace SolvoTix
                 }
                 Border objL = new Border();
                 objL.BorderThickness = new Thickness(1, 0, 0, 0);
-                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 objL.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; objL.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 objL.SetValue(Grid.RowProperty, 2); objL.SetValue(Grid.ColumnProperty, 0);
                 objL.SetValue(Grid.RowSpanProperty, Rc);
@@ -577,7 +577,7 @@ namespace SolvoTix
                 //Bottom
                 objL = new Border();
                 objL.BorderThickness = new Thickness(0, 0.5, 0, 0.5); objL.CornerRadius = new CornerRadius(BorderCornerRadius);
-                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                objL.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 objL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; objL.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 objL.SetValue(Grid.RowProperty, Rc); objL.SetValue(Grid.ColumnProperty, 0); objL.SetValue(Grid.ColumnSpanProperty, 11);
                 ddde.Children.Add(objL);
@@ -587,7 +587,7 @@ namespace SolvoTix
             if (ShowBorder)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
-                brd.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ig);
+                brd.BorderBrush = new SolidColorBrush(AppSettings.WebTheme.ThemeColor31);
                 brd.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int[] AdjustLengtha = { 1, 2};
