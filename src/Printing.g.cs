@@ -69,7 +69,7 @@ namespace SolvoTix {
         }
 
         private double PaddedY(double e) {
-            return ((e + this.marginRight) 
+            return ((e + this.marginTop) 
                         * this.heightScale);
         }
 
