@@ -239,13 +239,16 @@ internal sealed class AppSettings
         DisplayTheme = BuildColorTheme(DisplayColorScheme);
         LoadThemeFromDatabase();
         LoadOrderHoroscope();
-        // The matching pages read the persons of the order as the male and female sets.
+        // The matching pages read the persons of the order as the male and female sets. The order
+        // holds no family details of its persons, so their personal records are empty.
+        ChartCache = new Hashtable();
         foreach (SetClass set in SetsByIndex.Values)
         {
             if (set.Sex == 1)
                 GlobalFunction.FemaleSet = set;
             else
                 GlobalFunction.MaleSet = set;
+            ChartCache[set.Name] = "";
         }
         SelectSetByIndex(1);
     }

@@ -5,7 +5,7 @@ INSERT INTO LeoPalmAO VALUES (2, 'AyanamsaName', 'L', 'L', '');
 INSERT INTO LeoPalmAO VALUES (3, 'AshtakVarga', '1', '1', '');
 INSERT INTO LeoPalmAO VALUES (4, 'UNPFlag', '0', '0', '');
 INSERT INTO LeoPalmAO VALUES (5, 'RahuFlag', '1', '1', '');
-INSERT INTO LeoPalmAO VALUES (6, 'ChartStyle', '0', '0', '');
+INSERT INTO LeoPalmAO VALUES (6, 'ChartStyle', '1', '1', '');
 INSERT INTO LeoPalmAO VALUES (7, 'MatchingStyle', '0', '0', '');
 INSERT INTO LeoPalmAO VALUES (8, 'VarshphalMethod', '0', '0', '');
 INSERT INTO LeoPalmAO VALUES (9, 'Reserved09', '', '', '');

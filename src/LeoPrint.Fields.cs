@@ -26,6 +26,7 @@ namespace SolvoTix
             PageLabels = new Dictionary<int, string>();
             RenderedKeys = new List<string>();
             defaultBorder = "None";
+            paperName = AppSettings.PageName;
             // PageMaster.PackageNo is matched here, and the token at the same place becomes
             // activeMode, so only packages the licence enables are found.
             packageNumbers = Array.ConvertAll(AppSettings.ChartTokenSequence, token => token.ToString());

@@ -25,6 +25,27 @@ namespace SolvoTix {
             this.backgroundBytes = e;
         }
 
+        public void SetChartSettings(LeoCalc.SetClass e) {
+            // The yearly pages run from the birthday in the set's prediction year.
+            this.ChartSettings = e;
+            this.birthDay = e.DOB.Day;
+            this.birthMonth = e.DOB.Month;
+            this.birthYear = e.OptPredictionYear;
+            this.BaseYear = e.OptPredictionYear;
+        }
+
+        public void SetMuhurtaInput(LeoCalc.SetClass e, string @as) {
+            // The search starts at the set's date and place; the stored input is
+            // "category#subcategory#last date". The wedding's bride and groom are the order's
+            // female and male persons.
+            this.inputSet = e;
+            this.birthDate = e.DOB;
+            this.CategoryIndex = System.Convert.ToByte(@as.Split('#')[0]);
+            this.SubIndex = System.Convert.ToInt32(@as.Split('#')[1]);
+            this.primaryNameKey = LeoCalc.GlobalFunction.FemaleSet.Name;
+            this.secondaryNameKey = LeoCalc.GlobalFunction.MaleSet.Name;
+        }
+
         private void ComputeScaledLayout(double e, double @as) {
             this.widthScale = (this.canvasWidth / this.designWidth);
             this.heightScale = (this.canvasHeight / this.designHeight);

@@ -28,8 +28,9 @@ namespace LeoCalc
         public int HoraryCategoryNo;
         public int HoraryQuestionNo;
         public string HoraryQuestion;
-        public byte[] HoraryHouse;
-        public byte[] HoraryPlanet;
+        // The houses (three) and planets (two) of the horary question; 0 is none chosen.
+        public byte[] HoraryHouse = new byte[3];
+        public byte[] HoraryPlanet = new byte[2];
         public byte KPNo;
 
         // Options of this set.
