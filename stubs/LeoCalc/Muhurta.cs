@@ -82,7 +82,7 @@ namespace LeoCalc
                 if (mode != 0 && quality == 1)
                     continue;
                 DtType date = new DtType();
-                date.NumToDateType(day);
+                date.NumToDateType(day - Panchang.Offset());
                 table.Rows.Add(date.DateToStr(), Panchang.Weekday(day), quality);
                 dates.Add(day);
             }
@@ -148,7 +148,7 @@ namespace LeoCalc
                 scores = (int[])day[3];
                 return;
             }
-            double offset = Panchang.Offset(), rise = Panchang.RiseSet(midnight, 1, true), next = Panchang.RiseSet(midnight + 1d, 1, true);
+            double rise = Panchang.RiseSet(midnight, 1, true), next = Panchang.RiseSet(midnight + 1d, 1, true);
             List<double> cuts = Panchang.Changes(rise, next, 1d / 144d, t => (int)(Panchang.Sidereal(t)[0] / 30d));
             cuts.Insert(0, rise);
             cuts.Add(next);
@@ -173,7 +173,7 @@ namespace LeoCalc
                 panchang.FlagRej[4] = Flag(karan == 6);
                 panchang.FlagRej[11] = Flag(signs[1] == 8 || signs[1] == 11);
                 panchang.FlagRej[51] = Flag(signs[2] == 7);
-                MuhurtaSlot slot = Alf[k] = new MuhurtaSlot { MuArr = panchang, ToTime = cuts[k] + offset, Lagna = signs[0], FlagRej = new byte[53] };
+                MuhurtaSlot slot = Alf[k] = new MuhurtaSlot { MuArr = panchang, ToTime = cuts[k], Lagna = signs[0], FlagRej = new byte[53] };
                 slot.FlagRej[52] = Flag(house == 6 || house == 8 || house == 12);
                 foreach (int body in new[] { 2, 4, 5, 6 })
                 {

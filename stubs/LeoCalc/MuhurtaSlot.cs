@@ -7,7 +7,7 @@ namespace LeoCalc
         /// <summary>The panchang of the slot's middle.</summary>
         public MuhurtaPanchang MuArr;
 
-        /// <summary>Local day number at which the slot ends (the next slot's start).</summary>
+        /// <summary>Universal day number at which the slot ends (the next slot's start).</summary>
         public double ToTime;
 
         /// <summary>Sign 0..11 of the lagna.</summary>

@@ -6,9 +6,10 @@
 //   nakshatra and yoga 0..26 from the Moon's and the Sun-plus-Moon sidereal longitude in 13°20'
 //   steps; paksha 0 bright, 1 dark; signs 0..11 and weekdays 0..6 from Sunday unless said otherwise.
 // - The almanac day runs from sunrise (the Sun's upper limb on the horizon) to the next sunrise.
-// - Times for TmType's printing are local day numbers; times of day for the formatters are hours
-//   after local midnight (past 24 after the next midnight), 0 when the element outlasts the day;
-//   durations are hours; the birth panchang's ending times are ghatis (1/60 day) after sunrise.
+// - Times for TmType's printing are universal day numbers, which it reads as the local clock;
+//   times of day for the formatters are hours after local midnight (past 24 after the next
+//   midnight), 0 when the element outlasts the day; durations are hours; the birth panchang's
+//   ending times are ghatis (1/60 day) after sunrise.
 // - Festival rules come from table PanchangFestival of LeoMaster: the tithi whose sunrise day is
 //   kept (0: the Sun's sign entries), the kind and the name.
 using System;
@@ -44,7 +45,7 @@ namespace LeoCalc
         private static readonly int[,] KaalParts = { { 7, 1, 6, 4, 5, 3, 2 }, { 4, 3, 2, 1, 0, 6, 5 }, { 6, 5, 4, 3, 2, 1, 0 } };
 
         /// <summary>
-        /// The birth-day panchang of a date. values: 0 sunrise, 1 sunset (local day numbers), 2 paksha
+        /// The birth-day panchang of a date. values: 0 sunrise, 1 sunset (universal day numbers), 2 paksha
         /// at the active set's time of birth on that date, 3 paksha at sunrise; then for the tithi
         /// (4..6), nakshatra (9..11), yoga (12..14) and karan (15..17) the value at sunrise, the one
         /// after it and the value at birth; 7 and 8 the weekday of the date and of the birth moment.
@@ -57,7 +58,7 @@ namespace LeoCalc
             int tithi = Tithi(r), weekday = Weekday(midnight);
             values = new double[]
             {
-                rise + Offset(), RiseSet(midnight, 1, false) + Offset(), Tithi(b) > 15 ? 1 : 0, tithi > 15 ? 1 : 0,
+                rise, RiseSet(midnight, 1, false), Tithi(b) > 15 ? 1 : 0, tithi > 15 ? 1 : 0,
                 tithi, tithi % 30 + 1, Tithi(b), weekday, birth < rise ? (weekday + 6) % 7 : weekday,
                 Nakshatra(r[2]), (Nakshatra(r[2]) + 1) % 27, Nakshatra(b[2]), Yoga(r), (Yoga(r) + 1) % 27, Yoga(b),
                 Karan(Elongation(r)), Karan(Elongation(r) + 6d), Karan(Elongation(b)),
@@ -96,7 +97,7 @@ namespace LeoCalc
             samvat = Calendar(Midnight(date), 1)[3];
         }
 
-        /// <summary>Sunrise and sunset (local day numbers) of each date from a date to its month's end.</summary>
+        /// <summary>Sunrise and sunset (universal day numbers) of each date from a date to its month's end.</summary>
         public int CallPanchSunRiseSunSet(DtType date, out Hashtable dates, out double[][] times)
         {
             int count = DaysToMonthEnd(date);
@@ -106,7 +107,7 @@ namespace LeoCalc
             {
                 double midnight = Midnight(date, i);
                 dates[i] = DateText(midnight);
-                times[i] = new[] { RiseSet(midnight, 1, true) + Offset(), RiseSet(midnight, 1, false) + Offset() };
+                times[i] = new[] { RiseSet(midnight, 1, true), RiseSet(midnight, 1, false) };
             }
             return count;
         }
@@ -165,7 +166,7 @@ namespace LeoCalc
             Hashtable[] c = Almanac(d), k = NewTables(6);
             for (int i = 0; i < c[0].Count; i++)
             {
-                double rise = (double)c[2][i], eighth = ((double)c[3][i] - rise) / 8d, midnight = Math.Floor(rise);
+                double rise = (double)c[2][i], eighth = ((double)c[3][i] - rise) / 8d, midnight = Math.Floor(rise + Offset()) - Offset();
                 for (int kaal = 0; kaal < 3; kaal++)
                 {
                     double start = rise + eighth * KaalParts[kaal, (int)c[1][i]];
@@ -325,7 +326,7 @@ namespace LeoCalc
             return Periods(d, n, (l, day) => day == 0 && Nakshatra(l[2]) == 7, out dates, out starts, out ends, out startDays, out endDays);
         }
 
-        // The event searches between two dates (both whole days) give local day numbers. Rahu (8)
+        // The event searches between two dates (both whole days) give universal day numbers. Rahu (8)
         // stands for Ketu while GlobalFunction.OptRahu is off. Their flag and mode arguments select
         // nothing in this stand-in.
 
@@ -345,7 +346,7 @@ namespace LeoCalc
             for (int i = 0; i < found.Count; i++)
             {
                 int before = Sign(found[i] - 1d / 1440d, body), after = Sign(found[i], body);
-                times[i] = found[i] + Offset();
+                times[i] = found[i];
                 rasis[i] = after == (before + 1) % 12 ? after : before;
                 flags[i] = after == (before + 1) % 12 ? 1 : 0;
             }
@@ -362,7 +363,7 @@ namespace LeoCalc
             flags = new Hashtable();
             for (int i = 0; i < found.Count; i++)
             {
-                times[i] = found[i] + Offset();
+                times[i] = found[i];
                 rasis[i] = Sign(found[i], body);
                 flags[i] = Retrograde(found[i], body) ? 0 : 1;
             }
@@ -384,7 +385,7 @@ namespace LeoCalc
             flags = new Hashtable();
             for (int i = 0; i < found.Count; i++)
             {
-                times[i] = found[i] + Offset();
+                times[i] = found[i];
                 flags[i] = Retrograde(found[i], body) ? 1 : 0;
             }
             return found.Count;
@@ -458,7 +459,6 @@ namespace LeoCalc
         private static Hashtable[] Almanac(DtType date)
         {
             Hashtable[] columns = NewTables(27);
-            double offset = Offset();
             for (int i = 0; i < DaysToMonthEnd(date); i++)
             {
                 double midnight = Midnight(date, i), rise = RiseSet(midnight, 1, true), set = RiseSet(midnight, 1, false), next = RiseSet(midnight + 1d, 1, true);
@@ -467,7 +467,7 @@ namespace LeoCalc
                 int[] samvat = Calendar(midnight, 6), saka = Calendar(midnight, 7);
                 object[] row =
                 {
-                    DateTime.FromOADate(midnight).Day, Weekday(midnight), rise + offset, set + offset, (set - rise) * 24d,
+                    DateTime.FromOADate(midnight).Day, Weekday(midnight), rise, set, (set - rise) * 24d,
                     tithi > 15 ? 1 : 0, (tithi - 1) % 15 + 1, EndHours(rise, next, midnight, Elongation, 12d),
                     nakshatra, EndHours(rise, next, midnight, Moon, NakshatraWidth), Yoga(l), EndHours(rise, next, midnight, SunMoon, NakshatraWidth),
                     Karan(Elongation(l)), EndHours(rise, next, midnight, Elongation, 6d), moonSign, EndHours(rise, next, midnight, Moon, 30d),
@@ -576,7 +576,7 @@ namespace LeoCalc
         private static void Put(int index, double local, Hashtable dates, Hashtable times, Hashtable weekdays)
         {
             DtType date = new DtType();
-            date.NumToDateType(local);
+            date.NumToDateType(local - Offset());
             dates[index] = date;
             times[index] = (local - Math.Floor(local)) * 24d;
             weekdays[index] = Weekday(local);
@@ -604,7 +604,7 @@ namespace LeoCalc
         private static double AtBirthTime(double midnight)
         {
             DtType date = new DtType();
-            date.NumToDateType(midnight);
+            date.NumToDateType(midnight - Offset());
             return Engine.Days(date, GlobalFunction.ActiveSet.TOB);
         }
 
@@ -776,13 +776,13 @@ namespace LeoCalc
         private static string DateText(double local)
         {
             DtType date = new DtType();
-            date.NumToDateType(local);
+            date.NumToDateType(local - Offset());
             return date.DateToStr();
         }
 
         private static string TimeText(double ut)
         {
-            return double.IsNaN(ut) ? "-" : new TmType().TimeStrFull(ut + Offset());
+            return double.IsNaN(ut) ? "-" : new TmType().TimeStrFull(ut);
         }
 
         private static Hashtable[] NewTables(int count)
