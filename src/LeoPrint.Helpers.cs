@@ -197,6 +197,7 @@ namespace SolvoTix
             chart.HideBorder = true;
             chart.SetLanguage(1);
             chart.SetPackageType(GlobalFunction.gPackageType);
+            chart.SetChartTitle(chartTitle);
             chart.SetChartStyle(style);
             chart.SetDisplayMode(chartStyle);
             chart.SetChartCode(chartCode);
