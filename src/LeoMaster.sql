@@ -586,7 +586,7 @@ INSERT INTO CalcTexts VALUES ('Match', 0, 3, 'The major period of <Planet1> runs
 INSERT INTO CalcTexts VALUES ('Match', 0, 4, 'For <Name.1>: the match gives <Total> of 36 points. <Verdict>');
 INSERT INTO CalcTexts VALUES ('Match', 0, 5, 'For <Name.2>: the match gives <Total> of 36 points. <Verdict>');
 INSERT INTO CalcTexts VALUES ('Match', 0, 6, '<Name.1> and <Name.2> agree in <Count> of the 8 kootas, with <Total> of 36 points.');
-INSERT INTO CalcTexts VALUES ('Match', 0, 7, 'Can <Name.1> and <Name.2> marry? <Verdict>');
+INSERT INTO CalcTexts VALUES ('Match', 0, 7, 'Can the boy and the girl marry? <Verdict>');
 INSERT INTO CalcTexts VALUES ('MatchVerdict', 0, 0, 'The match is acceptable.');
 INSERT INTO CalcTexts VALUES ('MatchVerdict', 0, 1, 'The match is below the 18 points needed and is not advised.');
 INSERT INTO CalcTexts VALUES ('MatchVashya', 0, 1, 'The Moon of <Who> is in the first half of its sign.');
