@@ -251,6 +251,8 @@ internal sealed class AppSettings
             ChartCache[set.Name] = "";
         }
         SelectSetByIndex(1);
+        // The yearly (Varshphal) pages read the selected set as the Varshphal set.
+        GlobalFunction.VarshPhalSet = CurrentSet;
     }
 
     public static void PrepareShutdown()
