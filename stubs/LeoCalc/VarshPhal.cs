@@ -64,9 +64,8 @@ namespace LeoCalc
                 annual = new SetClass();
                 annual.CopyInputVars(ref birth);
                 annual.CopyAstroOptions(ref birth);
-                double local = Astronomy.LocalDay(birth, day);
-                annual.DOB.NumToDateType(local);
-                annual.TOB.NumToTimeType(local);
+                annual.DOB.NumToDateType(day);
+                annual.TOB.NumToTimeType(day);
             }
             finally
             {
