@@ -370,9 +370,9 @@ namespace SolvoTix
             // value 0 shows three Separator2 characters.
             string[] headers = new string[4];
             headers[0] = this.Separator2 + this.Separator2 + this.Separator2;
-            headers[1] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[0];
-            headers[2] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[1];
-            headers[3] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[2];
+            headers[1] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[1];
+            headers[2] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[2];
+            headers[3] = AppSettings.ExpandResourceTemplate(this.Resources.GetString("tFriendship3"), ref this.Resources)[3];
             // The lookup in the cell loop reads the labels from the columnHeaders field, so they
             // must be assigned before that loop runs.
             this.columnHeaders = headers;
