@@ -6,7 +6,7 @@
 // sidereal sign.
 //
 // Codes: stones, gods, metals, colours, directions, times, cereals, liquids are per body (Sun..Ketu
-// = 0..8); items are three per body (3 * (body - 1) + 0..2); areas are houses 1-12 (0 none);
+// = 0..8); items are one per body (Sun..Ketu = 0..8); areas are houses 1-12 (0 none);
 // weekdays 0-8 (7 and 8: the days of Rahu and Ketu).
 using System;
 using System.Collections.Generic;
@@ -28,8 +28,8 @@ namespace LeoCalc
         /// Remedies for major period number dasha (1: the one running at birth; Vimshottari): its
         /// lord, start and end dates, three stones (the lord's, its dispositor's, the ascendant
         /// lord's) with their planets' names, the lord's colour to wear (its callers print it from
-        /// the colour list by body) and the houses behind it, the lord's weekday, cereal, three
-        /// items and liquid, and the lord's areas.
+        /// the colour list by body) and the houses behind it, the lord's weekday, cereal, the
+        /// items of the three stones' planets and liquid, and the lord's areas.
         /// </summary>
         public void CallDashaRemediesCalc(byte dasha, out byte planet, out string[] dates, out byte[] gems, out string[] names, out byte colour, out string note, out byte day, out byte[] items, out byte[] areas)
         {
@@ -51,7 +51,7 @@ namespace LeoCalc
             note = Prediction.Fill(Prediction.Text("DashaNote", 0, ruled.Length > 0 ? 0 : 1), 0, "<Houses>", ruled, "<House>", Teva.House(set, planet).ToString());
             day = (byte)(planet - 1);
             int p = planet - 1;
-            items = new[] { (byte)p, (byte)(3 * p), (byte)(3 * p + 1), (byte)(3 * p + 2), (byte)p };
+            items = new[] { (byte)p, gems[0], gems[1], gems[2], (byte)p };
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace LeoCalc
         /// friends, [6] lords of houses 1, 5, 9, [7] the signs (0-11) in trine to the ascendant,
         /// [8] the signs in trine to the Moon, [9] god, [10] lucky stone (9th lord), [11]
         /// substitute stones (life and lucky), [12] life stone, [13] metal, [14] colour, [15]
-        /// direction, [16] time, [17] items, [18] cereal, [19] liquid.
+        /// direction, [16] time, [17] items (life and lucky), [18] cereal, [19] liquid.
         /// </summary>
         public void CallFavourablePointsCalc(out string[] points)
         {
@@ -90,7 +90,7 @@ namespace LeoCalc
             points[8] = (set.Rasi[2] - 1) + ", " + (set.Rasi[2] + 3) % 12 + ", " + (set.Rasi[2] + 7) % 12;
             points[11] = lord + ", " + lucky;
             points[10] = lucky.ToString();
-            points[17] = 3 * lord + ", " + (3 * lord + 1) + ", " + (3 * lord + 2);
+            points[17] = lord + ", " + lucky;
             foreach (int i in new[] { 9, 12, 13, 14, 15, 16, 18, 19 })
                 points[i] = lord.ToString();
         }
