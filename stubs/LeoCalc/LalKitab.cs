@@ -1,8 +1,8 @@
 // Stand-in for the outside calculation library (LeoCalc.LalKitab): the Lal Kitab tables and
 // readings of the active set. Not the maker's engine: houses count from the ascendant's sign; in
-// the year chart of year n every body moves on n - 1 houses; a planet owes a debt (rina) when a
-// natural enemy sits in its permanent house. Texts are templates of the CalcTexts table
-// (LeoMaster), left in GlobalFunction.gPredictionText.
+// the year chart of year n of life (the callers give the calendar year) every body moves on n - 1
+// houses; a planet owes a debt (rina) when a natural enemy sits in its permanent house. Texts are
+// templates of the CalcTexts table (LeoMaster), left in GlobalFunction.gPredictionText.
 namespace LeoCalc
 {
     public class LalKitab
@@ -24,10 +24,11 @@ namespace LeoCalc
             GlobalFunction.gPredictionText = text + "\r\n";
         }
 
-        /// <summary>Reading: kind 1, body planet + 1 in its birth house; kind 2, body item (1-9) in the chart of year, or item 0 the year's summary.</summary>
+        /// <summary>Reading: kind 1, body planet + 1 in its birth house; kind 2, body item (1-9) in the year chart of the calendar year, or item 0 the year's summary.</summary>
         public void CallGetLkReading(short kind, byte planet, byte item, byte layoutMode, short year)
         {
             SetClass set = Teva.Chart();
+            year = (short)(year - set.DOB.Year + 1);
             string text;
             if (kind == 1)
             {
@@ -71,10 +72,11 @@ namespace LeoCalc
             tevaIndexes[2] = (byte)(minor ? 1 : 0);
         }
 
-        /// <summary>Reading to print for the year: 14 the bodies in the year chart's first house, 15 those in its eighth.</summary>
+        /// <summary>Reading to print for the calendar year: 14 the bodies in the year chart's first house, 15 those in its eighth.</summary>
         public void CallGetLkVarshReadingSpl(byte kind, byte layoutMode, byte item, short year)
         {
             SetClass set = Teva.Chart();
+            year = (short)(year - set.DOB.Year + 1);
             string text = Prediction.Fill(Prediction.Text("LKSpecial", layoutMode, item), layoutMode, "<Year>", year.ToString(), "<Planets>", InHouse(set, item == 14 ? 1 : 8, year, layoutMode));
             for (int body = 1; body <= 9; body++)
             {
