@@ -240,7 +240,8 @@ internal sealed class AppSettings
         LoadThemeFromDatabase();
         LoadOrderHoroscope();
         // The matching pages read the persons of the order as the male and female sets. The order
-        // holds no family details of its persons, so their personal records are empty.
+        // holds no family details of its persons, so their personal records are empty; the
+        // selected person's record is the one the pages print.
         ChartCache = new Hashtable();
         foreach (SetClass set in SetsByIndex.Values)
         {
@@ -251,6 +252,7 @@ internal sealed class AppSettings
             ChartCache[set.Name] = "";
         }
         SelectSetByIndex(1);
+        DefaultStyleCache.dpt(ChartCache[CurrentSet.Name].ToString());
     }
 
     public static void PrepareShutdown()
