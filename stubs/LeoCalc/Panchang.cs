@@ -45,7 +45,7 @@ namespace LeoCalc
 
         /// <summary>
         /// The birth-day panchang of a date. values: 0 sunrise, 1 sunset (local day numbers), 2 paksha
-        /// at the active set's time of birth on that date, 3 paksha at sunrise; then for the tithi
+        /// at the active set's time of birth on that date, 3 the weekday of the date; then for the tithi
         /// (4..6), nakshatra (9..11), yoga (12..14) and karan (15..17) the value at sunrise, the one
         /// after it and the value at birth; 7 and 8 the weekday of the date and of the birth moment.
         /// endTimes: ghatis after sunrise at which the sunrise tithi, nakshatra, yoga and karan end.
@@ -57,7 +57,7 @@ namespace LeoCalc
             int tithi = Tithi(r), weekday = Weekday(midnight);
             values = new double[]
             {
-                rise + Offset(), RiseSet(midnight, 1, false) + Offset(), Tithi(b) > 15 ? 1 : 0, tithi > 15 ? 1 : 0,
+                rise + Offset(), RiseSet(midnight, 1, false) + Offset(), Tithi(b) > 15 ? 1 : 0, weekday,
                 tithi, tithi % 30 + 1, Tithi(b), weekday, birth < rise ? (weekday + 6) % 7 : weekday,
                 Nakshatra(r[2]), (Nakshatra(r[2]) + 1) % 27, Nakshatra(b[2]), Yoga(r), (Yoga(r) + 1) % 27, Yoga(b),
                 Karan(Elongation(r)), Karan(Elongation(r) + 6d), Karan(Elongation(b)),
