@@ -231,7 +231,7 @@ INSERT INTO PageMaster VALUES
  ('Basic Details', 'All', '0,0;0,40;0,90;0,140;0,190;0,240;0,520;0,800', '718,30;718,40;718,40;718,40;718,40;718,270;718,270;718,237', 'PrintDate,0;NativeName,0;HoroHeader,0;BirthChartsHeader,0;LagnaChartsWithDashaHeader,0;Mandi,0;Fortuna,0;Gulika,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Karakas', 'All', '0,0;0,510', '718,500;718,537', 'KarakAwasthaRashmi,0;M-KarakAwasthaRashmi,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Calendar', 'All', '0,0', '718,700', 'Calendar,0', '12', '0;794;1123;38;38;38;38', '', ''),
- ('Charts', 'All', '0,0;368,0;0,412;368,412', '350,400;350,400;350,400;350,400', 'LKVarshChart,0,0,0;TevaHindiText,0;TevaHLagnaChart,0,0;TevaHMoonChart,0,64', '12', '0;794;1123;38;38;38;38', '', ''),
+ ('Charts', 'All', '0,0;368,0;0,412;368,412', '350,400;350,400;350,400;350,400', 'LKVarshChart,0,0,1;TevaHindiText,0;TevaHLagnaChart,0,0;TevaHMoonChart,0,64', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Dasha Tables', 'All', '0,0;368,0;0,432;368,432;0,864', '350,420;350,420;350,420;350,420;718,183', 'Dasha-Pratyantar,0,0,3,0,0;Dasha-CurrentPratyantar,0,0,3,0,0;Dasha-Sookshma,0,0,4,0,0;Dasha-CurrentSookshma,0,0,4,0,0;Dasha-YoginiComment,0,0,1,7,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Friendship', 'All', '0,0;0,260;0,520;0,780', '718,250;718,250;718,250;718,267', 'ParmanentFriendship,0;TemporaryFriendship,0;FiveFoldFriendship,0;M-VimsopakaStrength,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Friendship M', 'All', '0,0;0,340;0,680;0,730', '718,330;718,330;718,40;718,317', 'M-ParmanentFriendship,0;M-FiveFoldFriendship,0;S-PermanentFriendshipHeader,0;S-PermanentFriendship,0', '12', '0;794;1123;38;38;38;38', '', ''),
