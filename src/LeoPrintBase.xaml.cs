@@ -33,6 +33,7 @@ namespace SolvoTix
             // The font scale is the average of the larger axis scale and 1, which damps growth:
             // widthScale 1.2 and heightScale 1.4 give (1.4 + 1) / 2 = 1.2.
             m_fValue = (m_fValue + 1) / 2;
+            fontScale = m_fValue;
 
             bodyFontSize = (int)((BaseFontSize + Padding) * m_fValue);
 
@@ -227,6 +228,7 @@ namespace SolvoTix
             oStackPanelx.Height = mh;
             oStackPanelx.HorizontalAlignment = HorizontalAlignment.Center;
             ResetOutput();
+            currentFont = Fonts.ThemeFontFamily01;
 
             MyTb = new TextBlock();
             MyTb.Height = mh;
@@ -251,8 +253,6 @@ namespace SolvoTix
                 else
                     m_str = "";
 
-                // fontScale is not set in this method; it holds the value left by the last method
-                // that set it, such as AddGemRemediesPanel.
                 TextLayout.AppendFittedText(m_str, m_txt, Fonts.ThemeFontFamily01.Source, bodyFontSize, (CursorLine - 4) * fontScale, AppSettings.WebTheme.ThemeColor27, MyTb);
 
             }
