@@ -63,7 +63,8 @@ namespace LeoCalc
         /// <summary>
         /// Tripapa chakra: the lords of 108 years in Vimshottari order from the lord of the Moon's
         /// nakshatra, at entries 100 + 36 * block + 12 * row + column (three blocks of three rows of
-        /// twelve years), where the report reads them.
+        /// twelve years), where the report reads them: row r, block b, column c is year
+        /// 1 + 36 * r + 12 * b + c, as its year rows are numbered.
         /// </summary>
         public void CallTripapa(ref int[] values)
         {
@@ -71,7 +72,7 @@ namespace LeoCalc
             int moon = (int)(GlobalFunction.ActiveSet.PlanetDegree[2] * 27d / 360d);
             values = new int[208];
             for (int year = 0; year < 108; year++)
-                values[100 + year] = DashaLords[(moon + year) % 9];
+                values[100 + 36 * (year % 36 / 12) + 12 * (year / 36) + year % 12] = DashaLords[(moon + year) % 9];
         }
     }
 }
