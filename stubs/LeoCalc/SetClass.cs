@@ -33,11 +33,11 @@ namespace LeoCalc
         public byte[] HoraryPlanet = new byte[2];
         public byte KPNo;
 
-        // Options of this set.
+        // Options of this set; a new set takes the ashtakavarga options loaded into GlobalFunction.
         public short OptPredictionYear;
-        public bool OptAshtakVarga;
-        public byte OptAstPlanetOrd;
-        public byte OptAstRasiOrd;
+        public bool OptAshtakVarga = GlobalFunction.OptAshtakVarga;
+        public byte OptAstPlanetOrd = GlobalFunction.OptAstPlanetOrd;
+        public byte OptAstRasiOrd = GlobalFunction.OptAstRasiOrd;
 
         // Results.
         public bool InitReq = true;
