@@ -19,7 +19,8 @@ namespace LeoCalc
         public static string LanguageName = "English";
         public static string TableLangName = "English";
         public static int LanguageFontCode;
-        public static int PredictionFontFamily;
+        // Font of the prediction texts: 1 the theme's text font (slot 11), 2 its second one (slot 16).
+        public static int PredictionFontFamily = 1;
 
         public static bool OptCalculationMode;
         public static char OptAyanamsaName;
