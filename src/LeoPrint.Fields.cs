@@ -104,7 +104,7 @@ namespace SolvoTix
         private int lastSetIndex, chartSlot, dashaYear, dashaCount, SubIndex, startYear, currentMonth;
         private bool layoutReady, IsDisabled;
         private LeoCalc.SetClass activeSet = new LeoCalc.SetClass(), ChartSettings, inputSet;
-        private LeoCalc.Astronomy astronomy;
+        private LeoCalc.Astronomy astronomy = new LeoCalc.Astronomy();
         private LeoCalc.DtType birthDate;
         // A rasi index below 0 means the person's rasi is not known.
         private int birthDay, birthMonth, birthYear, maleRasiIndex = -1, femaleRasiIndex = -1;
