@@ -19,8 +19,9 @@ namespace SolvoTix
         {
             InitializeComponent();
             OutputDocument = new FixedDocument();
-            // A4 at 96 units per inch. StartPage sizes every page from it.
-            OutputDocument.DocumentPaginator.PageSize = new Size(793.7, 1122.5);
+            // A4 at 96 units per inch, in whole units like the page designs. StartPage sizes every page
+            // from it.
+            OutputDocument.DocumentPaginator.PageSize = new Size(794, 1123);
             documentViewer.Document = OutputDocument;
             Pages = new List<FixedPage>();
             PageLabels = new Dictionary<int, string>();
