@@ -19,8 +19,9 @@ namespace SolvoTix
         {
             InitializeComponent();
             OutputDocument = new FixedDocument();
-            // A4 at 96 units per inch. StartPage sizes every page from it.
-            OutputDocument.DocumentPaginator.PageSize = new Size(793.7, 1122.5);
+            // A4 at 96 units per inch, in whole units like the page designs. StartPage sizes every page
+            // from it.
+            OutputDocument.DocumentPaginator.PageSize = new Size(794, 1123);
             documentViewer.Document = OutputDocument;
             Pages = new List<FixedPage>();
             PageLabels = new Dictionary<int, string>();
@@ -104,7 +105,7 @@ namespace SolvoTix
         private int lastSetIndex, chartSlot, dashaYear, dashaCount, SubIndex, startYear, currentMonth;
         private bool layoutReady, IsDisabled;
         private LeoCalc.SetClass activeSet = new LeoCalc.SetClass(), ChartSettings, inputSet;
-        private LeoCalc.Astronomy astronomy;
+        private LeoCalc.Astronomy astronomy = new LeoCalc.Astronomy();
         private LeoCalc.DtType birthDate;
         // A rasi index below 0 means the person's rasi is not known.
         private int birthDay, birthMonth, birthYear, maleRasiIndex = -1, femaleRasiIndex = -1;
