@@ -253,8 +253,6 @@ internal sealed class AppSettings
         }
         SelectSetByIndex(1);
         DefaultStyleCache.dpt(ChartCache[CurrentSet.Name].ToString());
-        // The yearly (Varshphal) pages read the selected set as the Varshphal set.
-        GlobalFunction.VarshPhalSet = CurrentSet;
     }
 
     public static void PrepareShutdown()
