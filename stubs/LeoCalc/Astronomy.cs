@@ -285,20 +285,10 @@ namespace LeoCalc
             return dayNumber + set.Zone.ToDegrees() / 360d - set.TCor / 24d;
         }
 
-        /// <summary>Universal day numbers of sunrise and sunset (upper limb, refraction) on a local date.</summary>
-        private static double[] RiseSet(double localDate, SetClass set)
+        /// <summary>Universal day numbers of sunrise and sunset on a local date (Panchang's rising and setting).</summary>
+        private static double[] RiseSet(double localDate)
         {
-            double latitude = Radians(set.Latitude.ToDegrees());
-            double noon = localDate + 0.5 - set.Longitude.ToDegrees() / 360d;
-            double obliquity = Radians(23.4393);
-            double sun = Radians(TropicalLongitudes(noon, set)[1]);
-            double declination = Math.Asin(Math.Sin(obliquity) * Math.Sin(sun));
-            double ascension = Degrees(Math.Atan2(Math.Cos(obliquity) * Math.Sin(sun), Math.Cos(sun)));
-            double equation = Normalize(280.4665 + 0.9856474 * (noon - 36526.5) - ascension + 180d) - 180d;
-            double cosHour = (Math.Sin(Radians(-0.833)) - Math.Sin(latitude) * Math.Sin(declination)) / (Math.Cos(latitude) * Math.Cos(declination));
-            double hour = Degrees(Math.Acos(Math.Max(-1d, Math.Min(1d, cosHour)))) / 360d;
-            double transit = noon - equation / 360d;
-            return new[] { transit - hour, transit + hour };
+            return new[] { Panchang.RiseSet(localDate, 1, true), Panchang.RiseSet(localDate, 1, false) };
         }
 
         /// <summary>The day holding a universal day number: its sunrise, sunset, next sunrise and local date.</summary>
@@ -306,10 +296,10 @@ namespace LeoCalc
         {
             SetClass set = GlobalFunction.ActiveSet;
             double date = Math.Floor(LocalDay(set, dayNumber));
-            double[] times = RiseSet(date, set);
+            double[] times = RiseSet(date);
             if (dayNumber < times[0])
-                times = RiseSet(--date, set);
-            return new[] { times[0], times[1], RiseSet(date + 1d, set)[0], date };
+                times = RiseSet(--date);
+            return new[] { times[0], times[1], RiseSet(date + 1d)[0], date };
         }
 
         /// <summary>Universal day number of the sunrise that starts the day holding the given day number.</summary>
