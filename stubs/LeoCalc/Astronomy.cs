@@ -50,8 +50,6 @@ namespace LeoCalc
         internal static readonly byte[] ExaltSigns = { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
         internal static readonly double[] ExaltDegrees = { 0, 10, 33, 298, 165, 95, 357, 200 };
 
-        // Natural relation of the Sun..Saturn (rows) to the Sun..Saturn (columns): Friend, Neutral, Enemy.
-        private static readonly string[] Relations = { "-FFNFEE", "F-NFNNN", "FF-EFNN", "FEN-NFN", "FFFE-EN", "EENFN-F", "EEEFNF-" };
 
         // Houses (hex digits) from each contributor (ascendant, Sun..Saturn) that give a bindu in the
         // ashtakavarga of the ascendant and of the Sun..Saturn.
@@ -270,7 +268,7 @@ namespace LeoCalc
             if (body > 7)
                 return 3;
             int lord = RLord((byte)sign);
-            return lord == body ? 1 : "FNE".IndexOf(Relations[body - 1][lord - 1]) + 2;
+            return lord == body ? 1 : Teva.Relation(body, lord) + 1;
         }
 
         /// <summary>Weekday 0 (Sunday)..6 of a local day number.</summary>

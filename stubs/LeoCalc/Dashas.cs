@@ -21,7 +21,7 @@ namespace LeoCalc
         private const double NoDate = -9.999999999E+09;
 
         /// <summary>Vimshottari years of the lords of Astrology.DashaLords.</summary>
-        private static readonly double[] VimshottariYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
+        internal static readonly double[] VimshottariYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
 
         // Systems by selectedDasha: lords (body numbers; Yogini 1-8), years, first nakshatra of
         // the sequence (-1: not lunar). 0 Vimshottari, 1 Ashtottari, 2 Shodashottari,

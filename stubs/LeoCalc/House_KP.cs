@@ -6,9 +6,6 @@ namespace LeoCalc
 {
     public class House_KP
     {
-        // Vimshottari years of the period lords in the order of Astrology.DashaLords.
-        private static readonly int[] DashaYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
-
         /// <summary>Part of fortune: ascendant plus Moon less Sun; its degrees in the sign and sign 1..12.</summary>
         public void CallFortuna(out double longitude, out byte sign)
         {
@@ -31,7 +28,7 @@ namespace LeoCalc
             {
                 for (int sub = 0; sub < 9; sub++)
                 {
-                    double length = 40d / 3d * DashaYears[(nakshatra + sub) % 9] / 120d;
+                    double length = 40d / 3d * Dashas.VimshottariYears[(nakshatra + sub) % 9] / 120d;
                     double signEnd = (System.Math.Floor(position / 30d) + 1d) * 30d;
                     starts.Add(position);
                     if (signEnd > position + 1e-9 && signEnd < position + length - 1e-9)
