@@ -14,7 +14,7 @@ namespace LeoCalc
         private static readonly object BuildLock = new object();
 
         /// <summary>The ayanamsa rows ("name;d/m/y;value;rate") read by GetDBAyanamsaValue, in f2 order.</summary>
-        public static string[] AyanamsaRows = new string[0];
+        internal static string[] AyanamsaRows = new string[0];
 
         public static DataTable GetDataTable(string sql, string database, bool flag)
         {

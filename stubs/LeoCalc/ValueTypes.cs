@@ -148,7 +148,7 @@ namespace LeoCalc
         }
 
         /// <summary>Signed degrees: north and east positive.</summary>
-        public double ToDegrees()
+        internal double ToDegrees()
         {
             double degrees = Deg + Min / 60d + Sec / 3600d;
             return Direction == 'S' || Direction == 'W' ? -degrees : degrees;
