@@ -98,10 +98,7 @@ namespace LeoCalc
         public double Days(DtType date, TmType time)
         {
             double local = new DateTime(date.Year, date.Month, date.Day).ToOADate() + (time.Hour + time.Minute / 60d + time.Second / 3600d) / 24d;
-            SetClass set = GlobalFunction.ActiveSet;
-            if (set == null)
-                return local;
-            return local - set.Zone.ToDegrees() / 360d + set.TCor / 24d;
+            return local - Panchang.Offset();
         }
 
         /// <summary>
@@ -277,12 +274,6 @@ namespace LeoCalc
             return (int)(((Math.Floor(localDay) - 1d) % 7d + 7d) % 7d);
         }
 
-        /// <summary>Local standard day number of a universal one at the set's place.</summary>
-        internal static double LocalDay(SetClass set, double dayNumber)
-        {
-            return dayNumber + set.Zone.ToDegrees() / 360d - set.TCor / 24d;
-        }
-
         /// <summary>Universal day numbers of sunrise and sunset on a local date (Panchang's rising and setting).</summary>
         private static double[] RiseSet(double localDate)
         {
@@ -292,8 +283,7 @@ namespace LeoCalc
         /// <summary>The day holding a universal day number: its sunrise, sunset, next sunrise and local date.</summary>
         internal double[] HinduDay(double dayNumber)
         {
-            SetClass set = GlobalFunction.ActiveSet;
-            double date = Math.Floor(LocalDay(set, dayNumber));
+            double date = Math.Floor(dayNumber + Panchang.Offset());
             double[] times = RiseSet(date);
             if (dayNumber < times[0])
                 times = RiseSet(--date);
@@ -315,7 +305,7 @@ namespace LeoCalc
         /// <summary>Local clock time in hours of a universal day number.</summary>
         public double TimeNum(double dayNumber)
         {
-            double local = LocalDay(GlobalFunction.ActiveSet, dayNumber);
+            double local = dayNumber + Panchang.Offset();
             return (local - Math.Floor(local)) * 24d;
         }
 
@@ -436,7 +426,7 @@ namespace LeoCalc
             double[] longitude = set.PlanetDegree;
             double[] tropical = TropicalLongitudes(set.DayNum, set);
             double[] day = HinduDay(set.DayNum);
-            double local = LocalDay(set, set.DayNum);
+            double local = set.DayNum + Panchang.Offset();
             double fromNoon = Math.Abs((local - Math.Floor(local)) * 24d - 12d);
             double elongation = Separation(longitude[2], longitude[1]);
             bool daytime = set.DayNum <= day[1];

@@ -587,11 +587,11 @@ namespace LeoCalc
             return (Tithi(l) - 1) % 5 == 1 && (weekday == 0 || weekday == 2 || weekday == 6) && Array.IndexOf(nakshatras, Nakshatra(l[2])) >= 0;
         }
 
-        /// <summary>Days to add to a universal day number for the local clock of the active place (Astronomy.Days undone).</summary>
+        /// <summary>Days to add to a universal day number for the local clock of the active set's place: its zone less its time correction (none without a set).</summary>
         internal static double Offset()
         {
-            DtType date = new DtType { Day = 1, Month = 1, Year = 2000 };
-            return new DateTime(2000, 1, 1).ToOADate() - Engine.Days(date, new TmType());
+            SetClass set = GlobalFunction.ActiveSet;
+            return set == null ? 0d : set.Zone.ToDegrees() / 360d - set.TCor / 24d;
         }
 
         /// <summary>Local day number of the midnight that starts a date (a day 0 counts as 1), some days on.</summary>

@@ -28,16 +28,9 @@ namespace LeoCalc
             return string.Format("{0:D2}/{1:D2}/{2:D4}", Day, Month, Year);
         }
 
-        /// <summary>Local day number of a universal one, at the active set's zone and time correction.</summary>
-        internal static double ToLocal(double dayNumber)
-        {
-            SetClass set = GlobalFunction.ActiveSet;
-            return set == null ? dayNumber : dayNumber + set.Zone.ToDegrees() / 360d - set.TCor / 24d;
-        }
-
         public void NumToDateType(double dayNumber)
         {
-            DateTime date = DateTime.FromOADate(Math.Floor(ToLocal(dayNumber)));
+            DateTime date = DateTime.FromOADate(Math.Floor(dayNumber + Panchang.Offset()));
             Day = date.Day;
             Month = date.Month;
             Year = date.Year;
@@ -72,7 +65,7 @@ namespace LeoCalc
         /// <summary>Reads the local clock time of a universal day number.</summary>
         public void NumToTimeType(double dayNumber)
         {
-            SetTimeOfDay(DtType.ToLocal(dayNumber));
+            SetTimeOfDay(dayNumber + Panchang.Offset());
         }
 
         private void SetTimeOfDay(double dayNumber)
