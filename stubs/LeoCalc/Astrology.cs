@@ -25,7 +25,7 @@ namespace LeoCalc
             bool daytime = set.DayNum <= day[1];
             double start = daytime ? day[0] : day[1];
             double length = ((daytime ? day[1] : day[2]) - start) / 8d;
-            int first = (Astronomy.WeekdayIndex(day[3]) + (daytime ? 0 : 4)) % 7;
+            int first = (Panchang.Weekday(day[3]) + (daytime ? 0 : 4)) % 7;
             double time = start + ((lord - 1 - first + 7) % 7 + point) * length;
             return Astronomy.Normalize(Astronomy.Ascendant(time - 36526.5, set.Latitude.ToDegrees(), set.Longitude.ToDegrees()) - astronomy.Ayanamsa(time));
         }

@@ -268,12 +268,6 @@ namespace LeoCalc
             return lord == body ? 1 : Teva.Relation(body, lord) + 1;
         }
 
-        /// <summary>Weekday 0 (Sunday)..6 of a local day number.</summary>
-        internal static int WeekdayIndex(double localDay)
-        {
-            return (int)(((Math.Floor(localDay) - 1d) % 7d + 7d) % 7d);
-        }
-
         /// <summary>Universal day numbers of sunrise and sunset on a local date (Panchang's rising and setting).</summary>
         private static double[] RiseSet(double localDate)
         {
@@ -433,9 +427,9 @@ namespace LeoCalc
             double part = daytime ? (set.DayNum - day[0]) / (day[1] - day[0]) : (set.DayNum - day[1]) / (day[2] - day[1]);
             int third = Math.Min(2, (int)(part * 3d));
             int tribhagaLord = daytime ? new[] { 4, 1, 7 }[third] : new[] { 2, 6, 3 }[third];
-            int weekdayLord = WeekdayIndex(day[3]) + 1;
-            int yearLord = WeekdayIndex(Math.Floor(day[3] / 360d) * 360d) + 1;
-            int monthLord = WeekdayIndex(Math.Floor(day[3] / 30d) * 30d) + 1;
+            int weekdayLord = Panchang.Weekday(day[3]) + 1;
+            int yearLord = Panchang.Weekday(Math.Floor(day[3] / 360d) * 360d) + 1;
+            int monthLord = Panchang.Weekday(Math.Floor(day[3] / 30d) * 30d) + 1;
             int horaLord = Chaldean[(Array.IndexOf(Chaldean, weekdayLord) + (int)((set.DayNum - day[0]) * 24d)) % 7];
             double[][] shad = new double[15][];
             for (int i = 0; i < 15; i++)
