@@ -54,7 +54,7 @@ namespace LeoCalc
         public void CallShannadiChakra(out int[] values)
         {
             new Astronomy().SetAstroData();
-            int moon = (int)(GlobalFunction.ActiveSet.PlanetDegree[2] * 27d / 360d);
+            int moon = Panchang.Nakshatra(GlobalFunction.ActiveSet.PlanetDegree[2]);
             values = new int[6];
             for (int i = 0; i < 6; i++)
                 values[i] = (moon + NadiOffsets[i]) % 27 + 1;
@@ -69,7 +69,7 @@ namespace LeoCalc
         public void CallTripapa(ref int[] values)
         {
             new Astronomy().SetAstroData();
-            int moon = (int)(GlobalFunction.ActiveSet.PlanetDegree[2] * 27d / 360d);
+            int moon = Panchang.Nakshatra(GlobalFunction.ActiveSet.PlanetDegree[2]);
             values = new int[208];
             for (int year = 0; year < 108; year++)
                 values[100 + 36 * (year % 36 / 12) + 12 * (year / 36) + year % 12] = DashaLords[(moon + year) % 9];

@@ -96,8 +96,8 @@ namespace LeoCalc
                 Prepare(0);
             SetClass set = GlobalFunction.ActiveSet;
             double now = new Astronomy().Days(dob, set.TOB);
-            double entry = Panchang.Crossing(now, Panchang.Moon, 360d / 27d, false);
-            double exit = Panchang.Crossing(now, Panchang.Moon, 360d / 27d, true);
+            double entry = Panchang.Crossing(now, Panchang.Moon, Panchang.NakshatraWidth, false);
+            double exit = Panchang.Crossing(now, Panchang.Moon, Panchang.NakshatraWidth, true);
             double part = elapsed > 0d ? (exit - now) / (exit - entry) : 1d;
             return YearsMonthsDays(part * years[first] * Year);
         }
@@ -148,7 +148,7 @@ namespace LeoCalc
                 years = SystemYears[system];
                 if (SystemStart[system] >= 0)
                 {
-                    double nakshatra = set.PlanetDegree[2] * 27d / 360d;
+                    double nakshatra = set.PlanetDegree[2] / Panchang.NakshatraWidth;
                     first = (((int)nakshatra - SystemStart[system]) % 27 + 27) % 27 % lords.Length;
                     elapsed = nakshatra - Math.Floor(nakshatra);
                 }

@@ -35,7 +35,7 @@ namespace LeoCalc
             ascendantData[1] = (ushort)(set.PlanetDegree[0] % 30d);
             ascendantPlanets = Planets(set, set.Rasi[0], 0);
             ascendantLordPlanets = Planets(set, set.Rasi[ascendantLord], 0);
-            moonData = Data(set, (int)(set.PlanetDegree[2] * 27d / 360d), 2, moonLord);
+            moonData = Data(set, Panchang.Nakshatra(set.PlanetDegree[2]), 2, moonLord);
             moonData[1] = (ushort)(set.PlanetDegree[2] % 30d);
             Score(values, 0, set, ascendantData[2], ascendantPlanets, ascendantData[4], ascendantLordPlanets);
             Score(values, 4, set, moonData[2], null, moonData[4], Planets(set, set.Rasi[2], 2));

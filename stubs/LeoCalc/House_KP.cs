@@ -28,7 +28,7 @@ namespace LeoCalc
             {
                 for (int sub = 0; sub < 9; sub++)
                 {
-                    double length = 40d / 3d * Dashas.VimshottariYears[(nakshatra + sub) % 9] / 120d;
+                    double length = Panchang.NakshatraWidth * Dashas.VimshottariYears[(nakshatra + sub) % 9] / 120d;
                     double signEnd = (System.Math.Floor(position / 30d) + 1d) * 30d;
                     starts.Add(position);
                     if (signEnd > position + 1e-9 && signEnd < position + length - 1e-9)

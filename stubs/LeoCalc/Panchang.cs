@@ -25,11 +25,7 @@ namespace LeoCalc
         public bool FillSubEventFlag;
 
         private static readonly Astronomy Engine = new Astronomy();
-        private const double NakshatraWidth = 360d / 27d;
-
-        // Lords (body numbers) and years of the Vimshottari periods, in nakshatra order from Ashwini.
-        private static readonly byte[] Lords = { 9, 6, 1, 2, 3, 8, 5, 7, 4 };
-        private static readonly int[] LordYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
+        internal const double NakshatraWidth = 360d / 27d;
 
         // Nakshatras of the Gand Mool days, and of the Sarvarth Siddhi and Amrit Siddhi yogas on
         // each weekday; weekday of the Amrit yoga for the tithi groups Nanda, Bhadra, Jaya, Rikta,
@@ -271,7 +267,7 @@ namespace LeoCalc
                 c[1][i] = Weekday(midnight);
                 c[2][i] = Array.ConvertAll(l, x => x % 30d);
                 c[3][i] = Array.ConvertAll(l, x => (byte)(x / 30d + 1d));
-                c[4][i] = Array.ConvertAll(l, x => Lords[Nakshatra(x) % 9]);
+                c[4][i] = Array.ConvertAll(l, x => Astrology.DashaLords[Nakshatra(x) % 9]);
                 c[5][i] = Array.ConvertAll(l, SubLord);
             }
             dayNumbers = c[0]; weekdays = c[1]; degrees = c[2]; signs = c[3]; lords = c[4]; subLords = c[5];
@@ -471,7 +467,7 @@ namespace LeoCalc
                     tithi > 15 ? 1 : 0, (tithi - 1) % 15 + 1, EndHours(rise, next, midnight, Elongation, 12d),
                     nakshatra, EndHours(rise, next, midnight, Moon, NakshatraWidth), Yoga(l), EndHours(rise, next, midnight, SunMoon, NakshatraWidth),
                     Karan(Elongation(l)), EndHours(rise, next, midnight, Elongation, 6d), moonSign, EndHours(rise, next, midnight, Moon, 30d),
-                    samvat[3], samvat[1], samvat[2] - 1, saka[4], saka[1], saka[2] - 1, nakshatra, moonSign, Lords[nakshatra % 9],
+                    samvat[3], samvat[1], samvat[2] - 1, saka[4], saka[1], saka[2] - 1, nakshatra, moonSign, Astrology.DashaLords[nakshatra % 9],
                     TimeText(RiseSet(midnight, 2, true)), TimeText(RiseSet(midnight, 2, false)),
                 };
                 for (int c = 0; c < row.Length; c++)
@@ -763,9 +759,9 @@ namespace LeoCalc
         {
             int nakshatra = Nakshatra(longitude), lord = nakshatra % 9;
             double years = (longitude - nakshatra * NakshatraWidth) / NakshatraWidth * 120d;
-            for (; years >= LordYears[lord]; lord = (lord + 1) % 9)
-                years -= LordYears[lord];
-            return Lords[lord];
+            for (; years >= Dashas.VimshottariYears[lord]; lord = (lord + 1) % 9)
+                years -= Dashas.VimshottariYears[lord];
+            return Astrology.DashaLords[lord];
         }
 
         private static int DaysToMonthEnd(DtType date)
