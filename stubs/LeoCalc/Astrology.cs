@@ -18,16 +18,14 @@ namespace LeoCalc
         /// </summary>
         internal static double PortionAscendant(int lord, double point)
         {
-            Astronomy astronomy = new Astronomy();
-            astronomy.SetAstroData();
-            SetClass set = GlobalFunction.ActiveSet;
-            double[] day = astronomy.HinduDay(set.DayNum);
+            SetClass set = Teva.Chart();
+            double[] day = new Astronomy().HinduDay(set.DayNum);
             bool daytime = set.DayNum <= day[1];
             double start = daytime ? day[0] : day[1];
             double length = ((daytime ? day[1] : day[2]) - start) / 8d;
             int first = (Panchang.Weekday(day[3]) + (daytime ? 0 : 4)) % 7;
             double time = start + ((lord - 1 - first + 7) % 7 + point) * length;
-            return Astronomy.Normalize(Astronomy.Ascendant(time - 36526.5, set.Latitude.ToDegrees(), set.Longitude.ToDegrees()) - astronomy.Ayanamsa(time));
+            return Panchang.Sidereal(time)[0];
         }
 
         /// <summary>Degrees within the sign and sign 1..12 of a longitude.</summary>
@@ -53,8 +51,7 @@ namespace LeoCalc
         /// <summary>Nakshatras 1..27 of the six nadis, counted from the Moon's nakshatra.</summary>
         public void CallShannadiChakra(out int[] values)
         {
-            new Astronomy().SetAstroData();
-            int moon = Panchang.Nakshatra(GlobalFunction.ActiveSet.PlanetDegree[2]);
+            int moon = Panchang.Nakshatra(Teva.Chart().PlanetDegree[2]);
             values = new int[6];
             for (int i = 0; i < 6; i++)
                 values[i] = (moon + NadiOffsets[i]) % 27 + 1;
@@ -68,8 +65,7 @@ namespace LeoCalc
         /// </summary>
         public void CallTripapa(ref int[] values)
         {
-            new Astronomy().SetAstroData();
-            int moon = Panchang.Nakshatra(GlobalFunction.ActiveSet.PlanetDegree[2]);
+            int moon = Panchang.Nakshatra(Teva.Chart().PlanetDegree[2]);
             values = new int[208];
             for (int year = 0; year < 108; year++)
                 values[100 + 36 * (year % 36 / 12) + 12 * (year / 36) + year % 12] = DashaLords[(moon + year) % 9];

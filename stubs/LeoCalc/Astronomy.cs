@@ -196,7 +196,7 @@ namespace LeoCalc
         }
 
         /// <summary>Tropical ascendant from the local sidereal time and the latitude.</summary>
-        internal static double Ascendant(double daysFromJ2000, double latitude, double longitude)
+        private static double Ascendant(double daysFromJ2000, double latitude, double longitude)
         {
             double obliquity = Radians(23.4393 - 0.0000004 * daysFromJ2000);
             double ramc = Radians(Normalize(280.46061837 + 360.98564736629 * daysFromJ2000 + longitude));

@@ -122,8 +122,7 @@ namespace LeoCalc
 
         private void Prepare(int selected)
         {
-            new Astronomy().SetAstroData();
-            SetClass set = GlobalFunction.ActiveSet;
+            SetClass set = Teva.Chart();
             birth = set.DayNum;
             int system = selected >= 0 && selected < SystemStart.Length ? selected : 0;
             elapsed = 0d;

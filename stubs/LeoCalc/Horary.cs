@@ -25,8 +25,7 @@ namespace LeoCalc
             out ushort[] planet1Data, out ushort[] planet1Planets, out ushort[] planet2Data, out ushort[] planet2Planets,
             out string text, byte layoutMode)
         {
-            new Astronomy().SetAstroData();
-            SetClass set = GlobalFunction.ActiveSet;
+            SetClass set = Teva.Chart();
             values = new double[25];
             ushort[][] houseData = new ushort[3][], housePlanets = new ushort[3][], lordPlanets = new ushort[3][];
             ushort[][] planetData = new ushort[2][], planetPlanets = new ushort[2][];

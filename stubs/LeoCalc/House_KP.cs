@@ -9,8 +9,7 @@ namespace LeoCalc
         /// <summary>Part of fortune: ascendant plus Moon less Sun; its degrees in the sign and sign 1..12.</summary>
         public void CallFortuna(out double longitude, out byte sign)
         {
-            new Astronomy().SetAstroData();
-            double[] degree = GlobalFunction.ActiveSet.PlanetDegree;
+            double[] degree = Teva.Chart().PlanetDegree;
             Astrology.SplitSign(Astronomy.Normalize(degree[0] + degree[2] - degree[1]), out longitude, out sign);
         }
 
@@ -21,7 +20,7 @@ namespace LeoCalc
         /// </summary>
         public void CuspCal(short kpNumber)
         {
-            new Astronomy().SetAstroData();
+            SetClass set = Teva.Chart();
             List<double> starts = new List<double>();
             double position = 0d;
             for (int nakshatra = 0; nakshatra < 27; nakshatra++)
@@ -38,7 +37,6 @@ namespace LeoCalc
             }
             if (kpNumber < 1 || kpNumber > starts.Count)
                 return;
-            SetClass set = GlobalFunction.ActiveSet;
             set.PlanetDegree[0] = starts[kpNumber - 1];
             set.Rasi[0] = (byte)(starts[kpNumber - 1] / 30d + 1d);
         }

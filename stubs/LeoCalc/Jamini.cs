@@ -17,8 +17,7 @@ namespace LeoCalc
         /// </summary>
         public void CallKarakCalc(out short[] karakIds)
         {
-            new Astronomy().SetAstroData();
-            double[] degree = GlobalFunction.ActiveSet.PlanetDegree;
+            double[] degree = Teva.Chart().PlanetDegree;
             double[] inSign = new double[9];
             for (int body = 1; body <= 8; body++)
                 inSign[body] = body == 8 ? 30d - degree[8] % 30d : degree[body] % 30d;
@@ -42,8 +41,7 @@ namespace LeoCalc
         /// </summary>
         public void CallAvasthaCalc(out sbyte[] baladi, out sbyte[] jagradadi, out sbyte[] deeptadi)
         {
-            new Astronomy().SetAstroData();
-            SetClass set = GlobalFunction.ActiveSet;
+            SetClass set = Teva.Chart();
             baladi = new sbyte[10];
             jagradadi = new sbyte[10];
             deeptadi = new sbyte[10];
@@ -60,13 +58,13 @@ namespace LeoCalc
         /// <summary>Rays of the Sun..Saturn, full at exaltation and none at debilitation, and each one's share of all rays in percent.</summary>
         public void CallRashmiCalc(out float[] values, out float[] percents)
         {
-            new Astronomy().SetAstroData();
+            double[] degree = Teva.Chart().PlanetDegree;
             values = new float[10];
             percents = new float[10];
             float total = 0f;
             for (int body = 1; body <= 7; body++)
             {
-                values[body] = (float)(MaximumRays[body] * (180d - Astronomy.Separation(GlobalFunction.ActiveSet.PlanetDegree[body], Astronomy.ExaltDegrees[body])) / 180d);
+                values[body] = (float)(MaximumRays[body] * (180d - Astronomy.Separation(degree[body], Astronomy.ExaltDegrees[body])) / 180d);
                 total += values[body];
             }
             for (int body = 1; body <= 7; body++)

@@ -28,8 +28,7 @@ namespace LeoCalc
 
         private static void Build(byte code, VarshPhal varshPhal, out byte[] houseSigns, out byte[] planetSigns, out byte[] houseOrder)
         {
-            new Astronomy().SetAstroData();
-            SetClass birth = GlobalFunction.ActiveSet;
+            SetClass birth = Teva.Chart();
             if (birth != GlobalFunction.TransitChartSet)
                 GlobalFunction.TransitChartSet = TransitSet(birth);
             SetClass set = varshPhal != null ? varshPhal.AnnualChart(birth) : code == 62 ? Astronomy.Calculate(GlobalFunction.TransitChartSet) : birth;

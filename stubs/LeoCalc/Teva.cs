@@ -1,8 +1,8 @@
 // Stand-in for the outside calculation library (LeoCalc.Teva): the birth-chart tables (avakhada
 // birth attributes, planetary friendship, ghatak factors) of the active set, from the Moon's
 // nakshatra and sign by the common published tables. Not the maker's engine. Also holds the small
-// chart helpers (house, house lord, friendship, weekday) that the other engine stand-ins
-// of this library use.
+// chart helpers (the calculated chart, house, house lord, friendship, weekday, vashya) that the
+// other engine stand-ins of this library use.
 using System;
 
 namespace LeoCalc

@@ -38,8 +38,7 @@ namespace LeoCalc
         /// <summary>Finds the yogas of the active set's chart and gives their names.</summary>
         public void CallYogaCalc(ref string[] yogaNames, byte layoutMode, int mode)
         {
-            new Astronomy().SetAstroData();
-            SetClass set = GlobalFunction.ActiveSet;
+            SetClass set = Teva.Chart();
             found.Clear();
             formers.Clear();
             int[] planets = { 3, 4, 5, 6, 7 }, benefics = { 4, 5, 6 };
