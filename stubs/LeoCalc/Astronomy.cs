@@ -115,20 +115,16 @@ namespace LeoCalc
             set.DayNum = Days(set.DOB, set.TOB);
             set.BCFlag = set.DOB.Year <= 0;
             set.Dayan = Ayanamsa(set.DayNum);
-            set.PlanetDegree = new double[BodyCount];
+            set.PlanetDegree = Panchang.Sidereal(set.DayNum);
             set.Rasi = new byte[BodyCount];
             set.Retro = new byte[BodyCount];
             set.Combust = new byte[BodyCount];
-            double[] before = TropicalLongitudes(set.DayNum - 0.5, set);
-            double[] after = TropicalLongitudes(set.DayNum + 0.5, set);
-            double[] now = TropicalLongitudes(set.DayNum, set);
             for (int body = 0; body < BodyCount; body++)
             {
-                set.PlanetDegree[body] = Normalize(now[body] - set.Dayan);
                 set.Rasi[body] = (byte)(Math.Floor(set.PlanetDegree[body] / 30d) + 1);
-                if (body > 0 && Normalize(after[body] - before[body] + 180d) - 180d < 0d)
+                if (body > 0 && Panchang.Retrograde(set.DayNum, body))
                     set.Retro[body] = 1;
-                if (body >= 2 && body <= 7 && Math.Abs(Normalize(now[body] - now[1] + 180d) - 180d) < CombustOrbs[body])
+                if (body >= 2 && body <= 7 && Panchang.Combust(set.DayNum, body))
                     set.Combust[body] = 1;
             }
             set.PlanetDegreeCalcFlag = true;

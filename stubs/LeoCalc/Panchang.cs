@@ -743,15 +743,15 @@ namespace LeoCalc
             return (int)(Sidereal(ut)[body] / 30d);
         }
 
-        private static bool Retrograde(double ut, int body)
+        internal static bool Retrograde(double ut, int body)
         {
             return Astronomy.Normalize(Sidereal(ut + 0.05)[body] - Sidereal(ut - 0.05)[body] + 180d) - 180d < 0d;
         }
 
-        private static bool Combust(double ut, int body)
+        internal static bool Combust(double ut, int body)
         {
             double[] l = Sidereal(ut);
-            return Math.Abs(Astronomy.Normalize(l[body] - l[1] + 180d) - 180d) < Astronomy.CombustOrbs[body];
+            return Astronomy.Separation(l[body], l[1]) < Astronomy.CombustOrbs[body];
         }
 
         /// <summary>Lord (body number) of the sub of a longitude: its nakshatra shared out in Vimshottari years from the nakshatra's lord.</summary>

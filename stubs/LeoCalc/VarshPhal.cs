@@ -60,7 +60,7 @@ namespace LeoCalc
                 date.Day = Math.Min(date.Day, DateTime.DaysInMonth(date.Year, date.Month));
                 double day = astronomy.Days(date, birth.TOB);
                 for (int i = 0; i < 4; i++)
-                    day -= (Astronomy.Normalize(Astronomy.TropicalLongitudes(day, birth)[1] - astronomy.Ayanamsa(day) - birth.PlanetDegree[1] + 180d) - 180d) / MeanMotions[1];
+                    day -= (Astronomy.Normalize(Panchang.Sidereal(day)[1] - birth.PlanetDegree[1] + 180d) - 180d) / MeanMotions[1];
                 annual = new SetClass();
                 annual.CopyInputVars(ref birth);
                 annual.CopyAstroOptions(ref birth);
