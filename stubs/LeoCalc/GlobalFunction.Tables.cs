@@ -25,12 +25,18 @@ namespace LeoCalc
         {
             if (tableTexts == null)
                 tableTexts = DBModule.GetDataTable("Select TableName, Layout, Idx, Header, Notes from TableTexts", "LeoMaster", true);
+            return LayoutText(tableTexts, tableName, layoutMode, index, column);
+        }
+
+        /// <summary>A column of the row of a text table (TableName, Layout, Idx) by name, layout and index, or of its English row.</summary>
+        internal static string LayoutText(DataTable table, string name, int layout, int index, string column)
+        {
             string english = "";
-            foreach (DataRow row in tableTexts.Rows)
+            foreach (DataRow row in table.Rows)
             {
-                if (Convert.ToString(row["TableName"]) != tableName || Convert.ToInt32(row["Idx"]) != index)
+                if (Convert.ToString(row["TableName"]) != name || Convert.ToInt32(row["Idx"]) != index)
                     continue;
-                if (Convert.ToInt32(row["Layout"]) == layoutMode)
+                if (Convert.ToInt32(row["Layout"]) == layout)
                     return Convert.ToString(row[column]);
                 if (Convert.ToInt32(row["Layout"]) == 0)
                     english = Convert.ToString(row[column]);

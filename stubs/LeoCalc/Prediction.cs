@@ -109,18 +109,8 @@ namespace LeoCalc
         internal static string Text(string topic, int layout, int code)
         {
             if (texts == null)
-                texts = DBModule.GetDataTable("Select Topic, Layout, Code, Txt from CalcTexts", "LeoMaster", true);
-            string english = "";
-            foreach (DataRow row in texts.Rows)
-            {
-                if (Convert.ToString(row["Topic"]) != topic || Convert.ToInt32(row["Code"]) != code)
-                    continue;
-                if (Convert.ToInt32(row["Layout"]) == layout)
-                    return Convert.ToString(row["Txt"]);
-                if (Convert.ToInt32(row["Layout"]) == 0)
-                    english = Convert.ToString(row["Txt"]);
-            }
-            return english;
+                texts = DBModule.GetDataTable("Select Topic as TableName, Layout, Code as Idx, Txt from CalcTexts", "LeoMaster", true);
+            return GlobalFunction.LayoutText(texts, topic, layout, code, "Txt");
         }
 
         /// <summary>Name of a body ("Planet") or sign ("Sign"): the layout's own row, else Astronomy's English name.</summary>
