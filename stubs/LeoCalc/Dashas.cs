@@ -136,7 +136,7 @@ namespace LeoCalc
                 for (int sign = 1; sign <= 12; sign++)
                 {
                     lords[sign - 1] = (byte)sign;
-                    int count = (set.Rasi[Astronomy.RLord((byte)sign)] - sign + 12) % 12;
+                    int count = Astronomy.House(set.Rasi[Astronomy.RLord((byte)sign)], sign) - 1;
                     years[sign - 1] = system == 9 ? 7 + (sign - 1) % 3 : count == 0 ? 12 : count;
                 }
                 first = set.Rasi[0] - 1;

@@ -71,7 +71,7 @@ namespace LeoCalc
             bool taraF = Array.IndexOf(new[] { 3, 5, 7 }, (f[2] - m[2] + 27) % 27 % 9 + 1) < 0;
             int relationM = m[4] == f[4] ? 1 : Teva.Relation(m[4], f[4]), relationF = m[4] == f[4] ? 1 : Teva.Relation(f[4], m[4]);
             double[] maitri = { 5, 4, 1, 4, 3, 0.5, 1, 0.5, 0 };
-            int distance = (f[6] - m[6] + 12) % 12 + 1;
+            int distance = Astronomy.House(f[6], m[6]);
             int ganas = m[5] + f[5];
             return new[]
             {

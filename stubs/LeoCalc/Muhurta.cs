@@ -161,7 +161,7 @@ namespace LeoCalc
             {
                 double[] l = Panchang.Sidereal(k == 0 ? rise : (cuts[k - 1] + cuts[k]) / 2d);
                 byte[] signs = Array.ConvertAll(l, x => (byte)(x / 30d)), stars = Array.ConvertAll(l, x => (byte)Panchang.Nakshatra(x));
-                int tithi = Panchang.Tithi(l), yoga = Panchang.Yoga(l), karan = Panchang.Karan(Panchang.Elongation(l)), house = (signs[2] - signs[0] + 12) % 12 + 1;
+                int tithi = Panchang.Tithi(l), yoga = Panchang.Yoga(l), karan = Panchang.Karan(Panchang.Elongation(l)), house = Astronomy.House(signs[2], signs[0]);
                 MuhurtaPanchang panchang = new MuhurtaPanchang
                 {
                     Tithi = (byte)tithi, Vaar = (byte)weekday, Mah = signs[1], Yoga = (byte)yoga, Karan = (byte)karan, Rasi = signs, Nakshatra = stars, FlagRej = new byte[53],
@@ -177,7 +177,7 @@ namespace LeoCalc
                 slot.FlagRej[52] = Flag(house == 6 || house == 8 || house == 12);
                 foreach (int body in new[] { 2, 4, 5, 6 })
                 {
-                    if (Array.IndexOf(GoodHouses, (signs[body] - signs[0] + 12) % 12 + 1) >= 0)
+                    if (Array.IndexOf(GoodHouses, Astronomy.House(signs[body], signs[0])) >= 0)
                         slot.IshtaGrahNo++;
                 }
                 int rejected = panchang.FlagRej[0] + panchang.FlagRej[1] + panchang.FlagRej[3];

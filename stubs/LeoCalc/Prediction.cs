@@ -134,7 +134,7 @@ namespace LeoCalc
         /// <summary>House (1-12) of a sidereal longitude counted from the natal Moon's sign.</summary>
         internal static int FromMoon(SetClass set, double degree)
         {
-            return ((int)(degree / 30d) + 1 - set.Rasi[2] + 12) % 12 + 1;
+            return Astronomy.House((int)(degree / 30d) + 1, set.Rasi[2]);
         }
 
         /// <summary>Rating of a transit house from the natal Moon: 0 good (3, 6, 10, 11), 2 bad (4, 8, 12), else 1.</summary>

@@ -90,7 +90,7 @@ namespace LeoCalc
                     if (other == planet)
                         continue;
                     int natural = Relation(planet, other);
-                    int apart = (set.Rasi[other] - set.Rasi[planet] + 12) % 12 + 1;
+                    int apart = Astronomy.House(set.Rasi[other], set.Rasi[planet]);
                     bool friend = apart <= 4 && apart > 1 || apart >= 10;
                     if (char.ToUpperInvariant(kind) == 'P')
                         table[other][planet] = (byte)natural;
