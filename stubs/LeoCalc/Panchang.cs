@@ -206,11 +206,7 @@ namespace LeoCalc
             Hashtable[] c = NewTables(4);
             for (int i = 0; i < DaysToMonthEnd(d); i++)
             {
-                double midnight = Midnight(d, i);
-                double[] l = Sidereal(AtBirthTime(midnight));
-                c[0][i] = DateTime.FromOADate(midnight).Day;
-                c[1][i] = Weekday(midnight);
-                c[2][i] = Array.ConvertAll(l, x => x % 30d);
+                double[] l = BirthTimeRow(c, i, Midnight(d, i));
                 c[3][i] = Array.ConvertAll(l, x => (int)(x / 30d) + 1);
             }
             dayNumbers = c[0]; weekdays = c[1]; degrees = c[2]; signs = c[3];
@@ -235,11 +231,8 @@ namespace LeoCalc
             for (int i = 0; i < 76; i++)
             {
                 double midnight = first + Math.Floor(i * length / 76d), ut = AtBirthTime(midnight);
-                double[] l = Sidereal(ut);
+                double[] l = BirthTimeRow(c, i, midnight);
                 moments[i] = DateTime.FromOADate(midnight);
-                c[0][i] = moments[i].Day;
-                c[1][i] = Weekday(midnight);
-                c[2][i] = Array.ConvertAll(l, x => x % 30d);
                 c[3][i] = Array.ConvertAll(l, x => (int)(x / 30d) + 1);
                 dates[i] = DateText(midnight);
                 solarDays[i] = (midnight - Math.Floor(Crossing(ut, Sun, 30d, false) + Offset()) + 1d).ToString();
@@ -261,11 +254,7 @@ namespace LeoCalc
             Hashtable[] c = NewTables(6);
             for (int i = 0; i < DaysToMonthEnd(d); i++)
             {
-                double midnight = Midnight(d, i);
-                double[] l = Sidereal(AtBirthTime(midnight));
-                c[0][i] = DateTime.FromOADate(midnight).Day;
-                c[1][i] = Weekday(midnight);
-                c[2][i] = Array.ConvertAll(l, x => x % 30d);
+                double[] l = BirthTimeRow(c, i, Midnight(d, i));
                 c[3][i] = Array.ConvertAll(l, x => (byte)(x / 30d + 1d));
                 c[4][i] = Array.ConvertAll(l, x => Astrology.DashaLords[Nakshatra(x) % 9]);
                 c[5][i] = Array.ConvertAll(l, SubLord);
@@ -602,6 +591,16 @@ namespace LeoCalc
             DtType date = new DtType();
             date.NumToDateType(midnight - Offset());
             return Engine.Days(date, GlobalFunction.ActiveSet.TOB);
+        }
+
+        /// <summary>Row i of an ephemeris at the time of birth on a local date: day of the month, weekday, degrees within the sign; gives the longitudes.</summary>
+        private static double[] BirthTimeRow(Hashtable[] c, int i, double midnight)
+        {
+            double[] l = Sidereal(AtBirthTime(midnight));
+            c[0][i] = DateTime.FromOADate(midnight).Day;
+            c[1][i] = Weekday(midnight);
+            c[2][i] = Array.ConvertAll(l, x => x % 30d);
+            return l;
         }
 
         /// <summary>Sidereal longitudes of every body (Astronomy's numbers) at a universal day number.</summary>
