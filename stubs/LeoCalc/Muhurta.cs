@@ -81,9 +81,7 @@ namespace LeoCalc
                 byte quality = (byte)(Array.IndexOf(kinds, (byte)0) >= 0 ? 0 : Array.IndexOf(kinds, (byte)2) >= 0 ? 2 : 1);
                 if (mode != 0 && quality == 1)
                     continue;
-                DtType date = new DtType();
-                date.NumToDateType(day - Panchang.Offset());
-                table.Rows.Add(date.DateToStr(), Panchang.Weekday(day), quality);
+                table.Rows.Add(Remedies.DateText(day - Panchang.Offset()), Panchang.Weekday(day), quality);
                 dates.Add(day);
             }
             return table;

@@ -102,7 +102,7 @@ namespace LeoCalc
             for (int i = 0; i < count; i++)
             {
                 double midnight = Midnight(date, i);
-                dates[i] = DateText(midnight);
+                dates[i] = Remedies.DateText(midnight - Offset());
                 times[i] = new[] { RiseSet(midnight, 1, true), RiseSet(midnight, 1, false) };
             }
             return count;
@@ -191,7 +191,7 @@ namespace LeoCalc
                 double[] hours = new double[12];
                 foreach (double time in Changes(start, start + 1d, 1d / 144d, t => (int)(Sidereal(t)[0] / 30d)))
                     hours[(int)(Sidereal(time)[0] / 30d)] = (time - start) * 24d;
-                dates[i] = DateText(midnight);
+                dates[i] = Remedies.DateText(midnight - Offset());
                 weekdays[i] = Weekday(midnight);
                 risings[i] = hours;
             }
@@ -234,7 +234,7 @@ namespace LeoCalc
                 double[] l = BirthTimeRow(c, i, midnight);
                 moments[i] = DateTime.FromOADate(midnight);
                 c[3][i] = Array.ConvertAll(l, x => (int)(x / 30d) + 1);
-                dates[i] = DateText(midnight);
+                dates[i] = Remedies.DateText(midnight - Offset());
                 solarDays[i] = (midnight - Math.Floor(Crossing(ut, Sun, 30d, false) + Offset()) + 1d).ToString();
                 sunSigns[i] = ((int)(l[1] / 30d) + 1).ToString();
             }
@@ -424,7 +424,7 @@ namespace LeoCalc
             for (int i = 0; i < found.Count; i++)
             {
                 names[i] = found[i][1].ToString();
-                dates[i] = DateText((double)found[i][0]);
+                dates[i] = Remedies.DateText((double)found[i][0] - Offset());
                 months[i] = found[i][2];
                 kinds[i] = Convert.ToInt32(found[i][3]);
                 weekdays[i] = Weekday((double)found[i][0]);
@@ -766,13 +766,6 @@ namespace LeoCalc
         private static int DaysToMonthEnd(DtType date)
         {
             return DateTime.DaysInMonth(date.Year, date.Month) - Math.Max(date.Day, 1) + 1;
-        }
-
-        private static string DateText(double local)
-        {
-            DtType date = new DtType();
-            date.NumToDateType(local - Offset());
-            return date.DateToStr();
         }
 
         private static string TimeText(double ut)

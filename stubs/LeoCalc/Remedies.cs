@@ -309,6 +309,7 @@ namespace LeoCalc
             return text;
         }
 
+        /// <summary>Local date ("dd/MM/yyyy") of a universal day number.</summary>
         internal static string DateText(double dayNumber)
         {
             DtType date = new DtType();
