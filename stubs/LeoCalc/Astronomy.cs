@@ -6,11 +6,12 @@
 //   9 Ketu, 10 Uranus, 11 Neptune, 12 Pluto. Signs 1..12 from Aries.
 // - Day numbers count days from 30/12/1899 (DateTime.ToOADate); Days() gives universal time,
 //   so a local day number is Days() + dZone / 360 - TCor / 24.
-// - Planets move on circular, coplanar mean orbits; longitudes are sidereal (tropical less the
-//   ayanamsa of the ayanamsa table row chosen by the options).
+// - Planets move on circular, coplanar mean orbits (the Sun and the Moon with their largest
+//   equation-of-centre term); longitudes are sidereal (tropical less the ayanamsa of the ayanamsa
+//   table row chosen by the options).
 // - A (Hindu) day runs from one sunrise to the next; divisional charts divide each sign into n
-//   equal parts counted on from the sign (Parivritti); dignity codes are 0 exalted, 1 own sign,
-//   2 friend, 3 neutral, 4 enemy, 5 debilitated (natural friendship).
+//   equal parts counted on through the zodiac from Aries (Parivritti); dignity codes are
+//   0 exalted, 1 own sign, 2 friend, 3 neutral, 4 enemy, 5 debilitated (natural friendship).
 using System;
 
 namespace LeoCalc

@@ -14,7 +14,7 @@ namespace LeoCalc
         /// its lord, dignity of its lord}, the planets in it and the planets with its lord; for each
         /// chosen planet {placement code, house, dignity} and the planets with it. Planet lists end
         /// with 0. Values holds the 25 line scores (placement 3 - code, dignity (5 - code) / 2, list
-        /// benefics less malefics); percent1 is the share of lines that score above 0 and percent2
+        /// benefics less malefics); percent1 is the share of the scored lines that score above 0 and percent2
         /// the Moon's distance from the Sun as a share of 180 degrees; text names the moment judged.
         /// </summary>
         public void CallHoraryDetailed(out double percent1, out double percent2, out double[] values,
@@ -36,8 +36,8 @@ namespace LeoCalc
             ascendantLordPlanets = Planets(set, set.Rasi[ascendantLord], 0);
             moonData = Data(set, Panchang.Nakshatra(set.PlanetDegree[2]), 2, moonLord);
             moonData[1] = (ushort)(set.PlanetDegree[2] % 30d);
-            Score(values, 0, set, ascendantData[2], ascendantPlanets, ascendantData[4], ascendantLordPlanets);
-            Score(values, 4, set, moonData[2], null, moonData[4], Planets(set, set.Rasi[2], 2));
+            Score(values, 0, ascendantData[2], ascendantPlanets, ascendantData[4], ascendantLordPlanets);
+            Score(values, 4, moonData[2], null, moonData[4], Planets(set, set.Rasi[2], 2));
             for (int i = 0; i < 3; i++)
             {
                 int house = set.HoraryHouse != null && set.HoraryHouse.Length > i ? set.HoraryHouse[i] : 0;
@@ -47,7 +47,7 @@ namespace LeoCalc
                 housePlanets[i] = Planets(set, sign, 0);
                 lordPlanets[i] = Planets(set, set.Rasi[lord], lord);
                 if (house != 0)
-                    Score(values, 7 + 4 * i, set, data[2], housePlanets[i], data[4], lordPlanets[i]);
+                    Score(values, 7 + 4 * i, data[2], housePlanets[i], data[4], lordPlanets[i]);
             }
             for (int i = 0; i < 2; i++)
             {
@@ -56,7 +56,7 @@ namespace LeoCalc
                 planetData[i] = new[] { data[2], data[3], data[4] };
                 planetPlanets[i] = Planets(set, set.Rasi[planet], planet);
                 if (planet != 0)
-                    Score(values, 19 + 3 * i, set, data[2], null, data[4], planetPlanets[i]);
+                    Score(values, 19 + 3 * i, data[2], null, data[4], planetPlanets[i]);
             }
             house1Data = houseData[0]; house1Planets = housePlanets[0]; house1LordPlanets = lordPlanets[0];
             house2Data = houseData[1]; house2Planets = housePlanets[1]; house2LordPlanets = lordPlanets[1];
@@ -102,7 +102,7 @@ namespace LeoCalc
         }
 
         /// <summary>Scores of a block: placement, [list], dignity, list.</summary>
-        private static void Score(double[] values, int at, SetClass set, int placement, ushort[] list, int dignity, ushort[] lordList)
+        private static void Score(double[] values, int at, int placement, ushort[] list, int dignity, ushort[] lordList)
         {
             values[at++] = 3 - placement;
             if (list != null)

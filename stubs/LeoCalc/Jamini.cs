@@ -35,7 +35,7 @@ namespace LeoCalc
         }
 
         /// <summary>
-        /// Baladi (0 infant .. 4 dead, by sixths of the sign, reversed in even signs), Jagradadi
+        /// Baladi (0 infant .. 4 dead, by fifths of the sign, reversed in even signs), Jagradadi
         /// (0 awake in exaltation or own sign, 1 dreaming with friends or neutrals, 2 asleep) and
         /// Deeptadi (by dignity, 8 Kopa when combust) states.
         /// </summary>

@@ -696,7 +696,7 @@ namespace LeoCalc
 
         /// <summary>
         /// Universal day number at which the Sun (body 1, upper limb) or the Moon (2) rises or sets on
-        /// the local date that starts at a local midnight; NaN when the Moon does not that date.
+        /// the local date that starts at a local midnight; NaN when the Moon does not rise (set) that date.
         /// </summary>
         internal static double RiseSet(double midnight, int body, bool rise)
         {
