@@ -9,7 +9,7 @@ namespace CityDB
     public class Country
     {
         public string[] CountryCode;
-        internal string[] CountryName;
+        private string[] CountryName;
         /// <summary>"zone meridian#time-correction code" per country.</summary>
         public string[] CountryData;
 

@@ -18,7 +18,7 @@ namespace LeoCalc
 {
     public partial class Astronomy
     {
-        internal const int BodyCount = 13;
+        private const int BodyCount = 13;
 
         // Heliocentric mean longitude at J2000 (degrees), daily motion (degrees) and orbit radius
         // (AU) of Mercury, Venus, Earth, Mars, Jupiter, Saturn, Uranus, Neptune, Pluto.
@@ -48,7 +48,7 @@ namespace LeoCalc
         internal static readonly string[] SignNames = { "Aries", "Taurus", "Gemini", "Cancer", "Leo", "Virgo", "Libra", "Scorpio", "Sagittarius", "Capricorn", "Aquarius", "Pisces" };
 
         // Exaltation sign of bodies 0..9 and deep exaltation degree of the Sun..Saturn.
-        internal static readonly byte[] ExaltSigns = { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
+        private static readonly byte[] ExaltSigns = { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
         internal static readonly double[] ExaltDegrees = { 0, 10, 33, 298, 165, 95, 357, 200 };
 
 

@@ -613,13 +613,13 @@ namespace LeoCalc
             return longitudes;
         }
 
-        internal static double Sun(double[] l) { return l[1]; }
+        private static double Sun(double[] l) { return l[1]; }
 
         internal static double Moon(double[] l) { return l[2]; }
 
         internal static double Elongation(double[] l) { return Astronomy.Normalize(l[2] - l[1]); }
 
-        internal static double SunMoon(double[] l) { return Astronomy.Normalize(l[1] + l[2]); }
+        private static double SunMoon(double[] l) { return Astronomy.Normalize(l[1] + l[2]); }
 
         internal static int Tithi(double[] l) { return (int)(Elongation(l) / 12d) + 1; }
 

@@ -164,7 +164,7 @@ namespace LeoCalc
         }
 
         /// <summary>Functional nature of a planet for the set's ascendant: 0 trine lord, 1 angle lord, 2 lord of 6/8/12, 3 other.</summary>
-        internal static int Nature(SetClass set, int planet)
+        private static int Nature(SetClass set, int planet)
         {
             int nature = 3;
             for (int house = 12; house >= 1; house--)

@@ -265,7 +265,7 @@ namespace LeoCalc
         }
 
         /// <summary>Strength of a body in percent (see the top of this file).</summary>
-        internal static int Strength(SetClass set, int body)
+        private static int Strength(SetClass set, int body)
         {
             int house = Teva.House(set, body);
             int strength = DignityStrength[Astronomy.Dignity(body, set.Rasi[body])];
@@ -279,7 +279,7 @@ namespace LeoCalc
         }
 
         /// <summary>Up to three houses of a body: those it rules, then the one it occupies; 0 for none.</summary>
-        internal static byte[] Areas(SetClass set, int body)
+        private static byte[] Areas(SetClass set, int body)
         {
             List<byte> houses = new List<byte>();
             for (int house = 1; house <= 12; house++)
