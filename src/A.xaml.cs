@@ -300,8 +300,8 @@ namespace SolvoTix
                 monthDate = startDate.AddMonths(monthIndex);
                 this.currentMonth = monthDate.Month;
                 // The house counts from month-5 plus the first Rasi, wrapped into 12 and made
-                // 1-based. For example, for month 7 with Rasi 3, dd(2,12)=2, and dd(5,12)+1=6.
-                house = (byte)(DegreeFormatter.dd(DegreeFormatter.dd(this.currentMonth - 5, 12) + moonSign, 12) + 1);
+                // 1-based. For example, for month 7 with Rasi 3, Modulo(2,12)=2, and Modulo(5,12)+1=6.
+                house = (byte)(DegreeFormatter.Modulo(DegreeFormatter.Modulo(this.currentMonth - 5, 12) + moonSign, 12) + 1);
                 chunk = LeoCalc.GlobalFunction.GetTable_Header("DailyPredictionWithArea", this.LayoutMode, 2);
                 theme = AppSettings.LoadWebThemeStyle();
                 headerTexts[0] = chunk;
@@ -412,7 +412,7 @@ namespace SolvoTix
                     // The weekday index comes from the day count, shifted by the zone over 360 and
                     // the time correction over 24, less one, then wrapped into 0..6. It indexes
                     // WeekdayNames.
-                    weekday = (short)DegreeFormatter.dd(this.astronomy.Days(date, LeoCalc.GlobalFunction.ActiveSet.TOB) + (LeoCalc.GlobalFunction.ActiveSet.dZone / 360.0 - LeoCalc.GlobalFunction.ActiveSet.TCor / 24.0) - 1, 7);
+                    weekday = (short)DegreeFormatter.Modulo(this.astronomy.Days(date, LeoCalc.GlobalFunction.ActiveSet.TOB) + (LeoCalc.GlobalFunction.ActiveSet.dZone / 360.0 - LeoCalc.GlobalFunction.ActiveSet.TCor / 24.0) - 1, 7);
                     headerTexts = new string[2];
                     headerTexts[0] = chunk;
                     headerTexts[1] = " " + this.WeekdayNames[weekday];
@@ -509,14 +509,14 @@ namespace SolvoTix
         /// <summary>
         /// The heading's month is the birth month moved forward by monthOffset, wrapped into 1..12.
         /// The year carries over from StartTime. For example, birth month 11 with offset 3 gives
-        /// dd(13,12)+1=2 and a year offset of floor(13/12)=1.
+        /// Modulo(13,12)+1=2 and a year offset of floor(13/12)=1.
         /// </summary>
         private void AddHeaderSection(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
         {
             string title = LeoCalc.GlobalFunction.GetTable_Header("DailyPredictionWithArea", this.LayoutMode, 2);
             PrintTheme theme;
             theme = AppSettings.LoadWebThemeStyle();
-            int monthNumber = (int)(DegreeFormatter.dd((this.birthMonth - 1) + this.monthOffset, 12) + 1);
+            int monthNumber = (int)(DegreeFormatter.Modulo((this.birthMonth - 1) + this.monthOffset, 12) + 1);
             int yearOffset = (int)Math.Floor((double)(this.birthMonth - 1 + this.monthOffset) / 12);
             int year = AppSettings.StartTime.Year + yearOffset;
             string[] texts = new string[2];
@@ -564,7 +564,7 @@ namespace SolvoTix
             byte[] dayValues = null;
             byte[] dayCodes = null;
             byte[] areaValues = null;
-            int month = (int)(DegreeFormatter.dd((this.birthMonth - 1) + this.monthOffset, 12) + 1);
+            int month = (int)(DegreeFormatter.Modulo((this.birthMonth - 1) + this.monthOffset, 12) + 1);
             int yearOffset = (int)Math.Floor((double)(this.birthMonth - 1 + this.monthOffset) / 12);
             int year = AppSettings.StartTime.Year + yearOffset;
             byte firstValue; byte secondValue; PrintTheme theme;
@@ -666,7 +666,7 @@ namespace SolvoTix
                 date.Month = month;
                 date.Year = year;
                 chunk = date.DateToStr();
-                weekday = (short)(DegreeFormatter.dd(this.astronomy.Days(date, LeoCalc.GlobalFunction.ActiveSet.TOB) + (LeoCalc.GlobalFunction.ActiveSet.dZone / 360.0 - LeoCalc.GlobalFunction.ActiveSet.TCor / 24.0) - 1, 7));
+                weekday = (short)(DegreeFormatter.Modulo(this.astronomy.Days(date, LeoCalc.GlobalFunction.ActiveSet.TOB) + (LeoCalc.GlobalFunction.ActiveSet.dZone / 360.0 - LeoCalc.GlobalFunction.ActiveSet.TCor / 24.0) - 1, 7));
                 headerTexts = new string[2];
                 headerTexts[0] = chunk;
                 headerTexts[1] = " " + this.WeekdayNames[weekday];
@@ -779,7 +779,7 @@ namespace SolvoTix
             string[] lines;
             byte[] areaValues = null;
             PrintTheme theme;
-            byte firstValue, secondValue; int month = (int)(DegreeFormatter.dd((this.birthMonth - 1) + this.monthOffset, 12) + 1); int yearOffset = (int)Math.Floor((double)(this.birthMonth - 1 + this.monthOffset) / 12);
+            byte firstValue, secondValue; int month = (int)(DegreeFormatter.Modulo((this.birthMonth - 1) + this.monthOffset, 12) + 1); int yearOffset = (int)Math.Floor((double)(this.birthMonth - 1 + this.monthOffset) / 12);
             int year = AppSettings.StartTime.Year + yearOffset;
             prediction.MahPredictionCalc(month, year, out firstValue, out secondValue, out areaValues);
             for (int section = 1; section <= 8; section++)

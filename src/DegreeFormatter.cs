@@ -4,8 +4,7 @@ namespace SolvoTix
 {
     /// <summary>
     /// Splits degrees, hours and ghatis into whole, minute and second parts and writes them as
-    /// "DD:MM:SS" or "DD:MM"; takes floor remainders; keeps the month lengths of a year. The
-    /// short names are the ones the report code calls; they do the same job as the long ones.
+    /// "DD:MM:SS" or "DD:MM"; takes floor remainders; keeps the month lengths of a year.
     /// </summary>
     public class DegreeFormatter
     {
@@ -18,19 +17,9 @@ namespace SolvoTix
             get { return AppSettings.DaysInMonth; }
         }
 
-        public static int[] cv
-        {
-            get { return AppSettings.DaysInMonth; }
-        }
-
         public static void LoadMonthDays(int year)
         {
             AppSettings.DaysInMonth[2] = DateTime.IsLeapYear(year) ? 29 : 28;
-        }
-
-        public static void dv(int year)
-        {
-            LoadMonthDays(year);
         }
 
         /// <summary>
@@ -42,16 +31,6 @@ namespace SolvoTix
         public static double Modulo(double Angle, double range)
         {
             return (Angle - System.Math.Floor(Angle / range) * range);
-        }
-
-        public static double Mod(double Angle, double range)
-        {
-            return Modulo(Angle, range);
-        }
-
-        public static double dd(double Angle, double range)
-        {
-            return Modulo(Angle, range);
         }
 
         /// <summary>
@@ -96,47 +75,10 @@ namespace SolvoTix
             strdeg = string.Format("{0:D2}:{1:D2}", degrees, minutes);
         }
 
-        public string dz(double dddeg)
-        {
-            string strdeg;
-            di(dddeg, out strdeg);
-            return strdeg;
-        }
-
-        public void dk(double dddeg, out string strdeg)
-        {
-            FormatDegree(dddeg, out strdeg);
-        }
-
-        public void dr(double dddeg, out string strdeg)
-        {
-            FormatDegree(dddeg, out strdeg);
-        }
-
         /// <summary>A longitude printed after its sign name: only the degree within the sign.</summary>
         public void dp(double dddeg, out string strdeg)
         {
             FormatDegree(Modulo(dddeg, 30), out strdeg);
-        }
-
-        public void FormatTime(double hours, out string strtime)
-        {
-            FormatDegree(hours, out strtime);
-        }
-
-        public void FormatSpan(double hours, out string strtime)
-        {
-            FormatDegree(hours, out strtime);
-        }
-
-        public void FormatHours(double hours, out string strtime)
-        {
-            FormatDegree(hours, out strtime);
-        }
-
-        public void ConvertFromVPYogaDate(double hours, out string strtime)
-        {
-            FormatDegree(hours, out strtime);
         }
     }
 }

@@ -138,9 +138,9 @@ namespace SolvoTix
             sunRise.NumToDateType(sunRiseValue);
 
             // The weekday comes from the day number shifted by the zone (dZone/360) and the time
-            // correction (TCor/24), both taken as fractions of a day, and then reduced by dd with
-            // 7.
-            Int16 weekDay = (Int16)DegreeFormatter.dd(LeoCalc.GlobalFunction.ActiveSet.DayNum + ((LeoCalc.GlobalFunction.ActiveSet.dZone / 360d) - (LeoCalc.GlobalFunction.ActiveSet.TCor / 24d)) - 1d, 7);
+            // correction (TCor/24), both taken as fractions of a day, and then reduced by Modulo
+            // with 7.
+            Int16 weekDay = (Int16)DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.DayNum + ((LeoCalc.GlobalFunction.ActiveSet.dZone / 360d) - (LeoCalc.GlobalFunction.ActiveSet.TCor / 24d)) - 1d, 7);
             Int16 previousDay = 0;
             // When the sunrise date differs from the birth date, the weekday shown is the previous
             // one. For example, a computed weekDay of 0 becomes 6, and 3 becomes 2.

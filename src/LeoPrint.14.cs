@@ -146,7 +146,7 @@ namespace SolvoTix {
         /// </summary>
         private string FormatTithi(int index, string[] pakshaNames, string[] tithiNames) {
             var muhurta = MuhurtaEngine.Alf[index].MuArr;
-            int number = (byte)DegreeFormatter.dd(muhurta.Tithi, 15d);
+            int number = (byte)DegreeFormatter.Modulo(muhurta.Tithi, 15d);
             if (muhurta.Tithi > 15) {
                 if (muhurta.Tithi == 30) {
                     return tithiNames[15];

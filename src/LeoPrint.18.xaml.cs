@@ -65,8 +65,8 @@ namespace SolvoTix
             for (ysrt = 0; ysrt < dblVPDates.Length; ysrt++)
             {
                 //ConvertFromVPYogaDate
-                cvData.ConvertFromVPYogaDate(dblVPDates[ysrt][0], out strVPDates[ysrt][0]);
-                cvData.ConvertFromVPYogaDate(dblVPDates[ysrt][1], out strVPDates[ysrt][1]);
+                cvData.FormatDegree(dblVPDates[ysrt][0], out strVPDates[ysrt][0]);
+                cvData.FormatDegree(dblVPDates[ysrt][1], out strVPDates[ysrt][1]);
             }
 
             string strTime = "";

@@ -91,7 +91,7 @@ namespace SolvoTix
             dt.NumToDateType(num7);
             // Weekday index from the day number shifted by zone (degrees/360) and time correction
             // (hours/24), taken mod 7 so it stays in 0..6 for selectedDays.
-            short index1 = (short)(DegreeFormatter.Mod(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0, 7.0));
+            short index1 = (short)(DegreeFormatter.Modulo(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0, 7.0));
             short index2 = 0;
             // When the sunrise date differs from the birth date the birth falls before sunrise, so
             // both the previous and current weekday names are printed; index 0 wraps back to 6.
@@ -136,20 +136,20 @@ namespace SolvoTix
             afterCalendarChange = new Panchang();
 
             // Sun longitude plus the ayanamsha offset, wrapped into 0..360.
-            y4 = DegreeFormatter.Mod(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360);
+            y4 = DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360);
             // Shifting by 90 and dividing by 180 splits the circle into two halves, giving 1 or 2
             // as a 1-based index into ayans.
-            split_by_90 = (short)(DegreeFormatter.Mod(y4 + 90, 360) / 180 + 1);
+            split_by_90 = (short)(DegreeFormatter.Modulo(y4 + 90, 360) / 180 + 1);
             // The same shifted longitude over 60 gives six 60-degree bands, 1..6, as a 1-based
             // index into seasons.
-            split_by_60 = (short)(DegreeFormatter.Mod(y4 + 90, 360) / 60 + 1);
+            split_by_60 = (short)(DegreeFormatter.Modulo(y4 + 90, 360) / 60 + 1);
 
             afterCalendarChange.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out d5, out d6);
             int k3, k4, k5, k6, k7;
             afterCalendarChange.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out vik, out k3, out k4, out k5, out k6, out k7);
             // Samvatsar is a 60-year cycle index: (k4 + 9) mod 60, so it is always 0..59 as an
             // index into the names list.
-            int samvatar = Convert.ToInt32(DegreeFormatter.Mod(k4 + 9, 60));
+            int samvatar = Convert.ToInt32(DegreeFormatter.Modulo(k4 + 9, 60));
             text1 = text1.Replace("<VikramiSamvat>", k4.ToString()).Replace("<Saka>", k5.ToString());
             text1 = text1.Replace("<Samvatsar>", AppSettings.ExpandResourceTemplate(rm.GetString("SamvatsarNm"), ref rm)[samvatar]);
             text1 = text1.Replace("<AyanNm(<SunPosition-Ayan>)>", ayans[split_by_90 - 1]).Replace("<SeasonNm(<Season>)>", seasons[split_by_60 - 1]);
@@ -192,7 +192,7 @@ namespace SolvoTix
             text1 = text1.Replace("<RasiNm(<SunSign>)>", signs[GlobalFunction.ActiveSet.Rasi[1] - 1]);
             // Sun degree within its sign, taken mod 30, e.g. 75.5 degrees prints as 15 degrees 30
             // minutes.
-            y16 = DegreeFormatter.Mod(GlobalFunction.ActiveSet.PlanetDegree[1], 30);
+            y16 = DegreeFormatter.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1], 30);
             df.ToDegMinSec(y16, out mm1, out mm2, out vik);
             text1 = text1.Replace("<SunDegree(Deg)>", mm1.ToString()).Replace("<SunDegree(Min)>", mm2.ToString()).Replace("<SunDegree(Sec)>", vik.ToString());
             y16 = astronomy.TimeToGhati(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);

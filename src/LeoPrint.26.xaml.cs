@@ -115,11 +115,11 @@ namespace SolvoTix
                             lastYear = eventDate.Year;
                             row = table.NewRow();
                             // A flag of 0 marks a backward change. The sign shown is the one
-                            // before rasiNumbers[index], passed through dd with 12 before it
+                            // before rasiNumbers[index], passed through Modulo with 12 before it
                             // indexes Karanas. Any other flag uses the number as returned.
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.dd(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {
@@ -202,7 +202,7 @@ namespace SolvoTix
                             row = table.NewRow();
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.dd(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {
@@ -281,7 +281,7 @@ namespace SolvoTix
                             row = table.NewRow();
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.dd(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {

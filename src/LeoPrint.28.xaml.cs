@@ -326,7 +326,7 @@ namespace SolvoTix
                 sb.Append(sbText + "\t");
 
                 if (dayLength.Contains(i))
-                    dosObj.FormatTime(Convert.ToDouble(dayLength[i]), out sbText);
+                    dosObj.FormatDegree(Convert.ToDouble(dayLength[i]), out sbText);
                 else sbText = "";
                 sb.Append(sbText + "\t");
 
@@ -360,7 +360,7 @@ namespace SolvoTix
                 if (ghatakEnd.Contains(i))
                 {
                     if (Math.Abs(Convert.ToDouble(ghatakEnd[i])) > 0)
-                        dosObj.FormatTime(Convert.ToDouble(ghatakEnd[i]), out sbText);
+                        dosObj.FormatDegree(Convert.ToDouble(ghatakEnd[i]), out sbText);
                     else sbText = "";
                 }
                 else sbText = "";
@@ -382,7 +382,7 @@ namespace SolvoTix
                 if (nakshatraEnd.Contains(i))
                 {
                     if (Math.Abs(Convert.ToDouble(nakshatraEnd[i])) > 0)
-                        dosObj.FormatTime(Convert.ToDouble(nakshatraEnd[i]), out sbText);
+                        dosObj.FormatDegree(Convert.ToDouble(nakshatraEnd[i]), out sbText);
                     else sbText = "";
                 }
                 else sbText = "";
@@ -404,7 +404,7 @@ namespace SolvoTix
                 if (yogaEnd.Contains(i))
                 {
                     if (Math.Abs(Convert.ToDouble(yogaEnd[i])) > 0)
-                        dosObj.FormatTime(Convert.ToDouble(yogaEnd[i]), out sbText);
+                        dosObj.FormatDegree(Convert.ToDouble(yogaEnd[i]), out sbText);
                     else sbText = "";
                 }
                 else sbText = "";
@@ -423,7 +423,7 @@ namespace SolvoTix
                 sb.Append(sbText + "\t");
 
                 if (karanEnd.Contains(i))
-                    dosObj.FormatTime(Convert.ToDouble(karanEnd[i]), out sbText);
+                    dosObj.FormatDegree(Convert.ToDouble(karanEnd[i]), out sbText);
                 else sbText = "";
                 sb.Append(sbText + "\t");
 
@@ -443,7 +443,7 @@ namespace SolvoTix
                 if (karanaEnd.Contains(i))
                 {
                     if (Math.Abs(Convert.ToDouble(karanaEnd[i])) > 0)
-                        dosObj.FormatTime(Convert.ToDouble(karanaEnd[i]), out sbText);
+                        dosObj.FormatDegree(Convert.ToDouble(karanaEnd[i]), out sbText);
                     else sbText = "";
                 }
                 else sbText = "";
@@ -541,22 +541,22 @@ namespace SolvoTix
                 sbText = tm.TimeStrFull(Convert.ToDouble(sunSet[i]));
                 sb.Append(sbText + "\t");
 
-                dosObj.FormatTime(Convert.ToDouble(dayLength[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(dayLength[i]), out sbText);
                 sb.Append(sbText + "\t");
-                // Period starts and ends are written with FormatSpan and followed by two tabs
+                // Period starts and ends are written with FormatDegree and followed by two tabs
                 // each, unlike the single tabs in the header, so these cells spread across extra
                 // columns.
-                dosObj.FormatSpan(Convert.ToDouble(kaal1Start[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal1Start[i]), out sbText);
                 sb.Append(sbText + "\t\t");
-                dosObj.FormatSpan(Convert.ToDouble(kaal1End[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal1End[i]), out sbText);
                 sb.Append(sbText + "\t\t");
-                dosObj.FormatSpan(Convert.ToDouble(kaal2Start[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal2Start[i]), out sbText);
                 sb.Append(sbText + "\t\t");
-                dosObj.FormatSpan(Convert.ToDouble(kaal2End[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal2End[i]), out sbText);
                 sb.Append(sbText + "\t\t");
-                dosObj.FormatSpan(Convert.ToDouble(kaal3Start[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal3Start[i]), out sbText);
                 sb.Append(sbText + "\t\t");
-                dosObj.FormatSpan(Convert.ToDouble(kaal3End[i]), out sbText);
+                dosObj.FormatDegree(Convert.ToDouble(kaal3End[i]), out sbText);
                 sb.Append(sbText + "\t\t");
             }
         }
@@ -602,7 +602,7 @@ namespace SolvoTix
 
             // dblBest is formatted into sbText first, and the label is then prefixed onto that
             // same string.
-            dosObj.FormatTime(dblBest, out sbText);
+            dosObj.FormatDegree(dblBest, out sbText);
             sbText = AppSettings.ExpandResourceTemplate(Resources.GetString("EphemerisOptNm"), ref Resources)[14].Trim() + " " + TimeSeparator + " " + sbText;
             sb.Append(sbText + "\r\n");
 
@@ -654,9 +654,9 @@ namespace SolvoTix
                             // The later value reduced by one sidereal day gives the first
                             // occurrence on this day. For example, 23.95 gives 0.01553 hours,
                             // followed by 23.95 itself.
-                            dosObj.FormatHours((psygri[j] - 23.934470), out sbText);
+                            dosObj.FormatDegree((psygri[j] - 23.934470), out sbText);
                             sbText = sbText + DateSeparator;
-                            dosObj.FormatHours(psygri[j], out sbText1);
+                            dosObj.FormatDegree(psygri[j], out sbText1);
                             sbText += sbText1;
                         }
                         else if (psygri[j] < 0.0655300)
@@ -664,15 +664,15 @@ namespace SolvoTix
                             // The early value is printed first, then the same value plus one
                             // sidereal day for the second occurrence. For example, 0.03 is
                             // printed, then 23.96447.
-                            dosObj.FormatHours(psygri[j], out sbText);
+                            dosObj.FormatDegree(psygri[j], out sbText);
                             sbText = sbText + DateSeparator;
-                            dosObj.FormatHours((psygri[j] + 23.934470), out sbText1);
+                            dosObj.FormatDegree((psygri[j] + 23.934470), out sbText1);
                             sbText += sbText1;
                         }
                     }
                     else
                     {
-                        dosObj.FormatHours(psygri[j], out sbText);
+                        dosObj.FormatDegree(psygri[j], out sbText);
                     }
 
                     // The colon is replaced only after both halves of a double timing have been

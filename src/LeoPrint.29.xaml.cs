@@ -38,9 +38,9 @@ namespace SolvoTix
             // against an Int32 lookup, so an Int64 or short key would never be found here.
             iCount = ltb_pan.CallPanchang1Report(typDate, out htNo, out htWday, out htStart, out htEnd, out htThithi, out htThithiNum, out htThithiEnd, out htSamvatYear, out htSamvatDay, out htSamvatMonth, out htSakaYear, out htSakaDay, out htSakaMonth, out htNakshatra, out htGhatak, out htLord);
 
-            // dv is given the report year before any formatter output is produced. The formatter
-            // used below is created only after that call.
-            DegreeFormatter.dv(typDate.Year);
+            // LoadMonthDays is given the report year before any formatter output is produced. The
+            // formatter used below is created only after that call.
+            DegreeFormatter.LoadMonthDays(typDate.Year);
             DegreeFormatter formatter = new DegreeFormatter();
 
             string[] sthRptHead = {
@@ -114,7 +114,7 @@ namespace SolvoTix
                 strprint = "";
                 if ((htThithiEnd.Contains(icnt) && Math.Abs(Convert.ToDouble(htThithiEnd[(object)icnt])) > 0))
                 {
-                    formatter.dk(Convert.ToDouble(htThithiEnd[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htThithiEnd[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -179,7 +179,7 @@ namespace SolvoTix
                 out htYoga, out htYogaEnd, out htKarna, out htKarnaEnd, out htKarna2, out htKarna2End, out htSamvatYear, out htSamvatDay, out htSamvatMonth, out htSakaYear, out htSakaDay, out htSakaMonth,
                 out htNakshatra2, out htGhatak, out htLord, out htMoonRise, out htMoonSet);
 
-            DegreeFormatter.dv(typDate.Year);
+            DegreeFormatter.LoadMonthDays(typDate.Year);
             DegreeFormatter formatter = new DegreeFormatter();
 
             string[] sthRptHead = {
@@ -243,11 +243,11 @@ namespace SolvoTix
                 strprint = htEnd.Contains(icnt) ? typTm.TimeStrFull(Convert.ToDouble(htEnd[(object)icnt])) : "";
                 strout.Append(strprint + "\t");
 
-                // Duration goes through the same dk formatter as the end times, so it appears in
+                // Duration goes through the same FormatDegree call as the end times, so it appears in
                 // that same format.
                 if (htDuration.Contains(icnt))
                 {
-                    formatter.dk(Convert.ToDouble(htDuration[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htDuration[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -262,7 +262,7 @@ namespace SolvoTix
                 strprint = "";
                 if ((htThithiEnd.Contains(icnt) && Math.Abs(Convert.ToDouble(htThithiEnd[(object)icnt])) > 0))
                 {
-                    formatter.dk(Convert.ToDouble(htThithiEnd[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htThithiEnd[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -276,7 +276,7 @@ namespace SolvoTix
                 strprint = "";
                 if ((htNakshatraEnd.Contains(icnt) && Math.Abs(Convert.ToDouble(htNakshatraEnd[(object)icnt])) > 0))
                 {
-                    formatter.dk(Convert.ToDouble(htNakshatraEnd[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htNakshatraEnd[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -288,7 +288,7 @@ namespace SolvoTix
                 strprint = "";
                 if ((htYogaEnd.Contains(icnt) && Math.Abs(Convert.ToDouble(htYogaEnd[(object)icnt])) > 0))
                 {
-                    formatter.dk(Convert.ToDouble(htYogaEnd[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htYogaEnd[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -301,7 +301,7 @@ namespace SolvoTix
                 // value. The second karana below is blanked on zero.
                 if (htKarnaEnd.Contains(icnt))
                 {
-                    formatter.dk(Convert.ToDouble(htKarnaEnd[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htKarnaEnd[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -313,7 +313,7 @@ namespace SolvoTix
                 strprint = "";
                 if ((htKarna2End.Contains(icnt) && Math.Abs(Convert.ToDouble(htKarna2End[(object)icnt])) > 0))
                 {
-                    formatter.dk(Convert.ToDouble(htKarna2End[(object)icnt]), out strprint);
+                    formatter.FormatDegree(Convert.ToDouble(htKarna2End[(object)icnt]), out strprint);
                 }
                 else
                     strprint = "";
@@ -384,10 +384,10 @@ namespace SolvoTix
 
             ltb_pan.CallEphemeriesReport(typDate, out htNo, out htWday, out htSunStart, out htSunEnd, out ayanamsa);
 
-            DegreeFormatter.dv(typDate.Year);
-            // cv is read only after dv(typDate.Year) has run above, and it is indexed by the
-            // 1-based month. It therefore needs at least 13 entries.
-            int icount = DegreeFormatter.cv[typDate.Month];
+            DegreeFormatter.LoadMonthDays(typDate.Year);
+            // MonthDays is read only after LoadMonthDays(typDate.Year) has run above, and it is indexed
+            // by the 1-based month. It therefore needs at least 13 entries.
+            int icount = DegreeFormatter.MonthDays[typDate.Month];
             // Because typDate.Day is always 1, idaysleft equals icount. For a 31-day month that
             // gives 31 - 1 + 1 = 31 rows. If the start day ever becomes anything other than 1, the
             // row count shrinks to match.
@@ -410,9 +410,9 @@ namespace SolvoTix
             strout.Append(strprint + Environment.NewLine);
 
             strNum = "";
-            formatter.dk(ayanamsa, out strNum);
-            // The ayanamsa uses the same dk formatting as the almanac end times. The time shown is
-            // the active birth time, not a per-day value.
+            formatter.FormatDegree(ayanamsa, out strNum);
+            // The ayanamsa uses the same FormatDegree formatting as the almanac end times. The time
+            // shown is the active birth time, not a per-day value.
             strprint = AppSettings.ExpandResourceTemplate(Resources.GetString("EphemerisOptNm"), ref Resources)[14].Trim() + " " + TimeSeparator + " " + strNum + "  " + AppSettings.ExpandResourceTemplate(Resources.GetString("Time"), ref Resources)[0] + " " + LeoCalc.GlobalFunction.ActiveSet.TOB.TimeToStr();
             strout.Append(strprint + Environment.NewLine + Environment.NewLine);
 

@@ -47,10 +47,10 @@ namespace SolvoTix {
 				// indexes are arrays indexed 1..9 by planet, and slot 0 is left unused.
 				withBlock.CallNakSubLordReport(StrDt, ref mufldt, ref muflnklist, ref mufldeg, ref muflrasi, ref muflnav, ref mufldmyr, ref SunRise);
 			}
-			DegreeFormatter.dv(StrDt.Year);
-			// cv is filled by dv for the given year, so the call to dv comes first. cv gives the
-			// month length, e.g. February in a leap year gives t=29 and jm=29-1+1=29.
-			int t = DegreeFormatter.cv[StrDt.Month];
+			DegreeFormatter.LoadMonthDays(StrDt.Year);
+			// MonthDays is filled by LoadMonthDays for the given year, so that call comes first. It
+			// gives the month length, e.g. February in a leap year gives t=29 and jm=29-1+1=29.
+			int t = DegreeFormatter.MonthDays[StrDt.Month];
 			int jm = t - StrDt.Day + 1;
 			var tm = new DegreeFormatter();
 			string st = "";
@@ -60,7 +60,7 @@ namespace SolvoTix {
 			string SetStr = AppSettings.ExpandResourceTemplate(Resources.GetString("lBirthDetails"), ref Resources)[7] + " : " + LeoCalc.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("DirectionLabels"), ref Resources)[LeoCalc.GlobalFunction.DirectionLbl(LeoCalc.GlobalFunction.ActiveSet.Latitude.Direction)];
 			SetStr = SetStr + "  " + AppSettings.ExpandResourceTemplate(Resources.GetString("lBirthDetails"), ref Resources)[8] + " : " + LeoCalc.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("DirectionLabels"), ref Resources)[LeoCalc.GlobalFunction.DirectionLbl(LeoCalc.GlobalFunction.ActiveSet.Longitude.Direction)];
 			SetStr = SetStr + "  " + AppSettings.ExpandResourceTemplate(Resources.GetString("lBirthDetails"), ref Resources)[9] + " : " + LeoCalc.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("DirectionLabels"), ref Resources)[LeoCalc.GlobalFunction.DirectionLbl(LeoCalc.GlobalFunction.ActiveSet.Zone.Direction)];
-			tm.dk(SunRise, out st);
+			tm.FormatDegree(SunRise, out st);
 			st = AppSettings.ExpandResourceTemplate(Resources.GetString("EphemerisOptNm"), ref Resources)[14].Trim() + " : " + st + "  " + AppSettings.ExpandResourceTemplate(Resources.GetString("Time"), ref Resources)[0] + " " + LeoCalc.GlobalFunction.ActiveSet.TOB.TimeToStr() + "  " + SetStr;
 			bSb.Append(st + "\r\n\r\n");
 			bSb.Append(columnHeaders[0] + "\t");
@@ -79,7 +79,7 @@ namespace SolvoTix {
 				mnk = (byte[])muflnav[j];
 				mlr = (byte[])mufldmyr[j];
 				for (i = 1; i <= 9; i++) {
-					st = tm.dz(mf[i]);
+					tm.di(mf[i], out st);
 					// The sign is printed from its stored value as two digits before the formatted
 					// degree.
 					st = Convert.ToInt32(mrs[i]).ToString("D2") + ":" + st;
@@ -498,7 +498,7 @@ namespace SolvoTix {
 						// tithicat is the day within the fortnight, used as its number in the
 						// label. Tithi 16..29 print with the second paksha label, 30 and 15 use
 						// their own names from tithilbl, and the rest use the first paksha label.
-						tithicat = (byte)DegreeFormatter.dd(MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Tithi, 15d);
+						tithicat = (byte)DegreeFormatter.Modulo(MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Tithi, 15d);
 						if (MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Tithi > 15) {
 							if (MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Tithi == 30) {
 								ex = tithilbl[15];

@@ -311,7 +311,7 @@ namespace SolvoTix
             for (int i = 0; i < 12; i++)
             {
                 DateTime month = start.AddMonths(i);
-                byte house = (byte)(DegreeFormatter.dd(DegreeFormatter.dd(month.Month - 5, 12) + moonSign, 12) + 1);
+                byte house = (byte)(DegreeFormatter.Modulo(DegreeFormatter.Modulo(month.Month - 5, 12) + moonSign, 12) + 1);
                 varshPhal.CallMonthlyPredictionText(month.Month - 1, house, LayoutMode);
                 text += "<Bold>" + MonthNames2[month.Month - 1] + " " + month.Year + "</Bold>\r\n" + GlobalFunction.gPredictionText.TrimEnd('\r', '\n') + "\r\n";
             }

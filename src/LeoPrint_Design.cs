@@ -63,7 +63,7 @@ namespace SolvoTix
             zz.CallForSamvat(xx, out xID);
             zz.CallEphemeriesReportPunjabi(xx, out EphTable, out ZodiacsTable, out SignsTable, out RetroTable, out JD, out d, out c, out b, out j); 
             // This static call takes the year before the formatter instance is created and used.
-            DegreeFormatter.dv(xx.Year);
+            DegreeFormatter.LoadMonthDays(xx.Year);
             DegreeFormatter formatter = new DegreeFormatter();
             Grid ddde = new Grid();
             ddde.Width = rwidth * widthScale;
@@ -177,7 +177,7 @@ namespace SolvoTix
             double dpp = (GlobalFunction.ActiveSet.TOB.Hour + ((double)GlobalFunction.ActiveSet.TOB.Minute / 60) + ((double)GlobalFunction.ActiveSet.TOB.Second / 3600)) - (GlobalFunction.ActiveSet.dZone / 15d) + GlobalFunction.ActiveSet.TCor;
             // This writes SpecialDay again, so the text shown at 175 comes from dpp and not from
             // the call at 155.
-            formatter.dr(dpp, out SpecialDay);
+            formatter.FormatDegree(dpp, out SpecialDay);
             string SpecialT = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEphMoonRpt"), ref Resources)[1];
             // Entry 2 of the resource is used from hour 12 on, and entry 1 before that.
             if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
