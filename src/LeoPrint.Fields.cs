@@ -102,7 +102,7 @@ namespace SolvoTix
 
         // The report being drawn: package mode, person set, dasha, chart and muhurta selections.
         private byte activeMode, layoutMode, setIndex, dashaType, chartStyle, CategoryIndex, kpNumber;
-        private int lastSetIndex, chartSlot, dashaYear, dashaCount, SubIndex, startYear, currentMonth;
+        private int lastSetIndex, dashaYear, dashaCount, SubIndex, startYear, currentMonth;
         private bool layoutReady, IsDisabled;
         private LeoCalc.SetClass activeSet = new LeoCalc.SetClass(), ChartSettings, inputSet;
         private LeoCalc.Astronomy astronomy = new LeoCalc.Astronomy();
