@@ -23,6 +23,9 @@ namespace SolvoTix
                 MessageBox.Show(ex.Message, AppSettings.ProductName);
                 return;
             }
+            // A refused licence has shown its message and stopped the start-up: no window opens.
+            if (!AppSettings.IsKnownLicense())
+                return;
             app.Run(new MainWindow());
             AppSettings.PrepareShutdown();
         }

@@ -396,7 +396,7 @@ internal sealed class AppSettings
     /// <summary>
     /// Accepts only the exact four-part combinations listed; any other set of parts is rejected.
     /// </summary>
-    private static bool IsKnownLicense()
+    internal static bool IsKnownLicense()
     {
         if (LicenseCodeParts[0] == 110 && LicenseCodeParts[1] == 112 && LicenseCodeParts[2] == 105 && LicenseCodeParts[3] == 1001) return true;
         if (LicenseCodeParts[0] == 101 && LicenseCodeParts[1] == 111 && LicenseCodeParts[2] == 105 && LicenseCodeParts[3] == 1030) return true;
