@@ -443,10 +443,10 @@ namespace SolvoTix
                 predictionFont = theme.ThemeFontFamily16;
             }
             currentFont = predictionFont;
-            // Sets the localized resources, then SetLanguage switches them to the report language
-            // until ResetLanguage at the end.
+            // Sets the localized resources before BeginYogaLabels, which fills predictionLabels
+            // used below.
             Resources = AppSettings.GetLocalizedResourceManager();
-            SetLanguage();
+            BeginYogaLabels();
             GlobalFunction.gPredictionText = StripTrailingCrLf(GlobalFunction.gPredictionText);
 
             string fitted = "";

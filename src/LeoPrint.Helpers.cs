@@ -133,6 +133,16 @@ namespace SolvoTix
             Resources = AppSettings.CreateResourceManager(AppSettings.LanguageNameFromCode(LayoutMode));
         }
 
+        /// <summary>
+        /// Switches to the report language for the yoga text and fills its labels (planets,
+        /// strength, percent) in that language.
+        /// </summary>
+        private void BeginYogaLabels()
+        {
+            SetLanguage();
+            predictionLabels = LoadResourceList("PrnYogaLabelStr");
+        }
+
         /// <summary>Switches Resources back to the language of the program.</summary>
         private void ResetLanguage()
         {
