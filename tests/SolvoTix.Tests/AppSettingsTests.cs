@@ -76,4 +76,13 @@ public class AppSettingsTests
         ResourceManager resources = AppSettings.CreateResourceManager("English");
         Assert.Throws<IndexOutOfRangeException>(() => AppSettings.ExpandResourceTemplate("%$&AstroDayNm(7)", ref resources));
     }
+
+    [Fact]
+    public void LanguageCodesAndNamesAreInverse()
+    {
+        for (int code = 0; code <= 12; code++)
+            Assert.Equal(code, AppSettings.LanguageCodeFromName(AppSettings.LanguageNameFromCode(code)));
+        Assert.Equal("English", AppSettings.LanguageNameFromCode(13));
+        Assert.Equal(0, AppSettings.LanguageCodeFromName("Bangali"));
+    }
 }
