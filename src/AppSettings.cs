@@ -237,8 +237,8 @@ internal sealed class AppSettings
         if (!IsKnownLicense())
             return;
         DisplayTheme = BuildColorTheme(DisplayColorScheme);
-        LoadThemeFromDatabase();
         LoadOrderHoroscope();
+        LoadThemeFromDatabase();
         // The matching pages read the persons of the order as the male and female sets. The order
         // holds no family details of its persons, so their personal records are empty; the
         // selected person's record is the one the pages print.
@@ -1051,7 +1051,7 @@ internal sealed class AppSettings
             {
                 ProductEdition = fields[34];
             }
-            TableLangName = fields[5];
+            TableLangName = GlobalFunction.TableLangName = fields[5];
             PublisherName = Convert.ToString(fields[2]);
             if (ProductName == "")
             {

@@ -70,7 +70,7 @@ INSERT INTO fontmaster VALUES ('Standard', 'Malayalam', 1, 'Kartika#10#0$Kartika
 CREATE TABLE colormaster (schname TEXT, schvalue TEXT);
 INSERT INTO colormaster VALUES ('Standard', '255#255#255$245#245#235$0#0#0$0#0#128$128#0#0$0#100#0$139#69#19$70#70#70$255#250#240$150#0#0$0#0#0$220#220#220$25#25#112$178#34#34$0#128#128$85#107#47$184#134#11$105#105#105$240#248#255$128#0#128$255#255#255$245#245#235$0#0#0$0#0#128$128#0#0$0#100#0$139#69#19$70#70#70$255#250#240$150#0#0$0#0#0$220#220#220$25#25#112$178#34#34$0#128#128$85#107#47$184#134#11$105#105#105$240#248#255$128#0#128$255#255#255$245#245#235$0#0#0$0#0#128$128#0#0$0#100#0$139#69#19$70#70#70$255#250#240$150#0#0$0#0#0$220#220#220$25#25#112$178#34#34$0#128#128$85#107#47$184#134#11$105#105#105$240#248#255$128#0#128$255#255#255$245#245#235$0#0#0$0#0#128$128#0#0$0#100#0$139#69#19$70#70#70$255#250#240$150#0#0$0#0#0$220#220#220$25#25#112$178#34#34$0#128#128$85#107#47$184#134#11$105#105#105$240#248#255$128#0#128$255#255#255$245#245#235');
 CREATE TABLE MuhurtaStrings (MuInputString TEXT);
-INSERT INTO MuhurtaStrings VALUES ('1#4#31/01/2027');
+INSERT INTO MuhurtaStrings VALUES ('1#4#31/12/2028');
 CREATE TABLE ayanamsa_master (f2 INTEGER, Value TEXT);
 INSERT INTO ayanamsa_master VALUES (1, 'Lahiri;21/3/1900;22.4603;0.01396');
 INSERT INTO ayanamsa_master VALUES (2, 'Raman;1/1/2000;22.3700;0.01396');
@@ -224,8 +224,8 @@ CREATE TABLE ScreenMaster (Screens TEXT, ScreenSize TEXT);
 -- Varshphal (3, activeMode 3); the ModelName option names all three. Pages and covers are 794 by
 -- 1123 units (A4 at 96 per inch) with 38-unit margins; each ScreenSize is its item's own size.
 INSERT INTO ModelMaster VALUES
- ('Horoscope', 'Basic Details;Karakas;Calendar;Charts;Dasha Tables;Friendship;Friendship M;Shadbal;Ishtaphal;Bhinnashtak;Ashtakvarga;Ashtakvarga M;Aspects;Navamsa Reading;Navamsa Reading M;Navamsa Reading S;Yoga Reading;Yoga Reading M;Yearly Reading;Monthly Reading;Daily Reading;Daily Reading New;Monthly Reading New;User Text;Gems;Gems Reading;Gems M;Gem Stones;Gem Remedies;Gem Remedies M;Gem Remedies S;Sadesati;Sadesati Reading;Sadesati Reading M;Sadesati Remedies;Sadesati Remedies M;Sadesati Remedies S;LK Title;LK Tables;LK Tables M;LK Dasha;LK Debts;LK Debts M;LK Planets;LK Planets M;LK Teva;LK Teva M;LK Varshphal;LK Varshphal M;LK Notes;LK Notes M;LK Introduction;Sai LK Introduction;Sai LK Precautions;Numerology;Num Remedies;Num Remedies M;Num Graph;Num Graph M;Horary;Horary M;Muhurta Dates;Muhurta Times;Muhurta Grades;Lagna Patrika;Muhurta Note;Ephemeris;Retrogression;Sunrise Sunset;Sunrise Latitudes;Festivals;Sign Entries', 12),
- ('Matching', 'Match Tables;Match Points;Match Reading;Match Reading M;Match Details;Match Details M', 2),
+ ('Horoscope', 'Basic Details;Karakas;Calendar;Charts;Dasha Tables;Friendship;Friendship M;Shadbal;Ishtaphal;Bhinnashtak;Ashtakvarga;Ashtakvarga M;Aspects;Navamsa Reading;Navamsa Reading M;Navamsa Reading S;Yoga Reading;Yoga Reading M;Monthly Reading;Daily Reading;Daily Reading New;Monthly Reading New;User Text;Gems;Gems Reading;Gems M;Gem Stones;Gem Remedies;Gem Remedies M;Gem Remedies S;Sadesati;Sadesati Reading;Sadesati Reading M;Sadesati Remedies;Sadesati Remedies M;Sadesati Remedies S;LK Title;LK Tables;LK Tables M;LK Dasha;LK Debts;LK Debts M;LK Planets;LK Planets M;LK Teva;LK Teva M;LK Varshphal;LK Varshphal M;LK Notes;LK Notes M;Sai LK Introduction;Sai LK Precautions;Numerology;Num Remedies;Num Remedies M;Num Graph;Num Graph M;Horary;Horary M;Muhurta Dates;Muhurta Times;Muhurta Grades;Lagna Patrika;Muhurta Note;Ephemeris;Retrogression;Sunrise Sunset;Sunrise Latitudes;Festivals;Sign Entries', 12),
+ ('Matching', 'Match Tables;Match Tables Girl;Match Points;Match Reading;Match Reading M;Match Details;Match Details M', 2),
  ('Varshphal', 'Varsh Month', 3);
 INSERT INTO PageMaster VALUES
  ('Basic Details', 'All', '0,0;0,40;0,90;0,140;0,190;0,240;0,520;0,800', '718,30;718,40;718,40;718,40;718,40;718,270;718,270;718,237', 'PrintDate,0;NativeName,0;HoroHeader,0;BirthChartsHeader,0;LagnaChartsWithDashaHeader,0;Mandi,0;Fortuna,0;Gulika,0', '12', '0;794;1123;38;38;38;38', '', ''),
@@ -235,18 +235,17 @@ INSERT INTO PageMaster VALUES
  ('Dasha Tables', 'All', '0,0;368,0;0,432;368,432;0,864', '350,420;350,420;350,420;350,420;718,183', 'Dasha-Pratyantar,0,0,3,0,0;Dasha-CurrentPratyantar,0,0,3,0,0;Dasha-Sookshma,0,0,4,0,0;Dasha-CurrentSookshma,0,0,4,0,0;Dasha-YoginiComment,0,0,1,7,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Friendship', 'All', '0,0;0,260;0,520;0,780', '718,250;718,250;718,250;718,267', 'ParmanentFriendship,0;TemporaryFriendship,0;FiveFoldFriendship,0;M-VimsopakaStrength,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Friendship M', 'All', '0,0;0,340;0,680;0,730', '718,330;718,330;718,40;718,317', 'M-ParmanentFriendship,0;M-FiveFoldFriendship,0;S-PermanentFriendshipHeader,0;S-PermanentFriendship,0', '12', '0;794;1123;38;38;38;38', '', ''),
- ('Shadbal', 'All', '0,0;0,50;0,390;0,730', '718,40;718,330;718,330;718,317', 'S-FiveFoldFriendshipHeader,0;Shadbal,0;M-Shadbal,0;S-Shadbal,0', '12', '0;794;1123;38;38;38;38', '', ''),
+ ('Shadbal', 'All', '0,0;0,340;0,680', '718,330;718,330;718,367', 'Shadbal,0;M-Shadbal,0;S-Shadbal,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Ishtaphal', 'All', '0,0;0,310;0,620', '718,300;718,300;718,427', 'IshtaPhal,0;YogaKarakStrength,0;YogaKarak,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Bhinnashtak', 'All', '0,0;368,0;0,264;368,264;0,528;368,528;0,792;368,792', '350,252;350,252;350,252;350,252;350,252;350,252;350,252;350,252', 'M-Bhinnashtak-Ascendant,0,0;M-Bhinnashtak-Sun,0,1;M-Bhinnashtak-Moon,0,2;M-Bhinnashtak-Mars,0,3;M-Bhinnashtak-Mercury,0,4;M-Bhinnashtak-Jupiter,0,5;M-Bhinnashtak-Venus,0,6;M-Bhinnashtak-Saturn,0,7', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Ashtakvarga', 'All', '0,0;0,50;0,380;0,710', '718,40;718,320;718,320;718,337', 'AshtakVargaHeader,0;BeforeReduction,0;AfterTrikonaReduction,0;AfterEkadhipatyaReduction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Ashtakvarga M', 'All', '0,0;0,350;0,700', '718,340;718,340;718,347', 'M-AfterTrikonaReduction,0;M-AfterEkadhipatyaReduction,0;SodyaPindas,0', '12', '0;794;1123;38;38;38;38', '', ''),
- ('Aspects', 'All', '0,0;0,350;0,660;0,860', '718,340;718,300;718,190;718,187', 'M-SodyaPindas,0;AspectsOnPlanetsHeader,0;TripapChakra,0;M-TripapChakra,0', '12', '0;794;1123;38;38;38;38', '', ''),
+ ('Aspects', 'All', '0,0;0,350;0,550', '718,340;718,190;718,187', 'M-SodyaPindas,0;TripapChakra,0;M-TripapChakra,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Navamsa Reading', 'All', '0,0;0,50', '718,40;718,997', 'NavamsaPredictionHeader,0;NavamsaPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Navamsa Reading M', 'All', '0,0', '718,1047', 'M-NavamsaPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Navamsa Reading S', 'All', '0,0', '718,1047', 'S-NavamsaPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Yoga Reading', 'All', '0,0;0,50', '718,40;718,997', 'YogaPredictionHeader,0;YogaPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Yoga Reading M', 'All', '0,0', '718,1047', 'M-YogaPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
- ('Yearly Reading', 'All', '0,0', '718,1047', 'DetailedYearlyPredictionHeader,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Monthly Reading', 'All', '0,0', '718,1047', 'TransitPredictionMonth,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Daily Reading', 'All', '0,0;0,70', '718,60;718,977', 'TransitReadingDailyHeader,0;TransitPredictionDaily,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Daily Reading New', 'All', '0,0', '718,1047', 'TransitPredictionDailyNew,0', '12', '0;794;1123;38;38;38;38', '', ''),
@@ -279,7 +278,6 @@ INSERT INTO PageMaster VALUES
  ('LK Varshphal M', 'All', '0,0', '718,1047', 'M-LKVarshPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('LK Notes', 'All', '0,0;0,50', '718,40;718,997', 'LKNotePredictionHeader,0;LKNotePrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('LK Notes M', 'All', '0,0', '718,1047', 'M-LKNotePrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
- ('LK Introduction', 'All', '0,0', '718,1047', 'LKIntroductionHeader,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Sai LK Introduction', 'All', '0,0', '718,1047', 'SaiLKIntroduction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Sai LK Precautions', 'All', '0,0', '718,1047', 'SaiLKPrecautionPrediction,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Numerology', 'All', '0,0;0,410', '718,400;718,637', 'NumRadical,0;NumAgeYear,0', '12', '0;794;1123;38;38;38;38', '', ''),
@@ -301,6 +299,7 @@ INSERT INTO PageMaster VALUES
  ('Festivals', 'All', '0,0', '718,1047', 'MasikParv_FP,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Sign Entries', 'All', '0,0', '718,1047', 'RasiEntryRetroCombust_FP,0', '12', '0;794;1123;38;38;38;38', '', ''),
  ('Match Tables', 'All', '0,0;0,50;0,380;0,710', '718,48;718,320;718,320;718,337', 'MDetailsHeader,0;MFiveFoldFriendship,0;MSodyaPindas,0;MBeforeRed,0', '2', '0;794;1123;38;38;38;38', '', ''),
+ ('Match Tables Girl', 'All', '0,0;0,50;0,380;0,710', '718,48;718,320;718,320;718,337', 'MDetailsHeader,1;MFiveFoldFriendship,1;MSodyaPindas,1;MBeforeRed,1', '2', '0;794;1123;38;38;38;38', '', ''),
  ('Match Points', 'All', '0,0', '718,500', 'MFavourablePoints,0', '2', '0;794;1123;38;38;38;38', '', ''),
  ('Match Reading', 'All', '0,0', '718,1047', 'MatchingPrediction,0', '2', '0;794;1123;38;38;38;38', '', ''),
  ('Match Reading M', 'All', '0,0', '718,1047', 'M-MatchingPrediction,0', '2', '0;794;1123;38;38;38;38', '', ''),
@@ -322,7 +321,7 @@ INSERT INTO ScreenMaster VALUES
  ('TemporaryFriendship', '718,250'), ('FiveFoldFriendship', '718,250'),
  ('M-VimsopakaStrength', '718,267'), ('M-ParmanentFriendship', '718,330'),
  ('M-FiveFoldFriendship', '718,330'), ('S-PermanentFriendshipHeader', '718,40'),
- ('S-PermanentFriendship', '718,317'), ('S-FiveFoldFriendshipHeader', '718,40'),
+ ('S-PermanentFriendship', '718,317'),
  ('Shadbal', '718,330'), ('M-Shadbal', '718,330'), ('S-Shadbal', '718,317'),
  ('IshtaPhal', '718,300'), ('YogaKarakStrength', '718,300'), ('YogaKarak', '718,427'),
  ('M-Bhinnashtak-Ascendant', '350,252'), ('M-Bhinnashtak-Sun', '350,252'),
@@ -332,12 +331,12 @@ INSERT INTO ScreenMaster VALUES
  ('AshtakVargaHeader', '718,40'), ('BeforeReduction', '718,320'),
  ('AfterTrikonaReduction', '718,320'), ('AfterEkadhipatyaReduction', '718,337'),
  ('M-AfterTrikonaReduction', '718,340'), ('M-AfterEkadhipatyaReduction', '718,340'),
- ('SodyaPindas', '718,347'), ('M-SodyaPindas', '718,340'), ('AspectsOnPlanetsHeader', '718,300'),
+ ('SodyaPindas', '718,347'), ('M-SodyaPindas', '718,340'),
  ('TripapChakra', '718,190'), ('M-TripapChakra', '718,187'), ('NavamsaPredictionHeader', '718,40'),
  ('NavamsaPrediction', '718,997'), ('M-NavamsaPrediction', '718,1047'),
  ('S-NavamsaPrediction', '718,1047'), ('YogaPredictionHeader', '718,40'),
  ('YogaPrediction', '718,997'), ('M-YogaPrediction', '718,1047'),
- ('DetailedYearlyPredictionHeader', '718,1047'), ('TransitPredictionMonth', '718,1047'),
+ ('TransitPredictionMonth', '718,1047'),
  ('TransitReadingDailyHeader', '718,60'), ('TransitPredictionDaily', '718,977'),
  ('TransitPredictionDailyNew', '718,1047'), ('TransitPredictionMonthlyNew', '718,1047'),
  ('UserPrediction', '718,1047'), ('GemSelectionPrediction', '718,500'), ('RatnaPower', '718,537'),
@@ -365,7 +364,7 @@ INSERT INTO ScreenMaster VALUES
  ('LKVarshPredictionHeader', '718,40'), ('LKVarshPrediction', '718,947'),
  ('M-LKVarshPrediction', '718,1047'), ('LKNotePredictionHeader', '718,40'),
  ('LKNotePrediction', '718,997'), ('M-LKNotePrediction', '718,1047'),
- ('LKIntroductionHeader', '718,1047'), ('SaiLKIntroduction', '718,1047'),
+ ('SaiLKIntroduction', '718,1047'),
  ('SaiLKPrecautionPrediction', '718,1047'), ('NumRadical', '718,400'), ('NumAgeYear', '718,637'),
  ('NumRemediesPredictionHeader', '718,40'), ('NumRemediePrediction', '718,997'),
  ('M-NumRemediePrediction', '718,1047'), ('NumGraph', '718,450'),

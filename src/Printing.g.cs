@@ -44,6 +44,20 @@ namespace SolvoTix {
             this.SubIndex = System.Convert.ToInt32(@as.Split('#')[1]);
             this.primaryNameKey = LeoCalc.GlobalFunction.FemaleSet.Name;
             this.secondaryNameKey = LeoCalc.GlobalFunction.MaleSet.Name;
+            this.maleRasiIndex = MoonSignIndex(LeoCalc.GlobalFunction.MaleSet);
+            this.femaleRasiIndex = MoonSignIndex(LeoCalc.GlobalFunction.FemaleSet);
+        }
+
+        // The 0-based Moon sign of a person, calculated on a copy of the set; -1 when the order
+        // has no such person.
+        private static int MoonSignIndex(LeoCalc.SetClass person) {
+            if (person.Name == null) {
+                return -1;
+            }
+            LeoCalc.GlobalFunction.ActiveSet = new LeoCalc.SetClass();
+            LeoCalc.GlobalFunction.ActiveSet.CopyInputVars(ref person);
+            new LeoCalc.Astronomy().SetAstroData();
+            return LeoCalc.GlobalFunction.ActiveSet.Rasi[2] - 1;
         }
 
         private void ComputeScaledLayout(double e, double @as) {
