@@ -288,8 +288,6 @@ namespace SolvoTix
             {
                 this.varshPhal = new VarshPhal();
             }
-            // If the stored birth fields do not form a valid date, the DateTime constructor
-            // throws.
             DateTime startDate = new DateTime(this.birthYear, this.birthMonth, this.birthDay);
             DateTime monthDate = startDate.AddMonths(0);
             string[] headerTexts = new string[2];

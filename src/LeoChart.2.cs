@@ -874,6 +874,7 @@ namespace SolvoTix
         /// </summary>
         internal void RenderChartLayout()
         {
+            Initialize();
             CalculateScale();
 
             ClipX = 0;

@@ -443,10 +443,10 @@ namespace SolvoTix
 
                 if (dik == 0)
                 {
-                    // ChartCode is set before DispatchShow is called, so each pass is computed for its own
+                    // ChartCode is set before LoadChartData is called, so each pass is computed for its own
                     // chart code.
                     ChartCode = 0;
-                    DispatchShow();
+                    LoadChartData();
 
                     // Each row has 18 columns: the label pair plus up to 8 body pairs. A house
                     // with more than 8 bodies would index past column 17.
@@ -469,7 +469,7 @@ namespace SolvoTix
                 else if (dik == 1)
                 {
                     ChartCode = 64;
-                    DispatchShow();
+                    LoadChartData();
 
                     aol = new Byte[,]
 				        {
@@ -490,7 +490,7 @@ namespace SolvoTix
                 else if (dik == 2)
                 {
                     ChartCode = 63;
-                    DispatchShow();
+                    LoadChartData();
                     aol = new Byte[,]
 				        {
 					        { 119, 7, 111, 0, 126, 0, 111, 14, 126, 14, 110, 7, 127, 7, 118, 14, 118, 0},

@@ -461,7 +461,7 @@ namespace SolvoTix
                 // instance. A later call sees code 65 and no longer takes this branch.
                 this.ChartSelector = 1;
                 this.ChartCode = 65;
-                this.DispatchShow();
+                this.LoadChartData();
                 this.DrawChartLayout();
             }
             else if (GlobalFunction.gPackageType == 12 && this.ChartCode == 84)

@@ -188,6 +188,8 @@ namespace SolvoTix
                         AddCurrentPage();
                     }
                 }
+                // Print ranges and manual duplex count every page of the document, the cover pages too.
+                pageCount = OutputDocument.Pages.Count;
                 documentViewer.Document = OutputDocument;
                 PrintButton.Visibility = Visibility.Visible;
                 Mouse.OverrideCursor = null;

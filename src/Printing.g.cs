@@ -26,9 +26,10 @@ namespace SolvoTix {
         }
 
         public void SetChartSettings(LeoCalc.SetClass e) {
-            // The yearly pages run from the birthday in the set's prediction year.
+            // The yearly pages run from the birthday in the set's prediction year (28 February
+            // for a 29 February birth outside leap years).
             this.ChartSettings = e;
-            this.birthDay = e.DOB.Day;
+            this.birthDay = System.Math.Min(e.DOB.Day, System.DateTime.DaysInMonth(e.OptPredictionYear, e.DOB.Month));
             this.birthMonth = e.DOB.Month;
             this.birthYear = e.OptPredictionYear;
             this.BaseYear = e.OptPredictionYear;
@@ -387,8 +388,6 @@ namespace SolvoTix {
                 string Valueofpage = "";
                 string[] PageHead;
                 System.Data.DataTable objTable = new System.Data.DataTable();
-                this.ResetDocument();
-                this.pageCount = 1;
                 string str;
                 str = "";
                 string names;
