@@ -31,9 +31,10 @@ namespace LeoCalc
         }
 
         /// <summary>
-        /// mulank radical, bhagyank destiny, numCenter name number; labelSMP the count of each
-        /// digit 1-9 in the date, labelDMP the relation of each number 1-9 to the radical (+1
-        /// friend, 0 neutral, -1 enemy); addsFavor digit root of radical and destiny; favDay the
+        /// mulank radical, bhagyank destiny, numCenter name number; labelSMP the first eight lucky
+        /// numbers (those that reduce to the radical or one of its friends, as the remedy text
+        /// states), labelDMP the first eight favourable ones (those that do not reduce to an enemy
+        /// of the radical); addsFavor digit root of radical and destiny; favDay the
         /// radical's weekday (0 Sunday); veryFavor digit root of radical, destiny and name;
         /// nameSum the name's letter sum; destNo "sum/destiny" of the date; unFavor the enemy
         /// numbers; int1to9 how many of 1-9 the date lacks; otherSum the date's digit sum.
@@ -45,24 +46,24 @@ namespace LeoCalc
             bhagyank = (short)Destiny(dob);
             numCenter = (short)NameNumber(name);
             string digits = dob.Day.ToString() + dob.Month + dob.Year;
-            labelSMP = new ushort[9];
-            labelDMP = new short[9];
+            labelSMP = new ushort[8];
+            labelDMP = new short[8];
             int sum = 0;
             foreach (char digit in digits)
-            {
                 sum += digit - '0';
-                if (digit != '0')
-                    labelSMP[digit - '1']++;
-            }
             unFavor = "";
             int1to9 = 0;
             int planet = NumberPlanets[mulank - 1];
-            for (int number = 1; number <= 9; number++)
+            for (int number = 1, lucky = 0, favour = 0; lucky < 8; number++)
             {
-                labelDMP[number - 1] = (short)(2 - Math.Max(1, Teva.Relation(planet, NumberPlanets[number - 1])));
-                if (labelDMP[number - 1] < 0)
+                int relation = Teva.Relation(planet, NumberPlanets[(number - 1) % 9]);
+                if (relation <= 1)
+                    labelSMP[lucky++] = (ushort)number;
+                if (relation <= 2 && favour < 8)
+                    labelDMP[favour++] = (short)number;
+                if (relation == 3 && number <= 9)
                     unFavor += (unFavor.Length > 0 ? "," : "") + number;
-                if (labelSMP[number - 1] == 0)
+                if (number <= 9 && digits.IndexOf((char)('0' + number)) < 0)
                     int1to9++;
             }
             addsFavor = (short)Reduce(mulank + bhagyank);
