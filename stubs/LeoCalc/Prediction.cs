@@ -1,5 +1,5 @@
 // Stand-in for the outside calculation library (LeoCalc.Prediction): daily, monthly, gemstone
-// (ratna vichar) and birth-chart readings for the active set. Not the maker's engine: the ratings
+// (ratna vichar) and navamsa-chart readings for the active set. Not the maker's engine: the ratings
 // come from the houses the transiting bodies occupy from the natal Moon (and the tara of the day),
 // and each text is a sentence template of the CalcTexts table of the shipped LeoMaster database
 // with the computed values put in; the text goes to GlobalFunction.gPredictionText, lines split
@@ -16,6 +16,13 @@ namespace LeoCalc
         // Significator of each monthly section 1-8 (general, health, finance, career, family,
         // love, travel, home).
         private static readonly int[] SectionBodies = { 1, 3, 5, 7, 2, 6, 4, 2 };
+
+        private static readonly string[] NakshatraNames =
+        {
+            "Ashwini", "Bharani", "Krittika", "Rohini", "Mrigashira", "Ardra", "Punarvasu", "Pushya", "Ashlesha", "Magha",
+            "Purva Phalguni", "Uttara Phalguni", "Hasta", "Chitra", "Swati", "Vishakha", "Anuradha", "Jyeshtha", "Mula",
+            "Purva Ashadha", "Uttara Ashadha", "Shravana", "Dhanishtha", "Shatabhisha", "Purva Bhadrapada", "Uttara Bhadrapada", "Revati",
+        };
 
         /// <summary>Per day of the month: the transiting Moon's house from the natal Moon (1-12) and the tara (1-9).</summary>
         public void DailyPredictionCalc(int month, int year, out byte[] dayValues, out byte[] dayCodes)
@@ -86,21 +93,23 @@ namespace LeoCalc
         }
 
         /// <summary>
-        /// Birth-chart reading of the active set (the program asks only for kind 1, chart 0): the
-        /// ascendant, the Moon, then each body's sign, house and dignity.
+        /// Navamsa (D-9) reading of the active set, for the program's Navamsa Reading pages (they
+        /// ask only for 1, 0; the two codes choose nothing here): the navamsa ascendant, the Moon
+        /// and its nakshatra, then each body's navamsa sign, house and dignity.
         /// </summary>
         public void GetReading(byte kind, byte chart, byte layoutMode)
         {
             SetClass set = Teva.Chart();
-            int lord = Astronomy.RLord(set.Rasi[0]);
-            string nakshatra = (Panchang.Nakshatra(set.PlanetDegree[2]) + 1).ToString();
-            string text = Fill(Text("Reading", layoutMode, 0), layoutMode, "<Sign>", Name("Sign", layoutMode, set.Rasi[0]),
-                "<Planet>", lord, "<House>", Teva.House(set, lord).ToString()) + "\r\n"
-                + Fill(Text("Reading", layoutMode, 1), layoutMode, "<Sign>", Name("Sign", layoutMode, set.Rasi[2]), "<Nakshatra>", nakshatra) + "\r\n";
+            byte[] signs = Array.ConvertAll(set.PlanetDegree, degree => (byte)Astronomy.VargaSign(degree, 9));
+            int lord = Astronomy.RLord(signs[0]);
+            string nakshatra = NakshatraNames[Panchang.Nakshatra(set.PlanetDegree[2])];
+            string text = Fill(Text("Reading", layoutMode, 0), layoutMode, "<Sign>", Name("Sign", layoutMode, signs[0]),
+                "<Planet>", lord, "<House>", Astronomy.House(signs[lord], signs[0]).ToString()) + "\r\n"
+                + Fill(Text("Reading", layoutMode, 1), layoutMode, "<Sign>", Name("Sign", layoutMode, signs[2]), "<Nakshatra>", nakshatra) + "\r\n";
             for (int body = 1; body <= 9; body++)
             {
-                text += "\r\n" + Fill(Text("Reading", layoutMode, 2), layoutMode, "<Planet>", body, "<Sign>", Name("Sign", layoutMode, set.Rasi[body]),
-                    "<House>", Teva.House(set, body).ToString()) + " " + Text("Dignity", layoutMode, Astronomy.Dignity(body, set.Rasi[body]));
+                text += "\r\n" + Fill(Text("Reading", layoutMode, 2), layoutMode, "<Planet>", body, "<Sign>", Name("Sign", layoutMode, signs[body]),
+                    "<House>", Astronomy.House(signs[body], signs[0]).ToString()) + " " + Text("Dignity", layoutMode, Astronomy.Dignity(body, signs[body]));
             }
             GlobalFunction.gPredictionText = text + "\r\n";
         }
