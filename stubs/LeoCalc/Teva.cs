@@ -18,7 +18,7 @@ namespace LeoCalc
         };
 
         // By nakshatra (Ashwini..Revati): gana (0 deva, 1 manushya, 2 rakshasa), yoni (0-13).
-        private const string Ganas = "011010002211020202211022110";
+        private const string Ganas = "012101002211020202211022110";
         private const string Yonis = "0123345256678989AA4BCBD0D71";
 
         // By the Moon's sign (Aries..Pisces): vashya (0 quadruped, 1 human, 2 water, 3 wild,
