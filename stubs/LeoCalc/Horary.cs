@@ -15,7 +15,7 @@ namespace LeoCalc
         /// chosen planet {placement code, house, dignity} and the planets with it. Planet lists end
         /// with 0. Values holds the 25 line scores (placement 3 - code, dignity (5 - code) / 2, list
         /// benefics less malefics); percent1 is the share of the scored lines that score above 0 and percent2
-        /// the Moon's distance from the Sun as a share of 180 degrees; text names the moment judged.
+        /// the share that score below 0; text names the moment judged.
         /// </summary>
         public void CallHoraryDetailed(out double percent1, out double percent2, out double[] values,
             out ushort[] ascendantData, out ushort[] ascendantPlanets, out ushort[] ascendantLordPlanets, out ushort[] moonData,
@@ -72,7 +72,7 @@ namespace LeoCalc
                     good++;
             }
             percent1 = lines == 0 ? 0d : 100d * good / lines;
-            percent2 = Astronomy.Separation(set.PlanetDegree[2], set.PlanetDegree[1]) / 1.8;
+            percent2 = lines == 0 ? 0d : 100d - percent1;
             text = set.HoraryQuestion + " - " + set.DOB.DateToStr() + " " + set.TOB.TimeToStrFull() + " " + set.Latitude.LatLongToStrShort() + " " + set.Longitude.LatLongToStrShort();
         }
 
