@@ -468,9 +468,9 @@ namespace LeoCalc
         /// <summary>
         /// A local date at its sunrise in a calendar mode: paksha (1 bright, 2 dark), day, month 1..12,
         /// Vikram samvat year, era year and tithi. Modes 0 (Saka), 2 (Bengali), 3 (Tamil) and 4 (Kerala)
-        /// are solar: months from the Sun's sign entries counted from Aries (Bengali from Pisces, so
-        /// that Aries begins month 2, Vaishakha), days from the entry; eras Saka, San, Saka, Kollam.
-        /// The other modes are lunar: months from new moon to new moon counted from Chaitra (mode 6 ends them at the full moon), days are the paksha's
+        /// are solar: months from the Sun's sign entries counted from Aries (Bengali from Pisces), days from
+        /// the entry; eras Saka, San, Saka, Kollam. The other modes are lunar: months from new moon to
+        /// new moon counted from Chaitra (mode 6 ends them at the full moon), days are the paksha's
         /// tithis; era Saka. Years turn with the Sun's entry into Aries (Kollam: Leo).
         /// </summary>
         private static int[] Calendar(double midnight, int mode)
