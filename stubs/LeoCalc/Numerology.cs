@@ -2,7 +2,8 @@
 // and the name, and the remedy texts of the radical number. Not the maker's engine: radical =
 // digit root of the day, destiny = digit root of the whole date, name number = digit root of the
 // name's letters by the Chaldean values; numbers 1-9 stand for Sun, Moon, Jupiter, Rahu, Mercury,
-// Venus, Ketu, Saturn, Mars. Texts are templates of the CalcTexts table (LeoMaster).
+// Venus, Ketu, Saturn, Mars; the friendly and enemy numbers of each radical are those the
+// program's numerology page lists. Texts are templates of the CalcTexts table (LeoMaster).
 using System;
 
 namespace LeoCalc
@@ -12,14 +13,19 @@ namespace LeoCalc
         private static readonly int[] NumberPlanets = { 1, 2, 5, 8, 4, 6, 9, 7, 3 };
         private const string Chaldean = "12345835112345781234666517";
 
+        // The two friendly and four enemy numbers of each radical 1-9, as the program's numerology
+        // page lists them; the other numbers are neutral.
+        private static readonly int[] FriendNumbers = { 4, 8, 7, 9, 6, 9, 1, 8, 3, 9, 3, 9, 2, 6, 1, 4, 3, 6 };
+        private static readonly int[] EnemyNumbers = { 2, 3, 7, 9, 1, 3, 4, 6, 1, 2, 5, 7, 2, 6, 7, 9, 1, 6, 7, 8, 2, 4, 5, 7, 3, 4, 5, 8, 2, 5, 7, 9, 2, 4, 5, 8 };
+
         /// <summary>Remedy text remedyNo (1, 3-22) for the radical number mulank.</summary>
         public void CallNumRemediesPrediction(byte remedyNo, byte mulank, byte layoutMode)
         {
-            int planet = NumberPlanets[(Math.Max(1, (int)mulank) - 1) % 9];
+            int radical = (Math.Max(1, (int)mulank) - 1) % 9 + 1, planet = NumberPlanets[radical - 1];
             string friends = "", enemies = "";
             for (int number = 1; number <= 9; number++)
             {
-                int relation = Teva.Relation(planet, NumberPlanets[number - 1]);
+                int relation = Relation(radical, number);
                 if (relation == 1)
                     friends += (friends.Length > 0 ? ", " : "") + number;
                 else if (relation == 3)
@@ -56,7 +62,7 @@ namespace LeoCalc
             int planet = NumberPlanets[mulank - 1];
             for (int number = 1, lucky = 0, favour = 0; lucky < 8; number++)
             {
-                int relation = Teva.Relation(planet, NumberPlanets[(number - 1) % 9]);
+                int relation = Relation(mulank, (number - 1) % 9 + 1);
                 if (relation <= 1)
                     labelSMP[lucky++] = (ushort)number;
                 if (relation <= 2 && favour < 8)
@@ -72,6 +78,16 @@ namespace LeoCalc
             nameSum = (short)LetterSum(name);
             destNo = sum + "/" + bhagyank;
             otherSum = (short)sum;
+        }
+
+        /// <summary>The relation of a number 1-9 to the radical: 0 itself, 1 friend, 3 enemy, else 2 (neutral).</summary>
+        private static int Relation(int radical, int number)
+        {
+            if (number == radical)
+                return 0;
+            if (Array.IndexOf(FriendNumbers, number, (radical - 1) * 2, 2) >= 0)
+                return 1;
+            return Array.IndexOf(EnemyNumbers, number, (radical - 1) * 4, 4) >= 0 ? 3 : 2;
         }
 
         /// <summary>Digit root (1-9; 0 for 0).</summary>
