@@ -787,6 +787,8 @@ namespace SolvoTix
             c1.SetDisplayMode(this.chartStyle);
             c1.SetVarshYear((short)varshYear);
             c1.SetChartCode(chartCode);
+            // The year is for this chart only; the charts drawn after it are birth charts.
+            c1.SetVarshYear(0);
             sp.Children.Add(c1);
             sp.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             sp.Background = new SolidColorBrush(AppSettings.WebTheme.ThemeColor32);

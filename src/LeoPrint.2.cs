@@ -427,7 +427,6 @@ namespace SolvoTix
             leoChart.SetChartStyle((style));
             leoChart.SetDisplayMode(chartStyle);
 
-            leoChart.SetVarshYear(BaseYear);
             leoChart.SetChartCode(chartCode);
 
             stackPanel.Children.Add(leoChart);

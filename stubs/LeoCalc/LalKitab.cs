@@ -126,7 +126,7 @@ namespace LeoCalc
             }
         }
 
-        private static int YearHouse(SetClass set, int body, short year)
+        internal static int YearHouse(SetClass set, int body, short year)
         {
             return (Teva.House(set, body) + System.Math.Max(1, (int)year) - 2) % 12 + 1;
         }

@@ -6,8 +6,9 @@
 // the ashtakavarga bindus per sign of the ascendant and the Sun..Saturn, 78 the sarvashtakavarga,
 // 81 the arudha padas of houses 1..12, 82 the ten upagrahas; other codes show the birth chart.
 // In the annual (Varshphal, package 3) charts the bodies stand as in the annual chart and entry 10
-// is the muntha. GlobalFunction.TransitChartSet is kept as the current moment at the active set's
-// place. Conventions as in Astronomy.cs.
+// is the muntha. While GlobalFunction.LKVarshYear holds a calendar year, Sun..Ketu stand in their
+// houses of the Lal Kitab year chart of that year (LalKitab.YearHouse). GlobalFunction.TransitChartSet
+// is kept as the current moment at the active set's place. Conventions as in Astronomy.cs.
 using System;
 
 namespace LeoCalc
@@ -41,6 +42,8 @@ namespace LeoCalc
             {
                 planetSigns[body] = set.Rasi[body];
                 houseSigns[body] = (byte)Astronomy.VargaSign(degree[body], division);
+                if (GlobalFunction.LKVarshYear != 0 && body >= 1 && body <= 9)
+                    planetSigns[body] = houseSigns[body] = (byte)((set.Rasi[0] + LalKitab.YearHouse(set, body, (short)(GlobalFunction.LKVarshYear - set.DOB.Year + 1)) - 2) % 12 + 1);
             }
             GlobalFunction.ActiveSet = set;
             try
