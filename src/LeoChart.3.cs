@@ -267,7 +267,7 @@ namespace SolvoTix
                 }
                 else
                 {
-                    for (ColumnIndex = 1; ColumnIndex <= 12; ColumnIndex++)
+                    for (ColumnIndex = 0; ColumnIndex <= 12; ColumnIndex++)
                     {
                         if (HouseSigns[ColumnIndex] == currentSign)
                         {
