@@ -205,7 +205,7 @@ namespace SolvoTix {
                     x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[0]["X"]) * Px + offsetX, table.Rows[0]["Align"].ToString(), fontScale, measureText.Length));
                     // y is lifted by 5 * fontScale before scaling by Py, so larger text moves
                     // higher. With Y 100, fontScale 1, offsetY 0 and Py 1, y is 95.
-                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                     LabelPositions[rowIndex, 0] = x;
                     LabelPositions[rowIndex, 1] = y;
                     label = new TextBlock();
@@ -257,7 +257,7 @@ namespace SolvoTix {
                                 }
 
                                 x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                                 ItemPositions[ColumnIndex, 0] = x;
                                 ItemPositions[ColumnIndex, 1] = y;
                                 label = new TextBlock();
@@ -334,7 +334,7 @@ namespace SolvoTix {
                                     }
 
                                     x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                                     LabelPositions[rowIndex, 0] = x;
                                     LabelPositions[rowIndex, 1] = y;
                                     label = new TextBlock();
@@ -402,7 +402,7 @@ namespace SolvoTix {
                                 // not Labels[ColumnIndex], so alignment width comes from that
                                 // earlier text.
                                 x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                                 ItemPositions[ColumnIndex, 0] = x;
                                 ItemPositions[ColumnIndex, 1] = y;
                                 label = new TextBlock();
@@ -460,7 +460,7 @@ namespace SolvoTix {
                             }
 
                             x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                            y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                            y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                             // ColumnIndex is still 0 in this branch, so every house overwrites
                             // ItemPositions[0].
                             ItemPositions[ColumnIndex, 0] = x;
@@ -490,7 +490,7 @@ namespace SolvoTix {
                         }
 
                         x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                        y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale + offsetY) * Py);
+                        y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
                         ItemPositions[ColumnIndex, 0] = x;
                         ItemPositions[ColumnIndex, 1] = y;
                         label = new TextBlock();

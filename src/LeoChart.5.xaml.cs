@@ -424,7 +424,7 @@ namespace SolvoTix {
                 FontSizeValue = (int)(FontSizeValue - 4d * scale);
             }
             left = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(row["X"]) * scaleX + offsetX, row["Align"].ToString(), fontScale, text.Length));
-            top = Convert.ToInt32((Convert.ToInt32(row["Y"]) - 5d * fontScale + offsetY) * scaleY);
+            top = Convert.ToInt32((Convert.ToInt32(row["Y"]) - 5d * fontScale) * scaleY + offsetY);
         }
 
         private void AddBodyLabel(DataRow row, int body, double scale, double scaleX, double scaleY, bool fixedSigns) {

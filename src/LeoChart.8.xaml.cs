@@ -225,7 +225,7 @@ namespace SolvoTix
                     // and the label length. Y is raised by 5 × num4 before scaling, so larger
                     // fonts sit higher.
                     num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[0]["X"]) * num + this.offsetX, dt.Rows[0]["Align"].ToString(), num4, text.Length));
-                    num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[0]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                    num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[0]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                     this.LabelPositions[this.rowIndex, 0] = num5;
                     this.LabelPositions[this.rowIndex, 1] = num6;
                     textBlock = new TextBlock();
@@ -278,7 +278,7 @@ namespace SolvoTix
                                     this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
                                 }
                                 num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["X"]) * num + this.offsetX, dt.Rows[this.ColumnOffset]["Align"].ToString(), num4, text.Length));
-                                num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                                num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                                 this.ItemPositions[this.ColumnIndex, 0] = num5;
                                 this.ItemPositions[this.ColumnIndex, 1] = num6;
                                 textBlock = new TextBlock();
@@ -369,7 +369,7 @@ namespace SolvoTix
                                         this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
                                     }
                                     num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["X"]) * num + this.offsetX, dt.Rows[this.ColumnOffset]["Align"].ToString(), num4, text.Length));
-                                    num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                                    num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                                     this.LabelPositions[this.rowIndex, 0] = num5;
                                     this.LabelPositions[this.rowIndex, 1] = num6;
                                     textBlock = new TextBlock();
@@ -459,7 +459,7 @@ namespace SolvoTix
                                     this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
                                 }
                                 num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["X"]) * num + this.offsetX, dt.Rows[this.ColumnOffset]["Align"].ToString(), num4, text.Length));
-                                num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                                num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                                 this.ItemPositions[this.ColumnIndex, 0] = num5;
                                 this.ItemPositions[this.ColumnIndex, 1] = num6;
                                 textBlock = new TextBlock();
@@ -531,7 +531,7 @@ namespace SolvoTix
                                 this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
                             }
                             num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["X"]) * num + this.offsetX, dt.Rows[this.ColumnOffset]["Align"].ToString(), num4, text.Length));
-                            num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                            num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                             this.ItemPositions[this.ColumnIndex, 0] = num5;
                             this.ItemPositions[this.ColumnIndex, 1] = num6;
                             TextBlock textBlock2 = new TextBlock();
@@ -559,7 +559,7 @@ namespace SolvoTix
                             this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
                         }
                         num5 = Convert.ToInt32(AppSettings.AlignTextPosition((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["X"]) * num + this.offsetX, dt.Rows[this.ColumnOffset]["Align"].ToString(), num4, text.Length));
-                        num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4 + this.offsetY) * num2);
+                        num6 = Convert.ToInt32(((double)Convert.ToInt32(dt.Rows[this.ColumnOffset]["Y"]) - 5.0 * num4) * num2 + this.offsetY);
                         this.ItemPositions[this.ColumnIndex, 0] = num5;
                         this.ItemPositions[this.ColumnIndex, 1] = num6;
                         textBlock = new TextBlock();

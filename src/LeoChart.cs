@@ -240,7 +240,7 @@ namespace SolvoTix
             this.FontSizeValue = (int)((double)this.FontSizeValue - 4d * fontScale);
 
           x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[0]["X"]) * scaleX + this.offsetX, table.Rows[0]["Align"].ToString(), sizeFactor, text.Length));
-          y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+          y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
           this.LabelPositions[rowIndex, 0] = x;
           this.LabelPositions[rowIndex, 1] = y;
 
@@ -296,7 +296,7 @@ namespace SolvoTix
                   this.FontSizeValue = (int)((double)this.FontSizeValue - 4 * fontScale);
 
                 x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + this.offsetX, table.Rows[ColumnOffset]["Align"].ToString(), sizeFactor, text.Length));
-                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
                 this.ItemPositions[ColumnIndex, 0] = x;
                 this.ItemPositions[ColumnIndex, 1] = y;
 
@@ -377,7 +377,7 @@ namespace SolvoTix
                     this.FontSizeValue = (int)((double)this.FontSizeValue - 4 * fontScale);
 
                   x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + this.offsetX, table.Rows[ColumnOffset]["Align"].ToString(), sizeFactor, text.Length));
-                  y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+                  y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
                   this.LabelPositions[rowIndex, 0] = x;
                   this.LabelPositions[rowIndex, 1] = y;
 
@@ -450,7 +450,7 @@ namespace SolvoTix
                   this.FontSizeValue = (int) ((double) this.FontSizeValue - 4d * fontScale);
 
                 x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + this.offsetX, table.Rows[ColumnOffset]["Align"].ToString(), sizeFactor, text.Length));
-                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
                 this.ItemPositions[ColumnIndex, 0] = x;
                 this.ItemPositions[ColumnIndex, 1] = y;
 
@@ -514,7 +514,7 @@ namespace SolvoTix
                 this.FontSizeValue = (int)((double)this.FontSizeValue - 4 * fontScale);
 
               x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + this.offsetX, table.Rows[ColumnOffset]["Align"].ToString(), sizeFactor, text.Length));
-              y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+              y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
               this.ItemPositions[ColumnIndex, 0] = x;
               this.ItemPositions[ColumnIndex, 1] = y;
 
@@ -544,7 +544,7 @@ namespace SolvoTix
               this.FontSizeValue = (int) ((double) this.FontSizeValue - 4 * fontScale);
 
             x = Convert.ToInt32(AppSettings.AlignTextPosition((double) Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + this.offsetX, table.Rows[ColumnOffset]["Align"].ToString(), sizeFactor, text.Length));
-            y = Convert.ToInt32(((double) Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor + this.offsetY) * scaleY);
+            y = Convert.ToInt32(((double) Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5d * sizeFactor) * scaleY + this.offsetY);
             this.ItemPositions[ColumnIndex, 0] = x;
             this.ItemPositions[ColumnIndex, 1] = y;
 
