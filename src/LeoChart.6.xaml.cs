@@ -252,7 +252,9 @@ namespace SolvoTix {
             ChartCanvas.Children.Add(chartPanel);
             // The same scale factors go to the data step so the data lines up with the design. The
             // population name comes from the first design row.
-            DrawChart(scaleX, scaleY, design.Rows[0]["PopulationName"].ToString(), left, top, width, height, chartValue);
+            if (design.Rows.Count > 0) {
+                DrawChart(scaleX, scaleY, design.Rows[0]["PopulationName"].ToString(), left, top, width, height, chartValue);
+            }
         }
 
         /// <summary>
