@@ -210,7 +210,7 @@ namespace SolvoTix
 
                 for (ColumnIndex = 1; ColumnIndex <= 12; ColumnIndex++)
                 {
-                    if (HouseSigns[ColumnIndex] == currentSign)
+                    if (HouseSigns[ColumnIndex] == currentHouse)
                     {
                         MatchCount++;
                     }
