@@ -216,10 +216,10 @@ namespace SolvoTix
             // The canvas is added even when no design rows were found; it then has no size or
             // position set.
             ChartCanvas.Children.Add(cas);
-            // This reads row 0 outside the row-count check, so an empty result throws here after
-            // the empty canvas has been added; with rows present, the population name comes from
-            // the first row in ObjectSeq order.
-            DrawPopulation(n, SW, SH, tb1.Rows[0]["PopulationName"].ToString(), Left, Top, W, H, FnSize);
+            // With no rows no population is drawn; with rows present, the population name comes
+            // from the first row in ObjectSeq order.
+            if (tb1.Rows.Count > 0)
+                DrawPopulation(n, SW, SH, tb1.Rows[0]["PopulationName"].ToString(), Left, Top, W, H, FnSize);
         }
 }
 }
