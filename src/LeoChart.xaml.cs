@@ -363,12 +363,12 @@ namespace SolvoTix
         {
             System.Drawing.Bitmap bitmap1 = BitmapConverter.BitmapImage2Bitmap(drawingImage);
             System.Drawing.Color pixel; //4bytes : alpha,red,green,blue
-            // Width and Height are doubles and are truncated by the cast. The same truncated
-            // values bound both loops, so every write stays inside the new bitmap.
-            Bitmap bitmap = new Bitmap((int)drawingImage.Width, (int)drawingImage.Height);
-            for (int i = 0; i < (int)drawingImage.Width; i++)
+            // The source bitmap's pixel width and height bound both loops, so every read and
+            // write stays inside both bitmaps.
+            Bitmap bitmap = new Bitmap(bitmap1.Width, bitmap1.Height);
+            for (int i = 0; i < bitmap1.Width; i++)
             {
-                for (int j = 0; j < (int)drawingImage.Height; j++)
+                for (int j = 0; j < bitmap1.Height; j++)
                 {
                     pixel = bitmap1.GetPixel(i, j);
                     bitmap.SetPixel(i, j, pixel);
