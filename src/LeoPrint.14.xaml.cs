@@ -147,9 +147,9 @@ namespace SolvoTix
 
                 // The loop stops when the value from the last measured line is no longer below
                 // blockHeight - 30, or after an overflow was detected following a step up.
-                // Otherwise the next step up is tried. If no line in the pass was measured,
-                // lProcRemainingHeightLocal stays at its last value and decides this test.
-                if (!(lProcRemainingHeightLocal < blockHeight - 30) || overflowState == 100)
+                // Otherwise the next step up is tried. If the text holds no visible characters,
+                // the loop also stops, since no step up could ever fill the block.
+                if (!(lProcRemainingHeightLocal < blockHeight - 30) || overflowState == 100 || lPredTxt.Trim().Length == 0)
                 {
                     break;
                 }
