@@ -219,7 +219,7 @@ namespace SolvoTix
             Return_Horary.CallHoraryDetailed(out MooPer,
                                              out phange,
                                              out HoraryObjectDegree,
-                                             out OUTPUT_HORARY_MEMBERDATA1, out OUTPUT_HORARY_MEMBERLIST1, out OUTPUT_HORARY_MEMBERLIST2, out OUTPUT_HORARY_MEMBERDATA2,
+                                             out OUTPUT_HORARY_MEMBERDATA1, out OUTPUT_HORARY_MEMBERLIST1, out OUTPUT_HORARY_MEMBERLIST2, out OUTPUT_HORARY_MEMBERDATA2, out OUTPUT_HORARY_MEMBERLIST3,
                                              out OUTPUT_HORARY_HOUSEDATA1, out OUTPUT_HORARY_HOUSELIST1A, out OUTPUT_HORARY_HOUSELIST1B,
                                              out OUTPUT_HORARY_HOUSEDATA2, out OUTPUT_HORARY_HOUSELIST2A, out OUTPUT_HORARY_HOUSELIST2B,
                                              out OUTPUT_HORARY_HOUSEDATA3, out OUTPUT_HORARY_HOUSELIST3A, out OUTPUT_HORARY_HOUSELIST3B,

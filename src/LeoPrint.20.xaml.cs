@@ -141,7 +141,7 @@ namespace SolvoTix
             Horary C = new Horary();
             string HoraryNote;
             C.CallHoraryDetailed(out Percentage1, out Percentage2, out Vs, out ay1, out ay2, out ay3, out ay4,
-                         out ay6, out ay7, out ay8, out ay9, out ay10, out ay11, out ay12, out ay13,
+                         out ay5, out ay6, out ay7, out ay8, out ay9, out ay10, out ay11, out ay12, out ay13,
                          out ay14, out ay15, out ay16, out ay17, out ay18, out HoraryNote, LayoutMode);
             byte i;
             string result = "";

@@ -18,7 +18,7 @@ namespace LeoCalc
         /// the share that score below 0; text names the moment judged.
         /// </summary>
         public void CallHoraryDetailed(out double percent1, out double percent2, out double[] values,
-            out ushort[] ascendantData, out ushort[] ascendantPlanets, out ushort[] ascendantLordPlanets, out ushort[] moonData,
+            out ushort[] ascendantData, out ushort[] ascendantPlanets, out ushort[] ascendantLordPlanets, out ushort[] moonData, out ushort[] moonPlanets,
             out ushort[] house1Data, out ushort[] house1Planets, out ushort[] house1LordPlanets,
             out ushort[] house2Data, out ushort[] house2Planets, out ushort[] house2LordPlanets,
             out ushort[] house3Data, out ushort[] house3Planets, out ushort[] house3LordPlanets,
@@ -36,8 +36,9 @@ namespace LeoCalc
             ascendantLordPlanets = Planets(set, set.Rasi[ascendantLord], 0);
             moonData = Data(set, Panchang.Nakshatra(set.PlanetDegree[2]), 2, moonLord);
             moonData[1] = (ushort)(set.PlanetDegree[2] % 30d);
+            moonPlanets = Planets(set, set.Rasi[2], 2);
             Score(values, 0, ascendantData[2], ascendantPlanets, ascendantData[4], ascendantLordPlanets);
-            Score(values, 4, moonData[2], null, moonData[4], Planets(set, set.Rasi[2], 2));
+            Score(values, 4, moonData[2], null, moonData[4], moonPlanets);
             for (int i = 0; i < 3; i++)
             {
                 int house = set.HoraryHouse != null && set.HoraryHouse.Length > i ? set.HoraryHouse[i] : 0;
