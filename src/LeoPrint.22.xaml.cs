@@ -399,7 +399,7 @@ namespace SolvoTix
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
                     mT.VerticalAlignment = VerticalAlignment.Center;
 
-                    mT.Text = Karanas[(int)MuhurtaEngine.MuhurtaArray[RecordResult].Rasi[2]];
+                    mT.Text = SignNames[(int)MuhurtaEngine.MuhurtaArray[RecordResult].Rasi[2]];
 
                     mG.Children.Add(mT);
 
