@@ -219,10 +219,10 @@ namespace SolvoTix
 							for ( int i = 0; i < cCh; i++ )
 							{
 								date.NumToDateType(Convert.ToDouble(Ch[i]));
-								// An event is shown only if its month lies between the start month
-								// and the end month, and its year equals the start year. Events
+								// An event is shown only if its month, taken with its year, lies
+								// between the start month and the end month. Events
 								// outside that window are counted but add no row.
-								if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+								if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 								{
 									table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 									// The planet name is written only on the row for event 0. If
@@ -264,7 +264,7 @@ namespace SolvoTix
 							for (int i = 0; i < cRh; i++)
 							{
 								date.NumToDateType( Convert.ToDouble( Rh[ i ] ) );
-								if ( date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year )
+								if ( date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month )
 								{
 									table.RowDefinitions.Add( new RowDefinition() ); rowIndex++;
 									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10); 
@@ -322,7 +322,7 @@ namespace SolvoTix
 									if (Convert.ToDouble(Rh[i]) > Convert.ToDouble(Ch[i]))
 									{
 										date.NumToDateType(Convert.ToDouble(Ch[i]));
-										if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 										{
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
@@ -350,7 +350,7 @@ namespace SolvoTix
 										}
 
 										date.NumToDateType(Convert.ToDouble(Rh[i]));
-										if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 										{
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											// The name goes on this row only if the earlier row at
@@ -384,7 +384,7 @@ namespace SolvoTix
 										// This branch is the mirror case. The retrograde event is
 										// earlier or equal, so it comes first.
 										date.NumToDateType(Convert.ToDouble(Rh[i]));
-										if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 										{
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
@@ -413,7 +413,7 @@ namespace SolvoTix
 										}
 
 										date.NumToDateType(Convert.ToDouble(Ch[i]));
-										if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 										{
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											if (!hc && i == 0)
@@ -443,7 +443,7 @@ namespace SolvoTix
 								else if (Rh.Contains(i) && !Ch.Contains(i))
 								{
 									date.NumToDateType(Convert.ToDouble(Rh[i]));
-									if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+									if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
@@ -473,7 +473,7 @@ namespace SolvoTix
 								else if (!Rh.Contains(i) && Ch.Contains(i))
 								{
 									date.NumToDateType(Convert.ToDouble(Ch[i]));
-									if (date.Month >= GlobalFunction.ActiveSet.DOB.Month && date.Month <= monthEnd.Month && date.Year == GlobalFunction.ActiveSet.DOB.Year)
+									if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
