@@ -432,7 +432,7 @@ namespace SolvoTix
                     if (Math.Abs(Convert.ToDouble(karanaEnd[i])) > 0)
                     {
                         if (karanaIndex.Contains(i))
-                            sbText = Karanas[Convert.ToInt32(karanaIndex[i])];
+                            sbText = KaranNames[Convert.ToInt32(karanaIndex[i])];
                         else sbText = "";
                     }
                     else sbText = "";
