@@ -51,7 +51,8 @@ namespace SolvoTix
                 AppSettings.ExpandResourceTemplate(Resources.GetString("PanchRpt3OptNm"), ref Resources)[3],
                 AppSettings.ExpandResourceTemplate(Resources.GetString("lGhatak"), ref Resources)[1],
                 AppSettings.ExpandResourceTemplate(Resources.GetString("Ending"), ref Resources)[0],
-                AppSettings.ExpandResourceTemplate(Resources.GetString("AstroCalendarTypeNm"), ref Resources)[7] + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("Saka"), ref Resources)[0],
+                AppSettings.ExpandResourceTemplate(Resources.GetString("AstroCalendarTypeNm"), ref Resources)[7] + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("Samvat"), ref Resources)[0],
+                AppSettings.ExpandResourceTemplate(Resources.GetString("Saka"), ref Resources)[0],
                 AppSettings.ExpandResourceTemplate(Resources.GetString("Mah"), ref Resources)[0],
                 AppSettings.ExpandResourceTemplate(Resources.GetString("AstroCalendarTypeNm"), ref Resources)[6] + " " + AppSettings.ExpandResourceTemplate(Resources.GetString("Samvat"), ref Resources)[0],
                 AppSettings.ExpandResourceTemplate(Resources.GetString("Saka"), ref Resources)[0],
@@ -121,10 +122,7 @@ namespace SolvoTix
                 strout.Append(strprint + "\t");
 
                 strprint = htSakaYear.Contains(icnt) ? htSakaYear[(object)icnt].ToString() : "";
-                // The double tab writes an empty cell after the Saka year, so every later column
-                // shifts one place to the right. Adding or removing headings must keep this in
-                // mind.
-                strout.Append(strprint + "\t" + "\t");
+                strout.Append(strprint + "\t");
 
                 strprint = htSakaDay.Contains(icnt) ? htSakaDay[(object)icnt].ToString() : "";
                 strout.Append(strprint + "\t");
@@ -307,7 +305,7 @@ namespace SolvoTix
                     strprint = "";
                 strout.Append(strprint + "\t");
 
-                strprint = (htKarna2End.Contains(icnt) && Math.Abs(Convert.ToDouble(htKarna2End[(object)icnt])) > 0 && htKarna2.Contains(icnt)) ? Karanas[Convert.ToInt32(htKarna2[(object)icnt])] : "";
+                strprint = (htKarna2End.Contains(icnt) && Math.Abs(Convert.ToDouble(htKarna2End[(object)icnt])) > 0 && htKarna2.Contains(icnt)) ? KaranNames[Convert.ToInt32(htKarna2[(object)icnt])] : "";
                 strout.Append(strprint + "\t");
 
                 strprint = "";
@@ -328,7 +326,7 @@ namespace SolvoTix
                 strout.Append(strprint + "\t");
 
                 strprint = htSakaYear.Contains(icnt) ? htSakaYear[(object)icnt].ToString() : "";
-                strout.Append(strprint + "\t\t");
+                strout.Append(strprint + "\t");
 
                 strprint = htSakaDay.Contains(icnt) ? htSakaDay[(object)icnt].ToString() : "";
                 strout.Append(strprint + "\t");
