@@ -776,9 +776,10 @@ namespace SolvoTix
                                 fitsOnePage = false;
                                 CursorLine--;
                                 // The loop increment runs after this assignment, so the rescan
-                                // resumes at index 1, not 0. Line 0 is skipped on every restart.
-                                i = 0;
+                                // resumes at index 0 and every line is measured again.
+                                i = -1;
                                 ResetOutput();
+                                break;
                             }
                         }
                     }
