@@ -69,7 +69,7 @@ namespace SolvoTix {
 			// DateSeparator. That is why the second header follows each planet name.
 			for (i = 1; i <= 9; i++) {
 				bSb.Append(planetNames2[i] + "\t");
-				bSb.Append(columnHeaders[1] + " ");
+				bSb.Append(columnHeaders[1] + "\t");
 			}
 			for (int j = 0; j < jm; j++) {
 				st = Convert.ToInt32(mufldt[j]).ToString("D2") + DateSeparator + WeekdayNames[Convert.ToInt32(muflnklist[j])];
