@@ -204,7 +204,7 @@ namespace SolvoTix {
                     }
                     return;
                 }
-                MatchRec = PageMaster.Select("PageType like 'Horo Start%'");
+                MatchRec = PageMaster.Select("PageType like 'Horo Start%'", "PageType ASC");
                 if (MatchRec.Length > 0) {
                     for (int cn1 = 0; cn1 < MatchRec.Length; cn1++) {
                         StartAlternatingPage();
