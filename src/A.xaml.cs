@@ -101,7 +101,7 @@ namespace SolvoTix
             int retryCount = 0;
             double textHeight = 0;
             string text = @"";
-            LeoCalc.GlobalFunction.gPredictionText = this.fsr();
+            LeoCalc.GlobalFunction.gPredictionText = this.BuildMonthlyPredictionText();
             // A tab is put after every CRLF so each paragraph after the first starts indented. The
             // indented text is written back to the shared field, which the paging loop then eats
             // page by page.
@@ -145,7 +145,7 @@ namespace SolvoTix
             predictionBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor27);
             // The text is rendered with ThemeFontFamily21 at bodyFontSize. The currentFont chosen
             // above is not passed here.
-            TextLayout.dpz(fittedText, this.Fonts.ThemeFontFamily21, this.bodyFontSize, this.Fonts.ThemeFontFamily21, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, predictionBlock);
+            TextLayout.AppendMarkedText(fittedText, this.Fonts.ThemeFontFamily21, this.bodyFontSize, this.Fonts.ThemeFontFamily21, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, predictionBlock);
             predictionBlock.TextAlignment = TextAlignment.Justify;
             container.Children.Add(predictionBlock);
             // fittedText.Length is taken as the number of characters consumed from the front. This
@@ -246,7 +246,7 @@ namespace SolvoTix
                 predictionBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 predictionBlock.VerticalAlignment = VerticalAlignment.Top;
                 predictionBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor27);
-                TextLayout.dpz(fittedText, this.Fonts.ThemeFontFamily21, this.bodyFontSize, this.Fonts.ThemeFontFamily21, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, predictionBlock);
+                TextLayout.AppendMarkedText(fittedText, this.Fonts.ThemeFontFamily21, this.bodyFontSize, this.Fonts.ThemeFontFamily21, AppSettings.WebTheme.ThemeColor03, AppSettings.WebTheme.ThemeColor27, predictionBlock);
                 predictionBlock.TextAlignment = TextAlignment.Justify;
                 container.Children.Add(predictionBlock);
             }

@@ -252,7 +252,7 @@ internal sealed class AppSettings
             ChartCache[set.Name] = "";
         }
         SelectSetByIndex(1);
-        DefaultStyleCache.dpt(ChartCache[CurrentSet.Name].ToString());
+        DefaultStyleCache.LoadDetails(ChartCache[CurrentSet.Name].ToString());
     }
 
     public static void PrepareShutdown()

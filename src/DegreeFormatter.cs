@@ -68,7 +68,7 @@ namespace SolvoTix
         }
 
         /// <summary>"DD:MM": the seconds are left out, so 10.75 gives "10:45".</summary>
-        public void di(double dddeg, out string strdeg)
+        public void FormatDegreeMinutes(double dddeg, out string strdeg)
         {
             int degrees, minutes, seconds;
             ToDegMinSec(dddeg, out degrees, out minutes, out seconds);
@@ -76,7 +76,7 @@ namespace SolvoTix
         }
 
         /// <summary>A longitude printed after its sign name: only the degree within the sign.</summary>
-        public void dp(double dddeg, out string strdeg)
+        public void FormatDegreeInSign(double dddeg, out string strdeg)
         {
             FormatDegree(Modulo(dddeg, 30), out strdeg);
         }

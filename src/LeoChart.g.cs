@@ -851,7 +851,7 @@ namespace SolvoTix {
             PlanetSymbols = new string[13];
             for (int i = 0; (i 
                         <= (LeoCalc.GlobalFunction.ActiveSet.PlanetDegree.Length - 1)); i++) {
-                degreeFormatter.di(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[i], 30), out PlanetSymbols[i]);
+                degreeFormatter.FormatDegreeMinutes(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[i], 30), out PlanetSymbols[i]);
             }
             if ((HideBorder == true)) {
                 Palette = AppSettings.WebTheme;

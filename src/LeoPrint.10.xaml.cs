@@ -79,7 +79,7 @@ namespace SolvoTix {
             run.Foreground =new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.Inlines.Add(run);
             LeoCalc.Astronomy astronomy=new LeoCalc.Astronomy();
-            formatter.dp(longitude, out text);
+            formatter.FormatDegreeInSign(longitude, out text);
             run =new System.Windows.Documents.Run();
             run.FontFamily =Fonts.ThemeFontFamily21;
             run.Text =text;
@@ -157,7 +157,7 @@ namespace SolvoTix {
             run.Foreground =new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.Inlines.Add(run);
             LeoCalc.Astronomy astronomy=new LeoCalc.Astronomy();
-            formatter.dp(longitude, out text);
+            formatter.FormatDegreeInSign(longitude, out text);
             run =new System.Windows.Documents.Run();
             run.FontFamily =Fonts.ThemeFontFamily21;
             run.Text =text;
@@ -235,7 +235,7 @@ namespace SolvoTix {
             run.Foreground =new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
             textBlock.Inlines.Add(run);
             LeoCalc.Astronomy astronomy=new LeoCalc.Astronomy();
-            formatter.dp(longitude, out text);
+            formatter.FormatDegreeInSign(longitude, out text);
             run =new System.Windows.Documents.Run();
             run.FontFamily =Fonts.ThemeFontFamily21;
             run.Text =text;

@@ -71,9 +71,9 @@ namespace SolvoTix
 
             ResourceManager resources = AppSettings.CreateResourceManager("Hindi");
             String title = AppSettings.ExpandResourceTemplate(resources.GetString("PrnLagnaPatrikaBaanTel"), ref resources)[2];
-            // gdj fills rasiChartGrid, which is then hosted here. Offsets are zero because the
+            // BuildRasiChartGrid fills rasiChartGrid, which is then hosted here. Offsets are zero because the
             // outer grid's margin already positions the chart on the page.
-            this.gdj(chartStyle, chartOption, title, LeoCalc.GlobalFunction.ActiveSet.Rasi, 0.0, 0.0, 0.0, 0.0, width, height, this.Fonts.ThemeFontFamily11);
+            this.BuildRasiChartGrid(chartStyle, chartOption, title, LeoCalc.GlobalFunction.ActiveSet.Rasi, 0.0, 0.0, 0.0, 0.0, width, height, this.Fonts.ThemeFontFamily11);
             Grid.SetRow(this.rasiChartGrid, 0);
             Grid.SetColumn(this.rasiChartGrid, 0);
             chartGrid.Children.Add(this.rasiChartGrid);
@@ -183,14 +183,14 @@ namespace SolvoTix
             text = text.Replace("<PakshaNm(<MuPaksh>)>", pakshaNames[paksha - 1]);
             text = text.Replace("<MuTithiAtSunrise>", panchangValues[4].ToString());
 
-            // dpt loads names into the shared cache fields GrandFatherName and FatherName. The
-            // values for primaryNameKey are copied out first, because the second dpt call
+            // LoadDetails loads names into the shared cache fields GrandFatherName and FatherName. The
+            // values for primaryNameKey are copied out first, because the second LoadDetails call
             // overwrites the cache with secondaryNameKey's names. From here on, the cache holds
             // the names used as the male ones.
-            AppSettings.DefaultStyleCache.dpt(AppSettings.ChartCache[this.primaryNameKey].ToString());
+            AppSettings.DefaultStyleCache.LoadDetails(AppSettings.ChartCache[this.primaryNameKey].ToString());
             String femaleGrandFather = AppSettings.DefaultStyleCache.GrandFatherName;
             String femaleFather = AppSettings.DefaultStyleCache.FatherName;
-            AppSettings.DefaultStyleCache.dpt(AppSettings.ChartCache[this.secondaryNameKey].ToString());
+            AppSettings.DefaultStyleCache.LoadDetails(AppSettings.ChartCache[this.secondaryNameKey].ToString());
 
             // InitializePage sets up ContentPanel, blockHeight and the scale fields that the layout below
             // relies on.

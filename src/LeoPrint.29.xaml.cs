@@ -442,10 +442,10 @@ namespace SolvoTix
                 // with the planetNames2 headings written from index 1 above.
                 for (int i = 1; i < 13; i++)
                 {
-                    formatter.di(plandata[i], out strNum);
+                    formatter.FormatDegreeMinutes(plandata[i], out strNum);
                     // The sign is zero-padded to two digits, so 3 becomes "03". The Replace that
                     // follows swaps every colon in the cell for TimeSeparator, including any
-                    // colons that di wrote itself.
+                    // colons that FormatDegreeMinutes wrote itself.
                     strNum = string.Format("{0:D2}", Convert.ToInt32(planetsign[i])) + ':' + strNum;
                     strNum = strNum.Replace(":", TimeSeparator);
                     strout.Append(strNum + "\t");

@@ -79,7 +79,7 @@ namespace SolvoTix {
 				mnk = (byte[])muflnav[j];
 				mlr = (byte[])mufldmyr[j];
 				for (i = 1; i <= 9; i++) {
-					tm.di(mf[i], out st);
+					tm.FormatDegreeMinutes(mf[i], out st);
 					// The sign is printed from its stored value as two digits before the formatted
 					// degree.
 					st = Convert.ToInt32(mrs[i]).ToString("D2") + ":" + st;

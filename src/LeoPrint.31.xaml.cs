@@ -101,7 +101,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -125,7 +125,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         // If an end comes with no pending start, the period began before the range
                         // the calculation covers. It gets its own row with StartDate 0 and an
                         // empty StartTime, and the empty StartTime is what later marks the start
@@ -178,7 +178,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -195,7 +195,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -233,7 +233,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -250,7 +250,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -288,7 +288,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -305,7 +305,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -343,7 +343,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -360,7 +360,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -398,7 +398,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -415,7 +415,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -453,7 +453,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -470,7 +470,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -508,7 +508,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -525,7 +525,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();
@@ -563,7 +563,7 @@ namespace SolvoTix
                         row = table.NewRow();
                         serialNo += 1;
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(startTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(startTimes[i]), out text);
                         row["Month"] = eventDate.Month;
                         row["Year"] = eventDate.Year;
                         row["SNo"] = serialNo;
@@ -580,7 +580,7 @@ namespace SolvoTix
                     if (endTimes.Contains(i))
                     {
                         eventDate = (LeoCalc.DtType)dates[i];
-                        formatter.di(Convert.ToDouble(endTimes[i]), out text);
+                        formatter.FormatDegreeMinutes(Convert.ToDouble(endTimes[i]), out text);
                         if (!hasStart)
                         {
                             row = table.NewRow();

@@ -184,7 +184,7 @@ namespace SolvoTix
         /// the active set with DrawLagnaChart's chart code and style, drawn as AddChartBlock draws
         /// its chart.
         /// </summary>
-        private void gdj(byte chartCode, byte style, string title, byte[] signs, double left, double right, double top, double bottom, double width, double height, FontFamily font)
+        private void BuildRasiChartGrid(byte chartCode, byte style, string title, byte[] signs, double left, double right, double top, double bottom, double width, double height, FontFamily font)
         {
             Grid grid = new Grid();
             grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(bodyFontSize + 2) });

@@ -299,7 +299,7 @@ namespace SolvoTix
         /// month's prediction for the house the month reaches from the Moon sign, as the daily
         /// predictions (BuildYearlyDailyPredictions) take it.
         /// </summary>
-        private string fsr()
+        private string BuildMonthlyPredictionText()
         {
             if (varshPhal == null)
             {

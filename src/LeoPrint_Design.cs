@@ -171,7 +171,7 @@ namespace SolvoTix
 
 
             double tzhr = GlobalFunction.ActiveSet.dZone / 15d;
-            formatter.di(tzhr, out SpecialDay);
+            formatter.FormatDegreeMinutes(tzhr, out SpecialDay);
             // dZone/15 turns the zone value into hours before it is subtracted from the decimal
             // birth time. For example 5:30:00 with dZone 82.5 gives 5.5 - 5.5 = 0, plus TCor.
             double dpp = (GlobalFunction.ActiveSet.TOB.Hour + ((double)GlobalFunction.ActiveSet.TOB.Minute / 60) + ((double)GlobalFunction.ActiveSet.TOB.Second / 3600)) - (GlobalFunction.ActiveSet.dZone / 15d) + GlobalFunction.ActiveSet.TCor;
@@ -431,7 +431,7 @@ namespace SolvoTix
                 //------------------ Start-------------------------
                 l = (double[])SignsTable[xq];
                 m = (int[])RetroTable[xq];
-                formatter.di(l[1], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[1], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -445,7 +445,7 @@ namespace SolvoTix
                 // for example 5 and "12" giving "05:12".
                 RepName.Text = String.Format("{0:D2}", Convert.ToInt32(m[1])) + ":" + SpecialDay;
                 ddde.Children.Add(RepName);
-                formatter.di(l[3], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[3], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -457,7 +457,7 @@ namespace SolvoTix
                 RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
                 RepName.Text = String.Format("{0:D2}", Convert.ToInt32(m[3])) + ":" + SpecialDay;
                 ddde.Children.Add(RepName);
-                formatter.di(l[5], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[5], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -469,7 +469,7 @@ namespace SolvoTix
                 RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
                 RepName.Text = String.Format("{0:D2}", Convert.ToInt32(m[5])) + ":" + SpecialDay;
                 ddde.Children.Add(RepName);
-                formatter.di(l[6], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[6], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -481,7 +481,7 @@ namespace SolvoTix
                 RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
                 RepName.Text = String.Format("{0:D2}", Convert.ToInt32(m[6])) + ":" + SpecialDay;
                 ddde.Children.Add(RepName);
-                formatter.di(l[7], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[7], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -493,7 +493,7 @@ namespace SolvoTix
                 RepName.Margin = new Thickness(labelIndent, 0, rightPadding, 0);
                 RepName.Text = String.Format("{0:D2}", Convert.ToInt32(m[7])) + ":" + SpecialDay;
                 ddde.Children.Add(RepName);
-                formatter.di(l[4], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[4], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;
@@ -510,7 +510,7 @@ namespace SolvoTix
                 // that planet.
                 l = (double[])SignsTable[xq + 1];
                 m = (int[])RetroTable[xq + 1];
-                formatter.di(l[4], out SpecialDay);
+                formatter.FormatDegreeMinutes(l[4], out SpecialDay);
                 RepName = new TextBlock();
                 RepName.FontSize = ValueFontSize;
                 RepName.FontFamily = Fonts.ThemeFontFamily21;

@@ -65,7 +65,7 @@ namespace SolvoTix
         /// Writes a whole prediction text into target in font at fontSize: the part of each
         /// "&lt;Bold&gt;…&lt;/Bold&gt;" in boldFont and headColor, the rest in bodyColor.
         /// </summary>
-        internal static void dpz(string text, FontFamily boldFont, int fontSize, FontFamily font, Color headColor, Color bodyColor, TextBlock target)
+        internal static void AppendMarkedText(string text, FontFamily boldFont, int fontSize, FontFamily font, Color headColor, Color bodyColor, TextBlock target)
         {
             foreach (string part in text.Split(new string[] { "<Bold>" }, StringSplitOptions.None))
             {

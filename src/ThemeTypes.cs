@@ -47,7 +47,7 @@ public struct StyleCache
     /// Loads the details from a chart's personal record: its fields in the order of
     /// AppSettings.PersonalFieldNames, separated by '#'. Fields missing at the end load as "".
     /// </summary>
-    public void dpt(string details)
+    public void LoadDetails(string details)
     {
         string[] fields = details.Split('#');
         string[] values = new string[AppSettings.PersonalFieldNames.Length];
