@@ -484,11 +484,11 @@ namespace SolvoTix
             myTextBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
             Grid.SetRow(myTextBlock, RowID);
             Grid.SetColumn(myTextBlock, 1);
-            // MEMBERDATA1 slots are used as follows. Slot 0 indexes Karanas, slot 1 is printed as
+            // MEMBERDATA1 slots are used as follows. Slot 0 indexes SignNames, slot 1 is printed as
             // a plain number and slot 2 indexes Output_Label_DBHoroscope1. Slots 3 and 4 feed the
             // dispositor line further down. Example: {2, 15, 1, ...} prints TimeSeparator,
-            // Karanas[2], Separator2, "15" and Output_Label_DBHoroscope1[1], separated by spaces.
-            myTextBlock.Text = TimeSeparator + " " + Karanas[OUTPUT_HORARY_MEMBERDATA1[0]] + " " + Separator2 + " " + OUTPUT_HORARY_MEMBERDATA1[1] + " " +
+            // SignNames[2], Separator2, "15" and Output_Label_DBHoroscope1[1], separated by spaces.
+            myTextBlock.Text = TimeSeparator + " " + SignNames[OUTPUT_HORARY_MEMBERDATA1[0]] + " " + Separator2 + " " + OUTPUT_HORARY_MEMBERDATA1[1] + " " +
                                Output_Label_DBHoroscope1[OUTPUT_HORARY_MEMBERDATA1[2]];
             DocumentPageView.Children.Add(myTextBlock);
 
@@ -749,7 +749,7 @@ namespace SolvoTix
 
             // The second member block is three rows: the NakshatraNames line, the dispositor line
             // and one visit list from MEMBERLIST3. MEMBERDATA2 uses the same slot layout as
-            // MEMBERDATA1, except that slot 0 indexes NakshatraNames instead of Karanas.
+            // MEMBERDATA1, except that slot 0 indexes NakshatraNames instead of SignNames.
             DocumentPageView.RowDefinitions.Add(new RowDefinition());
             RowID = RowID + 1;
             myTextBlock = new TextBlock();

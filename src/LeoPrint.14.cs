@@ -235,7 +235,7 @@ namespace SolvoTix {
                     if (current.MuArr.FlagRej[1] == 1) {
                         rejections += "4,";
                     }
-                    e.Append(Karanas[(int)current.MuArr.Rasi[2]] + "\t\t");
+                    e.Append(SignNames[(int)current.MuArr.Rasi[2]] + "\t\t");
                     if (current.MuArr.FlagRej[51] == 1) {
                         rejections += "5,";
                     }
@@ -251,7 +251,7 @@ namespace SolvoTix {
                     if (current.MuArr.FlagRej[4] == 1) {
                         rejections += "8,";
                     }
-                    e.Append(Karanas[(int)current.MuArr.Rasi[1]] + "\t\t");
+                    e.Append(SignNames[(int)current.MuArr.Rasi[1]] + "\t\t");
                     if (current.MuArr.FlagRej[11] == 1) {
                         rejections += "9,";
                     }
@@ -319,11 +319,11 @@ namespace SolvoTix {
                     e.Append(FormatSlotTime(MuhurtaIndex - 1) + "\t");
                     e.Append(FormatSlotTime(MuhurtaIndex) + "\t");
                     e.Append(FormatTithi(MuhurtaIndex, pakshaNames, tithiNames) + "\t");
-                    e.Append(Karanas[(int)current.MuArr.Rasi[2]] + "\t\t");
+                    e.Append(SignNames[(int)current.MuArr.Rasi[2]] + "\t\t");
                     e.Append(NakshatraNames[(int)current.MuArr.Nakshatra[2]] + "\t\t");
                     e.Append(YogaNames[(int)current.MuArr.Yoga] + "\t\t");
                     e.Append(KaranNames[(int)current.MuArr.Karan] + "\t\t");
-                    e.Append(Karanas[(int)current.MuArr.Rasi[1]] + "\t\t");
+                    e.Append(SignNames[(int)current.MuArr.Rasi[1]] + "\t\t");
                     int house = (current.MuArr.Rasi[2] - current.Lagna + 12) % 12;
                     // With rekha the line ends after the rekha total; otherwise it ends after the
                     // house number.

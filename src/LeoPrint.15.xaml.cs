@@ -465,7 +465,7 @@ namespace SolvoTix
                         }
                         else
                         {
-                            // Rows 7 and 8 both map through Karanas, and rows 10 and 12 both map
+                            // Rows 7 and 8 both map through SignNames, and rows 10 and 12 both map
                             // through FavStoneNames. This follows the resource lists loaded above.
                             if (index == 7)
                             {
@@ -474,7 +474,7 @@ namespace SolvoTix
                                 byte k;
                                 for (k = 0; k < parts.Length; k++)
                                 {
-                                    text = text + Karanas[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                                    text = text + SignNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                                 }
                                 text = text.Substring(0, text.Length - 2);
                                 cell.Text = text;
@@ -488,7 +488,7 @@ namespace SolvoTix
                                     byte k;
                                     for (k = 0; k < parts.Length; k++)
                                     {
-                                        text = text + Karanas[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                                        text = text + SignNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                                     }
                                     text = text.Substring(0, text.Length - 2);
                                     cell.Text = text;
@@ -655,7 +655,7 @@ namespace SolvoTix
                                 byte k;
                                 for (k = 0; k < parts.Length; k++)
                                 {
-                                    text = text + Karanas[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                                    text = text + SignNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                                 }
                                 text = text.Substring(0, text.Length - 2);
                                 cell.Text = text;
@@ -669,7 +669,7 @@ namespace SolvoTix
                                     byte k;
                                     for (k = 0; k < parts.Length; k++)
                                     {
-                                        text = text + Karanas[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
+                                        text = text + SignNames[Convert.ToInt32(parts[k].Trim())] + Separator + " ";
                                     }
                                     text = text.Substring(0, text.Length - 2);
                                     cell.Text = text;

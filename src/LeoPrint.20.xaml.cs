@@ -217,7 +217,7 @@ namespace SolvoTix
 
             // Horary_Row adds its own row and advances cnt, so the first finding lands on row 7.
             Horary_Row(HeadofPage, ref cnt, DetailTexts[3],
-                Karanas[ay1[0]] + " " + Separator2 + " " + ay1[1].ToString() + " " + Output_Label_DBHoroscope1[ay1[2]], Vs[0]);
+                SignNames[ay1[0]] + " " + Separator2 + " " + ay1[1].ToString() + " " + Output_Label_DBHoroscope1[ay1[2]], Vs[0]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[4], Horary_PlanetList(ay2), Vs[1]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[5], Horary_Placement(ay1[3], ay1[4]), Vs[2]);
             Horary_Row(HeadofPage, ref cnt, DetailTexts[6] + " " + DetailTexts[7], Horary_PlanetList(ay3), Vs[3]);

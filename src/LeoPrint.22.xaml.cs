@@ -384,8 +384,8 @@ namespace SolvoTix
                     mT.HorizontalAlignment = HorizontalAlignment.Center;
                     mT.VerticalAlignment = VerticalAlignment.Center;
 
-                    // TimeTable column 3 of the chosen slot is used as the index into Karanas.
-                    mT.Text = Karanas[Convert.ToInt32(TimeTable.Rows[mPrnNdx][3])];
+                    // TimeTable column 3 of the chosen slot is used as the index into SignNames.
+                    mT.Text = SignNames[Convert.ToInt32(TimeTable.Rows[mPrnNdx][3])];
 
                     mG.Children.Add(mT);
 

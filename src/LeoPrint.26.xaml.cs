@@ -79,7 +79,7 @@ namespace SolvoTix
                         row["Time"] = "";
                         table.Rows.Add(row);
                     }//new year
-                    text = Karanas[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
+                    text = SignNames[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
                     row["SNo"] = serial;
                     row["Type"] = entryType;
                     row["PlanetNo"] = planet;
@@ -116,14 +116,14 @@ namespace SolvoTix
                             row = table.NewRow();
                             // A flag of 0 marks a backward change. The sign shown is the one
                             // before rasiNumbers[index], passed through Modulo with 12 before it
-                            // indexes Karanas. Any other flag uses the number as returned.
+                            // indexes SignNames. Any other flag uses the number as returned.
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = SignNames[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {
-                                text = Karanas[Convert.ToInt32(rasiNumbers[index])];
+                                text = SignNames[Convert.ToInt32(rasiNumbers[index])];
                             }//moving direct
                             eventTime.NumToTimeType(Convert.ToDouble(eventTimes[index]));
                             // OptCalculationMode picks the longer time text. The Time column stays
@@ -167,7 +167,7 @@ namespace SolvoTix
                         row["Time"] = "";
                         table.Rows.Add(row);
                     }//new year
-                    text = Karanas[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
+                    text = SignNames[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
                     row["SNo"] = serial;
                     row["Type"] = entryType;
                     row["PlanetNo"] = planetNo;
@@ -202,11 +202,11 @@ namespace SolvoTix
                             row = table.NewRow();
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = SignNames[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {
-                                text = Karanas[Convert.ToInt32(rasiNumbers[index])];
+                                text = SignNames[Convert.ToInt32(rasiNumbers[index])];
                             }//moving direct
                             eventTime.NumToTimeType(Convert.ToDouble(eventTimes[index]));
                             if (!LeoCalc.GlobalFunction.OptCalculationMode) timeText = eventTime.TimeToStr(); else timeText = eventTime.TimeToStrFull();
@@ -246,7 +246,7 @@ namespace SolvoTix
                         row["Time"] = "";
                         table.Rows.Add(row);
                     }//new year
-                    text = Karanas[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
+                    text = SignNames[Convert.ToInt32(rasiNumbers[0])]; row = table.NewRow(); serial++;
                     row["SNo"] = serial;
                     row["Type"] = entryType;
                     row["PlanetNo"] = planetNo;
@@ -281,11 +281,11 @@ namespace SolvoTix
                             row = table.NewRow();
                             if (Convert.ToInt32(eventFlags[index]) == 0)
                             {
-                                text = Karanas[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
+                                text = SignNames[Convert.ToInt32(DegreeFormatter.Modulo(Convert.ToInt32(rasiNumbers[index]) - 1, 12))];
                             }//went back retro
                             else
                             {
-                                text = Karanas[Convert.ToInt32(rasiNumbers[index])];
+                                text = SignNames[Convert.ToInt32(rasiNumbers[index])];
                             }//moving direct
                             eventTime.NumToTimeType(Convert.ToDouble(eventTimes[index]));
                             if (!LeoCalc.GlobalFunction.OptCalculationMode) timeText = eventTime.TimeToStr(); else timeText = eventTime.TimeToStrFull();
@@ -533,7 +533,7 @@ namespace SolvoTix
                     // The sign number from the report is taken as 1-based, hence the −1. The Time
                     // column holds the weekday value, which is later used as an index into
                     // WeekdayNames.
-                    serial++; row = table.NewRow(); row["SNo"] = serial; row["Type"] = entryType; row["Date"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[0]); row["MonthNo"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[1]); row["Year"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[2]); row["PlanetNo"] = 0; row["Rasi"] = Karanas[Convert.ToInt32(sankrantiRasi[index]) - 1]; row["Time"] = sankrantiWeekday[index].ToString(); table.Rows.Add(row);
+                    serial++; row = table.NewRow(); row["SNo"] = serial; row["Type"] = entryType; row["Date"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[0]); row["MonthNo"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[1]); row["Year"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[2]); row["PlanetNo"] = 0; row["Rasi"] = SignNames[Convert.ToInt32(sankrantiRasi[index]) - 1]; row["Time"] = sankrantiWeekday[index].ToString(); table.Rows.Add(row);
                 }
 
                 // The first report covers startYear. This second call covers toDate's year,
@@ -558,7 +558,7 @@ namespace SolvoTix
                     row["MonthNo"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[1]);
                     row["Year"] = Convert.ToInt32(eventTimes[index].ToString().Split('/')[2]);
                     row["PlanetNo"] = 0;
-                    row["Rasi"] = Karanas[Convert.ToInt32(sankrantiRasi[index]) - 1];
+                    row["Rasi"] = SignNames[Convert.ToInt32(sankrantiRasi[index]) - 1];
                     row["Time"] = sankrantiWeekday[index].ToString();
                     table.Rows.Add(row);
                 }

@@ -414,7 +414,7 @@ namespace SolvoTix {
 			string[] pakshalbl = AppSettings.ExpandResourceTemplate(Resources.GetString("TablesPakshaNm"), ref Resources);
 			string[] tithilbl = AppSettings.ExpandResourceTemplate(Resources.GetString("PanchKaranTithiNm3"), ref Resources);
 			// Category 1 with sub index 4 switches to the marriage layout. It has one more column,
-			// and its sign column reads from Karanas and its mansion column from NakshatraNames.
+			// and its sign column reads from SignNames and its mansion column from NakshatraNames.
 			bool vivahView = CategoryIndex == 1 && SubIndex == 4;
 			columnHeaders = new[] { AppSettings.ExpandResourceTemplate(Resources.GetString("Date"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("Day1"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuTimesTopHead"), ref Resources)[8], AppSettings.ExpandResourceTemplate(Resources.GetString("Tithi"), ref Resources)[0], AppSettings.ExpandResourceTemplate(Resources.GetString("TevaCommonStr"), ref Resources)[7], AppSettings.ExpandResourceTemplate(Resources.GetString("tPlanetDegree"), ref Resources)[5], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuTimesTopHead"), ref Resources)[9], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnMuTimesTopHead"), ref Resources)[10] };
 			byte j = 0;
@@ -516,7 +516,7 @@ namespace SolvoTix {
 						}
 						bSb.Append(ex + "\t");
 						if (vivahView) {
-							bSb.Append(Karanas[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Rasi[2]] + "\t\t");
+							bSb.Append(SignNames[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Rasi[2]] + "\t\t");
 							bSb.Append(NakshatraNames[MuhurtaEngine.Alf[MuhurtaIndex].MuArr.Nakshatra[2]] + "\t");
 							VivArr = MuhurtaEngine.VivahArray[MuhurtaIndex];
 							ex = VivArr.RekhaTotal.ToString();
@@ -567,8 +567,8 @@ namespace SolvoTix {
 				{
 					m = 0;
 					y = 0;
-					kmf = kmf + Karanas[j] + "\r\n";
-					kmf1 = kmf1 + Karanas[j] + "\r\n";
+					kmf = kmf + SignNames[j] + "\r\n";
+					kmf1 = kmf1 + SignNames[j] + "\r\n";
 					for (byte day = 0; day < DateTable.Rows.Count; day++) {
 						flag = false;
 						flag1 = false;

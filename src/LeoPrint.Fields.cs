@@ -41,7 +41,6 @@ namespace SolvoTix
             planetNames3 = LoadResourceList("AstroPlanetNm3");
             lordNames = LoadResourceList("AstroPlanetNm");
             SignNames = LoadResourceList("AstroRasiNm");
-            Karanas = LoadResourceList("AstroRasiNm");
             rashiNames = LoadResourceList("AstroRasiNm");
             RowLabels = LoadResourceList("AstroRasiNm3");
             OUTPUT_HOUSENAME = LoadResourceList("AstroHouseNm");
@@ -151,7 +150,7 @@ namespace SolvoTix
 
         // Separators and name lists from the resources; the others each template loads for itself.
         private string Separator, DateSeparator;
-        private string[] planetNames, planetNames3, lordNames, Karanas, RowLabels, OUTPUT_HOUSENAME, NakshatraNames, nakshatraNames2;
+        private string[] planetNames, planetNames3, lordNames, RowLabels, OUTPUT_HOUSENAME, NakshatraNames, nakshatraNames2;
         private string[] KaranNames, YogaNames, Weekdays, MonthNames, rashiNames, MonthNames3, monthNames, StrMonth;
         private string[] DashaTypeNames, KarakNames, DegreeLabels, AvasthaNamesA, AvasthaNamesB, AvasthaNamesC;
         private string[] ResultNames, AreaNames, FavorableAreaNames, ghatakNames, MantraNames, ItemNames2, flagTexts;
