@@ -28,17 +28,12 @@ namespace SolvoTix
         /// ComputeScaledLayout runs first, because the conversions and scale factors below depend
         /// on it.
         /// </summary>
-        private void AddHeaderBand(double sidetop, double sideleft, double sidebtm, double sideright, double pgwidth, double pgheight)
+        private void AddHeaderBand(double left, double right, double top, double bottom, double pgwidth, double pgheight)
         {
-            double sidelft = sideleft;
-            double sideuper = sidetop;
-            double sidergt = sideright;
             BaseOffset = 0;
             ComputeScaledLayout(pgwidth, pgheight);
-            // The left offset is taken from the top margin through ToPageX, and the top offset
-            // from the bottom margin through ToPageY.
-            double shrinklft = ToPageX(sideuper);
-            double shrinkht = ToPageY(sidebtm);
+            double shrinklft = ToPageX(left);
+            double shrinkht = ToPageY(top);
             double shrinkwdth = ScaleFactor;
             // Font scaling is capped at MaxScale, while the column widths below still use the
             // uncapped ScaleFactor.
@@ -86,7 +81,7 @@ namespace SolvoTix
 
             Viewbox vb = new Viewbox();
 
-            glft.Margin = new Thickness(shrinklft, shrinkht, sidelft, sidergt);
+            glft.Margin = new Thickness(shrinklft, shrinkht, right, bottom);
             glft.Width = pgwidth * widthScale;
             glft.Height = pgheight * heightScale;
 

@@ -41,16 +41,13 @@ namespace SolvoTix
         /// a header row, and adds it to the fixed page. The global calendar mode is changed while
         /// the rows are built and is set back before the method returns.
         /// </summary>
-        private void BuildCalendarGrid(double _nLeftMargin, double _nTopMargin, double _nRightMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
+        private void BuildCalendarGrid(double _nLeftMargin, double _nRightMargin, double _nTopMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
         {
-            double _LeftMargin = _nLeftMargin;
-            double _TopMargin = _nTopMargin;
-            double _BottemMargin = _nBottemMargin;
             BaseOffset = 0;
 
             ComputeScaledLayout(_GridWidth, _GridHeight);
-            double Margin1 = ToPageX(_LeftMargin);
-            double Margin2 = ToPageY(_nRightMargin);
+            double Margin1 = ToPageX(_nLeftMargin);
+            double Margin2 = ToPageY(_nTopMargin);
 
             // The font multiplier is capped at MaxScale, but the column widths below use the
             // uncapped ScaleFactor. On a large page the columns keep growing while the text stops
@@ -119,7 +116,7 @@ namespace SolvoTix
 
             #region To Split Cell Size
 
-            mainGrid.Margin = new Thickness(Margin1, Margin2, _TopMargin, _BottemMargin);
+            mainGrid.Margin = new Thickness(Margin1, Margin2, _nRightMargin, _nBottemMargin);
             mainGrid.Width = _GridWidth * widthScale;
             mainGrid.Height = _GridHeight * heightScale;
             mainGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -445,16 +442,16 @@ namespace SolvoTix
         /// Prints entry 15 of the PrnAstroHeader list as a header block, using the given margins
         /// and size.
         /// </summary>
-        private void PrintAstroHeaderFirst(double _nLeftMargin, double _nTopMargin, double _nRightMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
+        private void PrintAstroHeaderFirst(double _nLeftMargin, double _nRightMargin, double _nTopMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
         {
-            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[15], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[15], _nLeftMargin, _nRightMargin, _nTopMargin, _nBottemMargin, _GridWidth, _GridHeight);
         }
 
-        private void PrintAstroHeaderSecond(double _nLeftMargin, double _nTopMargin, double _nRightMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
+        private void PrintAstroHeaderSecond(double _nLeftMargin, double _nRightMargin, double _nTopMargin, double _nBottemMargin, double _GridWidth, double _GridHeight)
         {
             // Same as PrintAstroHeaderFirst but with entry 16, so the list needs at least 17
             // entries.
-            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[16], _nLeftMargin, _nTopMargin, _nRightMargin, _nBottemMargin, _GridWidth, _GridHeight);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAstroHeader"), ref Resources)[16], _nLeftMargin, _nRightMargin, _nTopMargin, _nBottemMargin, _GridWidth, _GridHeight);
         }
 
         #endregion
