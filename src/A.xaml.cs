@@ -258,9 +258,9 @@ namespace SolvoTix
         /// heading and the monthly text, then one entry per day headed by its date and weekday. All
         /// text flows into the single currentTextBlock, and NewPage breaks pages as needed.
         /// </summary>
-        private void BuildYearlyDailyPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
+        private void BuildYearlyDailyPredictions(double left, double right, double top, double bottom, double width, double height)
         {
-            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(left, right, top, bottom, width, height);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -317,7 +317,7 @@ namespace SolvoTix
                     // 3 points smaller than the title.
                     headerSizes[1] = this.BaseNoteSize - 3;
                 }
-                this.AddHeading(headerTexts, headerFonts, headerSizes, textWidth * this.ScaleFactor, pageWidth, left, textWidth, bottom);
+                this.AddHeading(headerTexts, headerFonts, headerSizes, width * this.ScaleFactor, left, top, width, height);
                 this.varshPhal.CallMonthlyPredictionText(this.currentMonth - 1, (int)house, this.LayoutMode);
                 // Trailing CRLFs are stripped so the split below yields no empty final lines.
                 // Without this, extra blank lines would print.
@@ -366,7 +366,7 @@ namespace SolvoTix
                                 // The CRLF is added back only for measuring, so a line is sized as
                                 // a full paragraph. Consumption is counted against the line
                                 // without it.
-                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((width * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
@@ -383,7 +383,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(left, 0, top, 0, width, height);
                         } while (remaining.Length > 0);
                     }
                 }
@@ -429,7 +429,7 @@ namespace SolvoTix
                     {
                         headerSizes[0] = this.BaseNoteSize - 3;
                     }
-                    this.AddHeading(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
+                    this.AddHeading(headerTexts, headerFonts, headerSizes, (width * this.ScaleFactor), left, top, width, height);
                     prediction.GetDailyPrediction(dayValues[dayIndex], dayCodes[dayIndex], this.LayoutMode);
                     while (true)
                     {
@@ -464,7 +464,7 @@ namespace SolvoTix
                             {
                                 if (remaining.Length > 0)
                                 {
-                                    this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                    this.FitTextLines((width * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -476,7 +476,7 @@ namespace SolvoTix
                                 {
                                     break;
                                 }
-                                this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                                this.NewPage(left, 0, top, 0, width, height);
                             } while (remaining.Length > 0);
                         }
                     }
@@ -494,7 +494,7 @@ namespace SolvoTix
                 // last month.
                 if (monthIndex < 11)
                 {
-                    this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                    this.NewPage(left, 0, top, 0, width, height);
                 }
             }
             // The shared block is attached to the page only once, after all twelve months have
@@ -509,7 +509,7 @@ namespace SolvoTix
         /// The year carries over from StartTime. For example, birth month 11 with offset 3 gives
         /// Modulo(13,12)+1=2 and a year offset of floor(13/12)=1.
         /// </summary>
-        private void AddHeaderSection(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
+        private void AddHeaderSection(double left, double right, double top, double bottom, double width, double height)
         {
             string title = LeoCalc.GlobalFunction.GetTable_Header("DailyPredictionWithArea", this.LayoutMode, 2);
             PrintTheme theme;
@@ -533,16 +533,16 @@ namespace SolvoTix
             {
                 sizes[1] = this.ValueSize - 3;
             }
-            this.DrawMultiFontHeading(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.DrawMultiFontHeading(texts, fonts, sizes, left, right, top, bottom, width, height);
         }
 
         /// <summary>
         /// Prints eight life-area sections for the offset month, then three area texts for each day
         /// of that month, all in one flowing block.
         /// </summary>
-        private void BuildMahAndDailyPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
+        private void BuildMahAndDailyPredictions(double left, double right, double top, double bottom, double width, double height)
         {
-            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(left, right, top, bottom, width, height);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -584,7 +584,7 @@ namespace SolvoTix
                 }
                 chunk = LeoCalc.GlobalFunction.GetTable_Header("MahPhal", this.LayoutMode, (byte)section);
                 theme = AppSettings.LoadWebThemeStyle();
-                this.AddHeading(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
+                this.AddHeading(chunk, width * this.ScaleFactor, theme.ThemeFontFamily04, left, top, width, height);
                 // areaValues gives the area value for each section here. It is reused and
                 // overwritten by the daily call further down.
                 prediction.GetMahPrediction((byte)section, firstValue, secondValue, areaValues[section - 1], this.LayoutMode);
@@ -625,7 +625,7 @@ namespace SolvoTix
                         {
                             if (remaining.Length > 0)
                             {
-                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((width * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
@@ -637,7 +637,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(left, 0, top, 0, width, height);
                         } while (remaining.Length > 0);
                     }
                 }
@@ -681,7 +681,7 @@ namespace SolvoTix
                 {
                     headerSizes[0] = this.ValueSize - 3;
                 }
-                this.AddHeading(headerTexts, headerFonts, headerSizes, (textWidth * this.ScaleFactor), pageWidth, left, textWidth, bottom);
+                this.AddHeading(headerTexts, headerFonts, headerSizes, (width * this.ScaleFactor), left, top, width, height);
                 // Every day gets three area texts in turn, each followed by its own half-line
                 // spacer.
                 for (area = 1; area <= 3; area++)
@@ -722,7 +722,7 @@ namespace SolvoTix
                             {
                                 if (remaining.Length > 0)
                                 {
-                                    this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                    this.FitTextLines((width * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -734,7 +734,7 @@ namespace SolvoTix
                                 {
                                     break;
                                 }
-                                this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                                this.NewPage(left, 0, top, 0, width, height);
                             } while (remaining.Length > 0);
                         }
                     }
@@ -756,9 +756,9 @@ namespace SolvoTix
         /// <summary>
         /// Like the life-area part of BuildMahAndDailyPredictions, but without the daily entries.
         /// </summary>
-        private void BuildMahPhalPredictions(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
+        private void BuildMahPhalPredictions(double left, double right, double top, double bottom, double width, double height)
         {
-            this.InitializePage(pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.InitializePage(left, right, top, bottom, width, height);
             int consumed = 0;
             Prediction prediction = new Prediction();
             this.ResetOutput();
@@ -788,7 +788,7 @@ namespace SolvoTix
                 }
                 chunk = LeoCalc.GlobalFunction.GetTable_Header("MahPhal", this.LayoutMode, (byte)section);
                 theme = AppSettings.LoadWebThemeStyle();
-                this.AddHeading(chunk, textWidth * this.ScaleFactor, theme.ThemeFontFamily04, pageWidth, left, textWidth, bottom);
+                this.AddHeading(chunk, width * this.ScaleFactor, theme.ThemeFontFamily04, left, top, width, height);
                 prediction.GetMahPrediction((byte)section, firstValue, secondValue, areaValues[section - 1], this.LayoutMode);
                 while (true)
                 {
@@ -831,7 +831,7 @@ namespace SolvoTix
                             }
                             if (remaining.Length > 0)
                             {
-                                this.FitTextLines((textWidth * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
+                                this.FitTextLines((width * this.ScaleFactor), this.blockHeight, remaining + "\r\n", this.LineSpacing, out chunk, ref this.overflowState, lines.Length);
                             }
                             else
                             {
@@ -843,7 +843,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            this.NewPage(pageWidth, 0, left, 0, textWidth, bottom);
+                            this.NewPage(left, 0, top, 0, width, height);
                         } while (remaining.Length > 0);
 
                     }
@@ -867,7 +867,7 @@ namespace SolvoTix
         /// The yearly heading pairs the table title with the birth year. In non-zero layout modes
         /// the year is printed 3 points smaller.
         /// </summary>
-        private void AddYearlyHeader(double pageWidth, double pageHeight, double left, double top, double textWidth, double bottom)
+        private void AddYearlyHeader(double left, double right, double top, double bottom, double width, double height)
         {
             string title = LeoCalc.GlobalFunction.GetTable_Header("YearlyPredictionNew", this.LayoutMode, 0);
             PrintTheme theme;
@@ -888,7 +888,7 @@ namespace SolvoTix
             {
                 sizes[1] = this.ValueSize - 3;
             }
-            this.DrawMultiFontHeading(texts, fonts, sizes, pageWidth, pageHeight, left, top, textWidth, bottom);
+            this.DrawMultiFontHeading(texts, fonts, sizes, left, right, top, bottom, width, height);
         }
     }
 }
