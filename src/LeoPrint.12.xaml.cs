@@ -10,17 +10,17 @@ namespace SolvoTix
 {
     public sealed partial class LeoPrint : UserControl
     {
-        private void RenderPopularYogas(double left, double top, double marginX, double marginY, double width, double height)
+        private void RenderPopularYogas(double left, double right, double top, double bottom, double width, double height)
         {
             string header = GlobalFunction.GetTable_Header("Yoga_Popular", LayoutMode, 0);
             PrintTheme theme = AppSettings.LoadWebThemeStyle();
-            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
+            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, right, top, bottom, width, height);
         }
 
-        private void RenderYogaPredictionWithColors(double left, double top, double marginX, double marginY, double width, double height)
+        private void RenderYogaPredictionWithColors(double left, double right, double top, double bottom, double width, double height)
         {
             int consumed = 0;
-            InitializePage(left, top, marginX, marginY, width, height);
+            InitializePage(left, right, top, bottom, width, height);
             // Planet positions are recalculated only when the active set has not already computed
             // them. The Astronomy instance is created lazily and then reused.
             if (!GlobalFunction.ActiveSet.PlanetDegreeCalcFlag)
@@ -70,7 +70,7 @@ namespace SolvoTix
             for (int yogaIndex = 0; yogaIndex < yogaNames.Length; yogaIndex++)
             {
                 remaining = yogaNames[yogaIndex];
-                AddHeading(remaining, width * ScaleFactor, predictionFont, left, marginX, width, height);
+                AddHeading(remaining, width * ScaleFactor, predictionFont, left, top, width, height);
                 // Each yoga prints in three parts, in this order: part 1 is the kind-2 text, part
                 // 2 is the summary block drawn by RenderYogaSummary, and part 3 is the kind-3
                 // text. Only parts 1 and 3 go through the line-fitting loop below.
@@ -87,7 +87,7 @@ namespace SolvoTix
                     {
                         // RenderYogaSummary prints straight into currentTextBlock and reads
                         // gPredictionText itself, so part 2 skips the splitting loop.
-                        RenderYogaSummary(yogaIndex, ref yogas, width * ScaleFactor, left, marginX, width, height);
+                        RenderYogaSummary(yogaIndex, ref yogas, width * ScaleFactor, left, top, width, height);
                     }
                     else
                     {
@@ -189,9 +189,9 @@ namespace SolvoTix
                                         break;
                                     }
                                     // Reached when text is still left or the page filled
-                                    // mid-block. The loop then continues on a fresh page with top
-                                    // and vertical margin set to zero, not the original values.
-                                    NewPage(left, 0d, marginX, 0d, width, height);
+                                    // mid-block. The loop then continues on a fresh page with right
+                                    // and bottom set to zero, not the original values.
+                                    NewPage(left, 0d, top, 0d, width, height);
                                 } while (remaining.Length > 0);
                             }
                         }
@@ -208,10 +208,10 @@ namespace SolvoTix
             fixedPage.Children.Add(ContentPanel);
         }
 
-        private void RenderYogaPredictionPlain(double left, double top, double marginX, double marginY, double width, double height)
+        private void RenderYogaPredictionPlain(double left, double right, double top, double bottom, double width, double height)
         {
             int consumed = 0;
-            InitializePage(left, top, marginX, marginY, width, height);
+            InitializePage(left, right, top, bottom, width, height);
             if (!GlobalFunction.ActiveSet.PlanetDegreeCalcFlag)
             {
                 if (astronomy == null)
@@ -253,7 +253,7 @@ namespace SolvoTix
             for (int yogaIndex = 0; yogaIndex < yogaNames.Length; yogaIndex++)
             {
                 remaining = yogaNames[yogaIndex];
-                AddHeading(remaining, width * ScaleFactor, Fonts.ThemeFontFamily04, left, marginX, width, height);
+                AddHeading(remaining, width * ScaleFactor, Fonts.ThemeFontFamily04, left, top, width, height);
                 for (int part = 1; part < 4; part++)
                 {
                     if (part == 1)
@@ -262,7 +262,7 @@ namespace SolvoTix
                     }
                     else if (part == 2)
                     {
-                        RenderYogaSummary(yogaIndex, ref yogas, width * ScaleFactor, left, marginX, width, height);
+                        RenderYogaSummary(yogaIndex, ref yogas, width * ScaleFactor, left, top, width, height);
                     }
                     else
                     {
@@ -329,7 +329,7 @@ namespace SolvoTix
                                     {
                                         break;
                                     }
-                                    NewPage(left, 0d, marginX, 0d, width, height);
+                                    NewPage(left, 0d, top, 0d, width, height);
                                 } while (remaining.Length > 0);
                             }
                         }
@@ -549,16 +549,16 @@ namespace SolvoTix
             ResetLanguage();
         }
 
-        private void RenderNavamsaReading(double left, double top, double marginX, double marginY, double width, double height)
+        private void RenderNavamsaReading(double left, double right, double top, double bottom, double width, double height)
         {
             string header = "";
             string tableName = "Navamsa_Reading";
             header = GlobalFunction.GetTable_Header(tableName, LayoutMode, 0);
             PrintTheme theme = AppSettings.LoadWebThemeStyle();
-            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, top, marginX, marginY, width, height);
+            DrawCenteredHeading(theme.ThemeFontFamily09, header, left, right, top, bottom, width, height);
         }
 
-        private void RenderPredictionReading(double left, double top, double marginX, double marginY, double width, double height)
+        private void RenderPredictionReading(double left, double right, double top, double bottom, double width, double height)
         {
             // Records that this key has been rendered before the skip check runs, so the key is
             // marked even when the section is skipped.
@@ -566,7 +566,7 @@ namespace SolvoTix
             {
                 RenderedKeys.Add(currentKey);
             }
-            if (SkipSection(left, top, marginX, marginY, width, height))
+            if (SkipSection(left, right, top, bottom, width, height))
             {
                 return;
             }
@@ -587,7 +587,7 @@ namespace SolvoTix
             {
                 currentFont = theme.ThemeFontFamily16;
             }
-            InitializePage(left, top, marginX, marginY, width, height);
+            InitializePage(left, right, top, bottom, width, height);
 
             int consumed = 0;
             ResetOutput();
@@ -627,7 +627,7 @@ namespace SolvoTix
                         {
                             break;
                         }
-                        NewPage(left, 0d, marginX, 0d, width, height);
+                        NewPage(left, 0d, top, 0d, width, height);
                     } while (remaining.Length > 0);
                 }
             }
