@@ -18,7 +18,7 @@ namespace SolvoTix
         /// Records the current key in RenderedKeys once, so a repeated render of the same key does
         /// not add a duplicate entry.
         /// </summary>
-        private void RenderPrediction(double TitleMarginLeft, double TitleMarginTop, double PredictedMarginLeft, double PredictedMarginTop, double NowWidth, double NowHeight)
+        private void RenderPrediction(double left, double right, double top, double bottom, double width, double height)
         {
             if (RenderedKeys.Contains(currentKey) == false)
             {
@@ -27,7 +27,7 @@ namespace SolvoTix
 
             // When SkipSection returns true, this method returns before any reset or layout,
             // leaving the page untouched.
-            if (SkipSection(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight))
+            if (SkipSection(left, right, top, bottom, width, height))
             {
                 return;
             }
@@ -37,7 +37,7 @@ namespace SolvoTix
             // DetailTexts is expanded before InitializePage and ResetOutput run.
             DetailTexts = AppSettings.ExpandResourceTemplate(Resources.GetString("MatchingPredOptNm"), ref Resources);
 
-            InitializePage(TitleMarginLeft, TitleMarginTop, PredictedMarginLeft, PredictedMarginTop, NowWidth, NowHeight);
+            InitializePage(left, right, top, bottom, width, height);
             ResetOutput();
 
             LeoCalc.Matrimony Matching = new LeoCalc.Matrimony();
@@ -117,7 +117,7 @@ namespace SolvoTix
 
 
                 Title = LeoCalc.GlobalFunction.GetTable_Header(MatchingType, LayoutMode, IF);
-                AddHeading(Title, NowWidth * ScaleFactor, Dataset.ThemeFontFamily04, TitleMarginLeft, PredictedMarginLeft, NowWidth, NowHeight);
+                AddHeading(Title, width * ScaleFactor, Dataset.ThemeFontFamily04, left, top, width, height);
 
                 // Splitting with StringSplitOptions.None keeps empty entries, which stand for
                 // blank lines in the reading.
@@ -146,7 +146,7 @@ namespace SolvoTix
                             // Title is reused here as the output of FitTextLines: the part of pTxt
                             // that fits in the block. The CRLF added to pTxt is stripped again
                             // just below.
-                            FitTextLines(NowWidth * ScaleFactor, blockHeight, pTxt + "\r\n", LineSpacing, out Title, ref overflowState, PredArr.Length);
+                            FitTextLines(width * ScaleFactor, blockHeight, pTxt + "\r\n", LineSpacing, out Title, ref overflowState, PredArr.Length);
                         }
                         else
                         {
@@ -173,7 +173,7 @@ namespace SolvoTix
 
                         // Runs after each piece that does not end the line, so the rest of the
                         // line is laid out after it.
-                        NewPage(TitleMarginLeft, 0, PredictedMarginLeft, 0, NowWidth, NowHeight);
+                        NewPage(left, 0, top, 0, width, height);
                     } while (pTxt.Length > 0);
                 }
 
