@@ -29,22 +29,17 @@ namespace SolvoTix
         /// Builds the sunrise and sunset page for two consecutive months and seven cities, and adds
         /// it to fixedPage.
         /// </summary>
-        private void BuildSunriseGrid(double upleft, double ertop, double mgLeft, double mgRight, double pgWidth, double pgHeight)
+        private void BuildSunriseGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double mLeft = upleft;
-            double mRight = mgRight;
-            double mBottom = mgLeft;
-            double mTop = ertop;
-
             StartPage();
 
             // BaseOffset is reset before the layout is computed, so the scale and conversions
             // below start from zero.
             BaseOffset = 0;
-            ComputeScaledLayout(pgWidth, pgHeight);
+            ComputeScaledLayout(width, height);
 
-            double nmLeft = ToPageX(mLeft);
-            double nmTop = ToPageY(mBottom);
+            double nmLeft = ToPageX(left);
+            double nmTop = ToPageY(top);
 
             // Fonts scale with the page but never beyond MaxScale. Column widths below still use
             // the uncapped ScaleFactor.
@@ -78,8 +73,8 @@ namespace SolvoTix
             // There are 15 columns: one date column, then an SR/SS pair for each of the seven
             // cities. The widths add up to 31 + 7 * 43 + 7 * 44 = 640 units before ScaleFactor.
             Grid MainGrid = new Grid();
-            MainGrid.Width = pgWidth * widthScale;
-            MainGrid.Height = pgHeight * heightScale;        
+            MainGrid.Width = width * widthScale;
+            MainGrid.Height = height * heightScale;        
             
             ColumnDefinition AddCol = new ColumnDefinition();
 
@@ -169,10 +164,10 @@ namespace SolvoTix
 
             // The margin takes its left and top from the page-converted values and its right and
             // bottom from the raw parameters.
-            DescRecGrid.Margin = new Thickness(nmLeft, nmTop, mTop, mRight);
+            DescRecGrid.Margin = new Thickness(nmLeft, nmTop, right, bottom);
 
-            DescRecGrid.Width = pgWidth * widthScale;
-            DescRecGrid.Height = pgHeight * heightScale;
+            DescRecGrid.Width = width * widthScale;
+            DescRecGrid.Height = height * heightScale;
 
             DescRecGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;            
 
