@@ -16,9 +16,9 @@ namespace SolvoTix
 
     public sealed partial class LeoPrint : UserControl
     {
-        private void RenderPrediction(string txtSentence, double textResrictedWidth, double textMaxHeight, double pageTop, double DpagePading, double Docwidth, double Dheight)
+        private void RenderPrediction(string txtSentence, double left, double right, double top, double bottom, double width, double height)
         {
-            InitializePage(textResrictedWidth, textMaxHeight, pageTop, DpagePading, Docwidth, Dheight);
+            InitializePage(left, right, top, bottom, width, height);
 
             int charactersFitted = 0;
             ResetOutput();
@@ -71,7 +71,7 @@ namespace SolvoTix
                     // index and Substring throws.
                     tempSubHeadEng = strLeftOut.Substring((strLeftOut.IndexOf("<Font><") + 7), (strLeftOut.IndexOf("/>") - strLeftOut.IndexOf("<Font><") - 7));
                     strLeftOut = strLeftOut.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + tempSubHeadEng + "/>", "");
-                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, width * ScaleFactor, ffTxt.ThemeFontFamily04, left, top, width, height);
 
                 }
                 //<special>
@@ -81,7 +81,7 @@ namespace SolvoTix
                     currentFont = ffTxt.ThemeFontFamily21;
                     // The centred "<special>" text is measured against the page here. Its own
                     // TextBlock is then added whole, even if the measure ran past the page.
-                    FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, 1);
+                    FitTextLines(width * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, 1);
 
                     txtQuote = new TextBlock();
                     txtQuote.Width = ContentPanel.Width;
@@ -102,12 +102,12 @@ namespace SolvoTix
                 else if (aLine[i].Contains("<SubHeadingStart>"))
                 {
                     strLeftOut = aLine[i].Replace("<SubHeadingStart>", "").Replace("<SubHeadingEnd>", "").Trim();
-                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, width * ScaleFactor, ffTxt.ThemeFontFamily04, left, top, width, height);
                 }
                 else if (aLine[i].Contains("<SubHeading2Start>"))
                 {                    
                     strLeftOut = aLine[i].Replace("<SubHeading2Start>", "").Replace("<SubHeading2End>", "").Trim();                    
-                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily04, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, width * ScaleFactor, ffTxt.ThemeFontFamily04, left, top, width, height);
                 }
                 else if (aLine[i].Contains("<SubHeading2EngStart>"))
                 {
@@ -125,11 +125,11 @@ namespace SolvoTix
                     }
 
                     strLeftOut = aLine[i].Replace("<SubHeading2EngStart>", "").Replace("<SubHeading2EngEnd>", "").Trim();
-                    AddHeading(strLeftOut, Docwidth * ScaleFactor, ffTxt.ThemeFontFamily21, ValueFontSize, textResrictedWidth, pageTop, Docwidth, Dheight);
+                    AddHeading(strLeftOut, width * ScaleFactor, ffTxt.ThemeFontFamily21, ValueFontSize, left, top, width, height);
                 }
                 else if (aLine[i].Contains("<NewPage>"))
                 {
-                    NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                    NewPage(left, 0, top, 0, width, height);
                 }
                 else if (aLine[i].Contains("<ShlokaTextStart>"))
                 {
@@ -162,7 +162,7 @@ namespace SolvoTix
                         {
 
                             if (strLeftOut.Length > 0)
-                                FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length + 9);
+                                FitTextLines(width * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length + 9);
                             else
                                 strTxtLeft = "";
 
@@ -201,7 +201,7 @@ namespace SolvoTix
                             // trailing page is started.
                             if (strLeftOut.Length > 0 || (overflowState == 100 && idxShlokaEnd < aLine.Length - 1))
                             {
-                                NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                                NewPage(left, 0, top, 0, width, height);
                             }
                             else
                             {
@@ -224,7 +224,7 @@ namespace SolvoTix
                     {
 
                         if (strLeftOut.Length > 0)
-                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(width * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
                         // The returned count, not the length of strTxtLeft, decides how much of
@@ -235,7 +235,7 @@ namespace SolvoTix
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(left, 0, top, 0, width, height);
                         }
                         else
                             break;
@@ -267,7 +267,7 @@ namespace SolvoTix
                     do
                     {
                         if (strLeftOut.Length > 0)
-                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(width * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
 
@@ -290,7 +290,7 @@ namespace SolvoTix
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(left, 0, top, 0, width, height);
                         }
                         else
                             break;
@@ -307,7 +307,7 @@ namespace SolvoTix
                     {
 
                         if (strLeftOut.Length > 0)
-                            FitTextLines(Docwidth * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
+                            FitTextLines(width * ScaleFactor, blockHeight, strLeftOut + "\r\n", LineSpacing, out strTxtLeft, ref overflowState, aLine.Length );
                         else
                             strTxtLeft = "";
                         charactersFitted = TextLayout.AppendFittedText(strTxtLeft, strLeftOut, currentFont.Source, bodyFontSize, CursorLine * fontScale, AppSettings.WebTheme.ThemeColor27, currentTextBlock);
@@ -315,7 +315,7 @@ namespace SolvoTix
                         strLeftOut = strLeftOut.Substring(charactersFitted);
                         if (strLeftOut.Length > 0 || (overflowState == 100 && i < aLine.Length - 1))
                         {
-                            NewPage(textResrictedWidth, 0, pageTop, 0, Docwidth, Dheight);
+                            NewPage(left, 0, top, 0, width, height);
                         }
                         else
                             break;
