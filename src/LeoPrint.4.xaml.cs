@@ -19,16 +19,16 @@ namespace SolvoTix
     /// </summary>
     public sealed partial class LeoPrint : System.Windows.Controls.UserControl
     {
-        private void DrawOptionTitle(double aX, double aY, double bX, double bY, double width, double height)
+        private void DrawOptionTitle(double left, double right, double top, double bottom, double width, double height)
         {
             // The option title is element 4 of the expanded SadeSatiOptNm template; that template
             // needs at least 5 entries.
-            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(this.Resources.GetString("SadeSatiOptNm"), ref this.Resources)[4], aX, aY, bX, bY, width, height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(this.Resources.GetString("SadeSatiOptNm"), ref this.Resources)[4], left, right, top, bottom, width, height);
         }
 
-        private void DrawConsiderText(double aX, double aY, double bX, double bY, double width, double height)
+        private void DrawConsiderText(double left, double right, double top, double bottom, double width, double height)
         {
-            InitializePage(aX, aY, bX, bY, width, height);
+            InitializePage(left, right, top, bottom, width, height);
             string str = AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnSadesatiConsider"), ref this.Resources)[0];
             this.currentFont = this.Fonts.ThemeFontFamily02;
             ResetOutput();
@@ -158,19 +158,16 @@ namespace SolvoTix
         /// Builds the phase table as a Viewbox-scaled grid inside an outer grid placed on the fixed
         /// page. It adds nothing at all when the active set's BCFlag is set.
         /// </summary>
-        private void BuildSadeSatiGrid(double aX, double aY, double bX, double bY, double width, double height)
+        private void BuildSadeSatiGrid(double left, double right, double top, double bottom, double width, double height)
         {
             if (GlobalFunction.ActiveSet.BCFlag)
             {
                 return;
             }
-            double leftx = aX;
-            double upy = aY;
-            double rightz = bY;
             this.BaseOffset = 0;
             this.ComputeScaledLayout(width, height);
-            double marleft = this.ToPageX(leftx);
-            double margtop = this.ToPageY(bX);
+            double marleft = this.ToPageX(left);
+            double margtop = this.ToPageY(top);
             double num = this.ScaleFactor;
 
             // Only the font sizes use the scale capped at MaxScale. Column widths, the grid size
@@ -249,8 +246,8 @@ namespace SolvoTix
             // aspect ratio is not preserved.
             viewbox.Stretch = Stretch.Fill;
             // Thickness takes left, top, right, bottom: left and top are converted to page units,
-            // while the right and bottom margins use aY and bY as passed.
-            grid2.Margin = new Thickness(marleft, margtop, upy, rightz);
+            // while the right and bottom margins are used as passed.
+            grid2.Margin = new Thickness(marleft, margtop, right, bottom);
             grid2.Width = width * this.widthScale;
             grid2.Height = height * this.heightScale;
             grid2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
