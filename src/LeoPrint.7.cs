@@ -21,29 +21,22 @@ namespace SolvoTix
         #region to display geometrical chart for Ashtakvarga.
         /// <summary>
         /// Builds the shodhya pinda table (rashi, graha and shodhya totals per planet) on the fixed
-        /// page, scaled to Width x Height; the whole table sits in a Viewbox with Stretch.Fill, so
+        /// page, scaled to width x height; the whole table sits in a Viewbox with Stretch.Fill, so
         /// it is stretched to the outer grid's size and need not match it in aspect.
         /// </summary>
-        private void BuildAshtakVargaGrid2(double PageHeight, double PageWidth, double TopMargin, double BottomMargin, double Width, double Height)
+        private void BuildAshtakVargaGrid2(double left, double right, double top, double bottom, double width, double height)
         {
-            // The first two parameters are used as the left and right page margins, not as page
-            // sizes; pageLeft is mapped through ToPageX while pageRight goes into the margin as
-            // given.
-            double pageLeft = PageHeight;
-            double pageRight = PageWidth;
-            double pageBottom = BottomMargin;
-
             // BaseOffset is reset before ComputeScaledLayout so the scale and the page mapping
             // below start from zero offset.
             BaseOffset = 0;
 
             // Must run before ToPageX/ToPageY and before any use of ScaleFactor, widthScale or
             // heightScale, which are read straight after it.
-            ComputeScaledLayout(Width, Height);
+            ComputeScaledLayout(width, height);
 
 
-            double marginLeft = ToPageX(pageLeft);
-            double marginTop = ToPageY(TopMargin);
+            double marginLeft = ToPageX(left);
+            double marginTop = ToPageY(top);
 
             // Fonts scale with the layout but stop growing at MaxScale; column widths below still
             // use the uncapped ScaleFactor, so on a large page columns widen while the text stays
@@ -66,8 +59,8 @@ namespace SolvoTix
 
 
             Grid grid = new Grid();
-            grid.Width = Width * widthScale;
-            grid.Height = Height * heightScale;
+            grid.Width = width * widthScale;
+            grid.Height = height * heightScale;
 
             ColumnDefinition colDef;
 
@@ -147,9 +140,9 @@ namespace SolvoTix
 
 
             // The page margins go on the outer grid; the inner table has no margin of its own.
-            gridShodhya.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-            gridShodhya.Width = Width * widthScale;
-            gridShodhya.Height = Height * heightScale;
+            gridShodhya.Margin = new Thickness(marginLeft, marginTop, right, bottom);
+            gridShodhya.Width = width * widthScale;
+            gridShodhya.Height = height * heightScale;
             gridShodhya.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(viewboxShodhya, 0);
@@ -370,21 +363,15 @@ namespace SolvoTix
         /// against 60 or 70), grid lines always drawn, and the table always wrapped in a Border
         /// that is visible only when ShowBorder is set.
         /// </summary>
-        private void BuildAshtakVargaPanel(double PageHeight, double PageWidth, double TopMargin, double BottomMargin, double Width, double Height)
+        private void BuildAshtakVargaPanel(double left, double right, double top, double bottom, double width, double height)
         {
-            // As in BuildAshtakVargaGrid2, the first two parameters are the left and right
-            // margins.
-            double pageLeft = PageHeight;
-            double pageRight = PageWidth;
-            double pageBottom = BottomMargin;
-
             BaseOffset = 0;
 
-            ComputeScaledLayout(Width, Height);
+            ComputeScaledLayout(width, height);
 
 
-            double marginLeft = ToPageX(pageLeft);
-            double marginTop = ToPageY(TopMargin);
+            double marginLeft = ToPageX(left);
+            double marginTop = ToPageY(top);
 
             // Font sizes are capped at MaxScale; column widths use the uncapped ScaleFactor.
             double maxpixel = ScaleFactor;
@@ -403,8 +390,8 @@ namespace SolvoTix
 
 
             Grid grid = new Grid();
-            grid.Width = Width * widthScale;
-            grid.Height = Height * heightScale;
+            grid.Width = width * widthScale;
+            grid.Height = height * heightScale;
 
             ColumnDefinition colDef;
 
@@ -487,9 +474,9 @@ namespace SolvoTix
             gridShodhya.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
             Viewbox viewboxShodhya = new Viewbox();
-            gridShodhya.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-            gridShodhya.Width = Width * widthScale;
-            gridShodhya.Height = Height * heightScale;
+            gridShodhya.Margin = new Thickness(marginLeft, marginTop, right, bottom);
+            gridShodhya.Width = width * widthScale;
+            gridShodhya.Height = height * heightScale;
             gridShodhya.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
 
@@ -684,10 +671,10 @@ namespace SolvoTix
         /// Passes element 0 of the expanded PrnAspectStr template as the caption, with the page
         /// arguments unchanged, to DrawCenteredHeading.
         /// </summary>
-        void DrawAspectTable(double PageHeight, double PageWidth, double TopMargin, double BottomMargin, double Width, double Height)
+        void DrawAspectTable(double left, double right, double top, double bottom, double width, double height)
         {
 
-            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAspectStr"), ref Resources)[0], PageHeight, PageWidth, TopMargin, BottomMargin, Width, Height);
+            DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnAspectStr"), ref Resources)[0], left, right, top, bottom, width, height);
         }
 
         #endregion
