@@ -16,24 +16,21 @@ namespace SolvoTix
     public partial class LeoPrint
     {
         /// <summary>
-        /// Builds the strength table as one block on fixedPage. a and c are the left and top
-        /// margins and are converted with ToPageX/ToPageY. b and d are the right and bottom margins
-        /// and go into the outer margin unconverted. PW and PH are the page width and height that
-        /// the layout is scaled from.
+        /// Builds the strength table as one block on fixedPage. The left and top margins are
+        /// converted with ToPageX/ToPageY. The right and bottom margins go into the outer margin
+        /// unconverted. width and height are the page width and height that the layout is scaled
+        /// from.
         /// </summary>
-        private void BuildLayout(double a, double b, double c, double d, double PW, double PH)
+        private void BuildLayout(double left, double right, double top, double bottom, double width, double height)
         {
             {
-                double LM = a;
-                double RM = b;
-                double BM = d;
                 BaseOffset = 0;
 
                 // This must run before ToPageX, ToPageY and every read of ScaleFactor below,
-                // because those depend on the layout it computes from PW and PH.
-                ComputeScaledLayout(PW, PH);
-                double LMM = ToPageX(LM);
-                double TMM = ToPageY(c);
+                // because those depend on the layout it computes from width and height.
+                ComputeScaledLayout(width, height);
+                double LMM = ToPageX(left);
+                double TMM = ToPageY(top);
                 // Font sizes use the scale capped at MaxScale, while column widths below use the
                 // uncapped ScaleFactor. On a large page the columns keep widening but the text
                 // stops growing.
@@ -61,8 +58,8 @@ namespace SolvoTix
                 DetailTexts = AppSettings.ExpandResourceTemplate(tlt, ref Resources);
 
                 Grid MainGrid = new Grid();
-                MainGrid.Width = PW * widthScale;
-                MainGrid.Height = PH * heightScale;
+                MainGrid.Width = width * widthScale;
+                MainGrid.Height = height * heightScale;
 
                 // The table has eight columns. Columns 0-4 and 6-7 are 65 units wide and column 5
                 // is 85. For example, with ScaleFactor 1.2 they become 78 and 102. Cells below
@@ -118,9 +115,9 @@ namespace SolvoTix
 
                     // The left and top margins are page-converted values, while the right and
                     // bottom margins are passed through as given.
-                    Mgrid.Margin = new Thickness(LMM, TMM, RM, BM);
-                    Mgrid.Width = PW * widthScale;
-                    Mgrid.Height = PH * heightScale;
+                    Mgrid.Margin = new Thickness(LMM, TMM, right, bottom);
+                    Mgrid.Width = width * widthScale;
+                    Mgrid.Height = height * heightScale;
                     Mgrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                     Grid.SetRow(viewbox, 0);
