@@ -39,7 +39,7 @@ namespace SolvoTix {
         private void AppendRekhaPlanets(StringBuilder summary, _VivahArray vivah, int first) {
             for (int i = first; i < first + 3; i++) {
                 if (vivah.RekhaPlanet[i] > 0) {
-                    summary.Append(planetNames[(int)vivah.RekhaPlanet[i]]);
+                    summary.Append(planetNames[vivah.RekhaPlanet[i]]);
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace SolvoTix {
         /// </summary>
         private string AppendSubCategoryTitle(StringBuilder e) {
             DataTable subCategories = new DataTable();
-            GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref subCategories, (byte)CategoryIndex);
+            GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref subCategories, CategoryIndex);
             DataRow[] rows = subCategories.Select("SubIndex=" + SubIndex);
             string title = rows[0]["SubCategory"].ToString();
             e.Append(title + "\r\n\r\n");
