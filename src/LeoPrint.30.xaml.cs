@@ -41,12 +41,9 @@ namespace SolvoTix {
 			var mnk = new byte[13];
 			var mlr = new byte[13];
 			double SunRise = 0.0;
-			{
-				var withBlock = objpan;
-				// Each table is keyed by day offset 0..jm-1. Degrees, signs and the two lord
-				// indexes are arrays indexed 1..9 by planet, and slot 0 is left unused.
-				withBlock.CallNakSubLordReport(StrDt, ref mufldt, ref muflnklist, ref mufldeg, ref muflrasi, ref muflnav, ref mufldmyr, ref SunRise);
-			}
+			// Each table is keyed by day offset 0..jm-1. Degrees, signs and the two lord
+			// indexes are arrays indexed 1..9 by planet, and slot 0 is left unused.
+			objpan.CallNakSubLordReport(StrDt, ref mufldt, ref muflnklist, ref mufldeg, ref muflrasi, ref muflnav, ref mufldmyr, ref SunRise);
 			DegreeFormatter.LoadMonthDays(StrDt.Year);
 			// MonthDays is filled by LoadMonthDays for the given year, so that call comes first. It
 			// gives the month length, e.g. February in a leap year gives t=29 and jm=29-1+1=29.
