@@ -100,7 +100,7 @@ namespace SolvoTix {
 			DateMode = 1;
 			DateTable = MuhurtaEngine.CallFillDates(DateMode);
 			var drrow = new DataTable();
-			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, (byte)CategoryIndex);
+			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, CategoryIndex);
 			// Expects exactly one row for SubIndex; with no match, drs[0] throws.
 			var drs = drrow.Select("SubIndex=" + SubIndex);
 			string ex = drs[0]["SubCategory"].ToString();
@@ -216,7 +216,7 @@ namespace SolvoTix {
 			DateTable = MuhurtaEngine.CallFillDates(DateMode);
 
 			var drrow = new DataTable();
-			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, (byte)CategoryIndex);
+			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, CategoryIndex);
 			var drs = drrow.Select("SubIndex=" + SubIndex);
 			string ex = drs[0]["SubCategory"].ToString();
 			bSb.Append(ex + "\r\n\r\n");
@@ -303,7 +303,7 @@ namespace SolvoTix {
 			DateMode = 1;
 			DateTable = MuhurtaEngine.CallFillDates(DateMode);
 			var drrow = new DataTable();
-			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, (byte)CategoryIndex);
+			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, CategoryIndex);
 			var drs = drrow.Select("SubIndex=" + SubIndex);
 			string ex = drs[0]["SubCategory"].ToString();
 			bSb.Append(ex + "\r\n\r\n");
@@ -404,7 +404,7 @@ namespace SolvoTix {
 			DateMode = 1;
 			DateTable = MuhurtaEngine.CallFillDates(DateMode);
 			var drrow = new DataTable();
-			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, (byte)CategoryIndex);
+			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, CategoryIndex);
 			var drs = drrow.Select("SubIndex=" + SubIndex);
 			string ex = drs[0]["SubCategory"].ToString();
 			bSb.Append(ex + "\r\n\r\n");
@@ -536,7 +536,7 @@ namespace SolvoTix {
 			DateMode = 1;
 			DateTable = MuhurtaEngine.CallFillDates(DateMode);
 			var drrow = new DataTable();
-			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, (byte)CategoryIndex);
+			LeoCalc.GlobalFunction.GetSubCategoryFromMuhurtha(LayoutMode, ref drrow, CategoryIndex);
 			var drs = drrow.Select("SubIndex=" + SubIndex);
 			string ex = drs[0]["SubCategory"].ToString();
 			bSb.Append(ex + "\r\n\r\n");
