@@ -766,7 +766,7 @@ namespace SolvoTix
                     Grid.SetColumn(lTextBlock, lColIndex);
                     // SarvAshtak is read at column index 1 to 13, so each row needs at least 14
                     // entries.
-                    lTextBlock.Text = LeoCalc.GlobalFunction.ActiveSet.SarvAshtak[(int)lPlanetOrder[lIndex]][(int)lColIndex].ToString();
+                    lTextBlock.Text = LeoCalc.GlobalFunction.ActiveSet.SarvAshtak[lPlanetOrder[lIndex]][lColIndex].ToString();
                     lGrid.Children.Add(lTextBlock);
                 }
 

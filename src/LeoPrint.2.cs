@@ -45,7 +45,7 @@ namespace SolvoTix
             }
             // Field values print 3 points smaller than body text, e.g. body 19 gives value size
             // 16.
-            this.ValueFontSize = (int)((bodyFontSize - 3));
+            this.ValueFontSize = bodyFontSize - 3;
 
 
             StackPanel p1 = new StackPanel();

@@ -39,7 +39,7 @@ namespace SolvoTix
             
             // The report always starts on 1 January of startYear. The same fromDate is passed to
             // every Panchang call, so all eleven types cover the same span.
-            startDate = new DateTime((int)startYear, 1, 1);
+            startDate = new DateTime(startYear, 1, 1);
             fromDate.Day = startDate.Day;
             fromDate.Month = startDate.Month;
             fromDate.Year = startDate.Year;
