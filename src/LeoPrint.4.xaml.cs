@@ -251,8 +251,8 @@ namespace SolvoTix
             grid2.Width = width * this.widthScale;
             grid2.Height = height * this.heightScale;
             grid2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            Grid.SetRow(viewbox, (int)0);
-            Grid.SetColumn(viewbox, (int)0);
+            Grid.SetRow(viewbox, 0);
+            Grid.SetColumn(viewbox, 0);
 
             byte[] numArray;
             string[] planets;
@@ -283,16 +283,16 @@ namespace SolvoTix
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle06);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle06);
                     Grid.SetRow(textBlock, num3 - 1);
-                    Grid.SetColumn(textBlock, (int)0);
-                    Grid.SetColumnSpan(textBlock, (int)3);
-                    Grid.SetRowSpan(textBlock, (int)2);
+                    Grid.SetColumn(textBlock, 0);
+                    Grid.SetColumnSpan(textBlock, 3);
+                    Grid.SetRowSpan(textBlock, 2);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
-                    textBlock.Text = this.columnHeaders[(int)index];
+                    textBlock.Text = this.columnHeaders[index];
                     grid.Children.Add(textBlock);
                 }
-                if ((int)index < 3)
+                if (index < 3)
                 {
                     grid.RowDefinitions.Add(new RowDefinition());
                     ++num3;
@@ -304,13 +304,13 @@ namespace SolvoTix
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle06);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle06);
                     Grid.SetRow(textBlock, num3 - 1);
-                    Grid.SetColumn(textBlock, (int)0);
-                    Grid.SetColumnSpan(textBlock, (int)3);
-                    Grid.SetRowSpan(textBlock, (int)2);
+                    Grid.SetColumn(textBlock, 0);
+                    Grid.SetColumnSpan(textBlock, 3);
+                    Grid.SetRowSpan(textBlock, 2);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
-                    textBlock.Text = tSadesati[(int)index];
+                    textBlock.Text = tSadesati[index];
                     grid.Children.Add(textBlock);
                     for (int index2 = 0; index2 < 5; ++index2)
                     {
@@ -321,8 +321,8 @@ namespace SolvoTix
                         textBlock.FontFamily = this.Fonts.ThemeFontFamily03;
                         textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle03);
                         textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle03);
-                        Grid.SetRow(textBlock, (int)num3);
-                        Grid.SetColumn(textBlock, (int)0);
+                        Grid.SetRow(textBlock, num3);
+                        Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
@@ -335,9 +335,9 @@ namespace SolvoTix
                         textBlock.FontFamily = this.Fonts.ThemeFontFamily21;
                         textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle05);
                         textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle05);
-                        Grid.SetRow(textBlock, (int)num3);
-                        Grid.SetColumn(textBlock, (int)1);
-                        Grid.SetColumnSpan(textBlock, (int)2);
+                        Grid.SetRow(textBlock, num3);
+                        Grid.SetColumn(textBlock, 1);
+                        Grid.SetColumnSpan(textBlock, 2);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
@@ -347,7 +347,7 @@ namespace SolvoTix
                         grid.Children.Add(textBlock);
                     }
                 }
-                else if ((int)index == 3)
+                else if (index == 3)
                 {
                     grid.RowDefinitions.Add(new RowDefinition());
                     ++num3;
@@ -356,20 +356,20 @@ namespace SolvoTix
                     textBlock.FontFamily = this.Fonts.ThemeFontFamily08;
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle08);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle08);
-                    Grid.SetRow(textBlock, (int)num3);
-                    Grid.SetColumn(textBlock, (int)0);
+                    Grid.SetRow(textBlock, num3);
+                    Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
-                    textBlock.Text = tSadesati[(int)index];
+                    textBlock.Text = tSadesati[index];
                     grid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.FontSize = (double)this.HeaderFontSize;
                     textBlock.FontFamily = this.Fonts.ThemeFontFamily08;
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle08);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle08);
-                    Grid.SetRow(textBlock, (int)num3);
-                    Grid.SetColumn(textBlock, (int)1);
+                    Grid.SetRow(textBlock, num3);
+                    Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
@@ -382,8 +382,8 @@ namespace SolvoTix
                     textBlock.FontFamily = this.Fonts.ThemeFontFamily08;
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle08);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle08);
-                    Grid.SetRow(textBlock, (int)num3);
-                    Grid.SetColumn(textBlock, (int)2);
+                    Grid.SetRow(textBlock, num3);
+                    Grid.SetColumn(textBlock, 2);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     // The header sits 1 unit further right than the rows below it, whose margin is
                     // labelIndent.
@@ -401,8 +401,8 @@ namespace SolvoTix
                         textBlock.FontFamily = this.Fonts.ThemeFontFamily03;
                         textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle03);
                         textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle03);
-                        Grid.SetRow(textBlock, (int)num3);
-                        Grid.SetColumn(textBlock, (int)0);
+                        Grid.SetRow(textBlock, num3);
+                        Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor05);
@@ -413,8 +413,8 @@ namespace SolvoTix
                         textBlock.FontFamily = this.Fonts.ThemeFontFamily05;
                         textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle05);
                         textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle05);
-                        Grid.SetRow(textBlock, (int)num3);
-                        Grid.SetColumn(textBlock, (int)1);
+                        Grid.SetRow(textBlock, num3);
+                        Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
@@ -429,8 +429,8 @@ namespace SolvoTix
                         textBlock.FontFamily = this.Fonts.ThemeFontFamily05;
                         textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle05);
                         textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle05);
-                        Grid.SetRow(textBlock, (int)num3);
-                        Grid.SetColumn(textBlock, (int)2);
+                        Grid.SetRow(textBlock, num3);
+                        Grid.SetColumn(textBlock, 2);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.Margin = new Thickness(labelIndent, 0.0, 0.0, 0.0);
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
