@@ -164,9 +164,9 @@ namespace SolvoTix {
             
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
-            System.Windows.Controls.Grid.SetRow(viewbox, ((int)(0)));
+            System.Windows.Controls.Grid.SetRow(viewbox, 0);
 
-            System.Windows.Controls.Grid.SetColumn(viewbox, ((int)(0)));
+            System.Windows.Controls.Grid.SetColumn(viewbox, 0);
             
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             
@@ -194,13 +194,13 @@ namespace SolvoTix {
             textBlock.Foreground = 
                         new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
 
-            System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
+            System.Windows.Controls.Grid.SetRow(textBlock, row);
 
-            System.Windows.Controls.Grid.SetRowSpan(textBlock, ((int)(2)));
+            System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
 
-            System.Windows.Controls.Grid.SetColumn(textBlock, ((int)(0)));
+            System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 
-            System.Windows.Controls.Grid.SetColumnSpan(textBlock, ((int)(13)));
+            System.Windows.Controls.Grid.SetColumnSpan(textBlock, 13);
 
             textBlock.Text = AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnTripapaHead"), ref this.Resources)[0];
             grid.Children.Add(textBlock);
@@ -252,8 +252,8 @@ namespace SolvoTix {
                     textBlock.FontFamily = this.Fonts.ThemeFontFamily03;
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle03);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle03);
-                    System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
-                    System.Windows.Controls.Grid.SetColumn(textBlock, ((int)(0)));
+                    System.Windows.Controls.Grid.SetRow(textBlock, row);
+                    System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                     textBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
@@ -265,7 +265,7 @@ namespace SolvoTix {
                     while ((column < 12))
                     {
                         textBlock = new System.Windows.Controls.TextBlock();
-                        System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
+                        System.Windows.Controls.Grid.SetRow(textBlock, row);
                         System.Windows.Controls.Grid.SetColumn(textBlock, (column + 1));
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -611,9 +611,9 @@ namespace SolvoTix {
 
             pageGrid.Height = (height * this.heightScale);
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            System.Windows.Controls.Grid.SetRow(viewbox, ((int)(0)));
+            System.Windows.Controls.Grid.SetRow(viewbox, 0);
 
-            System.Windows.Controls.Grid.SetColumn(viewbox, ((int)(0)));
+            System.Windows.Controls.Grid.SetColumn(viewbox, 0);
 
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -634,10 +634,10 @@ namespace SolvoTix {
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = 
                         new System.Windows.Media.SolidColorBrush(AppSettings.WebTheme.ThemeColor03);
-            System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
-            System.Windows.Controls.Grid.SetRowSpan(textBlock, ((int)(2)));
-            System.Windows.Controls.Grid.SetColumn(textBlock, ((int)(0)));
-            System.Windows.Controls.Grid.SetColumnSpan(textBlock, ((int)(13)));
+            System.Windows.Controls.Grid.SetRow(textBlock, row);
+            System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
+            System.Windows.Controls.Grid.SetColumn(textBlock, 0);
+            System.Windows.Controls.Grid.SetColumnSpan(textBlock, 13);
             textBlock.Text = AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnTripapaHead"), ref this.Resources)[0];
             grid.Children.Add(textBlock);
             this.columnHeaders = AppSettings.ExpandResourceTemplate(this.Resources.GetString("PrnTripapaLeftHead"), ref this.Resources);
@@ -688,8 +688,8 @@ namespace SolvoTix {
                     textBlock.FontFamily = this.Fonts.ThemeFontFamily03;
                     textBlock.FontWeight = this.GetFontWeight(this.Fonts.ThemeTextStyle03);
                     textBlock.FontStyle = this.GetFontStyle(this.Fonts.ThemeTextStyle03);
-                    System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
-                    System.Windows.Controls.Grid.SetColumn(textBlock, ((int)(0)));
+                    System.Windows.Controls.Grid.SetRow(textBlock, row);
+                    System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     textBlock.Margin = new System.Windows.Thickness(labelIndent, 0, 0, 0);
@@ -700,7 +700,7 @@ namespace SolvoTix {
                     while ((column < 12))
                     {
                         textBlock = new System.Windows.Controls.TextBlock();
-                        System.Windows.Controls.Grid.SetRow(textBlock, ((int)(row)));
+                        System.Windows.Controls.Grid.SetRow(textBlock, row);
                         System.Windows.Controls.Grid.SetColumn(textBlock, (column + 1));
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
