@@ -121,12 +121,12 @@ namespace SolvoTix
             // num6 is the planet text size and num7 is the legend text size. Both have Padding
             // added before scaling. FontSizeValue is the sign text size. It drops by 5 points for
             // every LayoutVariant other than 0 and 11, and Padding is added after that cut.
-            double num6 = (double)this.Metrics.ThemeFontSize10 + (double)this.Padding;
+            double num6 = this.Metrics.ThemeFontSize10 + (double)this.Padding;
             this.FontSizeValue = (int)this.Metrics.ThemeFontSize10;
             if ((int)this.LayoutVariant != 0 && (int)this.LayoutVariant != 11)
-                this.FontSizeValue = (int)((double)this.Metrics.ThemeFontSize10 - 5.0);
+                this.FontSizeValue = (int)(this.Metrics.ThemeFontSize10 - 5.0);
             this.FontSizeValue += this.Padding;
-            double num7 = (double)this.Metrics.ThemeFontSize07 + (double)this.Padding;
+            double num7 = this.Metrics.ThemeFontSize07 + (double)this.Padding;
             TextBlock textBlock;
             string str2 = "";
 
@@ -568,7 +568,7 @@ namespace SolvoTix
                                     // The degree is the planet's longitude reduced to a position
                                     // within its 30-degree sign. It is followed by a raised "o"
                                     // that acts as the degree sign.
-                                    this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
+                                    this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
                                     run1 = new Run(str1);
                                     run1.BaselineAlignment = BaselineAlignment.Center;
                                     run1.FontSize = (double)this.FontSizeValue * 0.7;
@@ -724,26 +724,26 @@ namespace SolvoTix
                             {
                                 if (this.MatchCount < 6)
                                 {
-                                    index1 = this.ToCanvasX((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.ToCanvasY((int)this.PositionsOuterA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsOuterA[this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsOuterA[this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    index1 = this.ToCanvasX((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.ToCanvasY((int)this.PositionsOuterB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsOuterB[this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsOuterB[this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                             }
                             if (this.ChartMode == 3)
                             {
                                 if (this.MatchCount <= 6)
                                 {
-                                    index1 = this.ToCanvasX((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.ToCanvasY((int)this.PositionsInnerA[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsInnerA[this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsInnerA[this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                                 else
                                 {
-                                    index1 = this.ToCanvasX((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset]);
-                                    index2 = this.ToCanvasY((int)this.PositionsInnerB[(int)this.currentHouse - 1, this.ColumnOffset + 1]);
+                                    index1 = this.ToCanvasX((int)this.PositionsInnerB[this.currentHouse - 1, this.ColumnOffset]);
+                                    index2 = this.ToCanvasY((int)this.PositionsInnerB[this.currentHouse - 1, this.ColumnOffset + 1]);
                                 }
                             }
                             this.ItemPositions[this.ColumnIndex, 0] = index1;
@@ -789,7 +789,7 @@ namespace SolvoTix
                             }
                             if (this.ShowDegrees)
                             {
-                                this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo((double)LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
+                                this.degreeFormatter.FormatDegree(DegreeFormatter.Modulo(LeoCalc.GlobalFunction.ActiveSet.PlanetDegree[this.ColumnIndex], 30.0), out str1);
                                 run1 = new Run(str1);
                                 run1.BaselineAlignment = BaselineAlignment.Center;
                                 run1.FontSize = (double)this.FontSizeValue * 0.5;
