@@ -70,14 +70,14 @@ namespace SolvoTix
             // For example, 0.6 becomes 0.8. This starting font size is later overridden by each
             // table row's FontSize.
             num7 = (num7 + 1.0) / 2.0;
-            double num8 = (double)this.Metrics.ThemeFontSize10 + (double)this.Padding;
+            double num8 = this.Metrics.ThemeFontSize10 + (double)this.Padding;
             this.FontSizeValue = (int)this.Metrics.ThemeFontSize10;
             if (this.LayoutVariant != 0 && this.LayoutVariant != 11)
             {
-                this.FontSizeValue = (int)((double)this.Metrics.ThemeFontSize10 - 5.0);
+                this.FontSizeValue = (int)(this.Metrics.ThemeFontSize10 - 5.0);
             }
             this.FontSizeValue += this.Padding;
-            double num9 = (double)this.Metrics.ThemeFontSize07 + (double)this.Padding;
+            double num9 = this.Metrics.ThemeFontSize07 + (double)this.Padding;
             this.FontSizeValue = (int)((double)this.FontSizeValue * num7);
             // The value is truncated to an int before it is stored back as a double, so default
             // sizes are whole points.
@@ -216,7 +216,7 @@ namespace SolvoTix
                     text = this.SignNames[this.currentSign - 1];
                     num4 = Convert.ToDouble(dt.Rows[0]["FontSize"]) / 10.0 * num3;
                     num8 = (double)(Convert.ToInt32(dt.Rows[0]["FontSize"]) + this.Padding) * num3;
-                    this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[0]["FontSize"]) + this.Padding) * num3);
+                    this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[0]["FontSize"]) + this.Padding) * num3);
                     if (this.LayoutVariant != 0)
                     {
                         this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
@@ -272,7 +272,7 @@ namespace SolvoTix
                                 text = this.Labels[this.ColumnIndex];
                                 num4 = Convert.ToDouble(dt.Rows[this.ColumnOffset]["FontSize"]) / 10.0 * num3;
                                 num8 = (double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3;
-                                this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
+                                this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
                                 if (this.LayoutVariant != 0)
                                 {
                                     this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
@@ -363,7 +363,7 @@ namespace SolvoTix
                                     text = prefix;
                                     num4 = Convert.ToDouble(dt.Rows[this.ColumnOffset]["FontSize"]) / 10.0 * num3;
                                     num8 = (double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3;
-                                    this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
+                                    this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
                                     if (this.LayoutVariant != 0)
                                     {
                                         this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
@@ -453,7 +453,7 @@ namespace SolvoTix
                                 text = prefix + this.Labels[this.ColumnIndex];
                                 num4 = Convert.ToDouble(dt.Rows[this.ColumnOffset]["FontSize"]) / 10.0 * num3;
                                 num8 = (double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3;
-                                this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
+                                this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
                                 if (this.LayoutVariant != 0)
                                 {
                                     this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
@@ -525,7 +525,7 @@ namespace SolvoTix
                             text = prefix;
                             num4 = Convert.ToDouble(dt.Rows[this.ColumnOffset]["FontSize"]) / 10.0 * num3;
                             num8 = (double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3;
-                            this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
+                            this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
                             if (this.LayoutVariant != 0)
                             {
                                 this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
@@ -553,7 +553,7 @@ namespace SolvoTix
                         text = prefix;
                         num4 = Convert.ToDouble(dt.Rows[this.ColumnOffset]["FontSize"]) / 10.0 * num3;
                         num8 = (double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3;
-                        this.FontSizeValue = (int)Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
+                        this.FontSizeValue = Convert.ToInt32((double)(Convert.ToInt32(dt.Rows[this.ColumnOffset]["FontSize"]) + this.Padding) * num3);
                         if (this.LayoutVariant != 0)
                         {
                             this.FontSizeValue = (int)((double)this.FontSizeValue - 4.0 * num3);
