@@ -228,7 +228,7 @@ namespace SolvoTix
             }
             else
             {
-                num3 = (int)((double)theme.ThemeFontSize08 - 3);
+                num3 = (int)(theme.ThemeFontSize08 - 3);
             }
             Run run4;
             string str = "";
@@ -244,7 +244,7 @@ namespace SolvoTix
                 run4 = new System.Windows.Documents.Run();
                 run4.FontFamily = theme.ThemeFontFamily08;
                 run4.Text = str;
-                run4.FontSize = (double)theme.ThemeFontSize08;
+                run4.FontSize = theme.ThemeFontSize08;
                 run4.Foreground = new SolidColorBrush(AppSettings.DisplayTheme.ThemeColor03);
                 textB.Inlines.Add(run4);
 
@@ -262,7 +262,7 @@ namespace SolvoTix
                 run4 = new System.Windows.Documents.Run();
                 run4.FontFamily = theme.ThemeFontFamily08;
                 run4.Text = str;
-                run4.FontSize = (double)theme.ThemeFontSize08;
+                run4.FontSize = theme.ThemeFontSize08;
                 run4.Foreground = new SolidColorBrush(AppSettings.DisplayTheme.ThemeColor03);
                 textB.Inlines.Add(run4);
 
@@ -278,7 +278,7 @@ namespace SolvoTix
                 run4 = new System.Windows.Documents.Run();
                 run4.FontFamily = theme.ThemeFontFamily08;
                 run4.Text = str;
-                run4.FontSize = (double)theme.ThemeFontSize08;
+                run4.FontSize = theme.ThemeFontSize08;
                 run4.Foreground = new SolidColorBrush(AppSettings.DisplayTheme.ThemeColor03);
                 textB.Inlines.Add(run4);
 
@@ -294,7 +294,7 @@ namespace SolvoTix
                 run4 = new System.Windows.Documents.Run();
                 run4.FontFamily = theme.ThemeFontFamily08;
                 run4.Text = str;
-                run4.FontSize = (double)theme.ThemeFontSize08;
+                run4.FontSize = theme.ThemeFontSize08;
                 run4.Foreground = new SolidColorBrush(AppSettings.DisplayTheme.ThemeColor03);
                 textB.Inlines.Add(run4);
             }
@@ -319,7 +319,7 @@ namespace SolvoTix
                 run4 = new System.Windows.Documents.Run();
                 run4.FontFamily = theme.ThemeFontFamily08;
                 run4.Text = str;
-                run4.FontSize = (double)theme.ThemeFontSize08;
+                run4.FontSize = theme.ThemeFontSize08;
                 run4.Foreground = new SolidColorBrush(AppSettings.DisplayTheme.ThemeColor03);
                 textB.Inlines.Add(run4);
             }
@@ -465,7 +465,7 @@ namespace SolvoTix
             }
             else
             {
-                num3 = (int)((double)theme.ThemeFontSize05 - 3);
+                num3 = (int)(theme.ThemeFontSize05 - 3);
             }
             
             // Lord numbers sit at the odd indices 21..43, beside their dates at 20..44. For
