@@ -233,7 +233,7 @@ namespace SolvoTix
           // scaling.
           sizeFactor = Convert.ToDouble(table.Rows[0]["FontSize"]) / 10 * fontScale;
           runFontSize = Convert.ToInt32(table.Rows[0]["FontSize"]) + this.Padding;
-          runFontSize = (double) ((int) runFontSize * fontScale);
+          runFontSize = (int) runFontSize * fontScale;
           FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[0]["FontSize"]) + this.Padding) * fontScale);
 
           if (this.LayoutVariant != 0)
@@ -289,7 +289,7 @@ namespace SolvoTix
                 // just after the sign's row 0. The table must hold at least MatchCount rows.
                 sizeFactor = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10 * fontScale;
                 runFontSize = Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding;
-                runFontSize = (double) ((int) runFontSize * fontScale);
+                runFontSize = (int) runFontSize * fontScale;
                 FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding) * fontScale);
 
                 if (this.LayoutVariant != 0)
@@ -370,7 +370,7 @@ namespace SolvoTix
                   text = prefix;
                   sizeFactor = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10 * fontScale;
                   runFontSize = Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding;
-                  runFontSize = (double) ((int) runFontSize * fontScale);
+                  runFontSize = (int) runFontSize * fontScale;
                   FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding) * fontScale);
 
                   if (this.LayoutVariant != 0)
@@ -443,7 +443,7 @@ namespace SolvoTix
                 text = prefix + Labels[ColumnIndex];
                 sizeFactor = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10 * fontScale;
                 runFontSize = Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding;
-                runFontSize = (double) ((int) runFontSize * fontScale);
+                runFontSize = (int) runFontSize * fontScale;
                 FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding) * fontScale);
 
                 if (this.LayoutVariant != 0)
@@ -507,7 +507,7 @@ namespace SolvoTix
               text = prefix;
               sizeFactor = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10 * fontScale;
               runFontSize = Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding;
-              runFontSize = (double) ((int) runFontSize * fontScale);
+              runFontSize = (int) runFontSize * fontScale;
               FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding) * fontScale);
 
               if (this.LayoutVariant != 0)
@@ -537,7 +537,7 @@ namespace SolvoTix
             text = prefix;
             sizeFactor = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10 * fontScale;
             runFontSize = Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding;
-            runFontSize = (double) ((int) runFontSize * fontScale);
+            runFontSize = (int) runFontSize * fontScale;
             FontSizeValue = Convert.ToInt32((double) (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + this.Padding) * fontScale);
 
             if (this.LayoutVariant != 0)
