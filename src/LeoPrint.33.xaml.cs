@@ -120,9 +120,9 @@ namespace SolvoTix
 				Subname = (Datas[0].Split('-')); // TemplateName
 				// A change of dasha year or dasha type also marks the layout as not ready, so
 				// cached periods are rebuilt for the new year or type.
-				if (dashaYear != (Convert.ToInt32(Convert.ToInt32(Datas[4]))) || dashaType != (Convert.ToByte(Datas[3]))) {
+				if (dashaYear != (Convert.ToInt32(Datas[4])) || dashaType != (Convert.ToByte(Datas[3]))) {
 					dashaType = (Convert.ToByte(Datas[3]));
-					dashaYear = (Convert.ToInt32(Convert.ToInt32(Datas[4])));
+					dashaYear = (Convert.ToInt32(Datas[4]));
 					layoutReady = false;
 				}
 				// Order matters because StartsWith is used. "Antar" must come before
@@ -133,25 +133,25 @@ namespace SolvoTix
 					// dasha type, Datas[4] year and Datas[5] an extra selector. Each routine is
 					// given x, 0, y, 0, w, h.
 #if TEMPLATES_NOT_IN_SOURCE
-					PrintAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					PrintAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 #endif
 				}
 				else if (Subname[1].StartsWith("CurrentAntar")) {
 #if TEMPLATES_NOT_IN_SOURCE
-					PrintCurrentAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					PrintCurrentAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 #endif
 				}
 				else if (Subname[1].StartsWith("Pratyantar")) {
-					ComputeDashaPeriods((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					ComputeDashaPeriods((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 				}
 				else if (Subname[1].StartsWith("CurrentPratyantar")) {
-					ComputeDashaPeriodsLoopAlt((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					ComputeDashaPeriodsLoopAlt((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 				}
 				else if (Subname[1].StartsWith("Sookshma")) {
-					ComputeDashaPeriodsAlt((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					ComputeDashaPeriodsAlt((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 				}
 				else if (Subname[1].StartsWith("CurrentSookshma")) {
-					ComputeDashaPeriodsLoop((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
+					ComputeDashaPeriodsLoop((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // Dasha Template
 				}
 				else if (Subname[1].EndsWith("Header")) {
 #if TEMPLATES_NOT_IN_SOURCE
@@ -175,22 +175,22 @@ namespace SolvoTix
 				else if (Subname[1].EndsWith("Balance")) {
 #if TEMPLATES_NOT_IN_SOURCE
 					if (Subname[1].StartsWith("KP")) {
-						PrintKpDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h); // Dasha Template
+						PrintKpDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h); // Dasha Template
 					}
 					else if (Subname[1].StartsWith("KaalChakra")) {
-						PrintKaalChakraDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h); // DashaTemplate
+						PrintKaalChakraDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h); // DashaTemplate
 					}
 					else if (Subname[1].StartsWith("Short")) {
-						PrintShortDashaBalance((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // DashaTemplate
+						PrintShortDashaBalance((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // DashaTemplate
 					}
 					else {
-						PrintDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h); // DashaTemplate
+						PrintDashaBalance((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h); // DashaTemplate
 					}
 #endif
 				}
 				else if (Subname[1].EndsWith("BalWithout")) {
 #if TEMPLATES_NOT_IN_SOURCE
-					PrintDashaBalanceWithout((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h);  // DashaTemplate
+					PrintDashaBalanceWithout((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h);  // DashaTemplate
 #endif
 				}
 				else if (Subname[1].EndsWith("Comment")) {
@@ -219,11 +219,11 @@ namespace SolvoTix
 					}
 				}
 				else if (Subname[1].EndsWith("LalKitab")) {
-					PrintDashaSection((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
+					PrintDashaSection((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
 				}
 				else {
 #if TEMPLATES_NOT_IN_SOURCE
-					PrintMahaDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
+					PrintMahaDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h);  // DashaTemplate
 #endif
 				}
 			}
@@ -280,7 +280,7 @@ namespace SolvoTix
 						LeoCalc.GlobalFunction.ActiveSet = ChartSettings;
 					}
 					// Datas[5] picks the chart slot, so plain chart templates need six fields.
-					chartSlot = Convert.ToInt32(Convert.ToInt32(Datas[5]));
+					chartSlot = Convert.ToInt32(Datas[5]);
 					PrintChart((Convert.ToByte(Datas[2])), chartStyle, 0, x, 0, y, 0, w, h); // Lagna/Moon
 #endif
 				}
@@ -1920,12 +1920,12 @@ namespace SolvoTix
 				case "AstroFinance":
 				case "AstroEmotion":
 					// The topic graphs also read Datas[4], so these templates need five fields.
-					PrintAstroGraphTopic((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h);
+					PrintAstroGraphTopic((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h);
 					break;
 				case "AstroHealthHeader":
 				case "AstroFinanceHeader":
 				case "AstroEmotionHeader":
-					PrintAstroGraphTopicHeader((Convert.ToInt32(Convert.ToInt32(Datas[4]))), x, 0, y, 0, w, h);
+					PrintAstroGraphTopicHeader((Convert.ToInt32(Datas[4])), x, 0, y, 0, w, h);
 					break;
 				case "M-AstroGraph":
 					PrintMobileAstroGraph((Convert.ToByte(Datas[2])), (Convert.ToByte(Datas[3])), x, 0, y, 0, w, h);
@@ -2376,7 +2376,7 @@ namespace SolvoTix
 					PrintFamilyChartPlanetDegree6(x, 0, y, 0, w, h);
 					break;
 				case "FamilyDasha-Vimshottari":
-					PrintFamilyDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // DashaTemplate
+					PrintFamilyDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // DashaTemplate
 					break;
 				case "FamilyLagnaChart":
 				case "FamilyMoonChart":
@@ -2428,17 +2428,17 @@ namespace SolvoTix
 #if TEMPLATES_NOT_IN_SOURCE
 				case "Vimshottari-2DashaTemplate":
 				case "Yogini-2DashaTemplate":
-					PrintTwoDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Dasha templates
+					PrintTwoDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Dasha templates
 					break;
 				case "Vimshottari-Antar2DashaTemplate":
 				case "Yogini-Antar2DashaTemplate":
 				case "Char-Antar2DashaTemplate":
-					PrintTwoAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Antar Dasha templates
+					PrintTwoAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Antar Dasha templates
 					break;
 				case "H7Vimshottari-Antar2DashaTemplate":
 				case "H7Yogini-Antar2DashaTemplate":
 				case "H7Char-Antar2DashaTemplate":
-					PrintH7TwoAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Convert.ToInt32(Datas[4]))), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Antar Dasha templates
+					PrintH7TwoAntarDasha((Convert.ToSByte(Datas[2])), (Convert.ToByte(Datas[3])), (Convert.ToInt32(Datas[4])), (Convert.ToByte(Datas[5])), x, 0, y, 0, w, h); // 2 Antar Dasha templates
 					break;
 				case "H9BirthDetails2":
 					PrintH9BirthDetails2(x, 0, y, 0, w, h);
