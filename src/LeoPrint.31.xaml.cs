@@ -606,9 +606,8 @@ namespace SolvoTix
                 table.Rows.Add(row);
             }
             //Write it to string builder
-            StringBuilder sb = builder;
             // Months are 1-based but the name array is 0-based, so month 1 reads MonthNames2[0].
-            sb.Append(MonthNames2[monthDate.Month - 1] + " " + Separator2 + " " + monthDate.Year + "\r\n\r\n");
+            builder.Append(MonthNames2[monthDate.Month - 1] + " " + Separator2 + " " + monthDate.Year + "\r\n\r\n");
             // These two headings are printed once across the top, followed by three tabs each, to
             // sit over the start group and the end group of columns.
             columnHeaders = new string[] { AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEclipseRpt"), ref Resources)[3], AppSettings.ExpandResourceTemplate(Resources.GetString("PrnPanchEclipseRpt"), ref Resources)[4] };
