@@ -335,8 +335,7 @@ namespace SolvoTix
                 text = text.Replace("<FemaleFather>", "---------------------");
             }
 
-            String printText = text;
-            lines = printText.Split(new String[] { "\r\n" }, StringSplitOptions.None);
+            lines = text.Split(new String[] { "\r\n" }, StringSplitOptions.None);
             for (Int32 printIndex = 0; printIndex < lines.Length; printIndex++)
             {
                 line = lines[printIndex];
