@@ -115,14 +115,11 @@ namespace SolvoTix
             String c = dt.Rows[0]["N"].ToString();
 
             MarginLeft = Convert.ToSingle(Convert.ToInt32(c.Split(',')[0]));
-            String d = dt.Rows[0]["N"].ToString();
-            MarginTop = Convert.ToSingle(Convert.ToInt32(d.Split(',')[1]));
+            MarginTop = Convert.ToSingle(Convert.ToInt32(c.Split(',')[1]));
 
-            String e = dt.Rows[0]["N"].ToString();
-            MarginRight = Convert.ToSingle(Convert.ToInt32(e.Split(',')[2]));
+            MarginRight = Convert.ToSingle(Convert.ToInt32(c.Split(',')[2]));
 
-            String g = dt.Rows[0]["N"].ToString();
-            MarginBottom = Convert.ToSingle(Convert.ToInt32(g.Split(',')[3]));
+            MarginBottom = Convert.ToSingle(Convert.ToInt32(c.Split(',')[3]));
 
             // For example, a MarginRight of 238 on the 250-unit base gives 238 / 250 = 0.952.
             RatioX = MarginRight / BaseWidth;
