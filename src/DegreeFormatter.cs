@@ -28,9 +28,9 @@ namespace SolvoTix
         /// Modulo(-30, 360) = -30 - (-1 × 360) = 330, and Modulo(725, 360) = 725 - 720 = 5. A range
         /// of zero gives NaN rather than an exception.
         /// </summary>
-        public static double Modulo(double Angle, double range)
+        public static double Modulo(double value, double range)
         {
-            return (Angle - System.Math.Floor(Angle / range) * range);
+            return (value - System.Math.Floor(value / range) * range);
         }
 
         /// <summary>
@@ -39,14 +39,14 @@ namespace SolvoTix
         /// below a whole second, for example through floating-point error, gives one second short
         /// instead of rounding up.
         /// </summary>
-        public void ToDegMinSec(double dddeg, out int degrees, out int minutes, out int seconds)
+        public void ToDegMinSec(double value, out int degrees, out int minutes, out int seconds)
         {
-            if (dddeg < 0)
-                dddeg = Math.Abs(dddeg);
+            if (value < 0)
+                value = Math.Abs(value);
             // Example: 10.75 gives 10 degrees, then 0.75 × 60 = 45 minutes, then 0 × 60 = 0
             // seconds.
-            double intpart = Math.Floor(dddeg);
-            double decimalpart = dddeg - intpart;
+            double intpart = Math.Floor(value);
+            double decimalpart = value - intpart;
             decimalpart = (decimalpart + 0) * 60;
             double intpart1 = Math.Floor(decimalpart);
             double decimalpart1 = decimalpart - intpart1;
@@ -60,25 +60,25 @@ namespace SolvoTix
         /// <summary>
         /// "DD:MM:SS". D2 pads to at least two digits but never cuts, so 123.5 gives "123:30:00".
         /// </summary>
-        public void FormatDegree(double dddeg, out string strdeg)
+        public void FormatDegree(double value, out string text)
         {
             int degrees, minutes, seconds;
-            ToDegMinSec(dddeg, out degrees, out minutes, out seconds);
-            strdeg = string.Format("{0:D2}:{1:D2}:{2:D2}", degrees, minutes, seconds);
+            ToDegMinSec(value, out degrees, out minutes, out seconds);
+            text = string.Format("{0:D2}:{1:D2}:{2:D2}", degrees, minutes, seconds);
         }
 
         /// <summary>"DD:MM": the seconds are left out, so 10.75 gives "10:45".</summary>
-        public void FormatDegreeMinutes(double dddeg, out string strdeg)
+        public void FormatDegreeMinutes(double value, out string text)
         {
             int degrees, minutes, seconds;
-            ToDegMinSec(dddeg, out degrees, out minutes, out seconds);
-            strdeg = string.Format("{0:D2}:{1:D2}", degrees, minutes);
+            ToDegMinSec(value, out degrees, out minutes, out seconds);
+            text = string.Format("{0:D2}:{1:D2}", degrees, minutes);
         }
 
         /// <summary>A longitude printed after its sign name: only the degree within the sign.</summary>
-        public void FormatDegreeInSign(double dddeg, out string strdeg)
+        public void FormatDegreeInSign(double value, out string text)
         {
-            FormatDegree(Modulo(dddeg, 30), out strdeg);
+            FormatDegree(Modulo(value, 30), out text);
         }
     }
 }
