@@ -107,13 +107,13 @@ namespace SolvoTix
         /// Writes only the centred "Num_Remedies" title (header index 0) in theme font 09. The
         /// remedy bodies come from BuildNumerologyRemedies.
         /// </summary>
-        private void AddNumRemediesSection(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddNumRemediesSection(double left, double right, double top, double bottom, double width, double height)
         {
             string CenterString = LeoCalc.GlobalFunction.GetTable_Header("Num_Remedies", LayoutMode, (Byte)0);
             PrintTheme FF;
             FF = AppSettings.LoadWebThemeStyle();
 
-            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace SolvoTix
         /// is a subheading followed by its wrapped text lines. Lines that do not fit are pushed on
         /// through NewPage.
         /// </summary>
-        private void BuildNumerologyRemedies(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void BuildNumerologyRemedies(double left, double right, double top, double bottom, double width, double height)
         {
             int Str_Start_End_Idx = 0;
             // These start at 1 only so they can be passed by ref. FillNumerology overwrites the
@@ -138,7 +138,7 @@ namespace SolvoTix
 
             // Page setup must happen before ResetOutput and before ContentPanel.Width is read
             // below.
-            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(left, right, top, bottom, width, height);
             ResetOutput();
 
             string[] PredictionTextStrs = null;
@@ -173,7 +173,7 @@ namespace SolvoTix
                 else if (LeoCalc.GlobalFunction.PredictionFontFamily == 2) currentFont = FF.ThemeFontFamily16;
 
                 TextStr = LeoCalc.GlobalFunction.GetTable_Header("Num_Remedies", LayoutMode, NumRem);
-                AddHeading(TextStr, pefWidth * ScaleFactor, FF.ThemeFontFamily04, leftPos, topPos, pefWidth, pefHeight);
+                AddHeading(TextStr, width * ScaleFactor, FF.ThemeFontFamily04, left, top, width, height);
                 PredictionTextStrs = LeoCalc.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" },
                     StringSplitOptions.None);
                 for (int i = 0; i < PredictionTextStrs.Length; i++)
@@ -189,7 +189,7 @@ namespace SolvoTix
                         do
                         {
                             if (NoRemStr.Length > 0)
-                                FitTextLines(pefWidth * ScaleFactor, blockHeight,
+                                FitTextLines(width * ScaleFactor, blockHeight,
                                     NoRemStr + "\r\n", LineSpacing, out TextStr, ref overflowState, PredictionTextStrs.Length);
                             else
                                 TextStr = "";
@@ -204,7 +204,7 @@ namespace SolvoTix
                             // once more before the next line.
                             if (NoRemStr.Length <= 0 && !(overflowState == 100 && i < PredictionTextStrs.Length - 1)) break;
 
-                            NewPage(leftPos, 0, topPos, 0, pefWidth, pefHeight);
+                            NewPage(left, 0, top, 0, width, height);
                         } while (NoRemStr.Length > 0);
                     }
                 }
@@ -233,29 +233,25 @@ namespace SolvoTix
         /// <summary>
         /// The heading text is element 0 of the expanded "PrnNumerologyHeader" resource.
         /// </summary>
-        private void AddNumerologyHeader(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddNumerologyHeader(double left, double right, double top, double bottom, double width, double height)
         {
             DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("PrnNumerologyHeader"), ref Resources)[0],
-                                 leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+                                 left, right, top, bottom, width, height);
         }
 
         /// <summary>
         /// Places the number bar graph inside a Viewbox set to Stretch.Fill, so it scales to fill
         /// the scaled page area at the given margins.
         /// </summary>
-        private void AddBarGraph(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddBarGraph(double left, double right, double top, double bottom, double width, double height)
         {
-            double LeftMargin = leftPos;
-            double RightMargin = rightPos;
-            double BottomMargin = bottomPos;
-
             // BaseOffset is reset before ComputeScaledLayout so the ToPageX/ToPageY positions
             // start from a zero offset.
             BaseOffset = 0;
-            ComputeScaledLayout(pefWidth, pefHeight);
+            ComputeScaledLayout(width, height);
 
-            double defaultLeft = ToPageX(LeftMargin);
-            double defaultTop = ToPageY(topPos);
+            double defaultLeft = ToPageX(left);
+            double defaultTop = ToPageY(top);
             double Scale = ScaleFactor;
             // Font sizes scale with the page, but never by more than MaxScale. For example, a
             // ScaleFactor of 1.5 with a MaxScale of 1.2 sizes fonts at 1.2.
@@ -268,16 +264,16 @@ namespace SolvoTix
             Grid GridWithMargin = new Grid();
             GridWithMargin.RowDefinitions.Add(new RowDefinition());
             GridWithMargin.ColumnDefinitions.Add(new ColumnDefinition());
-            GridWithMargin.Width = pefWidth * widthScale;
-            GridWithMargin.Height = pefHeight * heightScale;
+            GridWithMargin.Width = width * widthScale;
+            GridWithMargin.Height = height * heightScale;
 
             StackPanel LeoBarGraphSP = new StackPanel();
             Grid GFS1 = new Grid();
             GFS1.RowDefinitions.Add(new RowDefinition());
             GFS1.ColumnDefinitions.Add(new ColumnDefinition());
-            GFS1.Margin = new Thickness(defaultLeft, defaultTop, RightMargin, BottomMargin);
-            GFS1.Width = pefWidth * widthScale;
-            GFS1.Height = pefHeight * heightScale;
+            GFS1.Margin = new Thickness(defaultLeft, defaultTop, right, bottom);
+            GFS1.Width = width * widthScale;
+            GFS1.Height = height * heightScale;
             GFS1.HorizontalAlignment = HorizontalAlignment.Left;
             // These row and column calls target GridWithMargin itself, not a child of it.
             Grid.SetRow(GridWithMargin, 0);
@@ -298,8 +294,8 @@ namespace SolvoTix
             LeoStaticGraph.SetBarHeight(2);
             // The graph is given one body-font size extra in each direction beyond the scaled page
             // area.
-            LeoStaticGraph.GraphPrintInitialize(pefWidth * widthScale + bodyFontSize,
-                pefHeight * heightScale + bodyFontSize, TitleFontSize, ScaleFactor, MaxScale);
+            LeoStaticGraph.GraphPrintInitialize(width * widthScale + bodyFontSize,
+                height * heightScale + bodyFontSize, TitleFontSize, ScaleFactor, MaxScale);
             LeoBarGraphSP.Children.Add(LeoStaticGraph);
             Leo2BarVb.Child = LeoBarGraphSP;
             GridWithMargin.Children.Add(Leo2BarVb);
@@ -313,10 +309,10 @@ namespace SolvoTix
         /// Lays out the graph explanation text. A first pass measures by trial; the second pass
         /// builds the TextBlock that is actually placed.
         /// </summary>
-        private void AddNumGraphText(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddNumGraphText(double left, double right, double top, double bottom, double width, double height)
         {
             string[] GraphStr = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnNumGraphStr"), ref Resources);
-            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(left, right, top, bottom, width, height);
             currentFont = Fonts.ThemeFontFamily02;
             ResetOutput();
 
@@ -351,7 +347,7 @@ namespace SolvoTix
                     {
 
                         if (Strpart.Length == 0) { blankLineCount++; }
-                        if (Strpart.Length > 0) { ActualLatVal = FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                        if (Strpart.Length > 0) { ActualLatVal = FitTextLines(width * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                         else { TextPart = ""; }
 
                         Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -405,7 +401,7 @@ namespace SolvoTix
                 {
 
                     if (Strpart.Length == 0) { blankLineCount++; }
-                    if (Strpart.Length > 0) { FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                    if (Strpart.Length > 0) { FitTextLines(width * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                     else { TextPart = ""; }
 
                     Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -430,14 +426,14 @@ namespace SolvoTix
         /// how much text fits into the height left (CurPos) and starts a new page whenever text
         /// remains.
         /// </summary>
-        private void AddLkSaiSection(double pefWidth, double pefHeight)
+        private void AddLkSaiSection(double width, double height)
         {
             double XPos = 0;
             double YPos = 0;
             double BottomPos = 0;
 
             BaseOffset = 0;
-            ComputeScaledLayout(pefWidth, pefHeight);
+            ComputeScaledLayout(width, height);
 
             string TextPart;
             double defaultLeft = ToPageX(XPos);
@@ -447,11 +443,11 @@ namespace SolvoTix
             SectionPanel.Margin = new Thickness(defaultLeft, defaultTop, YPos, BottomPos);
             // CurPos is the vertical space still free on the page, in scaled units. It counts down
             // as content is added.
-            double CurPos = pefHeight * MaxScale;
+            double CurPos = height * MaxScale;
             double Scale = ScaleFactor;
             if (ScaleFactor > MaxScale) Scale = MaxScale;
-            SectionPanel.Width = pefWidth * ScaleFactor;
-            SectionPanel.Height = pefHeight * MaxScale;
+            SectionPanel.Width = width * ScaleFactor;
+            SectionPanel.Height = height * MaxScale;
 
             bodyFontSize = (int)((baseBodySize + Padding) * Scale);
             headerFontSize = (int)(ValueSize * Scale);
@@ -518,7 +514,7 @@ namespace SolvoTix
                 {
                     fixedPage.Children.Add(SectionPanel);
 
-                    WritePDFDateFooterAndPageNumber(pefWidth * ScaleFactor, pefHeight, pageCount);
+                    WritePDFDateFooterAndPageNumber(width * ScaleFactor, height, pageCount);
 
                     // With LimitPages on, reaching PageLimit ends the method here. The text
                     // already placed is kept, and the rest is dropped.
@@ -540,7 +536,7 @@ namespace SolvoTix
                     }
 
                     RetryCount = 0;
-                    CurPos = pefHeight * MaxScale;
+                    CurPos = height * MaxScale;
                     // The new page is rebuilt in the same order as the first one: layout, scale,
                     // fonts, then the clamps. This keeps every page the same size.
                     StartPage();
@@ -549,11 +545,11 @@ namespace SolvoTix
                     SectionPanel = new StackPanel();
                     SectionPanel.Margin = new Thickness(defaultLeft, defaultTop, YPos, BottomPos);
                     BaseOffset = 0;
-                    ComputeScaledLayout(pefWidth, pefHeight);
+                    ComputeScaledLayout(width, height);
                     Scale = ScaleFactor;
                     if (ScaleFactor > MaxScale) Scale = MaxScale;
-                    SectionPanel.Width = pefWidth * ScaleFactor;
-                    SectionPanel.Height = pefHeight * MaxScale;
+                    SectionPanel.Width = width * ScaleFactor;
+                    SectionPanel.Height = height * MaxScale;
 
                     bodyFontSize = (int)((baseBodySize + Padding) * Scale);
                     headerFontSize = (int)(ValueSize * Scale);
@@ -574,7 +570,7 @@ namespace SolvoTix
                     if (Scale < 1) { bodyFontSize = (int)(baseBodySize * Scale + 2); }
                 }
 
-                ActualLatVal = MeasureWrappedText(pefWidth * ScaleFactor, CurPos,
+                ActualLatVal = MeasureWrappedText(width * ScaleFactor, CurPos,
                                         LeoCalc.GlobalFunction.gPredictionText, WedaTurnScaleFactor, out TextPart);
 
                 // A fit is accepted if it leaves at least 20 scaled units free and does not exceed
@@ -621,7 +617,7 @@ namespace SolvoTix
                 // loop does.
                 fixedPage.Children.Add(SectionPanel);
 
-                WritePDFDateFooterAndPageNumber(pefWidth * ScaleFactor, pefHeight, pageCount);
+                WritePDFDateFooterAndPageNumber(width * ScaleFactor, height, pageCount);
 
                 if (LimitPages)
                 {
@@ -639,18 +635,18 @@ namespace SolvoTix
                 }
 
                 RetryCount = 0;
-                CurPos = pefHeight * MaxScale;
+                CurPos = height * MaxScale;
                 StartPage();
                 WriteStaticGraphCountInfo(canvasWidth, footerOffset);
 
                 SectionPanel = new StackPanel();
                 SectionPanel.Margin = new Thickness(defaultLeft, defaultTop, YPos, BottomPos);
                 BaseOffset = 0;
-                ComputeScaledLayout(pefWidth, pefHeight);
+                ComputeScaledLayout(width, height);
                 Scale = ScaleFactor;
                 if (ScaleFactor > MaxScale) Scale = MaxScale;
-                SectionPanel.Width = pefWidth * ScaleFactor;
-                SectionPanel.Height = pefHeight * MaxScale;
+                SectionPanel.Width = width * ScaleFactor;
+                SectionPanel.Height = height * MaxScale;
 
                 bodyFontSize = (int)((baseBodySize + Padding) * Scale);
                 headerFontSize = (int)(ValueSize * Scale);
@@ -670,7 +666,7 @@ namespace SolvoTix
 
                 while (true)
                 {
-                    ActualLatVal = MeasureWrappedText(pefWidth * ScaleFactor, CurPos,
+                    ActualLatVal = MeasureWrappedText(width * ScaleFactor, CurPos,
                                                 LeoCalc.GlobalFunction.gPredictionText, WedaTurnScaleFactor, out TextPart);
 
                     if (!(CurPos - ActualLatVal < (20 * WedaTurnScaleFactor)) && !(ActualLatVal > CurPos) || RetryCount != 0)
@@ -706,20 +702,20 @@ namespace SolvoTix
         /// <summary>
         /// Writes the centred "LkVarshPredictSpecial" title, using header index 2.
         /// </summary>
-        private void AddLalKitabSpecial(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddLalKitabSpecial(double left, double right, double top, double bottom, double width, double height)
         {
             string CenterString = LeoCalc.GlobalFunction.GetTable_Header("LkVarshPredictSpecial", LayoutMode, (Byte)2);
             PrintTheme FF;
             FF = AppSettings.LoadWebThemeStyle();
 
-            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            DrawCenteredHeading(FF.ThemeFontFamily09, CenterString, left, right, top, bottom, width, height);
         }
         
         /// <summary>
         /// Loads special reading number 14 and flows it line by line onto the prediction page, in
         /// the same way as the remedy sections.
         /// </summary>
-        private void AddLkVarshReading(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddLkVarshReading(double left, double right, double top, double bottom, double width, double height)
         {
             LeoCalc.LalKitab LKMod = new LeoCalc.LalKitab();
             LKMod.CallGetLkVarshReadingSpl(1, LayoutMode, 14, BaseYear);
@@ -730,7 +726,7 @@ namespace SolvoTix
             else if (LeoCalc.GlobalFunction.PredictionFontFamily == 2)
                 currentFont = FF.ThemeFontFamily16;
 
-            InitializePage(leftPos, rightPos, topPos, bottomPos, pefWidth, pefHeight);
+            InitializePage(left, right, top, bottom, width, height);
 
             Int32 Str_Start_End_Idx = 0;
             ResetOutput();
@@ -762,7 +758,7 @@ namespace SolvoTix
 
                         do
                         {
-                            if (Strpart.Length > 0) { FitTextLines(pefWidth * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
+                            if (Strpart.Length > 0) { FitTextLines(width * ScaleFactor, blockHeight, Strpart + "\r\n", LineSpacing, out TextPart, ref overflowState, PredictionTextStrs.Length); }
                             else { TextPart = ""; }
 
                             Str_Start_End_Idx = TextLayout.AppendFittedText(
@@ -774,7 +770,7 @@ namespace SolvoTix
                             // (state 100) is pending and lines remain.
                             if (Strpart.Length <= 0 && !(overflowState == 100 && j < PredictionTextStrs.Length - 1)) break;
 
-                            NewPage(leftPos, 0, topPos, 0, pefWidth, pefHeight);
+                            NewPage(left, 0, top, 0, width, height);
                         } while (Strpart.Length > 0);
                     }
                 }
@@ -791,17 +787,13 @@ namespace SolvoTix
         /// Builds a two-column table with two label rows. Each row shows eight comma-separated
         /// numbers from FillNumerology.
         /// </summary>
-        private void AddNumerologyTable(double leftPos, double rightPos, double topPos, double bottomPos, double pefWidth, double pefHeight)
+        private void AddNumerologyTable(double left, double right, double top, double bottom, double width, double height)
         {
-            double LeftMargin = leftPos;
-            double RightMargin = rightPos;
-            double BottomMargin = bottomPos;
-
             BaseOffset = 0;
-            ComputeScaledLayout(pefWidth, pefHeight);
+            ComputeScaledLayout(width, height);
 
-            double defaultLeft = ToPageX(LeftMargin);
-            double defaultTop = ToPageY(topPos);
+            double defaultLeft = ToPageX(left);
+            double defaultTop = ToPageY(top);
             double Scale = ScaleFactor;
             if (ScaleFactor > MaxScale) Scale = MaxScale;
 
@@ -810,8 +802,8 @@ namespace SolvoTix
             ValueFontSize = (int)((valueBaseSize + Padding) * Scale);
 
             Grid Gridball = new Grid();
-            Gridball.Width = pefWidth * widthScale;
-            Gridball.Height = pefHeight * heightScale;
+            Gridball.Width = width * widthScale;
+            Gridball.Height = height * heightScale;
             ColumnDefinition MyColumnDef = new ColumnDefinition();
             // Column widths are 90 and 310 units, scaled by ScaleFactor.
             MyColumnDef.Width = new GridLength(90.0 * ScaleFactor);
@@ -827,9 +819,9 @@ namespace SolvoTix
             TablebannerGrid.RowDefinitions.Add(new RowDefinition());
             TablebannerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox Gridball1ViewBox = new Viewbox();
-            TablebannerGrid.Margin = new Thickness(defaultLeft, defaultTop, RightMargin, BottomMargin);
-            TablebannerGrid.Width = pefWidth * widthScale;
-            TablebannerGrid.Height = pefHeight * heightScale;
+            TablebannerGrid.Margin = new Thickness(defaultLeft, defaultTop, right, bottom);
+            TablebannerGrid.Width = width * widthScale;
+            TablebannerGrid.Height = height * heightScale;
             TablebannerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(Gridball1ViewBox, 0);
             Grid.SetColumn(Gridball1ViewBox, 0);
