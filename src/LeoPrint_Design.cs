@@ -17,16 +17,12 @@ namespace SolvoTix
     /// rows, then one data row per pair of table entries. The grid sits in a Viewbox inside a Grid
     /// that is added to fixedPage.
     /// </summary>
-    void BuildPanchangGrid(double LeftPd, double rtPd, double TopPd, double btPd, double rwidth, double rheight)
+    void BuildPanchangGrid(double left, double right, double top, double bottom, double width, double height)
     {
-            double PrinterLeftM = LeftPd;
-            double PrinterTopM = TopPd;
-            double PrinterRightM = rtPd;
-            double PrinterBottomM = btPd;
-            ComputeScaledLayout(rwidth, rheight);
+            ComputeScaledLayout(width, height);
             BaseOffset = 0;
-            double LeftMargin = ToPageX(PrinterLeftM);
-            double TopMargin = ToPageY(PrinterTopM);
+            double LeftMargin = ToPageX(left);
+            double TopMargin = ToPageY(top);
             double prSize = ScaleFactor;
             // Font sizes use the scale capped at MaxScale, while column widths use the uncapped
             // ScaleFactor. A large page therefore widens the columns without enlarging the text.
@@ -66,8 +62,8 @@ namespace SolvoTix
             DegreeFormatter.LoadMonthDays(xx.Year);
             DegreeFormatter formatter = new DegreeFormatter();
             Grid ddde = new Grid();
-            ddde.Width = rwidth * widthScale;
-            ddde.Height = rheight * heightScale;
+            ddde.Width = width * widthScale;
+            ddde.Height = height * heightScale;
             ColumnDefinition wd = new ColumnDefinition();
             // The eleven widths total 41+30+41+30+7*71 = 639 units times ScaleFactor. The Viewbox
             // with Stretch.Fill then stretches the grid to fit ac.
@@ -113,9 +109,9 @@ namespace SolvoTix
             Viewbox vb = new Viewbox();
             // Left and top margins go through ToPageX and ToPageY, but right and bottom are passed
             // unconverted.
-            ac.Margin = new Thickness(LeftMargin, TopMargin, PrinterRightM,PrinterBottomM );
-            ac.Width = rwidth * widthScale;
-            ac.Height = rheight * heightScale;
+            ac.Margin = new Thickness(LeftMargin, TopMargin, right,bottom );
+            ac.Width = width * widthScale;
+            ac.Height = height * heightScale;
             ac.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
             Grid.SetColumn(vb, 0);  
