@@ -14,17 +14,14 @@ namespace SolvoTix
         /// Lays out the printed reading as one three-column grid of label, value and score. Rows
         /// are appended top to bottom, and cnt always holds the index of the last row added.
         /// </summary>
-        void BuildHoraryLayout(double pL, double Pr, double Pt, double Pb, double awidth, double aheight)
+        void BuildHoraryLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            double InitLeft = pL;
-            double InitRight = Pr;
-            double InitBottom = Pb;
             BaseOffset = 0;
             // The scale is computed here, before any font size or column width below reads
             // ScaleFactor.
-            ComputeScaledLayout(awidth, aheight);
-            double stop = ToPageX(InitLeft);
-            double stot = ToPageY(Pt);
+            ComputeScaledLayout(width, height);
+            double stop = ToPageX(left);
+            double stot = ToPageY(top);
 
             // Fonts use ScaleFactor capped at MaxScale, but the column widths below use the
             // uncapped value. With ScaleFactor 1.5 and MaxScale 1.2, text grows by 1.2 while
@@ -47,8 +44,8 @@ namespace SolvoTix
                 BodyFontSize = (int)((BaseFontSize - 3 + Padding) * TitleZoom);
 
             System.Windows.Controls.Grid HeadofPage = new System.Windows.Controls.Grid();
-            HeadofPage.Width = awidth * widthScale;
-            HeadofPage.Height = aheight * heightScale;
+            HeadofPage.Width = width * widthScale;
+            HeadofPage.Height = height * heightScale;
             // Column 0 holds labels, column 1 values and column 2 scores.
             HeadofPage.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(170 * ScaleFactor) });
             HeadofPage.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(300 * ScaleFactor) });
@@ -65,9 +62,9 @@ namespace SolvoTix
             // the aspect ratio.
             Viewbox HPName = new Viewbox();
 
-            PageHolder.Margin = new Thickness(stop, stot, InitRight, InitBottom);
-            PageHolder.Width = awidth * widthScale;
-            PageHolder.Height = aheight * heightScale;
+            PageHolder.Margin = new Thickness(stop, stot, right, bottom);
+            PageHolder.Width = width * widthScale;
+            PageHolder.Height = height * heightScale;
             PageHolder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(HPName, 0);
