@@ -27,24 +27,13 @@ namespace SolvoTix
 
         /// <summary>
         /// Builds the planetary-strength table as a Grid inside a Viewbox and adds it to fixedPage.
-        /// L and T are mapped through ToPageX/ToPageY, but R and B are used unchanged as the right
-        /// and bottom margins. The table always has seven planet columns and, below the title and
-        /// header rows, eleven value rows, one per row of the array returned by CallShadBalCalc.
+        /// left and top are mapped through ToPageX/ToPageY, but right and bottom are used unchanged
+        /// as the right and bottom margins. The table always has seven planet columns and, below
+        /// the title and header rows, eleven value rows, one per row of the array returned by
+        /// CallShadBalCalc.
         /// </summary>
-        void BuildShadbalaPanel(double L, double R, double T, double B, double PageWidth, double PageHeight)
+        void BuildShadbalaPanel(double left, double right, double top, double bottom, double width, double height)
         {
-
-
-            double PageLeft = L;
-
-            double PageTop = T;
-
-            double PageRight = R;
-
-            double PageBottom = B;
-
-
-
 
 
             // BaseOffset is reset before ComputeScaledLayout, which runs before ToPageX, ToPageY
@@ -52,11 +41,11 @@ namespace SolvoTix
             // over from an earlier panel.
             BaseOffset = 0;
 
-            ComputeScaledLayout(PageWidth, PageHeight);
+            ComputeScaledLayout(width, height);
 
-            double NewPageLeft = ToPageX(PageLeft);
+            double NewPageLeft = ToPageX(left);
 
-            double NewPageTop = ToPageY(PageTop);
+            double NewPageTop = ToPageY(top);
 
             // Font sizes follow the scale only up to MaxScale, so text stops growing on large
             // pages while column widths keep scaling with ScaleFactor. For example, with
@@ -84,8 +73,8 @@ namespace SolvoTix
             // and value loops index columns 1 to 7 directly, so the eight column definitions must
             // stay in this order.
             Grid SrSh = new Grid();
-            SrSh.Width = PageWidth * widthScale;
-            SrSh.Height = PageHeight * heightScale;
+            SrSh.Width = width * widthScale;
+            SrSh.Height = height * heightScale;
             SrSh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength((double)55 * ScaleFactor) });
 
 
@@ -118,9 +107,9 @@ namespace SolvoTix
 
             Viewbox ViBx = new Viewbox();
 
-            GrdB.Margin = new Thickness(NewPageLeft, NewPageTop, PageRight, PageBottom);
-            GrdB.Width = PageWidth * widthScale;
-            GrdB.Height = PageHeight * heightScale;
+            GrdB.Margin = new Thickness(NewPageLeft, NewPageTop, right, bottom);
+            GrdB.Width = width * widthScale;
+            GrdB.Height = height * heightScale;
             GrdB.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ViBx, 0);
             Grid.SetColumn(ViBx, 0);
@@ -479,30 +468,18 @@ namespace SolvoTix
         /// has the same eight columns, with wider widths (164 and 7 × 68), the same title and
         /// header rows, and two value rows, at rows 3 and 4, taken from CallIshtaKashtaCalc.
         /// </summary>
-        void BuildIshtaKashtaPanel(double L, double R, double T, double B, double PageWidth, double PageHeight)
+        void BuildIshtaKashtaPanel(double left, double right, double top, double bottom, double width, double height)
         {
-
-
-            double PageLeft = L;
-
-            double PageTop = T;
-
-            double PageRight = R;
-
-            double PageBottom = B;
-
-
-
 
 
             // The same reset and scaling order as in BuildShadbalaPanel applies here.
             BaseOffset = 0;
 
-            ComputeScaledLayout(PageWidth, PageHeight);
+            ComputeScaledLayout(width, height);
 
-            double NewPageLeft = ToPageX(PageLeft);
+            double NewPageLeft = ToPageX(left);
 
-            double NewPageTop = ToPageY(PageTop);
+            double NewPageTop = ToPageY(top);
 
             double fa = ScaleFactor;
 
@@ -522,8 +499,8 @@ namespace SolvoTix
 
 
             Grid SrSh = new Grid();
-            SrSh.Width = PageWidth * widthScale;
-            SrSh.Height = PageHeight * heightScale;
+            SrSh.Width = width * widthScale;
+            SrSh.Height = height * heightScale;
             // The 164 unit label column holds labels built by joining two resource texts, so it is
             // much wider than the 55 unit label column of the strength table.
             SrSh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength((double)164 * ScaleFactor) });
@@ -553,9 +530,9 @@ namespace SolvoTix
 
             Viewbox ViBx = new Viewbox();
 
-            GrdB.Margin = new Thickness(NewPageLeft, NewPageTop, PageRight, PageBottom);
-            GrdB.Width = PageWidth * widthScale;
-            GrdB.Height = PageHeight * heightScale;
+            GrdB.Margin = new Thickness(NewPageLeft, NewPageTop, right, bottom);
+            GrdB.Width = width * widthScale;
+            GrdB.Height = height * heightScale;
             GrdB.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ViBx, 0);
             Grid.SetColumn(ViBx, 0);
