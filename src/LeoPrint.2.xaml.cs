@@ -25,17 +25,17 @@ namespace SolvoTix
         /// block of three rows for each of seven dasha planets. The grid is wrapped in a Viewbox,
         /// and in a rounded border when ShowBorder is set, then added to fixedPage.
         /// </summary>
-        private void BuildLayout3(double X_Offset, double Right_Offset, double Y_Offset,
-                                 double Bottom_Offset, double DataWidth, double DataHeigth)
+        private void BuildLayout3(double left, double right, double top,
+                                 double bottom, double width, double height)
         {
             // BaseOffset is reset before ComputeScaledLayout so this section's page positions do
             // not carry an offset left by an earlier section.
             BaseOffset = 0;
             // ComputeScaledLayout must run first, because ScaleFactor, widthScale and heightScale,
             // which are read below, are set from the data size here.
-            ComputeScaledLayout(DataWidth, DataHeigth);
-            double XPosition = ToPageX(X_Offset);
-            double YPosition = ToPageY(Y_Offset);
+            ComputeScaledLayout(width, height);
+            double XPosition = ToPageX(left);
+            double YPosition = ToPageY(top);
             // Fonts are scaled by ScaleFactor capped at MaxScale, so a large section grows its
             // columns but not its text past that cap. For example, with ScaleFactor 1.5 and
             // MaxScale 1.2, a base size of 10 plus Padding 2 gives (int)(12 * 1.2) = 14.
@@ -69,8 +69,8 @@ namespace SolvoTix
 
             // The inner grid takes the same scaled size as the outer page grid, so the Viewbox
             // maps it one to one before any stretch.
-            grid1.Width = DataWidth * widthScale;
-            grid1.Height = DataHeigth * heightScale;
+            grid1.Width = width * widthScale;
+            grid1.Height = height * heightScale;
 
             string Start_date;
             System.Windows.Controls.ColumnDefinition coldef;
@@ -110,9 +110,9 @@ namespace SolvoTix
 
             // Left and top come from page-converted offsets, but the right and bottom offsets are
             // used raw.
-            grid.Margin = new Thickness(XPosition, YPosition, Right_Offset, Bottom_Offset);            
-            grid.Width = DataWidth * widthScale;
-            grid.Height = DataHeigth * heightScale;
+            grid.Margin = new Thickness(XPosition, YPosition, right, bottom);            
+            grid.Width = width * widthScale;
+            grid.Height = height * heightScale;
 
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -653,13 +653,13 @@ namespace SolvoTix
         /// gems a label and stone row followed by a row of areas. The merges here run whether or
         /// not there is a border.
         /// </summary>
-        private void BuildCompactLayout(double X_Offset, double Right_Offset, double Y_Offset,
-                                 double Bottom_Offset, double DataWidth, double DataHeigth)
+        private void BuildCompactLayout(double left, double right, double top,
+                                 double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScaledLayout(DataWidth, DataHeigth);
-            double XPosition = ToPageX(X_Offset);
-            double YPosition = ToPageY(Y_Offset);
+            ComputeScaledLayout(width, height);
+            double XPosition = ToPageX(left);
+            double YPosition = ToPageY(top);
             double ZoomFactor = ScaleFactor;
             if (ScaleFactor > MaxScale)
             {
@@ -679,8 +679,8 @@ namespace SolvoTix
             DetailTexts = AppSettings.ExpandResourceTemplate(Resources.GetString("lFavourableGems"), ref Resources);
             FavStoneNames = AppSettings.ExpandResourceTemplate(Resources.GetString("AstroAstFavStoneNm"), ref Resources);
 
-            grid1.Width = DataWidth * widthScale;
-            grid1.Height = DataHeigth * heightScale;
+            grid1.Width = width * widthScale;
+            grid1.Height = height * heightScale;
 
             string Start_date;
             System.Windows.Controls.ColumnDefinition coldef;
@@ -713,9 +713,9 @@ namespace SolvoTix
             viewbox.Stretch = Stretch.Uniform;
 
 
-            grid.Margin = new Thickness(XPosition, YPosition, Right_Offset, Bottom_Offset);
-            grid.Width = DataWidth * widthScale;
-            grid.Height = DataHeigth * heightScale;
+            grid.Margin = new Thickness(XPosition, YPosition, right, bottom);
+            grid.Width = width * widthScale;
+            grid.Height = height * heightScale;
 
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
