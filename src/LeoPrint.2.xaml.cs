@@ -815,8 +815,6 @@ namespace SolvoTix
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(labelIndent, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10);
-                // This margin replaces the labelIndent set just above.
-                textBlock.Margin = new Thickness(5, 0, 0, 0);
                 textBlock.Text = FavStoneNames[Days_gem_tbl2[Tom_con][0]];
                 grid1.Children.Add(textBlock);
 
