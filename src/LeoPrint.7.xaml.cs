@@ -14,23 +14,19 @@ namespace SolvoTix
         /// title over rows 0 and 1, planet headers on row 2, and 25 value rows from 3 to 27. The
         /// result goes into a Viewbox inside a margin grid, which is added to fixedPage.
         /// </summary>
-        private void BuildShadBalGrid(double PrnLeft, double PadRight, double PrnTop,
-                                    double PadBottom, double PrnWidth, double PrnHeight)
+        private void BuildShadBalGrid(double left, double right, double top,
+                                    double bottom, double width, double height)
         {
-            double PntLeft = PrnLeft;
-            double RightPad = PadRight;
-            double BottomPad = PadBottom;
-
             // BaseOffset is reset to zero before the scaling and page-coordinate helpers run, so a
             // value left by an earlier page does not shift this one.
             this.BaseOffset = 0;
 
             // This must run before ToPageX, ToPageY and the ScaleFactor reads below, which depend
             // on the layout it computes.
-            ComputeScaledLayout(PrnWidth, PrnHeight);
+            ComputeScaledLayout(width, height);
 
-            var wdd = ToPageX(PntLeft);
-            var wdb = ToPageY(PrnTop);
+            var wdd = ToPageX(left);
+            var wdb = ToPageY(top);
             // Fonts scale by ScaleFactor but never above MaxScale, so text stops growing on large
             // pages while the column widths below keep using the uncapped ScaleFactor.
             double dblScrCnvRatio = this.ScaleFactor;
@@ -46,8 +42,8 @@ namespace SolvoTix
             this.ValueFontSize = (int)((this.valueBaseSize + this.Padding) * dblScrCnvRatio);
 
             Grid grid = new Grid();
-            grid.Width = PrnWidth * this.widthScale;
-            grid.Height = PrnHeight * this.heightScale;
+            grid.Width = width * this.widthScale;
+            grid.Height = height * this.heightScale;
             // The first column holds the row labels at 164 units. The seven planet columns are 68
             // units each, so the unscaled table is 164 + 7 * 68 = 640 units wide, multiplied by
             // ScaleFactor.
@@ -69,9 +65,9 @@ namespace SolvoTix
 
             // The outer grid carries the page position. The left and top margins are converted to
             // page coordinates, while the right and bottom padding are used as passed.
-            newGrid.Margin = new Thickness(wdd, wdb, RightPad, BottomPad);
-            newGrid.Width = PrnWidth * widthScale;
-            newGrid.Height = PrnHeight * heightScale;
+            newGrid.Margin = new Thickness(wdd, wdb, right, bottom);
+            newGrid.Width = width * widthScale;
+            newGrid.Height = height * heightScale;
             newGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(appViewBox, 0);
             Grid.SetColumn(appViewBox, 0);
