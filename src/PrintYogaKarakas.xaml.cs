@@ -9,21 +9,18 @@ namespace SolvoTix
 {
     public sealed partial class LeoPrint : UserControl
     {
-        private void BuildYogaKarakasGrid(double SideLeft, double SideRight, double SideTop, double SideBottom, double BlockWidth, double BlockHeight)
+        private void BuildYogaKarakasGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double PrintLeft; double PrintRight; double PrintBottom;
-
-            PrintLeft = SideLeft;  PrintRight = SideRight; PrintBottom = SideBottom;
             int index;
 
 
             // BaseOffset is a shared field, so it is reset here before ComputeScaledLayout reads
             // the layout state. This stops a value left by another panel from shifting this one.
             BaseOffset = 0;
-            ComputeScaledLayout(BlockWidth, BlockHeight);
+            ComputeScaledLayout(width, height);
 
-            double LeftMargin = ToPageX(PrintLeft);
-            double TopMargin = ToPageY(SideTop);
+            double LeftMargin = ToPageX(left);
+            double TopMargin = ToPageY(top);
 
             double ScaleMin = ScaleFactor;
             if (ScaleFactor > MaxScale) ScaleMin = MaxScale;
@@ -39,7 +36,7 @@ namespace SolvoTix
 
             // The inner grid and the outer grid gs get the same size. The Viewbox below then fills
             // gs, so the bordered table is stretched to fill the block.
-            var g = new Grid(); g.Width = BlockWidth * widthScale; g.Height = BlockHeight * heightScale;
+            var g = new Grid(); g.Width = width * widthScale; g.Height = height * heightScale;
 
             // The five widths sum to 400 units before scaling: label, separator, caption, dash and
             // planet list. The colon and dash columns are narrow so the vertical line and markers
@@ -69,9 +66,9 @@ namespace SolvoTix
             var v = new Viewbox();
             // Left and top go through ToPageX and ToPageY, but right and bottom are used as passed
             // in. The two pairs are in different units unless those conversions are identity.
-            gs.Margin = new Thickness(LeftMargin, TopMargin, PrintRight, PrintBottom);
-            gs.Width = BlockWidth * widthScale;
-            gs.Height = BlockHeight * heightScale;
+            gs.Margin = new Thickness(LeftMargin, TopMargin, right, bottom);
+            gs.Width = width * widthScale;
+            gs.Height = height * heightScale;
             gs.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(v, 0);
@@ -282,16 +279,13 @@ namespace SolvoTix
             fixedPage.Children.Add(gs);
         } // YOGAKARAKA block
 
-        private void BuildPlanetStrengthGrid(double SideLeft, double SideRight, double SideTop, double SideBottom, double BlockWidth, double BlockHeight)
+        private void BuildPlanetStrengthGrid(double left, double right, double top, double bottom, double width, double height)
         {
-            double PrintLeft; double PrintRight; double PrintBottom;
-
-            PrintLeft = SideLeft; PrintRight = SideRight; PrintBottom = SideBottom;
             BaseOffset = 0;
-            ComputeScaledLayout(BlockWidth, BlockHeight);
+            ComputeScaledLayout(width, height);
 
-            double LeftMargin = ToPageX(PrintLeft);
-            double TopMargin = ToPageY(SideTop);
+            double LeftMargin = ToPageX(left);
+            double TopMargin = ToPageY(top);
 
             double ScaleMin = ScaleFactor;
             if (ScaleFactor > MaxScale) ScaleMin = MaxScale;
@@ -300,7 +294,7 @@ namespace SolvoTix
             LabelFontSize = (int)((labelBaseSize + Padding) * ScaleMin); TitleFontSize = (int)((baseTitleSize + Padding) * ScaleMin);
             ValueFontSize = (int)((valueBaseSize + Padding) * ScaleMin);
 
-            var g = new Grid(); g.Width = BlockWidth * widthScale; g.Height = BlockHeight * heightScale;
+            var g = new Grid(); g.Width = width * widthScale; g.Height = height * heightScale;
 
             // The widths sum to 400 units, matching the yoga karaka panel's total, so both panels
             // scale alike for the same block size.
@@ -323,9 +317,9 @@ namespace SolvoTix
             gs.ColumnDefinitions.Add(new ColumnDefinition());
 
             var v = new Viewbox();
-            gs.Margin = new Thickness(LeftMargin, TopMargin, PrintRight, PrintBottom);
-            gs.Width = BlockWidth * widthScale;
-            gs.Height = BlockHeight * heightScale;
+            gs.Margin = new Thickness(LeftMargin, TopMargin, right, bottom);
+            gs.Width = width * widthScale;
+            gs.Height = height * heightScale;
             gs.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(v, 0);
