@@ -26,18 +26,17 @@ namespace SolvoTix
         /// <summary>
         /// Builds one page: a framed 8-column table of nine planet rows plus a total row, wrapped
         /// in a Viewbox that fills the scaled page area and is added to fixedPage. Callers pass
-        /// margins in page units and the unscaled content size in wd and ht.
+        /// margins in page units and the unscaled content size in width and height.
         /// </summary>
-        void BuildLayout2(double left, double right, double top, double bottom, double wd, double ht)
+        void BuildLayout2(double left, double right, double top, double bottom, double width, double height)
         {
-            double _left = left, _bottom = bottom, _right = right;
             BaseOffset = 0;
 
             // This must run before ToPageX/ToPageY and before any width is read, since those and
             // ScaleFactor, widthScale and heightScale come from the scaled layout it computes.
-            ComputeScaledLayout(wd, ht);
+            ComputeScaledLayout(width, height);
 
-            double pageLeft = ToPageX(_left), pageTop = ToPageY(top);
+            double pageLeft = ToPageX(left), pageTop = ToPageY(top);
 
             // Fonts grow with ScaleFactor but stop at MaxScale, while column widths below use the
             // raw ScaleFactor, so on large pages the columns keep widening and the text does not.
@@ -87,8 +86,8 @@ namespace SolvoTix
 
             // Setting the explicit size here matches GridForLie, so the Stretch.Fill Viewbox maps
             // the grid onto the page area without distorting it.
-            gdCtent.Width = (wd * widthScale);
-            gdCtent.Height = (ht * heightScale);
+            gdCtent.Width = (width * widthScale);
+            gdCtent.Height = (height * heightScale);
             
             // There are eight columns totalling 460 units before scaling. Column 0 holds the
             // planet, 1 the karak, 2 the degree, 3-5 the three avasthas, 6 the rashmi value and 7
@@ -140,9 +139,9 @@ namespace SolvoTix
 
             // The left and top margins are converted to page coordinates, but the right and bottom
             // ones are passed through unconverted.
-            GridForLie.Margin = new Thickness(pageLeft, pageTop, _right, _bottom);
-            GridForLie.Width = wd * widthScale;
-            GridForLie.Height = ht * heightScale;
+            GridForLie.Margin = new Thickness(pageLeft, pageTop, right, bottom);
+            GridForLie.Width = width * widthScale;
+            GridForLie.Height = height * heightScale;
             GridForLie.HorizontalAlignment = HorizontalAlignment.Stretch;
 
             Grid.SetRow(viewBox, 0);
