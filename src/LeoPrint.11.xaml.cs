@@ -13,7 +13,7 @@ namespace SolvoTix
         /// strength band, a note for each planet, and stone advice for each planetary period from
         /// the running one on. Text that does not fit starts a new page.
         /// </summary>
-        private void RenderPredictionPage(double leftMargin, double rightMargin, double topMargin, double bottomMargin, double blockFontSize, double lineSpacing)
+        private void RenderPredictionPage(double leftMargin, double rightMargin, double topMargin, double bottomMargin, double width, double height)
         {
             // The key is recorded before the block check, so a blocked page still counts as
             // rendered.
@@ -22,7 +22,7 @@ namespace SolvoTix
                 RenderedKeys.Add(currentKey);
             }
 
-            if (SkipSection(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing))
+            if (SkipSection(leftMargin, rightMargin, topMargin, bottomMargin, width, height))
             {
                 return;
             }
@@ -102,7 +102,7 @@ namespace SolvoTix
                 currentFont = theme.ThemeFontFamily16;
             }
             // The page must be prepared before any text is written.
-            InitializePage(leftMargin, rightMargin, topMargin, bottomMargin, blockFontSize, lineSpacing);
+            InitializePage(leftMargin, rightMargin, topMargin, bottomMargin, width, height);
 
             int consumed = 0;
             ResetOutput();
@@ -141,7 +141,7 @@ namespace SolvoTix
                 foreach (var item in LeoCalc.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None))
                 {
                     line = item;
-                    WriteParagraph(line, blockFontSize * ScaleFactor, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    WriteParagraph(line, width * ScaleFactor, leftMargin, topMargin, width, height);
                 }
                 blankLineCount++;
 
@@ -192,7 +192,7 @@ namespace SolvoTix
                             {
                                 // CRLF is appended so FitTextLines measures the line as a whole
                                 // paragraph line.
-                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
@@ -208,7 +208,7 @@ namespace SolvoTix
                             }
                             // Margins on the right and bottom are passed as 0 for continuation
                             // pages.
-                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, width, height);
                         } while (line.Length > 0);
                     }
                 }
@@ -251,7 +251,7 @@ namespace SolvoTix
                         {
                             if (line.Length > 0)
                             {
-                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
@@ -263,7 +263,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, width, height);
                         } while (line.Length > 0);
                     }
                 }
@@ -289,7 +289,7 @@ namespace SolvoTix
                 {
                     currentFont = theme.ThemeFontFamily16;
                 }
-                AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                AddHeading(text, width * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, width, height);
                 // The planet names for the stones come from the Ratna_Vichar_House header rows.
                 tableName = "Ratna_Vichar_House";
 
@@ -608,7 +608,7 @@ namespace SolvoTix
                                 {
                                     if (line.Length > 0)
                                     {
-                                        FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                        FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                     }
                                     else
                                     {
@@ -620,7 +620,7 @@ namespace SolvoTix
                                     {
                                         break;
                                     }
-                                    NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                    NewPage(leftMargin, 0, topMargin, 0, width, height);
                                 } while (line.Length > 0);
                             }
                         }
@@ -676,7 +676,7 @@ namespace SolvoTix
                         {
                             if (line.Length > 0)
                             {
-                                FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                             }
                             else
                             {
@@ -688,7 +688,7 @@ namespace SolvoTix
                             {
                                 break;
                             }
-                            NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                            NewPage(leftMargin, 0, topMargin, 0, width, height);
                         } while (line.Length > 0);
                     }
                 }
@@ -724,7 +724,7 @@ namespace SolvoTix
                     {
                         currentFont = theme.ThemeFontFamily16;
                     }
-                    AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(text, width * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, width, height);
 
 
                     prediction.GetRatnaVicharPrediction(1, 0, Convert.ToByte(sortedPlanets[p]), house, weakness);
@@ -787,7 +787,7 @@ namespace SolvoTix
                             {
                                 if (line.Length > 0)
                                 {
-                                    FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                    FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -799,7 +799,7 @@ namespace SolvoTix
                                 {
                                     break;
                                 }
-                                NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                NewPage(leftMargin, 0, topMargin, 0, width, height);
                             } while (line.Length > 0);
                         }
                     }
@@ -817,7 +817,7 @@ namespace SolvoTix
                 {
                     currentFont = theme.ThemeFontFamily16;
                 }
-                AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                AddHeading(text, width * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, width, height);
 
                 startDasha = 0;
                 // Dates are read as day/month/year split on '/', with the third part taken as the
@@ -850,7 +850,7 @@ namespace SolvoTix
                     tableName = "Planet_In_House_Reading";
                     dashaPlanetName = LeoCalc.GlobalFunction.GetTable_Header(tableName, 1, Convert.ToByte(dashaPlanets[dasha]));
                     theme = AppSettings.LoadThemeFromDatabase();
-                    AddHeading(dashaPlanetName, blockFontSize * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(dashaPlanetName, width * ScaleFactor, theme.ThemeFontFamily04, leftMargin, topMargin, width, height);
                     // A nonzero LayoutMode sets the date caption 5 points smaller before scaling.
                     if (LayoutMode != 0)
                     {
@@ -864,7 +864,7 @@ namespace SolvoTix
                     // need ten dates.
                     text = "(" + dashaDates[dasha] + " - " + dashaDates[dasha + 1] + ")";
 
-                    AddHeading(text, blockFontSize * ScaleFactor, theme.ThemeFontFamily21, ValueFontSize, leftMargin, topMargin, blockFontSize, lineSpacing);
+                    AddHeading(text, width * ScaleFactor, theme.ThemeFontFamily21, ValueFontSize, leftMargin, topMargin, width, height);
 
                     blankLineCount++;
 
@@ -1175,7 +1175,7 @@ namespace SolvoTix
                             {
                                 if (line.Length > 0)
                                 {
-                                    FitTextLines(blockFontSize * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
+                                    FitTextLines(width * ScaleFactor, blockHeight, line + "\r\n", LineSpacing, out text, ref overflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -1187,7 +1187,7 @@ namespace SolvoTix
                                 {
                                     break;
                                 }
-                                NewPage(leftMargin, 0, topMargin, 0, blockFontSize, lineSpacing);
+                                NewPage(leftMargin, 0, topMargin, 0, width, height);
                             } while (line.Length > 0);
                         }
                     }
