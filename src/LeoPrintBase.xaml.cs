@@ -12,17 +12,14 @@ namespace SolvoTix
 {
     public sealed partial class LeoPrint
     {
-        void AddYoginiDashaSection(double indent, double right, double top, double bottom, double page_width, double page_height)
+        void AddYoginiDashaSection(double left, double right, double top, double bottom, double page_width, double page_height)
         {
-            double page_left = indent;
-            double page_top = top;
-            double page_right = right;
             BaseOffset = 0;
 
             ComputeScaledLayout(page_width, page_height);
 
-            double margin_left = ToPageX(page_left);
-            double margin_top = ToPageY(page_top);
+            double margin_left = ToPageX(left);
+            double margin_top = ToPageY(top);
 
             double m_fValue = widthScale;
             if (heightScale > widthScale)
@@ -54,7 +51,7 @@ namespace SolvoTix
             StackPanel oStackPanel = new StackPanel();
             oStackPanel.Width = page_width * widthScale;
             oStackPanel.Height = page_height * heightScale;
-            oStackPanel.Margin = new Thickness(margin_left, margin_top, page_right, bottom);
+            oStackPanel.Margin = new Thickness(margin_left, margin_top, right, bottom);
             oStackPanel.HorizontalAlignment = HorizontalAlignment.Center;
             oStackPanel.VerticalAlignment = VerticalAlignment.Top;
             oStackPanel.Orientation = System.Windows.Controls.Orientation.Vertical;
@@ -266,7 +263,7 @@ namespace SolvoTix
         private void ComputeDashaPeriods(sbyte Dasha,
             byte OrigYMD, int OrigMDG,
             byte OrigYMGH,
-            double indent, double right, double top, double bottom, double page_width, double page_height)
+            double left, double right, double top, double bottom, double page_width, double page_height)
         {
             // In mode 3 the chart settings become the active set for the calculations that follow.
             if (activeMode == 3)
@@ -304,7 +301,7 @@ namespace SolvoTix
             }
 
             // Receives Dasha as 1 when the loop ran, or the caller's value when it did not.
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, indent, right, top, bottom, page_width, page_height);
+            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
 
             // FlagPrint is left false after printing.
             Dashas.FlagPrint = false;
@@ -316,7 +313,7 @@ namespace SolvoTix
         private void ComputeDashaPeriodsAlt(sbyte Dasha,
           byte OrigYMD, int OrigMDG,
           byte OrigYMGH,
-          double indent, double right, double top, double bottom, double page_width, double page_height)
+          double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
             if (activeMode == 3)
@@ -348,7 +345,7 @@ namespace SolvoTix
                 Dashas.FlagPrint = false;
             }
 
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, indent, right, top, bottom, page_width, page_height);
+            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
 
             Dashas.FlagPrint = false;
         }
@@ -356,7 +353,7 @@ namespace SolvoTix
         private void ComputeDashaPeriodsLoop(sbyte Dasha,
           byte OrigYMD, int OrigMDG,
           byte OrigYMGH,
-          double indent, double right, double top, double bottom, double page_width, double page_height)
+          double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
             if (activeMode == 3)
@@ -417,7 +414,7 @@ namespace SolvoTix
                     Dashas.FlagPrint = false;
                 }
             }
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, indent, right, top, bottom, page_width, page_height);
+            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
             Dashas.FlagPrint = false;
         }
 
@@ -427,7 +424,7 @@ namespace SolvoTix
         private void ComputeDashaPeriodsLoopAlt(sbyte Dasha,
        byte OrigYMD, int OrigMDG,
        byte OrigYMGH,
-       double indent, double right, double top, double bottom, double page_width, double page_height)
+       double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
             if (activeMode == 3)
@@ -483,15 +480,15 @@ namespace SolvoTix
                     Dashas.FlagPrint = false;
                 }
             }
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, indent, right, top, bottom, page_width, page_height);
+            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
             Dashas.FlagPrint = false;
         }
 
 
-        void AddRemediesSection(double indent, double right, double top, double bottom, double page_width, double page_height)
+        void AddRemediesSection(double left, double right, double top, double bottom, double page_width, double page_height)
         {
             DrawCenteredHeading(AppSettings.ExpandResourceTemplate(Resources.GetString("RemediesOptNm"), ref Resources)[0],
-                                indent, right, top, bottom, page_width, page_height);
+                                left, right, top, bottom, page_width, page_height);
 
         }
 
@@ -588,9 +585,9 @@ namespace SolvoTix
             return;
         }
 
-        void AddGemRemediesText(double indent, double right, double top, double bottom, double page_width, double page_height)
+        void AddGemRemediesText(double left, double right, double top, double bottom, double page_width, double page_height)
         {
-            InitializePage(indent, right, top, bottom, page_width, page_height);
+            InitializePage(left, right, top, bottom, page_width, page_height);
             //============================================
             string copyText = AppSettings.ExpandResourceTemplate(Resources.GetString("PrnGemRemedie"), ref Resources)[0];
             //============================================
