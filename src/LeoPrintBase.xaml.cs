@@ -260,9 +260,9 @@ namespace SolvoTix
             fixedPage.Children.Add(oStackPanel);
         }
 
-        private void ComputeDashaPeriods(sbyte Dasha,
-            byte OrigYMD, int OrigMDG,
-            byte OrigYMGH,
+        private void ComputeDashaPeriods(sbyte offset,
+            byte level, int dasha,
+            byte selector,
             double left, double right, double top, double bottom, double page_width, double page_height)
         {
             // In mode 3 the chart settings become the active set for the calculations that follow.
@@ -275,33 +275,33 @@ namespace SolvoTix
             dashaCalculator = new Dashas();
             dashaIndex = 0;
             Dashas.FlagPrint = true;
-            // This first call runs with FlagPrint true, dashaIndex 0 and the passed Dasha; every
+            // This first call runs with FlagPrint true, dashaIndex 0 and the passed offset; every
             // call in the loop runs with FlagPrint false.
-            dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+            dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
 
             // Runs dashaCount + 1 times, and never for a negative dashaCount. On the first pass
-            // dashaIndex is still 0, so the overload without Dasha is used; later passes use the
-            // Dasha overload with Dasha 1.
+            // dashaIndex is still 0, so the overload without offset is used; later passes use the
+            // offset overload with offset 1.
             for (int Index = 0; Index <= dashaCount; Index++)
             {
                 Dashas.FlagPrint = false;
 
                 if (dashaIndex == -1)
                 {
-                    dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                    dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                 }
                 else
                 {
-                    dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                    dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                 }
 
-                Dasha = 1;
+                offset = 1;
                 dashaIndex = -1;    //from this record onwards printing will be calculated.
                 Dashas.FlagPrint = false;
             }
 
-            // Receives Dasha as 1 when the loop ran, or the caller's value when it did not.
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
+            // Receives offset as 1 when the loop ran, or the caller's value when it did not.
+            PrintDashaTable(offset, level, dasha, selector, left, right, top, bottom, page_width, page_height);
 
             // FlagPrint is left false after printing.
             Dashas.FlagPrint = false;
@@ -310,9 +310,9 @@ namespace SolvoTix
         /// <summary>
         /// Runs the same call sequence as ComputeDashaPeriods.
         /// </summary>
-        private void ComputeDashaPeriodsAlt(sbyte Dasha,
-          byte OrigYMD, int OrigMDG,
-          byte OrigYMGH,
+        private void ComputeDashaPeriodsAlt(sbyte offset,
+          byte level, int dasha,
+          byte selector,
           double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
@@ -325,7 +325,7 @@ namespace SolvoTix
             dashaCalculator = new Dashas();
             dashaIndex = 0;
             Dashas.FlagPrint = true;
-            dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+            dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
 
             for (int Index = 0; Index <= dashaCount; Index++)
             {
@@ -333,26 +333,26 @@ namespace SolvoTix
 
                 if (dashaIndex == -1)
                 {
-                    dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                    dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                 }
                 else
                 {
-                    dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                    dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                 }
 
-                Dasha = 1;
+                offset = 1;
                 dashaIndex = -1;    //from this record onwards printing will be calculated.
                 Dashas.FlagPrint = false;
             }
 
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
+            PrintDashaTable(offset, level, dasha, selector, left, right, top, bottom, page_width, page_height);
 
             Dashas.FlagPrint = false;
         }
 
-        private void ComputeDashaPeriodsLoop(sbyte Dasha,
-          byte OrigYMD, int OrigMDG,
-          byte OrigYMGH,
+        private void ComputeDashaPeriodsLoop(sbyte offset,
+          byte level, int dasha,
+          byte selector,
           double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
@@ -368,8 +368,8 @@ namespace SolvoTix
             dashaIndex = 1;
             Dashas.FlagPrint = false;
 
-            // For a negative dashaCount the loop runs |dashaCount| + 1 times and leaves Dasha at
-            // -1. Otherwise it runs dashaCount + 1 times and leaves Dasha at 1. For example,
+            // For a negative dashaCount the loop runs |dashaCount| + 1 times and leaves offset at
+            // -1. Otherwise it runs dashaCount + 1 times and leaves offset at 1. For example,
             // dashaCount -3 gives four passes, and PrintDashaTable receives -1.
             if (dashaCount < 0)
             {
@@ -377,17 +377,17 @@ namespace SolvoTix
                 {
                     if (dashaIndex >= 0)
                     {
-                        dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else if (dashaIndex == -1)
                     {
-                        dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else
                     {
-                        dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                     }
-                    Dasha = -1;
+                    offset = -1;
                     dashaIndex = -1;    //from this record onwards printing will be calculated.
                     Dashas.FlagPrint = false;
                 }
@@ -398,32 +398,32 @@ namespace SolvoTix
                 {
                     if (dashaIndex >= 0)
                     {
-                        dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else if (dashaIndex == -1)
                     {
-                        dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else
                     {
-                        dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                     }
 
-                    Dasha = 1;
+                    offset = 1;
                     dashaIndex = -1;    //from this record onwards printing will be calculated.
                     Dashas.FlagPrint = false;
                 }
             }
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
+            PrintDashaTable(offset, level, dasha, selector, left, right, top, bottom, page_width, page_height);
             Dashas.FlagPrint = false;
         }
 
         /// <summary>
         /// Runs the same call sequence as ComputeDashaPeriodsLoop.
         /// </summary>
-        private void ComputeDashaPeriodsLoopAlt(sbyte Dasha,
-       byte OrigYMD, int OrigMDG,
-       byte OrigYMGH,
+        private void ComputeDashaPeriodsLoopAlt(sbyte offset,
+       byte level, int dasha,
+       byte selector,
        double left, double right, double top, double bottom, double page_width, double page_height)
         {
 
@@ -443,17 +443,17 @@ namespace SolvoTix
                 {
                     if (dashaIndex >= 0)
                     {
-                        dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else if (dashaIndex == -1)
                     {
-                        dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else
                     {
-                        dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                     }
-                    Dasha = -1;
+                    offset = -1;
                     dashaIndex = -1;    //from this record onwards printing will be calculated.
                     Dashas.FlagPrint = false;
                 }
@@ -464,23 +464,23 @@ namespace SolvoTix
                 {
                     if (dashaIndex >= 0)
                     {
-                        dashaCalculator.CallDashaCalc(dashaIndex, Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(dashaIndex, offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else if (dashaIndex == -1)
                     {
-                        dashaCalculator.CallDashaCalc(Dasha, OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(offset, level, dasha, out dashaResults, out dashaCount2);
                     }
                     else
                     {
-                        dashaCalculator.CallDashaCalc(OrigYMD, OrigMDG, out dashaResults, out dashaCount2);
+                        dashaCalculator.CallDashaCalc(level, dasha, out dashaResults, out dashaCount2);
                     }
 
-                    Dasha = 1;
+                    offset = 1;
                     dashaIndex = -1;    //from this record onwards printing will be calculated.
                     Dashas.FlagPrint = false;
                 }
             }
-            PrintDashaTable(Dasha, OrigYMD, OrigMDG, OrigYMGH, left, right, top, bottom, page_width, page_height);
+            PrintDashaTable(offset, level, dasha, selector, left, right, top, bottom, page_width, page_height);
             Dashas.FlagPrint = false;
         }
 
