@@ -211,37 +211,37 @@ namespace SolvoTix
             this.fixedPage.Children.Add(g2);
         }
 
-        private void PrintDashaSection(sbyte prn_ErrLevel, byte prn_IntExact, int prnInt_ProfType, byte prnInt_EDNature, double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)
+        private void PrintDashaSection(sbyte offset, byte level, int dasha, byte selector, double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)
         {
             this.dashaCalculator = new LeoCalc.Dashas();
             double left = prnLeft;
             this.dashaIndex = 0;
             Dashas.FlagPrint = true;
             // The loop runs dashaCount + 1 times. Only the first pass uses index 0, the caller's
-            // error level and FlagPrint set. Every later pass uses the -1 overload with error
-            // level 1 and FlagPrint cleared.
+            // offset and FlagPrint set. Every later pass uses the -1 overload with offset 1
+            // and FlagPrint cleared.
             for (int i = 0; i <= this.dashaCount; i++)
             {
                 if (this.dashaIndex >= 0)
                 {
-                    this.dashaCalculator.CallDashaCalc(this.dashaIndex, prn_ErrLevel, prn_IntExact, prnInt_ProfType, out this.dashaResults, out this.dashaCount2);
+                    this.dashaCalculator.CallDashaCalc(this.dashaIndex, offset, level, dasha, out this.dashaResults, out this.dashaCount2);
                 }
                 else if (this.dashaIndex == -1)
                 {
-                    this.dashaCalculator.CallDashaCalc(prn_ErrLevel, prn_IntExact, prnInt_ProfType, out this.dashaResults, out this.dashaCount2);
+                    this.dashaCalculator.CallDashaCalc(offset, level, dasha, out this.dashaResults, out this.dashaCount2);
                 }
                 else
                 {
-                    this.dashaCalculator.CallDashaCalc(prn_IntExact, prnInt_ProfType, out this.dashaResults, out this.dashaCount2);
+                    this.dashaCalculator.CallDashaCalc(level, dasha, out this.dashaResults, out this.dashaCount2);
                 }
-                prn_ErrLevel = 1;
+                offset = 1;
                 this.dashaIndex = -1;
                 Dashas.FlagPrint = false;
             }
 
-            // The table pass receives prn_ErrLevel as set by the loop, which is 1 whenever the
+            // The table pass receives offset as set by the loop, which is 1 whenever the
             // loop body ran at least once.
-            this.PrintDashaTable(prn_ErrLevel, prn_IntExact, prnInt_ProfType, prnInt_EDNature, left, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
+            this.PrintDashaTable(offset, level, dasha, selector, left, prnRight, prnTop, prnBottom, prn_PageWidth, prn_PageHeight);
         }
 
         private void PrintDashaComment(double prnLeft, double prnRight, double prnTop, double prnBottom, double prn_PageWidth, double prn_PageHeight)
