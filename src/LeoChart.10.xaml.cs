@@ -16,16 +16,16 @@ namespace SolvoTix {
     /// </summary>
     public partial class LeoChart :UserControl {
         /// <summary>
-        /// Lays out one text block per house on its own canvas, placed at (Pcx, Pcy) and sized to
+        /// Lays out one text block per house on its own canvas, placed at (left, top) and sized to
         /// the given rectangle. For each of the twelve houses it reads positions and font sizes
         /// from ChartPopMaster and adds the sign name, body labels or house numbers. ChartCode,
         /// ChartSelector, offsetX/offsetY and the position arrays are shared fields, and this
         /// method overwrites them.
         /// </summary>
-        private void DrawPopulation(byte Phours, double Px, double Py, string Packname, double Pcx, double Pcy, double Pwidth, double Pheight, double PShapeSize) {
-            ChartCode = Phours;
+        private void DrawPopulation(byte chartCode, double scaleX, double scaleY, string populationName, double left, double top, double Pwidth, double Pheight, double maxScale) {
+            ChartCode = chartCode;
             // ChartCode is set to 0 only for the DispatchShow call and then put back, so the code
-            // for the rest of this method stays Phours.
+            // for the rest of this method stays chartCode.
             byte savedCode = ChartCode;
             if (ChartCode == 62 && ChartSelector == 2) {
                 ChartCode = 0;
@@ -35,27 +35,27 @@ namespace SolvoTix {
             Initialize();
 
             Canvas popCanvas = new Canvas();
-            popCanvas.Width = Math.Abs(Pwidth - Pcx);
-            popCanvas.Height = Math.Abs(Pheight - Pcy);
-            Canvas.SetLeft(popCanvas, Pcx);
-            Canvas.SetTop(popCanvas, Pcy);
+            popCanvas.Width = Math.Abs(Pwidth - left);
+            popCanvas.Height = Math.Abs(Pheight - top);
+            Canvas.SetLeft(popCanvas, left);
+            Canvas.SetTop(popCanvas, top);
             DataTable table = new DataTable();
             double scale = 1.0;
             double fontScale = 1.0;
-            PShapeSize = PShapeSize / ScaleBase;
-            // scale is the smaller of Px and the shape size divided by ScaleBase. With Px 1.2 and
-            // a shape size of 800 over ScaleBase 1000, scale is 0.8.
-            scale = Px;
-            if (Px > PShapeSize) {
-                scale = PShapeSize;
+            maxScale = maxScale / ScaleBase;
+            // scale is the smaller of scaleX and maxScale divided by ScaleBase. With scaleX 1.2 and
+            // a maxScale of 800 over ScaleBase 1000, scale is 0.8.
+            scale = scaleX;
+            if (scaleX > maxScale) {
+                scale = maxScale;
             }
             // offsetX/offsetY are read and then replaced, so each call builds on the values left
-            // by the previous one. With BaseX 10, offsetX 5 and Px 2, offsetX becomes 20.
-            offsetX = BaseX + offsetX * Px;
-            offsetY = BaseY + offsetY * Py;
+            // by the previous one. With BaseX 10, offsetX 5 and scaleX 2, offsetX becomes 20.
+            offsetX = BaseX + offsetX * scaleX;
+            offsetY = BaseY + offsetY * scaleY;
             // Single quotes are doubled so the name stays inside its quoted SQL literal. A null
             // name becomes "", so the LIKE filter only matches an empty PopulationName.
-            string packName = Packname == null ? "" : Packname.Replace("'", "''");
+            string packName = populationName == null ? "" : populationName.Replace("'", "''");
             string text;
             int x = 0;
             int y = 0;
@@ -202,10 +202,10 @@ namespace SolvoTix {
 
                     // X is scaled and offset before alignment. The alignment takes the label
                     // length, so measureText must be set to the text being drawn first.
-                    x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[0]["X"]) * Px + offsetX, table.Rows[0]["Align"].ToString(), fontScale, measureText.Length));
-                    // y is lifted by 5 * fontScale before scaling by Py, so larger text moves
-                    // higher. With Y 100, fontScale 1, offsetY 0 and Py 1, y is 95.
-                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                    x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[0]["X"]) * scaleX + offsetX, table.Rows[0]["Align"].ToString(), fontScale, measureText.Length));
+                    // y is lifted by 5 * fontScale before scaling by scaleY, so larger text moves
+                    // higher. With Y 100, fontScale 1, offsetY 0 and scaleY 1, y is 95.
+                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[0]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                     LabelPositions[rowIndex, 0] = x;
                     LabelPositions[rowIndex, 1] = y;
                     label = new TextBlock();
@@ -256,8 +256,8 @@ namespace SolvoTix {
                                     FontSizeValue = (int)(FontSizeValue - 4 * scale);
                                 }
 
-                                x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                                x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
+                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                                 ItemPositions[ColumnIndex, 0] = x;
                                 ItemPositions[ColumnIndex, 1] = y;
                                 label = new TextBlock();
@@ -333,8 +333,8 @@ namespace SolvoTix {
                                         FontSizeValue = (int)(FontSizeValue - 4 * scale);
                                     }
 
-                                    x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                                    x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
+                                    y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                                     LabelPositions[rowIndex, 0] = x;
                                     LabelPositions[rowIndex, 1] = y;
                                     label = new TextBlock();
@@ -401,8 +401,8 @@ namespace SolvoTix {
                                 // measureText here is whatever was last assigned before this loop,
                                 // not Labels[ColumnIndex], so alignment width comes from that
                                 // earlier text.
-                                x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                                x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
+                                y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                                 ItemPositions[ColumnIndex, 0] = x;
                                 ItemPositions[ColumnIndex, 1] = y;
                                 label = new TextBlock();
@@ -459,8 +459,8 @@ namespace SolvoTix {
                                 FontSizeValue = (int)(FontSizeValue - 4 * scale);
                             }
 
-                            x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                            y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                            x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
+                            y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                             // ColumnIndex is still 0 in this branch, so every house overwrites
                             // ItemPositions[0].
                             ItemPositions[ColumnIndex, 0] = x;
@@ -489,8 +489,8 @@ namespace SolvoTix {
                             FontSizeValue = (int)(FontSizeValue - 4 * scale);
                         }
 
-                        x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * Px + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
-                        y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * Py + offsetY);
+                        x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
+                        y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                         ItemPositions[ColumnIndex, 0] = x;
                         ItemPositions[ColumnIndex, 1] = y;
                         label = new TextBlock();
