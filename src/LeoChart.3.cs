@@ -440,13 +440,13 @@ namespace SolvoTix
 
         }
 
-        private void RenderDesignObjects(byte MyMode, string packageType, string chartstyle, byte zoom, double sX, double sY, double sZ)
+        private void RenderDesignObjects(byte chartCode, string chartStyle, string designName, byte zoom, double sX, double sY, double sZ)
         {
             // Apostrophes are doubled so the values can sit inside SQL string literals. Because
             // LIKE is used, % and _ in either value still match as wildcards. Rows come back in
             // ObjectSeq order, which sets the drawing order, so later objects paint over earlier
             // ones.
-            string Sql = "Select * from ChartDesign where chartStyle like '" + (packageType ?? "").Replace("'", "''") + "' and DesignName like '" + (chartstyle ?? "").Replace("'", "''") + "' order by ObjectSeq";
+            string Sql = "Select * from ChartDesign where chartStyle like '" + (chartStyle ?? "").Replace("'", "''") + "' and DesignName like '" + (designName ?? "").Replace("'", "''") + "' order by ObjectSeq";
             DataTable dt = DBModule.GetDataTable(Sql, "ChartMaster", false);
             double gh = 1;
             double gw = 1;
@@ -719,12 +719,12 @@ namespace SolvoTix
                     {//TextBlock
                         // Any object name not matched above is treated as a text item and passed
                         // on with its scaled box.
-                        DrawChart(MyMode, dt.Rows[i]["ObjectName"].ToString(), packageType, X1, Y1, wotX, hotY, sZ);
+                        DrawChart(chartCode, dt.Rows[i]["ObjectName"].ToString(), chartStyle, X1, Y1, wotX, hotY, sZ);
                     }
 
                 }
                 // The population layer is drawn last, using the name from the first design row.
-                DrawPopulationChart(MyMode, zoom, sZ, dt.Rows[0]["PopulationName"].ToString());
+                DrawPopulationChart(chartCode, zoom, sZ, dt.Rows[0]["PopulationName"].ToString());
             }
         }
     }
