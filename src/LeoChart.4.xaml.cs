@@ -25,7 +25,7 @@ namespace SolvoTix
         /// stored chart size to targetWidth/targetHeight. When no row matches, the canvas is left
         /// untouched and the data pass at the end is skipped.
         /// </summary>
-        private void DrawChart(string chartStyle, double w, double h, double yptr)
+        private void DrawChart(string chartStyle, double w, double h, double maxSize)
         {
             this.chartStyleName = chartStyle;
             this.targetWidth = w;
@@ -407,14 +407,14 @@ namespace SolvoTix
                     else
                     {
                         // Any other object name is passed on with its already scaled position and
-                        // size, together with the style and yptr.
-                        this.RenderChart(dtLayout.Rows[i]["ObjectName"].ToString(), chartStyle, X1, Y1, W, H, yptr);
+                        // size, together with the style and maxSize.
+                        this.RenderChart(dtLayout.Rows[i]["ObjectName"].ToString(), chartStyle, X1, Y1, W, H, maxSize);
                     }
                 }
                 // This is a different overload, called with the population name from the first
                 // layout row. It runs only after every layout object has been placed, so the data
                 // is drawn on top of the layout.
-                this.DrawChart(yptr, dtLayout.Rows[0]["PopulationName"].ToString());
+                this.DrawChart(maxSize, dtLayout.Rows[0]["PopulationName"].ToString());
             }
         }
     }
