@@ -183,6 +183,8 @@ namespace SolvoTix
 				DateTime lastDay = new DateTime( GlobalFunction.ActiveSet.DOB.Year, GlobalFunction.ActiveSet.DOB.Month, GlobalFunction.ActiveSet.DOB.Day );
 				lastDay = lastDay.AddMonths(1); lastDay = lastDay.AddDays(-1);
 				monthEnd.Day = lastDay.Day; monthEnd.Month = lastDay.Month; monthEnd.Year = lastDay.Year;
+				// The first and last month of the period, counted as year * 12 + month.
+				int firstMonth = GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month, lastMonth = monthEnd.Year * 12 + monthEnd.Month;
 
 				Hashtable 
 					 Rh = null, 
@@ -222,7 +224,7 @@ namespace SolvoTix
 								// An event is shown only if its month, taken with its year, lies
 								// between the start month and the end month. Events
 								// outside that window are counted but add no row.
-								if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+								if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 								{
 									table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 									// The planet name is written only on the row for event 0. If
@@ -264,7 +266,7 @@ namespace SolvoTix
 							for (int i = 0; i < cRh; i++)
 							{
 								date.NumToDateType( Convert.ToDouble( Rh[ i ] ) );
-								if ( date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month )
+								if ( date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth )
 								{
 									table.RowDefinitions.Add( new RowDefinition() ); rowIndex++;
 									if (i == 0) { tex = new TextBlock(); tex.FontSize = bodyFontSize; tex.FontFamily = Fonts.ThemeFontFamily11; tex.Foreground = new SolidColorBrush(AppSettings.WebTheme.ThemeColor10); 
@@ -322,7 +324,7 @@ namespace SolvoTix
 									if (Convert.ToDouble(Rh[i]) > Convert.ToDouble(Ch[i]))
 									{
 										date.NumToDateType(Convert.ToDouble(Ch[i]));
-										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+										if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 										{
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
@@ -350,7 +352,7 @@ namespace SolvoTix
 										}
 
 										date.NumToDateType(Convert.ToDouble(Rh[i]));
-										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+										if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 										{
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											// The name goes on this row only if the earlier row at
@@ -384,7 +386,7 @@ namespace SolvoTix
 										// This branch is the mirror case. The retrograde event is
 										// earlier or equal, so it comes first.
 										date.NumToDateType(Convert.ToDouble(Rh[i]));
-										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+										if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 										{
 											hc = true;
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
@@ -413,7 +415,7 @@ namespace SolvoTix
 										}
 
 										date.NumToDateType(Convert.ToDouble(Ch[i]));
-										if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+										if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 										{
 											table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 											if (!hc && i == 0)
@@ -443,7 +445,7 @@ namespace SolvoTix
 								else if (Rh.Contains(i) && !Ch.Contains(i))
 								{
 									date.NumToDateType(Convert.ToDouble(Rh[i]));
-									if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+									if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
@@ -473,7 +475,7 @@ namespace SolvoTix
 								else if (!Rh.Contains(i) && Ch.Contains(i))
 								{
 									date.NumToDateType(Convert.ToDouble(Ch[i]));
-									if (date.Year * 12 + date.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && date.Year * 12 + date.Month <= monthEnd.Year * 12 + monthEnd.Month)
+									if (date.Year * 12 + date.Month >= firstMonth && date.Year * 12 + date.Month <= lastMonth)
 									{
 										table.RowDefinitions.Add(new RowDefinition()); rowIndex++;
 										if (i == 0)
