@@ -391,6 +391,7 @@ namespace SolvoTix {
                                     }
                                 }
 
+                                measureText = Labels[ColumnIndex];
                                 fontScale = Convert.ToDouble(table.Rows[ColumnOffset]["FontSize"]) / 10.0 * scale;
                                 symbolSize = (Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + Padding) * scale;
                                 FontSizeValue = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["FontSize"]) + Padding) * scale);
@@ -398,9 +399,6 @@ namespace SolvoTix {
                                     FontSizeValue = (int)(FontSizeValue - 4 * scale);
                                 }
 
-                                // measureText here is whatever was last assigned before this loop,
-                                // not Labels[ColumnIndex], so alignment width comes from that
-                                // earlier text.
                                 x = Convert.ToInt32(AppSettings.AlignTextPosition(Convert.ToInt32(table.Rows[ColumnOffset]["X"]) * scaleX + offsetX, table.Rows[ColumnOffset]["Align"].ToString(), fontScale, measureText.Length));
                                 y = Convert.ToInt32((Convert.ToInt32(table.Rows[ColumnOffset]["Y"]) - 5.0 * fontScale) * scaleY + offsetY);
                                 ItemPositions[ColumnIndex, 0] = x;
