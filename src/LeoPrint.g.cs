@@ -235,8 +235,8 @@ namespace SolvoTix {
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                         cell.Text = WeekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
                                         table.Children.Add(cell);
+                                        row = Convert.ToInt32(row + 1);
                                     }
-                                    row = Convert.ToInt32(row + 1);
                                     rangeStarted = false;
                                     hasRangeEnd=false;
                                 }
@@ -260,8 +260,8 @@ namespace SolvoTix {
                                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                         cell.Text = WeekdayNames[Convert.ToInt32(DateTable.Rows[Convert.ToInt32(dateIndex)][1])];
                                         table.Children.Add(cell);
+                                        row = Convert.ToInt32(row + 1);
                                     }
-                                    row = Convert.ToInt32(row + 1);
                                     rangeStarted = false;
                                     hasRangeEnd = false;
                                 }
